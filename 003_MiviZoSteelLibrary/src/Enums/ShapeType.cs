@@ -1,0 +1,10 @@
+namespace MiviZo.Steel.Library.Enums;
+
+/// <summary>
+/// Indicates whether an outline adds material or removes it as a hole.
+/// </summary>
+public enum ShapeType
+{
+    Filled,
+    Hole,
+}

@@ -1,0 +1,7 @@
+namespace DaldaVo.Library.Models.Enums;
+
+public enum ConcreteAggregate
+{
+    Siliceous,
+    Calcareous
+}

@@ -1,0 +1,11 @@
+using System.ComponentModel;
+
+namespace DaldaVo.Library.Models.Enums;
+
+public enum FireType
+{
+    [Description("Standard")]
+    StandardFire,
+    [Description("External")]
+    ExternalFire
+}

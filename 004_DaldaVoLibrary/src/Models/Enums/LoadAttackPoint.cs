@@ -1,0 +1,8 @@
+namespace DaldaVo.Library.Models.Enums;
+
+public enum LoadAttackPoint
+{
+    Top,
+    Middle,
+    Bottom
+}

@@ -1,0 +1,8 @@
+namespace DaldaVo.Solver.Enums;
+public enum WeakAxisRestraint
+{
+    Free,
+    Restraint,
+    TopRestraint,
+    BottomRestraint,
+}

@@ -1,0 +1,33 @@
+using BelveZa.Timber.Library.EN1995_1_1.Section2_3_2_4_DesignSituationsAndLoadCombinations;
+using System;
+using System.Text.Json;
+using System.Text.Json.Serialization;
+
+namespace BelveZa.Timber.Library.Enums
+{
+    public class EnumerationConverter<T> : JsonConverter<T> where T : Enumeration
+    {
+        /// <summary>
+        /// Accepts any Enumeration type, but Read and Write still act as T.
+        /// </summary>
+        public override bool CanConvert(Type type)
+        {
+            return typeof(Enumeration).IsAssignableFrom(type);
+        }
+
+        public override T Read(ref Utf8JsonReader reader, Type typeToConvert, JsonSerializerOptions options)
+        {
+            // Expects a JSON number. A string or a null token makes GetInt32 throw.
+            int id = reader.GetInt32();
+
+            // An Id with no matching instance throws InvalidOperationException.
+            T value = Enumeration.FromValue<T>(id);
+            return value;
+        }
+
+        public override void Write(Utf8JsonWriter writer, T value, JsonSerializerOptions options)
+        {
+            writer.WriteNumberValue(value.Id);
+        }
+    }
+}

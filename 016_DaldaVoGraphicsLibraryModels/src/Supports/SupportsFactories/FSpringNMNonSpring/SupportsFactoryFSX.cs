@@ -1,0 +1,17 @@
+using DaldaVo.Graphics.Library.Enums;
+using DaldaVo.Graphics.Library.Models.Supports.Shapes;
+using DaldaVo.Graphics.Library.Models.Supports.Shapes.SpringSupports;
+
+namespace DaldaVo.Graphics.Library.Models.Supports.SupportsFactories.FSpringNMNonSpring
+{
+    /// <summary>
+    /// Reuses the SFX shape at a fixed -90 degrees for every position.
+    /// </summary>
+    internal class SupportsFactoryFSX : SupportsFactory
+    {
+        protected override SupportShape GetSupportShape(Coordinate referenceCoordinate, PositionType positionType, double size)
+        {
+            return new SpringRollerFixedSFXSupport(referenceCoordinate, size, -90);
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using DaldaVo.Graphics.Library.Enums;
+using DaldaVo.Graphics.Library.Models.Supports.Shapes;
+using DaldaVo.Graphics.Library.Models.Supports.Shapes.SpringSupports;
+
+namespace DaldaVo.Graphics.Library.Models.Supports.SupportsFactories.FSpringNMNonSpring
+{
+    /// <summary>
+    /// Reuses the rotationally fixed vertical spring shape at a fixed -90 degrees for every
+    /// position.
+    /// </summary>
+    internal class SupportsFactoryXSX : SupportsFactory
+    {
+        protected override SupportShape GetSupportShape(Coordinate referenceCoordinate, PositionType positionType, double size)
+        {
+            return new VerticalSpringRotationallyFixedShape(referenceCoordinate, size, -90);
+        }
+    }
+}

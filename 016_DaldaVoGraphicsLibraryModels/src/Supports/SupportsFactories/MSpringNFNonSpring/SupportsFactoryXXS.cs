@@ -1,0 +1,18 @@
+using DaldaVo.Graphics.Library.Enums;
+using DaldaVo.Graphics.Library.Models.Supports.Shapes;
+using DaldaVo.Graphics.Library.Models.Supports.Shapes.SpringSupports;
+
+namespace DaldaVo.Graphics.Library.Models.Supports.SupportsFactories.MSpringNFNonSpring
+{
+    /// <summary>
+    /// The shape receives positionType for every position, including Intermediate, so that shape
+    /// must handle all three.
+    /// </summary>
+    internal class SupportsFactoryXXS : SupportsFactory
+    {
+        protected override SupportShape GetSupportShape(Coordinate referenceCoordinate, PositionType positionType, double size)
+        {
+            return new VerticallyFixedRotationalSpringSupportShape(referenceCoordinate, size, positionType);
+        }
+    }
+}

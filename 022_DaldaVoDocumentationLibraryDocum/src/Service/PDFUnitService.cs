@@ -1,0 +1,504 @@
+using GarveZa.Library;
+using GarveZa.Library.Units;
+
+namespace DaldaVo.Documentation.Library.Documentation.Service
+{
+    /// <summary>
+    /// Holds one unit converter per quantity shown in the report. Each converter has its own
+    /// selected, imperial, metric and default settings. Every property is init-only, so a caller
+    /// can replace a converter when constructing the service but not afterwards.
+    /// </summary>
+    public class PDFUnitService
+    {
+        //X axes
+        public IUnitConverter<Lenght> XAxesConverter { get; init; } = new UnitConverter<Lenght>()
+        {
+            Name = "X-axes",
+            SelectedUnit = new UnitSettings<Lenght>()
+            {
+                DefaultUnit = Lenght.M,
+                MaximumNumbersOfDecimals = 2,
+                MinimumSignificantFigures = 3,
+            },
+
+            DefaultImperialUnit = new UnitSettings<Lenght>()
+            {
+                DefaultUnit = Lenght.FT,
+                MaximumNumbersOfDecimals = 2,
+                MinimumSignificantFigures = 3
+            },
+
+            DefaultMetricUnit = new UnitSettings<Lenght>()
+            {
+                DefaultUnit = Lenght.M,
+                MaximumNumbersOfDecimals = 2,
+                MinimumSignificantFigures = 3,
+            },
+
+            DefaultUnit = new UnitSettings<Lenght>()
+            {
+                DefaultUnit = Lenght.M,
+                MaximumNumbersOfDecimals = 2,
+                MinimumSignificantFigures = 3,
+            },
+
+            RecomendedUnits = new List<Lenght> { Lenght.MM, Lenght.CM, Lenght.M, Lenght.IN, Lenght.FT },
+        };
+
+        public IUnitConverter<Lenght> GeometryConverter { get; init; } = new UnitConverter<Lenght>()
+        {
+            Name = "Geometry",
+            SelectedUnit = new UnitSettings<Lenght>()
+            {
+                DefaultUnit = Lenght.MM,
+                MaximumNumbersOfDecimals = 2,
+                MinimumSignificantFigures = 3,
+            },
+
+            DefaultImperialUnit = new UnitSettings<Lenght>()
+            {
+                DefaultUnit = Lenght.IN,
+                MaximumNumbersOfDecimals = 2,
+                MinimumSignificantFigures = 3
+            },
+
+            DefaultMetricUnit = new UnitSettings<Lenght>()
+            {
+                DefaultUnit = Lenght.MM,
+                MaximumNumbersOfDecimals = 2,
+                MinimumSignificantFigures = 3,
+            },
+
+            DefaultUnit = new UnitSettings<Lenght>()
+            {
+                DefaultUnit = Lenght.MM,
+                MaximumNumbersOfDecimals = 2,
+                MinimumSignificantFigures = 3
+            },
+
+            RecomendedUnits = new List<Lenght> { Lenght.MM, Lenght.CM, Lenght.M, Lenght.IN, Lenght.FT },
+        };
+
+        public IUnitConverter<Force> ForceConverter { get; init; } = new UnitConverter<Force>()
+        {
+            Name = "Force",
+            SelectedUnit = new UnitSettings<Force>()
+            {
+                DefaultUnit = Force.KN,
+                MaximumNumbersOfDecimals = 2,
+                MinimumSignificantFigures = 3,
+            },
+
+            DefaultImperialUnit = new UnitSettings<Force>()
+            {
+                DefaultUnit = Force.KIPS,
+                MaximumNumbersOfDecimals = 2,
+                MinimumSignificantFigures = 3
+            },
+
+            DefaultMetricUnit = new UnitSettings<Force>()
+            {
+                DefaultUnit = Force.KN,
+                MaximumNumbersOfDecimals = 2,
+                MinimumSignificantFigures = 3
+            },
+
+            DefaultUnit = new UnitSettings<Force>()
+            {
+                DefaultUnit = Force.KN,
+                MaximumNumbersOfDecimals = 2,
+                MinimumSignificantFigures = 3,
+            },
+
+            RecomendedUnits = new List<Force> { Force.N, Force.KN, Force.LBS, Force.KIPS }
+        };
+
+        public IUnitConverter<ForcePerUnitLength> DistributedForceConverter { get; init; } = new UnitConverter<ForcePerUnitLength>()
+        {
+            Name = "Distributed force",
+            SelectedUnit = new UnitSettings<ForcePerUnitLength>()
+            {
+                DefaultUnit = ForcePerUnitLength.KNm,
+                MaximumNumbersOfDecimals = 2,
+                MinimumSignificantFigures = 3
+            },
+
+            DefaultImperialUnit = new UnitSettings<ForcePerUnitLength>()
+            {
+                DefaultUnit = ForcePerUnitLength.KipsFt,
+                MaximumNumbersOfDecimals = 2,
+                MinimumSignificantFigures = 3
+            },
+
+            DefaultMetricUnit = new UnitSettings<ForcePerUnitLength>()
+            {
+                DefaultUnit = ForcePerUnitLength.KNm,
+                MaximumNumbersOfDecimals = 2,
+                MinimumSignificantFigures = 3
+            },
+
+            DefaultUnit = new UnitSettings<ForcePerUnitLength>()
+            {
+                DefaultUnit = ForcePerUnitLength.KNm,
+                MaximumNumbersOfDecimals = 2,
+                MinimumSignificantFigures = 3
+            },
+
+            RecomendedUnits = new List<ForcePerUnitLength> { ForcePerUnitLength.NMM, ForcePerUnitLength.KIPSIn, ForcePerUnitLength.NM, ForcePerUnitLength.KNm, ForcePerUnitLength.LbsIn, ForcePerUnitLength.KipsIn, ForcePerUnitLength.LbsFt, ForcePerUnitLength.KipsFt }
+        };
+
+        public IUnitConverter<BendingMoment> BendingMomentConverter { get; init; } = new UnitConverter<BendingMoment>()
+        {
+            Name = "Bending moment",
+            SelectedUnit = new UnitSettings<BendingMoment>()
+            {
+                DefaultUnit = BendingMoment.KNm,
+                MaximumNumbersOfDecimals = 2,
+                MinimumSignificantFigures = 3
+            },
+
+            DefaultImperialUnit = new UnitSettings<BendingMoment>()
+            {
+                DefaultUnit = BendingMoment.KIPSFT,
+                MaximumNumbersOfDecimals = 2,
+                MinimumSignificantFigures = 3
+            },
+
+            DefaultMetricUnit = new UnitSettings<BendingMoment>()
+            {
+                DefaultUnit = BendingMoment.KNm,
+                MaximumNumbersOfDecimals = 2,
+                MinimumSignificantFigures = 3
+            },
+
+            DefaultUnit = new UnitSettings<BendingMoment>()
+            {
+                DefaultUnit = BendingMoment.KNm,
+                MaximumNumbersOfDecimals = 2,
+                MinimumSignificantFigures = 3
+            },
+
+            RecomendedUnits = new List<BendingMoment> { BendingMoment.KNm, BendingMoment.NM, BendingMoment.KIPSFT, BendingMoment.LBSFT }
+        };
+
+        /// <summary>
+        /// Utilization is shown as a whole percentage with no decimals. The zero minimum
+        /// significant figures means that small values are not padded with extra digits.
+        /// </summary>
+        public IUnitConverter<Number> UtilizationConverter { get; init; } = new UnitConverter<Number>()
+        {
+            Name = "Utilization",
+            SelectedUnit = new UnitSettings<Number>()
+            {
+                DefaultUnit = Number.Percentage,
+                MaximumNumbersOfDecimals = 0,
+                MinimumSignificantFigures = 0
+            },
+            DefaultImperialUnit = new UnitSettings<Number>()
+            {
+                DefaultUnit = Number.Percentage,
+                MaximumNumbersOfDecimals = 0,
+                MinimumSignificantFigures = 0
+            },
+            DefaultMetricUnit = new UnitSettings<Number>()
+            {
+                DefaultUnit = Number.Percentage,
+                MaximumNumbersOfDecimals = 0,
+                MinimumSignificantFigures = 0
+            },
+            DefaultUnit = new UnitSettings<Number>()
+            {
+                DefaultUnit = Number.Percentage,
+                MaximumNumbersOfDecimals = 0,
+                MinimumSignificantFigures = 0
+            },
+            RecomendedUnits = new List<Number> { Number.Percentage, Number.RelativeDeflection }
+        };
+
+        public IUnitConverter<Stress> StressConverter { get; init; } = new UnitConverter<Stress>()
+        {
+            Name = "Stress",
+            SelectedUnit = new UnitSettings<Stress>()
+            {
+                DefaultUnit = Stress.MPa,
+                MaximumNumbersOfDecimals = 2,
+                MinimumSignificantFigures = 3
+            },
+
+            DefaultImperialUnit = new UnitSettings<Stress>()
+            {
+                DefaultUnit = Stress.KIPPerIn2,
+                MaximumNumbersOfDecimals = 2,
+                MinimumSignificantFigures = 3
+            },
+
+            DefaultMetricUnit = new UnitSettings<Stress>()
+            {
+                DefaultUnit = Stress.MPa,
+                MaximumNumbersOfDecimals = 2,
+                MinimumSignificantFigures = 3
+            },
+
+            DefaultUnit = new UnitSettings<Stress>()
+            {
+                DefaultUnit = Stress.MPa,
+                MaximumNumbersOfDecimals = 2,
+                MinimumSignificantFigures = 3
+            },
+
+            RecomendedUnits = new List<Stress> { Stress.GPa, Stress.MPa, Stress.PSI, Stress.KIPPerIn2 }
+        };
+
+        public IUnitConverter<Number> SlopeConverter { get; init; } = new UnitConverter<Number>()
+        {
+            Name = "Slope",
+            SelectedUnit = new UnitSettings<Number>()
+            {
+                DefaultUnit = Number.Percentage,
+                MaximumNumbersOfDecimals = 2,
+                MinimumSignificantFigures = 3
+            },
+
+            DefaultImperialUnit = new UnitSettings<Number>()
+            {
+                DefaultUnit = Number.Percentage,
+                MaximumNumbersOfDecimals = 2,
+                MinimumSignificantFigures = 3
+            },
+
+            DefaultMetricUnit = new UnitSettings<Number>()
+            {
+                DefaultUnit = Number.Percentage,
+                MaximumNumbersOfDecimals = 2,
+                MinimumSignificantFigures = 3
+            },
+
+            DefaultUnit = new UnitSettings<Number>()
+            {
+                DefaultUnit = Number.Percentage,
+                MaximumNumbersOfDecimals = 2,
+                MinimumSignificantFigures = 3
+            },
+
+            RecomendedUnits = new List<Number> { Number.Percentage }
+        };
+
+        /// <summary>
+        /// The selected and metric default for moment of inertia is CM4, shown with no decimals.
+        /// The imperial default is CM6 with two decimals, so imperial reports do not switch this
+        /// quantity to an inch-based unit.
+        /// </summary>
+        public IUnitConverter<SecondMomentOfArea> MomentOfInertiaConverter { get; init; } = new UnitConverter<SecondMomentOfArea>()
+        {
+            Name = "Moment of inertia",
+            SelectedUnit = new UnitSettings<SecondMomentOfArea>()
+            {
+                DefaultUnit = SecondMomentOfArea.CM4,
+                MaximumNumbersOfDecimals = 0,
+                MinimumSignificantFigures = 3
+            },
+
+            DefaultImperialUnit = new UnitSettings<SecondMomentOfArea>()
+            {
+                DefaultUnit = SecondMomentOfArea.CM6,
+                MaximumNumbersOfDecimals = 2,
+                MinimumSignificantFigures = 3
+            },
+
+            DefaultMetricUnit = new UnitSettings<SecondMomentOfArea>()
+            {
+                DefaultUnit = SecondMomentOfArea.CM4,
+                MaximumNumbersOfDecimals = 0,
+                MinimumSignificantFigures = 3
+            },
+
+            DefaultUnit = new UnitSettings<SecondMomentOfArea>()
+            {
+                DefaultUnit = SecondMomentOfArea.CM4,
+                MaximumNumbersOfDecimals = 0,
+                MinimumSignificantFigures = 3
+            },
+
+            RecomendedUnits = new List<SecondMomentOfArea> { SecondMomentOfArea.CM4, SecondMomentOfArea.CM6, SecondMomentOfArea.M4 },
+        };
+
+        public IUnitConverter<Area> AreaConverter { get; init; } = new UnitConverter<Area>()
+        {
+            Name = "Area",
+            SelectedUnit = new UnitSettings<Area>()
+            {
+                DefaultUnit = Area.MM2,
+                MaximumNumbersOfDecimals = 2,
+                MinimumSignificantFigures = 3
+            },
+
+            DefaultImperialUnit = new UnitSettings<Area>()
+            {
+                DefaultUnit = Area.IN2,
+                MaximumNumbersOfDecimals = 2,
+                MinimumSignificantFigures = 3
+            },
+
+            DefaultMetricUnit = new UnitSettings<Area>()
+            {
+                DefaultUnit = Area.MM2,
+                MaximumNumbersOfDecimals = 2,
+                MinimumSignificantFigures = 3
+            },
+
+            DefaultUnit = new UnitSettings<Area>()
+            {
+                DefaultUnit = Area.MM2,
+                MaximumNumbersOfDecimals = 2,
+                MinimumSignificantFigures = 3
+            },
+
+            RecomendedUnits = new List<Area> { Area.MM2, Area.CM2, Area.IN2, Area.FT2 },
+        };
+
+        /// <summary>
+        /// Metric section modulus is shown in MM3 with no decimals, since the values are large.
+        /// Imperial uses IN3 with two decimals.
+        /// </summary>
+        public IUnitConverter<Volume> SectionModulusConverter { get; init; } = new UnitConverter<Volume>()
+        {
+            Name = "Section modulus",
+            SelectedUnit = new UnitSettings<Volume>()
+            {
+                DefaultUnit = Volume.MM3,
+                MaximumNumbersOfDecimals = 0,
+                MinimumSignificantFigures = 3
+            },
+
+            DefaultImperialUnit = new UnitSettings<Volume>()
+            {
+                DefaultUnit = Volume.IN3,
+                MaximumNumbersOfDecimals = 2,
+                MinimumSignificantFigures = 3
+            },
+
+            DefaultMetricUnit = new UnitSettings<Volume>()
+            {
+                DefaultUnit = Volume.MM3,
+                MaximumNumbersOfDecimals = 0,
+                MinimumSignificantFigures = 3
+            },
+
+            DefaultUnit = new UnitSettings<Volume>()
+            {
+                DefaultUnit = Volume.MM3,
+                MaximumNumbersOfDecimals = 0,
+                MinimumSignificantFigures = 3
+            },
+
+            RecomendedUnits = new List<Volume> { Volume.MM3, Volume.IN3, Volume.CM3 },
+        };
+
+        public IUnitConverter<WeightPerUnitLenght> SelfWeightConverter { get; init; } = new UnitConverter<WeightPerUnitLenght>()
+        {
+            Name = "Self Weight",
+            SelectedUnit = new UnitSettings<WeightPerUnitLenght>()
+            {
+                DefaultUnit = WeightPerUnitLenght.KNPerM,
+                MaximumNumbersOfDecimals = 2,
+                MinimumSignificantFigures = 3
+            },
+
+            DefaultImperialUnit = new UnitSettings<WeightPerUnitLenght>()
+            {
+                DefaultUnit = WeightPerUnitLenght.LBSPerFT,
+                MaximumNumbersOfDecimals = 2,
+                MinimumSignificantFigures = 3
+            },
+
+            DefaultMetricUnit = new UnitSettings<WeightPerUnitLenght>()
+            {
+                DefaultUnit = WeightPerUnitLenght.KNPerM,
+                MaximumNumbersOfDecimals = 2,
+                MinimumSignificantFigures = 3
+            },
+
+            DefaultUnit = new UnitSettings<WeightPerUnitLenght>()
+            {
+                DefaultUnit = WeightPerUnitLenght.KNPerM,
+                MaximumNumbersOfDecimals = 2,
+                MinimumSignificantFigures = 3
+            },
+
+            RecomendedUnits = new List<WeightPerUnitLenght> { WeightPerUnitLenght.KNPerM, WeightPerUnitLenght.LBSPerFT },
+        };
+
+        /// <summary>
+        /// Relative deflection is shown with no decimals, and it is the only recommended unit for
+        /// this converter.
+        /// </summary>
+        public IUnitConverter<Number> RelativeDeflectionConverter { get; init; } = new UnitConverter<Number>()
+        {
+            Name = "Relative deflection",
+            SelectedUnit = new UnitSettings<Number>()
+            {
+                DefaultUnit = Number.RelativeDeflection,
+                MaximumNumbersOfDecimals = 0,
+                MinimumSignificantFigures = 0
+            },
+
+            DefaultImperialUnit = new UnitSettings<Number>()
+            {
+                DefaultUnit = Number.RelativeDeflection,
+                MaximumNumbersOfDecimals = 0,
+                MinimumSignificantFigures = 0
+            },
+
+            DefaultMetricUnit = new UnitSettings<Number>()
+            {
+                DefaultUnit = Number.RelativeDeflection,
+                MaximumNumbersOfDecimals = 0,
+                MinimumSignificantFigures = 0
+            },
+
+            DefaultUnit = new UnitSettings<Number>()
+            {
+                DefaultUnit = Number.RelativeDeflection,
+                MaximumNumbersOfDecimals = 0,
+                MinimumSignificantFigures = 0
+            },
+
+            RecomendedUnits = new List<Number> { Number.RelativeDeflection }
+        };
+
+        /// <summary>
+        /// Time, density and frequency set only SelectedUnit. They have no name, no imperial or
+        /// metric default and no recommended units, so switching between unit systems leaves these
+        /// three unchanged.
+        /// </summary>
+        public IUnitConverter<Time> TimeConverter { get; init; } = new UnitConverter<Time>()
+        {
+            SelectedUnit = new UnitSettings<Time>()
+            {
+                DefaultUnit = Time.Second,
+                MaximumNumbersOfDecimals = 0,
+                MinimumSignificantFigures = 0,
+            }
+        };
+
+        public IUnitConverter<Density> DensityConverter { get; init; } = new UnitConverter<Density>()
+        {
+            SelectedUnit = new UnitSettings<Density>()
+            {
+                DefaultUnit = Density.KNPerM3,
+                MaximumNumbersOfDecimals = 2,
+                MinimumSignificantFigures = 3,
+            }
+        };
+
+        public IUnitConverter<Frequency> FrequencyConverter { get; init; } = new UnitConverter<Frequency>()
+        {
+            SelectedUnit = new UnitSettings<Frequency>()
+            {
+                DefaultUnit = Frequency.CyclesPerSecond,
+                MaximumNumbersOfDecimals = 2,
+                MinimumSignificantFigures = 3
+            }
+        };
+    }
+}

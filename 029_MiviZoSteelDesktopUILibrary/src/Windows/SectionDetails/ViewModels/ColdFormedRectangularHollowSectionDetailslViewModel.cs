@@ -1,0 +1,35 @@
+using MiviZo.Steel.DesktopUI.Library.Services;
+using MiviZo.Steel.DesktopUI.Library.UserControls.SectionDetails;
+using MiviZo.Steel.Library.Models.Sections;
+using System.Collections.Generic;
+
+
+namespace MiviZo.Steel.DesktopUI.Library.Windows.SectionDetails.ViewModels;
+/// <summary>
+/// Lists a cold-formed rectangular hollow section's geometry: depth, width, wall thickness and both
+/// corner radii.
+/// </summary>
+internal class ColdFormedRectangularHollowSectionDetailslViewModel : ISectionDetailViewModel
+{
+    public ColdFormedRectangularHollowSectionDetailslViewModel(ColdFormedRectangularHollowSection section) : base(section)
+    {
+    }
+
+    public override List<SectionDetailListItemViewModel> GetSectionGeometri(UnitService unitService)
+    {
+        // The explicit cast throws InvalidCastException if Section is not this hollow section
+        // type.
+        ColdFormedRectangularHollowSection cast = (ColdFormedRectangularHollowSection)Section;
+
+        // Each call returns a fresh list of five rows, all lengths converted by the geometry
+        // converter.
+        return new List<SectionDetailListItemViewModel>
+        {
+            new("Depth", "h", unitService.GeometryConverter.GetDisplayString(cast.h)),
+            new("Width", "b", unitService.GeometryConverter.GetDisplayString(cast.b)),
+            new("Thickness", "t", unitService.GeometryConverter.GetDisplayString(cast.t)),
+            new("Inner corner radius", "r_{i", unitService.GeometryConverter.GetDisplayString(cast.ri)),
+            new("Outer corner radius", "r_{o", unitService.GeometryConverter.GetDisplayString(cast.ro)),
+        };
+    }
+}

@@ -1,0 +1,58 @@
+using System.Linq;
+
+namespace DaldaVo.DataModels.DeprecatedDataModels.V1.Models.Supports
+{
+    /// <summary>
+    /// Supports along the column; several may share a location.
+    /// </summary>
+    internal class SupportCollection : PropertyChangedCollection<Support>
+    {
+        public SupportCollection()
+        {
+
+        }
+
+        public SupportCollection(IEnumerable<Support> supports) : base(supports)
+        {
+
+        }
+        /// <summary>
+        /// Throws when empty rather than returning a default location.
+        /// </summary>
+        internal double GetMaxLocation()
+        {
+            if (!this.Any()) throw new Exception("The list does not contain any supports");
+            double max = this.Max(item => item.Location);
+            return max;
+        }
+
+        internal double GetMinLocation()
+        {
+            if (!this.Any()) throw new Exception("The list does not contain any supports");
+            double min = this.Min(item => item.Location);
+            return min;
+        }
+
+        /// <summary>
+        /// Only the first support at a location can be active, so later duplicates at the same
+        /// location are ignored. This compares locations with exact double equality.
+        /// </summary>
+        internal bool IsActive(Support support)
+        {
+            if (!support.IsActive()) return false;
+            else if (!Contains(support)) return false;
+            else if (this.First(item => item.Location == support.Location) != support) return false;
+            else return true;
+        }
+
+        /// <summary>
+        /// Lazily evaluated, so the result reflects the collection at the time it is enumerated.
+        /// </summary>
+        internal IEnumerable<Support> GetAllActiveSupports()
+        {
+            IEnumerable<Support> activeSupports = this.Where(item => IsActive(item));
+            return activeSupports;
+        }
+    }
+
+}

@@ -1,0 +1,57 @@
+using DaldaVo.DataModels.DeprecatedDataModels.V3.Models.Supports;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace DaldaVo.DataModels.DeprecatedDataModels.V3.Models.Supports;
+
+internal class SupportCollection : 
+    PropertyChangedCollection<Support>
+{
+    public SupportCollection()
+    {
+    }
+
+    public SupportCollection(IEnumerable<Support> supports) 
+        : base(supports)
+    {
+    }
+
+    /// <summary>
+    /// Throws on an empty collection instead of returning a default.
+    /// </summary>
+    internal double GetMaxLocation()
+    {
+        if (!this.Any()) throw new Exception("The list does not contain any supports");
+        var maxLocation = this.Max(item => item.Location);
+
+        return maxLocation;
+    }
+
+    internal double GetMinLocation()
+    {
+        if (!this.Any()) throw new Exception("The list does not contain any supports");
+        var minLocation = this.Min(item => item.Location);
+
+        return minLocation;
+    }
+
+    public bool IsActive(Support support)
+    {
+        if (!support.IsActive()) return false;
+        if (!Contains(support)) return false;
+        // Only the first support at a given Location counts, compared by exact double equality. A
+        // later support at the same spot is inactive even if its own conditions are active.
+        if (!ReferenceEquals(this.First(item => item.Location == support.Location), support))
+            return false;
+        else return true;
+    }
+
+    internal IEnumerable<Support> GetAllActiveSupports()
+    {
+        // Lazy, so it is re-evaluated against the current contents on each enumeration. Each check
+        // scans the list.
+        var activeSupports = this.Where(item => IsActive(item));
+        return activeSupports;
+    }
+}

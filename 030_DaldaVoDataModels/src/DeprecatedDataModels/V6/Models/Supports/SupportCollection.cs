@@ -1,0 +1,56 @@
+namespace DaldaVo.DataModels.DeprecatedDataModels.V6.Models.Supports;
+
+internal class SupportCollection : PropertyChangedCollection<Support>
+{
+    public SupportCollection() { }
+    public SupportCollection(IEnumerable<Support> supports)
+        : base(supports) { }
+
+    /// <summary>
+    /// Throws on an empty collection instead of returning a default.
+    /// </summary>
+    internal double GetMaxLocation()
+    {
+        if (!this.Any())
+            throw new Exception("The list does not contain any supports");
+
+        var max = this.Max(item => item.Location);
+
+        return max;
+    }
+
+    internal double GetMinLocation()
+    {
+        if (!this.Any())
+            throw new Exception("The list does not contain any supports");
+
+        var min = this.Min(item => item.Location);
+
+        return min;
+    }
+
+    public bool IsActive(Support support)
+    {
+        if (!support.IsActive()) return false;
+
+        if (!this.Contains(support)) return false;
+
+        // Among supports at exactly the same Location, only the first in list order counts. With
+        // two supports at 3.0, the second is inactive even if fixed.
+        if (this.First(item => item.Location == support.Location) != support) return false;
+
+        return true;
+    }
+
+    /// <summary>
+    /// Gets the active supports.
+    /// </summary>
+    internal IEnumerable<Support> GetAllActiveSupports()
+    {
+        // The result is lazy and is re-evaluated on every enumeration, so it reflects the
+        // collection's state at that moment.
+        var output = this.Where(item => IsActive(item));
+
+        return output;
+    }
+}

@@ -1,0 +1,79 @@
+using Microsoft.VisualBasic;
+using BelveZa.Library.Enums;
+using BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Section6_2_1_ElasticStress;
+using BelveZa.Steel.Library.EN1993_1_2.Section4_2_1_General;
+using BelveZa.Steel.Library.Models;
+using System;
+using static System.Net.Mime.MediaTypeNames;
+
+namespace BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.BendingAndAxialForce
+{
+    /// <summary>
+    /// Cross-section check for Class 1 or 2 sections in fire: plastic moduli Wpl_Y and Wpl_Z give
+    /// the bending resistances, combined with the axial resistance through
+    /// Eq6_2AxialAndBendingUtilization.
+    /// </summary>
+    internal class Section6_2_9_2_Class1_2Fi
+    {
+        public bool Calculated { get; private set; } = false;
+        public string Description => "Bending and Axial Force Resistance (EN 1993-1-1 6.2.9.2) - Class 1 or 2";
+        public string SectionNo => "";
+        private BeamSection BeamSection { get; }
+        private double NEd { get; }
+        private double MyEd { get; }
+        private double MzEd { get; }
+        private double GammaMFi { get; }
+        private double Ky_theta { get; }
+        private double Fy { get; }
+        public double NRd { get; private set; }
+        public double MyRd { get; private set; }
+        public double MzRd { get; private set; }
+        public double Utilization { get; private set; }
+
+        public Eq6_2AxialAndBendingUtilization Eq6_2AxialAndBendingUtilization { get; private set; }
+
+        internal Section6_2_9_2_Class1_2Fi(BeamSection beamSection, double gammaMFi, double ky_theta)
+        {
+            BeamSection = beamSection;
+            NEd = BeamSection.SectionalForce.NEd;
+            MyEd = BeamSection.SectionalForce.MyEd;
+            MzEd = BeamSection.SectionalForce.MzEd;
+            Fy = BeamSection.Fy;
+            GammaMFi = gammaMFi;
+            Ky_theta = ky_theta;
+
+            // NaN is rejected but infinities and negative forces pass; only Fy and GammaMFi must
+            // be strictly positive, since both scale every resistance.
+            if (double.IsNaN(NEd)) throw new ArgumentException($"NEd value out of range - {NEd}");
+            if (double.IsNaN(MyEd)) throw new ArgumentException($"MyEd value out of range - {MyEd}");
+            if (double.IsNaN(MzEd)) throw new ArgumentException($"MzEd value out of range - {MzEd}");
+            if (Fy <= 0 || double.IsNaN(Fy)) throw new ArgumentException($"Fy value out of range - {Fy}");
+            if (GammaMFi <= 0 || double.IsNaN(GammaMFi)) throw new ArgumentException($"γM0 value out of range - {GammaMFi}");
+
+            // All results are computed once here; the object is read-only afterwards, so a changed
+            // section needs a new instance.
+            Calculate();
+        }
+
+        private void Calculate()
+        {
+            //Axial compression resistance
+            NRd = new Section4_2_3_2_Compression.Eq4_5_CompressionResistance(Fy, BeamSection.Section.A, GammaMFi, Ky_theta).NfiRd;
+
+            //Bending resistance
+            MyRd = new Eq6_13_McFiRd(Fy, GammaMFi, BeamSection.Section.Wpl_Y, Ky_theta).McFiRd;
+            MzRd = new Eq6_13_McFiRd(Fy, GammaMFi, BeamSection.Section.Wpl_Z, Ky_theta).McFiRd;
+
+            //Axial and bending utilization
+            Eq6_2AxialAndBendingUtilization = new Eq6_2AxialAndBendingUtilization(NEd, NRd, MyEd, MyRd, MzEd, MzRd);
+            Utilization = Eq6_2AxialAndBendingUtilization.Utilization;
+
+            // Calculated stays false when the combined utilization is NaN, so callers must check
+            // it before trusting Utilization.
+            if (!double.IsNaN(Utilization))
+            {
+                Calculated = true;
+            }
+        }
+    }
+}

@@ -1,0 +1,4 @@
+namespace BelveZa.Steel.Library.Models.Settings
+{
+   
+}

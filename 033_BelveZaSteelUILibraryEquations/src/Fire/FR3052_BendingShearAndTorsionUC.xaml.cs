@@ -1,0 +1,58 @@
+using BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.Checker.BendingAndShear;
+using BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.Checker.Torsion;
+using BelveZa.Steel.Library.Models;
+using BelveZa.Steel.UI.Library.Services;
+using System.Windows.Controls;
+
+namespace BelveZa.Steel.UI.Library.Equations.Fire
+{
+    public partial class FR3052_BendingShearAndTorsionUC : UserControl
+    {
+        private readonly BelveZa.Steel.UI.Services.UnitService _unitService = BelveZa.Steel.UI.Services.UnitService.Instance;
+
+        public FR3052_BendingShearAndTorsionUC(FR3052_BendingShearAndTorsion model, LoadCombination LoadCombination)
+        {
+            this.InitializeComponent();
+
+            this.Title.Text = model.Description;
+            // Same header as the bending and shear panel: moment, vertical shear and location for
+            // this load combination.
+            this.LocationTextBlock.Text = "M_{Ed} = " + _unitService.BendingMomentConverter.GetDisplayString(model.BeamSection.SectionalForce.MyEd) +
+                ", V_{Ed} = " + _unitService.ForceConverter.GetDisplayString(model.BeamSection.SectionalForce.VzEd) +
+                ", " + EquationDetailsHelpers.GetLocationString(model, LoadCombination);
+
+            var MRdLatex = model.Eq4_8_MomentResistance.GetEquationLatexStringWithResults(_unitService.BendingMomentConverter);
+            this.MRdImage.Source = CalculationDetailsHelper.GetEquationAsImage(MRdLatex);
+
+            string shearCapacityLatex = "";
+            // The shear-reduced capacity Eq6_30_MyVRd wins when present; otherwise the plain
+            // Eq_McRd is shown.
+            if (model.Eq_BendingAndShearCapacity.Eq6_30_MyVRd is not null)
+            {
+                shearCapacityLatex = model.Eq_BendingAndShearCapacity.Eq6_30_MyVRd.GetEquationLatexStringWithResults(_unitService.BendingMomentConverter);
+                this.ShearCapacityImage.ToolTip = new BelveZa.Steel.UI.Library.Equations.ToolTip.Eq6_30_MyVRdToolTip(model.Eq_BendingAndShearCapacity.Eq6_30_MyVRd);
+            }
+            else if (model.Eq_BendingAndShearCapacity.Eq_McRd is not null)
+            {
+                shearCapacityLatex = model.Eq_BendingAndShearCapacity.Eq_McRd.GetEquationLatexStringWithResults(_unitService.BendingMomentConverter);
+                this.ShearCapacityImage.ToolTip = new BelveZa.Steel.UI.Library.Equations.ToolTip.IEq_McRdToolTip(model.Eq_BendingAndShearCapacity.Eq_McRd);
+            }
+            // When neither capacity equation exists, the empty LaTeX string still goes to the
+            // image and no tooltip is set.
+            this.ShearCapacityImage.Source = CalculationDetailsHelper.GetEquationAsImage(shearCapacityLatex);
+
+
+            var utilizationLatex = model.Eq4_1_Utilization.GetEquationLatexStringWithResults(_unitService.UtilizationConverter);
+            this.UtilizationImage.Source = CalculationDetailsHelper.GetEquationAsImage(utilizationLatex);
+
+            this.MRdImage.ToolTip = new BelveZa.Steel.UI.Library.Equations.ToolTip.IEq_MomentResistanceToolTip(model.Eq4_8_MomentResistance);
+
+            // Utilization tooltip shows the fire design moment effect and fire moment resistance
+            // behind the ratio.
+            this.UtilizationImage.ToolTip = new BelveZa.Steel.UI.Library.Equations.ToolTip.SimpleToolTip(model.Eq4_1_Utilization.EquationNo,
+                                        "M_{Ed} = " + _unitService.BendingMomentConverter.GetDisplayString(model.Eq4_1_Utilization.Efid) +
+                                        "\nM_{fi,θ,Rd} = " + _unitService.BendingMomentConverter.GetDisplayString(model.Eq4_1_Utilization.Rfid));
+
+        }
+    }
+}

@@ -1,0 +1,29 @@
+using System;
+using System.ComponentModel;
+
+namespace MelsaBex.Library.Models.Extensions
+{
+    public static class EnumExtension
+    {
+        /// <summary>
+        /// Falls back to the name when a member has no attributes. A first attribute that is not a
+        /// DescriptionAttribute makes the cast null and throws.
+        /// </summary>
+        public static string DescriptionString(this Enum enumObj)
+        {
+            var fieldInfo = enumObj.GetType().GetField(enumObj.ToString());
+
+            var attribArray = fieldInfo.GetCustomAttributes(false);
+
+            if (attribArray.Length == 0)
+            {
+                return enumObj.ToString();
+            }
+            else
+            {
+                var attrib = attribArray[0] as DescriptionAttribute;
+                return attrib.Description;
+            }
+        }
+    }
+}
