@@ -1,8 +1,6 @@
 using MathNet.Numerics;
 using BelveZa.Concrete.BendingMomentCapacity.Library.Exceptions;
-using BelveZa.Concrete.BendingMomentCapacity.Library.Helper_Classes;
 using BelveZa.Concrete.BendingMomentCapacity.Library.Logger;
-using BelveZa.Concrete.BendingMomentCapacity.Library.Logger.Shared;
 using BelveZa.Concrete.BendingMomentCapacity.Library.Models;
 using BelveZa.Concrete.BendingMomentCapacity.Library.Services;
 using BelveZa.Concrete.BendingMomentCapacity.Library.StressDistributions;
@@ -37,7 +35,7 @@ public class ConcreteSectionCalculator
 
     }
 
-    public ConcreteSectionCalculator(ConcreteSection concreteSection, List<LongitudinalReinforcement> longitudinalReinforcements, Loads loads, double neutralAxisAngleInDegrees, IStressStrainRelations stressStrainRelations, TrapezoidalDecomposition trapezoidalDecomposition, MethodCallLoggingModel parentMethodCall)
+    public ConcreteSectionCalculator(ConcreteSection concreteSection, List<LongitudinalReinforcement> longitudinalReinforcements, Loads loads, double neutralAxisAngleInDegrees, IStressStrainRelations stressStrainRelations, TrapezoidalDecomposition trapezoidalDecomposition = null, MethodCallLoggingModel parentMethodCall = null)
     {
         this.ConcreteSection = concreteSection;
         // ToList copies the list but not its elements, so adding or removing bars in the caller's
@@ -46,7 +44,7 @@ public class ConcreteSectionCalculator
         this.Loads = loads;
         this.StressStrainRelations = stressStrainRelations;
         this.NeutralAxisAngleInDegrees = neutralAxisAngleInDegrees;
-        this._trapezoidalDecomposition = trapezoidalDecomposition;
+        this._trapezoidalDecomposition = trapezoidalDecomposition ?? new TrapezoidalDecomposition();
         this.parentMethodCall = parentMethodCall;
 
         // Must run after all fields are assigned, because it reads the angle, the section and the

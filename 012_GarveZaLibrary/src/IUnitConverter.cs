@@ -29,7 +29,7 @@ namespace GarveZa.Library
         /// With referenceValues, the decimal count comes from the largest reference value instead
         /// of siValue.
         /// </summary>
-        string GetDisplayString(double siValue, bool showUnits, List<double> referenceValues = null, bool trimZeros = true,CultureInfo culture = null);
+        string GetDisplayString(double siValue, bool showUnits = true, List<double> referenceValues = null, bool trimZeros = true,CultureInfo culture = null);
         double GetDisplayDouble(double siValue, List<double> referenceValues = null);
         /// <summary>
         /// GetSIValue and GetValue are inverses: display value × ConvertionRatio gives the SI

@@ -99,7 +99,7 @@ namespace GarveZa.Library
         /// </summary>
         /// <returns>Eg: "10.1Pa" if Unit is of Type Pressure</returns>
         /// <param name="siValue">inSI</param>
-        public virtual string GetDisplayString(double siValue, bool showUnits, List<double> referenceValues = null, bool trimZeros = true, CultureInfo culture = null)
+        public virtual string GetDisplayString(double siValue, bool showUnits = true, List<double> referenceValues = null, bool trimZeros = true, CultureInfo culture = null)
         {
             if (double.IsNaN(siValue))
             { return "N/A"; }

@@ -1,4 +1,3 @@
-using BelveZa.Concrete.BendingMomentCapacity.Library.Helpers;
 using BelveZa.Concrete.BendingMomentCapacity.Library.StressDistributions;
 using BelveZa.Concrete.BendingMomentCapacity.Library.Services;
 

@@ -108,7 +108,7 @@ public class MomentCurvatureService_Biaxial
 
         try
         {
-            (lowerEpsilonLimit, upperEpsilonLimit) = RootFindingIntervals.FindLowestIntervalWithAtleastOneRoot(CalculateDifferenceInMomentCapacityToMomentLoad, lowerEpsilonLimit, upperEpsilonLimit, steps: 10);
+            (lowerEpsilonLimit, upperEpsilonLimit) = RootFindingIntervals.FindLowestIntervalWithAtleastOneRoot(CalculateDifferenceInMomentCapacityToMomentLoad, lowerEpsilonLimit, upperEpsilonLimit, maxNumberOfIterations: 10);
         }
         catch (Exception)
         {

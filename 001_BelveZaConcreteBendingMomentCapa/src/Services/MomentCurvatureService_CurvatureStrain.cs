@@ -138,7 +138,7 @@ public class MomentCurvatureService_CurvatureStrain : IMomentCurvatureService
         // Convergence is relative to the upper curvature, with epsilonTol as a floor for tiny
         // values.
         double convergence = Math.Max(curvatureHigh, epsilonTol) * 1e-9;
-        return BrentSolver.TryFindRoot(CalculateDifferenceInMomentCapacityToMomentLoad, curvatureLow, curvatureHigh, convergence, maxIterations: 100, tolerance: _momentTolerance, out double curvatureSolution)
+        return BrentSolver.TryFindRoot(CalculateDifferenceInMomentCapacityToMomentLoad, curvatureLow, curvatureHigh, convergence, maxIterations: 100, acceptableRootLimit: _momentTolerance, out double curvatureSolution)
             ? curvatureSolution
             : curvatureHigh;
     }
@@ -178,9 +178,9 @@ public class MomentCurvatureService_CurvatureStrain : IMomentCurvatureService
             epsilonTop => CalculateDifferenceInForceReactionToAxialLoad(curvature, epsilonTop),
             epsilonLow,
             epsilonHigh,
-            convergence: 1e-8,
+            accuracy: 1e-8,
             maxIterations: 100,
-            tolerance: _forceTolerance,
+            acceptableRootLimit: _forceTolerance,
             out double epsilonTopSolution);
 
         if (!feasible)

@@ -144,7 +144,7 @@ public class MomentCurvatureService_StrainNeutralAxisDepth : IMomentCurvatureSer
             CalculateDifferenceInMomentCapacityToMomentLoad,
             epsilonCMin,
             epsilonCMax,
-            convergence: 1e-8, maxIterations: 100, tolerance: 10,
+            accuracy: 1e-8, maxIterations: 100, acceptableRootLimit: 10,
             out var epsilonC);
 
         if (foundEpsilonC)

@@ -45,4 +45,9 @@ public class WhitneyStressBlockStressStrainRelations : IStressStrainRelations
     {
         return new List<double> { Lambda * xNeutralAxis };
     }
+
+    public IStressStrainRelations Clone()
+    {
+        return new WhitneyStressBlockStressStrainRelations(fcd, Eta, Lambda, Epsilon_cu3, ReduceEtaFcdBy10Percent) { xNeutralAxis = xNeutralAxis, EpsilonAtTop = EpsilonAtTop };
+    }
 }

@@ -71,6 +71,8 @@ namespace GarveZa.Library.Units
         lbfin,
         [Unit("lbfft", 1.3558179483314003)]
         lbfft,
+        [Unit("MNm", 1000000)]
+        MNm,
     }
 
     public enum Density
@@ -92,6 +94,8 @@ namespace GarveZa.Library.Units
         lbf,
         [Unit("kip", 4448.22)]
         kip,
+        [Unit("MN", 1000000)]
+        MN,
     }
 
     public enum ForcePerUnitLength
@@ -369,5 +373,10 @@ namespace GarveZa.Library.Units
 
         [Unit("lb/ft", 1.48816394)]
         lb_ft,
+        /// <summary>
+        /// A weight per length in kN/m is shown as its mass per length: 1 kN/m = 1000 / 9.80665 kg/m.
+        /// </summary>
+        [Unit("kN/m", 1000 / 9.80665)]
+        kN_m,
     }
 }

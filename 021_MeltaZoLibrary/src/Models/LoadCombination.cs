@@ -13,13 +13,13 @@ namespace MeltaZo.Library.Models
     {
         public static LoadCombination Create_EN(
             string description,
-            LoadCombinationType type,
+            LoadCombinationType loadCombinationType,
             List<LoadGroupFactor> loadGroupFactors
             )
         {
             return new LoadCombination(
                 description,
-                type,
+                loadCombinationType,
                 loadGroupFactors,
                 RecommendedLoadDurationGenerator.CreateEN());
         }
@@ -30,18 +30,18 @@ namespace MeltaZo.Library.Models
         /// </summary>
         public static LoadCombination Create_EN(
             string description,
-            LoadCombinationType type,
+            LoadCombinationType loadCombinationType,
             List<LoadGroupFactor> loadGroupFactors,
-            LoadCaseType? leadingLoadGroupType,
-            LoadDuration? leadingLoadGroupDuration
+            LoadCaseType? leadingLoadCaseType,
+            LoadDuration? leadingLoadDuration
             )
         {
             return new LoadCombination(
                 description,
-                type,
+                loadCombinationType,
                 loadGroupFactors,
-                leadingLoadGroupType,
-                leadingLoadGroupDuration,
+                leadingLoadCaseType,
+                leadingLoadDuration,
                 RecommendedLoadDurationGenerator.CreateEN());
         }
 
@@ -76,30 +76,30 @@ namespace MeltaZo.Library.Models
 
         public static LoadCombination Create_SSNA(
             string description,
-            LoadCombinationType type,
+            LoadCombinationType loadCombinationType,
             List<LoadGroupFactor> loadGroupFactors
             )
         {
             return new LoadCombination(
                 description,
-                type,
+                loadCombinationType,
                 loadGroupFactors,
                 RecommendedLoadDurationGenerator.CreateSSNA());
         }
 
         public static LoadCombination Create_SSNA(
             string description,
-            LoadCombinationType type,
+            LoadCombinationType loadCombinationType,
             List<LoadGroupFactor> loadGroupFactors,
-            LoadCaseType? leadingLoadGroupType,
-            LoadDuration? leadingLoadGroupDuration)
+            LoadCaseType? leadingLoadCaseType,
+            LoadDuration? leadingLoadDuration)
         {
             return new LoadCombination(
                 description,
-                type,
+                loadCombinationType,
                 loadGroupFactors,
-                leadingLoadGroupType,
-                leadingLoadGroupDuration,
+                leadingLoadCaseType,
+                leadingLoadDuration,
                 RecommendedLoadDurationGenerator.CreateSSNA());
         }
 

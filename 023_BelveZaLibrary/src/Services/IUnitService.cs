@@ -64,35 +64,35 @@ public sealed class UnitService : IUnitService
         Name = "X-axes",
         SelectedUnit = new UnitSettings<Lenght>()
         {
-            DefaultUnit = Lenght.Millimeter,
+            DefaultUnit = Lenght.mm,
             MaximumNumbersOfDecimals = 2,
             MinimumSignificantFigures = 3
         },
         DefaultImperialUnit = new UnitSettings<Lenght>()
         {
-            DefaultUnit = Lenght.Inch,
+            DefaultUnit = Lenght.inch,
             MaximumNumbersOfDecimals = 2,
             MinimumSignificantFigures = 3
         },
         DefaultMetricUnit = new UnitSettings<Lenght>()
         {
-            DefaultUnit = Lenght.Millimeter,
+            DefaultUnit = Lenght.mm,
             MaximumNumbersOfDecimals = 2,
             MinimumSignificantFigures = 3
         },
         DefaultUnit = new UnitSettings<Lenght>()
         {
-            DefaultUnit = Lenght.Millimeter,
+            DefaultUnit = Lenght.mm,
             MaximumNumbersOfDecimals = 2,
             MinimumSignificantFigures = 3
         },
         RecomendedUnits =
         [
-            Lenght.Meter,
-            Lenght.Centimeter,
-            Lenght.Millimeter,
-            Lenght.Foot,
-            Lenght.Inch
+            Lenght.m,
+            Lenght.cm,
+            Lenght.mm,
+            Lenght.feet,
+            Lenght.inch
         ],
     };
     /// <summary>
@@ -104,35 +104,35 @@ public sealed class UnitService : IUnitService
         Name = "Geometry",
         SelectedUnit = new UnitSettings<Lenght>()
         {
-            DefaultUnit = Lenght.Meter,
+            DefaultUnit = Lenght.m,
             MaximumNumbersOfDecimals = 2,
             MinimumSignificantFigures = 3
         },
         DefaultImperialUnit = new UnitSettings<Lenght>()
         {
-            DefaultUnit = Lenght.Foot,
+            DefaultUnit = Lenght.feet,
             MaximumNumbersOfDecimals = 2,
             MinimumSignificantFigures = 3
         },
         DefaultMetricUnit = new UnitSettings<Lenght>()
         {
-            DefaultUnit = Lenght.Meter,
+            DefaultUnit = Lenght.m,
             MaximumNumbersOfDecimals = 2,
             MinimumSignificantFigures = 3
         },
         DefaultUnit = new UnitSettings<Lenght>()
         {
-            DefaultUnit = Lenght.Meter,
+            DefaultUnit = Lenght.m,
             MaximumNumbersOfDecimals = 2,
             MinimumSignificantFigures = 3
         },
         RecomendedUnits =
         [
-            Lenght.Meter,
-            Lenght.Centimeter,
-            Lenght.Millimeter,
-            Lenght.Foot,
-            Lenght.Inch,
+            Lenght.m,
+            Lenght.cm,
+            Lenght.mm,
+            Lenght.feet,
+            Lenght.inch,
         ],
     };
     /// <summary>
@@ -144,34 +144,34 @@ public sealed class UnitService : IUnitService
         Name = "Force",
         SelectedUnit = new UnitSettings<Force>()
         {
-            DefaultUnit = Force.Kilonewton,
+            DefaultUnit = Force.kN,
             MaximumNumbersOfDecimals = 2,
             MinimumSignificantFigures = 3
         },
         DefaultImperialUnit = new UnitSettings<Force>()
         {
-            DefaultUnit = Force.Kip,
+            DefaultUnit = Force.kip,
             MaximumNumbersOfDecimals = 2,
             MinimumSignificantFigures = 3
         },
         DefaultMetricUnit = new UnitSettings<Force>()
         {
-            DefaultUnit = Force.Kilonewton,
+            DefaultUnit = Force.kN,
             MaximumNumbersOfDecimals = 2,
             MinimumSignificantFigures = 3
         },
         DefaultUnit = new UnitSettings<Force>()
         {
-            DefaultUnit = Force.Kilonewton,
+            DefaultUnit = Force.kN,
             MaximumNumbersOfDecimals = 2,
             MinimumSignificantFigures = 3
         },
         RecomendedUnits =
         [
-           Force.Newton,
-            Force.Kilonewton,
-            Force.Meganewton,
-            Force.Kip
+           Force.N,
+            Force.kN,
+            Force.MN,
+            Force.kip
         ],
     };
     public IUnitConverter<ForcePerUnitLength> DistributedForceConverter => throw new NotSupportedException();
@@ -180,34 +180,34 @@ public sealed class UnitService : IUnitService
         Name = "Bending moment",
         SelectedUnit = new UnitSettings<BendingMoment>()
         {
-            DefaultUnit = BendingMoment.KilonewtonMeter,
+            DefaultUnit = BendingMoment.kNm,
             MaximumNumbersOfDecimals = 2,
             MinimumSignificantFigures = 3
         },
         DefaultImperialUnit = new UnitSettings<BendingMoment>()
         {
-            DefaultUnit = BendingMoment.KipFoot,
+            DefaultUnit = BendingMoment.kipft,
             MaximumNumbersOfDecimals = 2,
             MinimumSignificantFigures = 3
         },
         DefaultMetricUnit = new UnitSettings<BendingMoment>()
         {
-            DefaultUnit = BendingMoment.KilonewtonMeter,
+            DefaultUnit = BendingMoment.kNm,
             MaximumNumbersOfDecimals = 2,
             MinimumSignificantFigures = 3
         },
         DefaultUnit = new UnitSettings<BendingMoment>()
         {
-            DefaultUnit = BendingMoment.KilonewtonMeter,
+            DefaultUnit = BendingMoment.kNm,
             MaximumNumbersOfDecimals = 2,
             MinimumSignificantFigures = 3
         },
         RecomendedUnits =
         [
-            BendingMoment.KilonewtonMeter,
-            BendingMoment.MeganewtonMeter,
-            BendingMoment.KipFoot,
-            BendingMoment.KipInch,
+            BendingMoment.kNm,
+            BendingMoment.MNm,
+            BendingMoment.kipft,
+            BendingMoment.kipin,
         ],
     };
     /// <summary>
@@ -218,32 +218,32 @@ public sealed class UnitService : IUnitService
         Name = "Frequency",
         SelectedUnit = new UnitSettings<Frequency>()
         {
-            DefaultUnit = Frequency.Hertz,
+            DefaultUnit = Frequency.Hz,
             MaximumNumbersOfDecimals = 2,
             MinimumSignificantFigures = 3
         },
         DefaultImperialUnit = new UnitSettings<Frequency>()
         {
-            DefaultUnit = Frequency.Hertz,
+            DefaultUnit = Frequency.Hz,
             MaximumNumbersOfDecimals = 2,
             MinimumSignificantFigures = 3
         },
         DefaultMetricUnit = new UnitSettings<Frequency>()
         {
-            DefaultUnit = Frequency.Hertz,
+            DefaultUnit = Frequency.Hz,
             MaximumNumbersOfDecimals = 2,
             MinimumSignificantFigures = 3
         },
         DefaultUnit = new UnitSettings<Frequency>()
         {
-            DefaultUnit = Frequency.Hertz,
+            DefaultUnit = Frequency.Hz,
             MaximumNumbersOfDecimals = 2,
             MinimumSignificantFigures = 3
         },
-        RecomendedUnits = [Frequency.Hertz],
+        RecomendedUnits = [Frequency.Hz],
     };
     /// <summary>
-    /// Every slot shows a percentage with no decimals. DecimalPart stays available as the
+    /// Every slot shows a percentage with no decimals. Decimals stays available as the
     /// alternative in the recommended list.
     /// </summary>
     public IUnitConverter<Number> UtilizationConverter { get; set; } = new UnitConverter<Number>()
@@ -273,43 +273,43 @@ public sealed class UnitService : IUnitService
             MaximumNumbersOfDecimals = 0,
             MinimumSignificantFigures = 0,
         },
-        RecomendedUnits = [Number.Percentage, Number.DecimalPart]
+        RecomendedUnits = [Number.Percentage, Number.Decimals]
     };
     public IUnitConverter<Number> RelativeDeflectionConverter { get; set; } = new UnitConverter<Number>()
     {
         Name = "Relative deflection",
         SelectedUnit = new UnitSettings<Number>()
         {
-            DefaultUnit = Number.DecimalPart,
+            DefaultUnit = Number.Decimals,
             MaximumNumbersOfDecimals = 0,
             MinimumSignificantFigures = 0,
         },
         DefaultImperialUnit = new UnitSettings<Number>()
         {
-            DefaultUnit = Number.DecimalPart,
+            DefaultUnit = Number.Decimals,
             MaximumNumbersOfDecimals = 0,
             MinimumSignificantFigures = 0,
         },
         DefaultMetricUnit = new UnitSettings<Number>()
         {
-            DefaultUnit = Number.DecimalPart,
+            DefaultUnit = Number.Decimals,
             MaximumNumbersOfDecimals = 0,
             MinimumSignificantFigures = 0,
         },
         DefaultUnit = new UnitSettings<Number>()
         {
-            DefaultUnit = Number.DecimalPart,
+            DefaultUnit = Number.Decimals,
             MaximumNumbersOfDecimals = 0,
             MinimumSignificantFigures = 0,
         },
-        RecomendedUnits = [Number.DecimalPart]
+        RecomendedUnits = [Number.Decimals]
     };
     public IUnitConverter<Number> RelativeStressConverter { get; set; } = new UnitConverter<Number>()
     {
         Name = "Relative stress",
         SelectedUnit = new UnitSettings<Number>()
         {
-            DefaultUnit = Number.DecimalPart,
+            DefaultUnit = Number.Decimals,
             MaximumNumbersOfDecimals = 2,
             MinimumSignificantFigures = 2,
         },
@@ -356,34 +356,34 @@ public sealed class UnitService : IUnitService
         Name = "Area",
         SelectedUnit = new UnitSettings<Area>()
         {
-            DefaultUnit = Area.SquareMeter,
+            DefaultUnit = Area.m2,
             MaximumNumbersOfDecimals = 2,
             MinimumSignificantFigures = 3,
         },
         DefaultImperialUnit = new UnitSettings<Area>()
         {
-            DefaultUnit = Area.SquareFoot,
+            DefaultUnit = Area.feet2,
             MaximumNumbersOfDecimals = 2,
             MinimumSignificantFigures = 3,
         },
         DefaultMetricUnit = new UnitSettings<Area>()
         {
-            DefaultUnit = Area.SquareMeter,
+            DefaultUnit = Area.m2,
             MaximumNumbersOfDecimals = 2,
             MinimumSignificantFigures = 3,
         },
         DefaultUnit = new UnitSettings<Area>()
         {
-            DefaultUnit = Area.SquareMeter,
+            DefaultUnit = Area.m2,
             MaximumNumbersOfDecimals = 2,
             MinimumSignificantFigures = 3,
         },
         RecomendedUnits =
         [
-            Area.SquareMeter,
-            Area.SquareMillimeter,
-            Area.SquareFoot,
-            Area.SquareInch
+            Area.m2,
+            Area.mm2,
+            Area.feet2,
+            Area.inch2
         ],
     };
     /// <summary>
@@ -395,34 +395,34 @@ public sealed class UnitService : IUnitService
         Name = "Stress",
         SelectedUnit = new UnitSettings<Stress>()
         {
-            DefaultUnit = Stress.Megapascal,
+            DefaultUnit = Stress.MPa,
             MaximumNumbersOfDecimals = 2,
             MinimumSignificantFigures = 3,
         },
         DefaultImperialUnit = new UnitSettings<Stress>()
         {
-            DefaultUnit = Stress.KilopoundPerSquareInch,
+            DefaultUnit = Stress.ksi,
             MaximumNumbersOfDecimals = 2,
             MinimumSignificantFigures = 3,
         },
         DefaultMetricUnit = new UnitSettings<Stress>()
         {
-            DefaultUnit = Stress.Megapascal,
+            DefaultUnit = Stress.MPa,
             MaximumNumbersOfDecimals = 2,
             MinimumSignificantFigures = 3,
         },
         DefaultUnit = new UnitSettings<Stress>()
         {
-            DefaultUnit = Stress.Megapascal,
+            DefaultUnit = Stress.MPa,
             MaximumNumbersOfDecimals = 2,
             MinimumSignificantFigures = 3,
         },
         RecomendedUnits =
         [
-            Stress.Kilopascal,
-            Stress.Megapascal,
-            Stress.KipPerSquareInch,
-            Stress.KilopoundPerSquareInch
+            Stress.kPa,
+            Stress.MPa,
+            Stress.ksi,
+            Stress.ksi
         ],
     };
     /// <summary>
@@ -435,33 +435,33 @@ public sealed class UnitService : IUnitService
         Name = "Moment of inertia",
         SelectedUnit = new UnitSettings<SecondMomentOfArea>()
         {
-            DefaultUnit = SecondMomentOfArea.CentimeterQuad,
+            DefaultUnit = SecondMomentOfArea.cm4,
             MaximumNumbersOfDecimals = 0,
             MinimumSignificantFigures = 3,
         },
         DefaultImperialUnit = new UnitSettings<SecondMomentOfArea>()
         {
-            DefaultUnit = SecondMomentOfArea.InchQuad,
+            DefaultUnit = SecondMomentOfArea.inch4,
             MaximumNumbersOfDecimals = 2,
             MinimumSignificantFigures = 3,
         },
         DefaultMetricUnit = new UnitSettings<SecondMomentOfArea>()
         {
-            DefaultUnit = SecondMomentOfArea.CentimeterQuad,
+            DefaultUnit = SecondMomentOfArea.cm4,
             MaximumNumbersOfDecimals = 0,
             MinimumSignificantFigures = 3,
         },
         DefaultUnit = new UnitSettings<SecondMomentOfArea>()
         {
-            DefaultUnit = SecondMomentOfArea.CentimeterQuad,
+            DefaultUnit = SecondMomentOfArea.cm4,
             MaximumNumbersOfDecimals = 0,
             MinimumSignificantFigures = 3,
         },
         RecomendedUnits =
         [
-            SecondMomentOfArea.CentimeterQuad,
-            SecondMomentOfArea.InchQuad,
-            SecondMomentOfArea.MillimeterQuad
+            SecondMomentOfArea.cm4,
+            SecondMomentOfArea.inch4,
+            SecondMomentOfArea.mm4
         ],
     };
     /// <summary>
@@ -473,33 +473,33 @@ public sealed class UnitService : IUnitService
         Name = "Section modulus",
         SelectedUnit = new UnitSettings<Volume>()
         {
-            DefaultUnit = Volume.CubicCentimeter,
+            DefaultUnit = Volume.cm3,
             MaximumNumbersOfDecimals = 0,
             MinimumSignificantFigures = 3,
         },
         DefaultImperialUnit = new UnitSettings<Volume>()
         {
-            DefaultUnit = Volume.InchCube,
+            DefaultUnit = Volume.inch3,
             MaximumNumbersOfDecimals = 2,
             MinimumSignificantFigures = 3,
         },
         DefaultMetricUnit = new UnitSettings<Volume>()
         {
-            DefaultUnit = Volume.CubicCentimeter,
+            DefaultUnit = Volume.cm3,
             MaximumNumbersOfDecimals = 0,
             MinimumSignificantFigures = 3,
         },
         DefaultUnit = new UnitSettings<Volume>()
         {
-            DefaultUnit = Volume.CubicCentimeter,
+            DefaultUnit = Volume.cm3,
             MaximumNumbersOfDecimals = 0,
             MinimumSignificantFigures = 3,
         },
         RecomendedUnits =
         [
-            Volume.CubicCentimeter,
-            Volume.InchCube,
-            Volume.CubicMeter,
+            Volume.cm3,
+            Volume.inch3,
+            Volume.m3,
         ],
     };
     public IUnitConverter<Density> DensityConverter { get; set; } = new UnitConverter<Density>()
@@ -507,7 +507,7 @@ public sealed class UnitService : IUnitService
         Name = "Density",
         SelectedUnit = new UnitSettings<Density>()
         {
-            DefaultUnit = Density.KilogramPerCubicMeter,
+            DefaultUnit = Density.kg_m3,
             MaximumNumbersOfDecimals = 2,
             MinimumSignificantFigures = 3,
         },
@@ -518,7 +518,7 @@ public sealed class UnitService : IUnitService
         Name = "Self weight",
         SelectedUnit = new UnitSettings<WeightPerUnitLenght>()
         {
-            DefaultUnit = WeightPerUnitLenght.KilonewtonPerMeter,
+            DefaultUnit = WeightPerUnitLenght.kN_m,
             MaximumNumbersOfDecimals = 2,
             MinimumSignificantFigures = 3,
         },
@@ -528,7 +528,7 @@ public sealed class UnitService : IUnitService
         Name = "Stiffness",
         SelectedUnit = new UnitSettings<Stiffness>()
         {
-            DefaultUnit = Stiffness.KilonewtonSquareMeter,
+            DefaultUnit = Stiffness.kNm2,
             MaximumNumbersOfDecimals = 2,
             MinimumSignificantFigures = 3,
         },

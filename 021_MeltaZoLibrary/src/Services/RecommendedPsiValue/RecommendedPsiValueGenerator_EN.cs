@@ -1,6 +1,5 @@
 using MeltaZo.Library.Enums;
 using MeltaZo.Library.Eurocode1990;
-using MeltaZo.Library.Models.StructuralAnalysis;
 
 namespace MeltaZo.Library.Services.RecommendedPsiValue
 {
