@@ -2,7 +2,6 @@ using BelveZa.Timber.Library.EN1995_1_1;
 using BelveZa.Timber.Library.EN1995_1_2;
 using BelveZa.Timber.Library.EN1995_1_2.Section4_2_2_ReducedCrossSectionMethod;
 using BelveZa.Timber.Library.Models;
-using BelveZa.Timber.Library.Models.BeamSection;
 using BelveZa.Timber.Library.Models.Settings;
 using System;
 using System.Collections.Generic;
@@ -21,7 +20,7 @@ public class BelveZaer
     /// <summary>
     /// Wraps a single section in a list so that both constructors share one validation path.
     /// </summary>
-    public BelveZaer(BeamSection beamSection, DesignSettings designSettings, BeamParameters beamParameters, bool checkULS = false, bool checkSLS_U = false, bool checkSLS_Fn = false, bool checkFire = false, bool checkALS = false) : this(new() { beamSection }, designSettings, beamParameters, checkULS, checkSLS_U, checkSLS_Fn, checkFire, checkALS)
+    public BelveZaer(BeamSection beamSection, DesignSettings designSettings, BeamParameters beamParameters, bool checkULS = false, bool checkSLS_U = false, bool checkSLS_Fn = false, bool checkFire = false, bool checkALS = false) : this(new List<BeamSection>() { beamSection }, designSettings, beamParameters, checkULS, checkSLS_U, checkSLS_Fn, checkFire, checkALS)
     { }
     public bool CheckULS { get; } = false;
     public bool CheckSLS_U { get; } = false;
@@ -65,7 +64,7 @@ public class BelveZaer
     public IReadOnlyList<ITimberCalculation> FireCalculations { get; private set; }
     /// <summary>
     /// This is recomputed on every read. With CheckFire set it throws NotImplementedException for
-    /// any material other than Glulam, Lamboo or LVL.
+    /// any material other than glulam, solid timber or LVL.
     /// </summary>
     public List<string> CalculationWarnings => GetCalculationWarnings();
     #endregion Outputs
@@ -158,12 +157,12 @@ public class BelveZaer
         if (CheckSLS_U)
         {
             // BeamType is required only for the CheckSLS_U check.
-            if (!BeamSections.TrueForAll(item => item.BeamType != BeamType.None)) throw new ArgumentException("BeamType was not set");
+            if (!BeamSections.TrueForAll(item => item.BeamType != Enums.BeamType.Unknown)) throw new ArgumentException("BeamType was not set");
         }
     }
 
     /// <summary>
-    /// A density below the limit only adds a warning. Glulam and Lamboo need rho_k &gt;= 290, and
+    /// A density below the limit only adds a warning. Glulam and solid timber need rho_k &gt;= 290, and
     /// LVL needs rho_k &gt;= 480.
     /// </summary>
     private List<string> GetCalculationWarnings()
@@ -173,8 +172,8 @@ public class BelveZaer
         if (CheckFire)
         {
             var material = BeamSections.First().TimberMaterial;
-            if (material.Type == Enums.MaterialType.Glulam
-            || material.Type == Enums.MaterialType.Lamboo)
+            if (material.Type == Enums.MaterialType.GluedLaminatedTimber
+            || material.Type == Enums.MaterialType.SolidTimber)
             {
                 if (material.rho_k < 290) calculationWarnings.Add("Not OK - Charachteristic density outside limit acc. EN1995-1-2 table 3.1 density < 290");
             }

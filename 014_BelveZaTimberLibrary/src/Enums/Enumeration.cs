@@ -1,4 +1,3 @@
-using BelveZa.Timber.Library.EN1995_1_1.Section2_3_2_4_DesignSituationsAndLoadCombinations;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -8,7 +8,7 @@ namespace BelveZa.Timber.Library.GlobalStability
     /// </summary>
     public class AyrtonPerry
     {
-        public AyrtonPerry(BeamSection beamSection, double alphaCr, double alphaUltk, double lambda0)
+        public AyrtonPerry(BeamSection beamSection, double alphaCr, double alphaUltk, double lambda0 = 0.3)
         {
             BeamSection = beamSection ?? throw new ArgumentNullException("beamSection");
             AlphaCr = alphaCr;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using BelveZa.Timber.Library.Interfaces;
 using BelveZa.Library.Models;
 
 namespace BelveZa.Timber.Library.Models

@@ -1,6 +1,5 @@
 using BelveZa.Timber.Library.Models.Material;
 using BelveZa.Timber.Library.Models.TimberSection;
-using GarveZa.Library.Length;
 
 namespace BelveZa.Timber.Library.Services
 {

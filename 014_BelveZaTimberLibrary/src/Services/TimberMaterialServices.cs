@@ -78,7 +78,7 @@ public class TimberMaterialServices
     {
         #region naaldhout-C14
         string name = "C14";
-        Enums.MaterialType type = Enums.MaterialType.TimberSolid;
+        Enums.MaterialType type = Enums.MaterialType.SolidTimber;
         double fm = 14 * Math.Pow(10, 6);
         double ft0 = 7.2 * Math.Pow(10, 6);
         double fv = 3.0 * Math.Pow(10, 6);
@@ -101,7 +101,7 @@ public class TimberMaterialServices
         #endregion
         #region naaldhout-C18
         name = "C18";
-        type = Enums.MaterialType.TimberSolid;
+        type = Enums.MaterialType.SolidTimber;
         fm = 18 * Math.Pow(10, 6);
         ft0 = 10 * Math.Pow(10, 6);
         fv = 3.4 * Math.Pow(10, 6);
@@ -119,7 +119,7 @@ public class TimberMaterialServices
         #endregion
         #region naaldhout-C24
         name = "C24";
-        type = Enums.MaterialType.TimberSolid;
+        type = Enums.MaterialType.SolidTimber;
         fm = 24 * Math.Pow(10, 6);
         ft0 = 14.5 * Math.Pow(10, 6);
         fv = 4 * Math.Pow(10, 6);
@@ -137,7 +137,7 @@ public class TimberMaterialServices
         #endregion
         #region naaldhout-C30
         name = "C30";
-        type = Enums.MaterialType.TimberSolid;
+        type = Enums.MaterialType.SolidTimber;
         fm = 30 * Math.Pow(10, 6);
         ft0 = 19 * Math.Pow(10, 6);
         fv = 4 * Math.Pow(10, 6);
@@ -156,7 +156,7 @@ public class TimberMaterialServices
         #region naaldhout gelijmd-GL24c
         // Glued laminated grades store a reference strength of 540 * 10^6 instead of NaN.
         name = "GL24c";
-        type = Enums.MaterialType.GlueLaminatedTimber;
+        type = Enums.MaterialType.GluedLaminatedTimber;
         fm = 24 * Math.Pow(10, 6);
         ft0 = 17 * Math.Pow(10, 6);
         fv = 3.5 * Math.Pow(10, 6);
@@ -174,7 +174,7 @@ public class TimberMaterialServices
         #endregion
         #region naaldhout gelijmd-GL24h
         name = "GL24h";
-        type = Enums.MaterialType.GlueLaminatedTimber;
+        type = Enums.MaterialType.GluedLaminatedTimber;
         fm = 24 * Math.Pow(10, 6);
         ft0 = 19.2 * Math.Pow(10, 6);
         fv = 3.5 * Math.Pow(10, 6);
@@ -192,7 +192,7 @@ public class TimberMaterialServices
         #endregion
         #region naaldhout gelijmd-GL28c
         name = "GL28c";
-        type = Enums.MaterialType.GlueLaminatedTimber;
+        type = Enums.MaterialType.GluedLaminatedTimber;
         fm = 28 * Math.Pow(10, 6);
         ft0 = 19.5 * Math.Pow(10, 6);
         fv = 3.5 * Math.Pow(10, 6);
@@ -210,7 +210,7 @@ public class TimberMaterialServices
         #endregion
         #region naaldhout gelijmd-GL28h
         name = "GL28h";
-        type = Enums.MaterialType.GlueLaminatedTimber;
+        type = Enums.MaterialType.GluedLaminatedTimber;
         fm = 28 * Math.Pow(10, 6);
         ft0 = 22.3 * Math.Pow(10, 6);
         fv = 3.5 * Math.Pow(10, 6);
@@ -228,7 +228,7 @@ public class TimberMaterialServices
         #endregion
         #region naaldhout gelijmd-GL28cs
         name = "GL28cs";
-        type = Enums.MaterialType.GlueLaminatedTimber;
+        type = Enums.MaterialType.GluedLaminatedTimber;
         fm = 28 * Math.Pow(10, 6);
         ft0 = 19.5 * Math.Pow(10, 6);
         fv = 3.5 * Math.Pow(10, 6);
@@ -246,7 +246,7 @@ public class TimberMaterialServices
         #endregion
         #region naaldhout gelijmd-GL30c
         name = "GL30c";
-        type = Enums.MaterialType.GlueLaminatedTimber;
+        type = Enums.MaterialType.GluedLaminatedTimber;
         fm = 30 * Math.Pow(10, 6);
         ft0 = 19.5 * Math.Pow(10, 6);
         fv = 3.5 * Math.Pow(10, 6);
@@ -264,7 +264,7 @@ public class TimberMaterialServices
         #endregion
         #region naaldhout gelijmd-GL30h
         name = "GL30h";
-        type = Enums.MaterialType.GlueLaminatedTimber;
+        type = Enums.MaterialType.GluedLaminatedTimber;
         fm = 30 * Math.Pow(10, 6);
         ft0 = 24 * Math.Pow(10, 6);
         fv = 3.5 * Math.Pow(10, 6);
@@ -282,7 +282,7 @@ public class TimberMaterialServices
         #endregion
         #region naaldhout gelijmd-GL32c
         name = "GL32c";
-        type = Enums.MaterialType.GlueLaminatedTimber;
+        type = Enums.MaterialType.GluedLaminatedTimber;
         fm = 32 * Math.Pow(10, 6);
         ft0 = 19.5 * Math.Pow(10, 6);
         fv = 3.5 * Math.Pow(10, 6);
@@ -300,7 +300,7 @@ public class TimberMaterialServices
         #endregion
         #region naaldhout gelijmd-GL32h
         name = "GL32h";
-        type = Enums.MaterialType.GlueLaminatedTimber;
+        type = Enums.MaterialType.GluedLaminatedTimber;
         fm = 32 * Math.Pow(10, 6);
         ft0 = 25.6 * Math.Pow(10, 6);
         fv = 3.5 * Math.Pow(10, 6);
@@ -318,7 +318,7 @@ public class TimberMaterialServices
         #endregion
         #region Laminated Veneer Lumber-LVL35
         name = "LVL35P";
-        type = Enums.MaterialType.LaminatedVeneerLumber;
+        type = Enums.MaterialType.LVL;
         fm = 30 * Math.Pow(10, 6);
         fv = 35 * Math.Pow(10, 6);
         fc0 = 22 * Math.Pow(10, 6);
@@ -343,7 +343,7 @@ public class TimberMaterialServices
         #endregion
         #region Laminated Veneer Lumber-LVL48
         name = "LVL48P";
-        type = Enums.MaterialType.LaminatedVeneerLumber;
+        type = Enums.MaterialType.LVL;
         fm = 44 * Math.Pow(10, 6);
         fv = 48 * Math.Pow(10, 6);
         fc0 = 35 * Math.Pow(10, 6);

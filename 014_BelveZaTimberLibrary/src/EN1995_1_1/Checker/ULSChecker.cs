@@ -4,7 +4,6 @@ namespace BelveZa.Timber.Library.EN1995_1_1.Checker
     using BelveZa.Timber.Library.EN1995_1_1.Section3_1_MaterialProperties;
     using BelveZa.Timber.Library.EN1995_1_1.Section6_1_7_Shear;
     using BelveZa.Timber.Library.EN1995_1_1.Section6_2_3_CombinedBendingTension;
-    using BelveZa.Timber.Library.EN1995_1_1.Section6_1_1_GeneralDesignConsiderations;
     using BelveZa.Timber.Library.EN1995_1_1.Section6_1_4_Compression;
     using BelveZa.Timber.Library.EN1995_1_1.Section6_1_8_Torsion;
     using BelveZa.Timber.Library.EN1995_1_1.Section6_2_4_CombinedBendingCompression;

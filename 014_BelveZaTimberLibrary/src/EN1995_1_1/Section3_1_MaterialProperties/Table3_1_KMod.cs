@@ -1,5 +1,5 @@
 using BelveZa.Timber.Library.Extensions;
-using static BelveZa.Timber.Library.Enums;
+using BelveZa.Timber.Library.Enums;
 
 namespace BelveZa.Timber.Library.EN1995_1_1.Section3_1_MaterialProperties
 {

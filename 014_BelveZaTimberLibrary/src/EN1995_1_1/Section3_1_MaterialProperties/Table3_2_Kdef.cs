@@ -1,4 +1,4 @@
-using static BelveZa.Timber.Library.Enums;
+using BelveZa.Timber.Library.Enums;
 
 namespace BelveZa.Timber.Library.EN1995_1_1.Section3_1_MaterialProperties
 {

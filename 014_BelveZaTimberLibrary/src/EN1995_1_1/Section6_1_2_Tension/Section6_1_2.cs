@@ -65,7 +65,7 @@ namespace BelveZa.Timber.Library.EN1995_1_1.Section6_1_2_Tension
 
 
         // The design strength is built from GammaM, kMod, ft0k, kh and kl through Eq. 2.17.
-        Eq2_17_DesignResistance = Eq2_17_DesignResistance.GetDesignResistanceCalulator(GammaM, Eq_kMod.kMod, ft0k, kh.kh, kl, designStrenghtDelimiter: "f_{t,0,d}", designStrenghtDelimiterExtension: "f_{t,0,k}");
+        Eq2_17_DesignResistance = Eq2_17_DesignResistance.GetDesignResistanceCalulator(GammaM, Eq_kMod.kMod, ft0k, kh.kh, kl, designResistanceName: "f_{t,0,d}", characteristicResistanceName: "f_{t,0,k}");
         var ftd = Eq2_17_DesignResistance.Rd;
 
         Eq6_1_TensionUtilization = new Eq6_1_TensionUtilization(Eq_SigmaT0d.Sigma, ftd);

@@ -68,19 +68,19 @@ namespace BelveZa.Timber.Library.EN1995_1_1.Section6_1_6_Bending
         var kh_my = Eq_kh.GetEq_kh(timberSection, BeamSection.TimberMaterial, LoadType.StrongAxisBending);
 
         var fmk_my = BeamSection.TimberMaterial.GetBendingStrength(true);
-        var fmyd_calculator = Eq2_17_DesignResistance.GetDesignResistanceCalulator(GammaM, Eq_kMod.kMod, fmk_my.Item1, kh_my.kh, designStrenghtDelimiter: "f_{m,y,d}", designStrenghtDelimiterExtension: fmk_my.Item2);
+        var fmyd_calculator = Eq2_17_DesignResistance.GetDesignResistanceCalulator(GammaM, Eq_kMod.kMod, fmk_my.Item1, kh_my.kh, designResistanceName: "f_{m,y,d}", characteristicResistanceName: fmk_my.Item2);
 
 
         var kh_mz = Eq_kh.GetEq_kh(timberSection, BeamSection.TimberMaterial, LoadType.WeakAxisBending);
 
         var fmk_mz = BeamSection.TimberMaterial.GetBendingStrength(false);
-        var fmzd_calculator = Eq2_17_DesignResistance.GetDesignResistanceCalulator(GammaM, Eq_kMod.kMod, fmk_mz.Item1, kh_mz.kh, designStrenghtDelimiter: "f_{m,z,d}", designStrenghtDelimiterExtension: fmk_mz.Item2);
+        var fmzd_calculator = Eq2_17_DesignResistance.GetDesignResistanceCalulator(GammaM, Eq_kMod.kMod, fmk_mz.Item1, kh_mz.kh, designResistanceName: "f_{m,z,d}", characteristicResistanceName: fmk_mz.Item2);
 
         var fmyd = fmyd_calculator.Rd;
         var fmzd = fmzd_calculator.Rd;
 
 
-        // km is 0.7 only for rectangular sections made of LVL, GL24c or GL24h; in every other case
+        // km is 0.7 only for rectangular sections of solid timber, glulam or LVL; in every other case
         // it is 1.
         km = timberSection.GetKmFactor(materialType);
 
@@ -146,8 +146,8 @@ namespace BelveZa.Timber.Library.EN1995_1_1.Section6_1_6_Bending
         switch (materialType)
         {
           case MaterialType.LVL:
-          case MaterialType.GL24c:
-          case MaterialType.GL24h:
+          case MaterialType.SolidTimber:
+          case MaterialType.GluedLaminatedTimber:
             {
               return 0.7;
             }

@@ -69,7 +69,7 @@ namespace BelveZa.Timber.Library.EN1995_1_1.Section6_1_7_Shear
 
         // fvd is the design strength from Eq. 2.17, built from GammaM, kMod and the characteristic
         // shear strength for this axis.
-        Eq2_17_DesignResistance = Eq2_17_DesignResistance.GetDesignResistanceCalulator(GammaM, Eq_kMod.kMod, fvk_value, designStrenghtDelimiter: "f_{vd}", designStrenghtDelimiterExtension: fvk.Item2);
+        Eq2_17_DesignResistance = Eq2_17_DesignResistance.GetDesignResistanceCalulator(GammaM, Eq_kMod.kMod, fvk_value, designResistanceName: "f_{vd}", characteristicResistanceName: fvk.Item2);
         var fvd = Eq2_17_DesignResistance.Rd;
 
         Eq6_13_ShearUtilization = new Eq6_13_ShearUtilization(tau_d, fvd);

@@ -119,7 +119,7 @@ namespace BelveZa.Timber.Library.EN1995_1_1.Section6_1_8_Torsion
             if (BeamSection.TimberSection == null)
                 return false;
 
-            if (BeamSection.TimberMaterial.GetShearStrength(true).FVk <= 0 && BeamSection.TimberMaterial.GetShearStrength(false).FVk <= 0)
+            if (BeamSection.TimberMaterial.GetShearStrength(true).value <= 0 && BeamSection.TimberMaterial.GetShearStrength(false).value <= 0)
                 return false;
 
             return true;

@@ -46,7 +46,7 @@ namespace BelveZa.Timber.Library.EN1995_1_1.Section6_1_8_Torsion
 
                 (double fVk, string designatedStrengthStr) = BeamSection.TimberMaterial.GetShearStrength();
                 Eq2_17_DesignResistance = Section2_4_3_DesignResistance.Eq2_17_DesignResistance.GetDesignResistanceCalulator(GammaM, Eq_kMod.kMod, fVk,
-                    fDMaterialStr: "f_{vd}", fkMaterialStr: designatedStrengthStr);
+                    designResistanceName: "f_{vd}", characteristicResistanceName: designatedStrengthStr);
 
                 this.Eq6_14_TorsionUtilization = new(Eq_Tau_tor_d.tau_tor_d, Eq6_15_KShape.kShape, Eq2_17_DesignResistance.Rd);
                 Utilization = Eq6_14_TorsionUtilization.Utilization;
@@ -70,7 +70,7 @@ namespace BelveZa.Timber.Library.EN1995_1_1.Section6_1_8_Torsion
             if (BeamSection.TimberSection == null)
                 return false;
 
-            if (BeamSection.TimberMaterial.GetShearStrength().FVk <= 0)
+            if (BeamSection.TimberMaterial.GetShearStrength().value <= 0)
                 return false;
 
             return true;

@@ -76,7 +76,7 @@ namespace BelveZa.Timber.Library.EN1995_1_1.Section6_2_3_CombinedBendingTension
                     kl = eq3_4_kl.kl;
                 }
                 Eq2_17_DesignResistanceFt0d = Section2_4_3_DesignResistance.Eq2_17_DesignResistance.GetDesignResistanceCalulator(GammaM, Eq_kMod.kMod, BeamSection.TimberMaterial.ft0k, eq_ft_kh.kh, kl,
-                    fDMaterialStr: "f_{t,0,d}", fkMaterialStr: "f_{t,0,k}");
+                    designResistanceName: "f_{t,0,d}", characteristicResistanceName: "f_{t,0,k}");
 
                 Section3_1_MaterialProperties.Eq_kh eq_fmy_kh = Section3_1_MaterialProperties.Eq_kh.GetEq_kh(section, BeamSection.TimberMaterial, Enums.LoadType.StrongAxisBending);
 
@@ -87,14 +87,6 @@ namespace BelveZa.Timber.Library.EN1995_1_1.Section6_2_3_CombinedBendingTension
                     Enums.TaperingReference taperingReference = TaperingProperties.TaperingReference;
                     switch (taperingReference)
                     {
-                        // At the minimum-height reference, the tension km_alpha formula is always
-                        // used.
-                        case Enums.TaperingReference.atMinHeight:
-                            {
-                                Eq_km_alpha = new Section6_4_2_SingleTaperedBeams.Eq6_39_km_alpha_Tension(TaperingProperties, BeamSection.TimberMaterial,
-                                    BeamSection.SectionalForce, GammaM, Eq_kMod);
-                                break;
-                            }
                         default:
                             {
                                 Eq_km_alpha =
@@ -112,13 +104,13 @@ namespace BelveZa.Timber.Library.EN1995_1_1.Section6_2_3_CombinedBendingTension
 
                 (double fMyk, string mykStr) = BeamSection.TimberMaterial.GetBendingStrength(true);
                 Eq2_17_DesignResistanceFmyd = Section2_4_3_DesignResistance.Eq2_17_DesignResistance.GetDesignResistanceCalulator(GammaM, Eq_kMod.kMod, fMyk, eq_fmy_kh.kh,
-                    fDMaterialStr: "f_{m,y,d}", fkMaterialStr: mykStr, eq_km_alpha: Eq_km_alpha);
+                    designResistanceName: "f_{m,y,d}", characteristicResistanceName: mykStr, eq_km_alpha: Eq_km_alpha);
 
                 Section3_1_MaterialProperties.Eq_kh eq_fmz_kh = Section3_1_MaterialProperties.Eq_kh.GetEq_kh(section, BeamSection.TimberMaterial, Enums.LoadType.WeakAxisBending);
                 (double fMzk, string mzkStr) = BeamSection.TimberMaterial.GetBendingStrength(false);
 
                 Eq2_17_DesignResistanceFmzd = Section2_4_3_DesignResistance.Eq2_17_DesignResistance.GetDesignResistanceCalulator(GammaM, Eq_kMod.kMod, fMzk, eq_fmz_kh.kh,
-                    fDMaterialStr: "f_{m,z,d}", fkMaterialStr: mzkStr);
+                    designResistanceName: "f_{m,z,d}", characteristicResistanceName: mzkStr);
 
                 double fmyd = Eq2_17_DesignResistanceFmyd.Rd;
                 double fmzd = Eq2_17_DesignResistanceFmzd.Rd;
@@ -150,7 +142,7 @@ namespace BelveZa.Timber.Library.EN1995_1_1.Section6_2_3_CombinedBendingTension
             if (BeamSection.SectionalForce.NEd <= 0)
                 return false;
 
-            if (BeamSection.TimberMaterial.GetBendingStrength(true).fMk <= 0 && BeamSection.TimberMaterial.GetBendingStrength(false).fMk <= 0)
+            if (BeamSection.TimberMaterial.GetBendingStrength(true).value <= 0 && BeamSection.TimberMaterial.GetBendingStrength(false).value <= 0)
                 return false;
 
             if (BeamSection.TimberMaterial.ft0k <= 0)

@@ -138,13 +138,9 @@ namespace BelveZa.Timber.Library.EN1995_1_1.Section6_2_4_CombinedBendingCompress
                 //Get the modified efficient value if it has been imported.
                 if (this.TaperingProperties != null)
                 {
-                    // A tension reference builds the Eq. 6.39 factor directly. Any other reference
-                    // goes through the factory.
+                    // Every reference goes through the factory.
                     switch (this.TaperingProperties.TaperingReference)
                     {
-                        case TaperingReference.Tension:
-                            this.Eq_km_alpha = new Eq6_39_km_alpha_Tension(TaperingProperties, BeamSection.TimberMaterial, BeamSection.SectionalForce, GammaM, Eq_kMod);
-                            break;
                         default:
                             this.Eq_km_alpha = Eq_km_alpha.GetEq_km_alpha(TaperingProperties, BeamSection.TimberMaterial, BeamSection.SectionalForce, GammaM, Eq_kMod);
                             break;
@@ -164,9 +160,9 @@ namespace BelveZa.Timber.Library.EN1995_1_1.Section6_2_4_CombinedBendingCompress
 
                 //Calculate the project design resistance of the timber material used.
                 var Eq_kh2 = Eq_kh.GetEq_kh(timberSection, BeamSection.TimberMaterial, LoadType.WeakAxisBending);
-                // The call without an argument returns the bending strength used for the weak
-                // axis. The call with true above is used for the strong axis.
-                var fmzk = this.BeamSection.TimberMaterial.GetBendingStrength();
+                // The call with false returns the weak-axis bending strength. The call with true
+                // above is used for the strong axis.
+                var fmzk = this.BeamSection.TimberMaterial.GetBendingStrength(false);
                 var Eq2_17_DesignResistancefmzd = this.Eq2_17_DesignResistanceFmzd = Eq2_17_DesignResistance.GetDesignResistanceCalulator(GammaM, Eq_kMod.kMod, fmzk.Item1, Eq_kh2.kh, "f_{m,z,d}", fmzk.Item2);
 
 

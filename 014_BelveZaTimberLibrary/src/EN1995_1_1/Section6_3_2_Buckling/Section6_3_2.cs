@@ -1,5 +1,4 @@
 using BelveZa.Library.Helpers;
-using BelveZa.Library.Helpers.Unit;
 using BelveZa.Library.Models;
 using BelveZa.Timber.Library.EN1995_1_1.Section2_4_3_DesignResistance;
 using BelveZa.Timber.Library.EN1995_1_1.Section3_1_MaterialProperties;
@@ -146,7 +145,7 @@ namespace BelveZa.Timber.Library.EN1995_1_1.Section6_3_2_Buckling
                 return false;
             // Input is rejected only when both bending strengths are non-positive. A zero strength
             // on one axis would later make the equation constructors throw.
-            if (BeamSection.TimberMaterial.GetBendingStrength(true).Value <= 0 && BeamSection.TimberMaterial.GetBendingStrength(false).Value <= 0)
+            if (BeamSection.TimberMaterial.GetBendingStrength(true).value <= 0 && BeamSection.TimberMaterial.GetBendingStrength(false).value <= 0)
                 return false;
             if (BeamSection.TimberMaterial.fc0k <= 0)
                 return false;

@@ -203,7 +203,7 @@ public class Section6_3_3 : ITimberCalculation
         else if (BeamSection.SectionalForce.MyEd == 0) return false;
         else if (BeamSection == null) return false;
         else if (BeamSection.TimberSection == null) return false;
-        else if (BeamSection.TimberMaterial.GetBendingStrength(true).fmk <= 0 && BeamSection.TimberMaterial.GetBendingStrength(false).fmk <= 0) return false;
+        else if (BeamSection.TimberMaterial.GetBendingStrength(true).value <= 0 && BeamSection.TimberMaterial.GetBendingStrength(false).value <= 0) return false;
         else if (double.IsNaN(Mcr) || Mcr <= 0) return false;
         else return true;
     }

@@ -214,7 +214,7 @@ public class Section6_3_3_CombinedLTBAndBuckling : ITimberCalculation
         else if (BeamSection.SectionalForce.NEd >= 0) return false;
         else if (BeamSection == null) return false;
         else if (BeamSection.TimberSection == null) return false;
-        else if (BeamSection.TimberMaterial.GetBendingStrength(true).fmk <= 0 && BeamSection.TimberMaterial.GetBendingStrength(false).fmk <= 0) return false;
+        else if (BeamSection.TimberMaterial.GetBendingStrength(true).value <= 0 && BeamSection.TimberMaterial.GetBendingStrength(false).value <= 0) return false;
         else if (double.IsNaN(BeamParameters.Mcr) || BeamParameters.Mcr <= 0) return false;
         else if (double.IsNaN(BeamParameters.Lef_z) || BeamParameters.Lef_z < 0) return false;
         else return true;

@@ -1,5 +1,4 @@
 using BelveZa.Library.Helpers;
-using BelveZa.Library.Helpers.Unit;
 using BelveZa.Library.Models;
 using BelveZa.Timber.Library.EN1995_1_1.Section2_4_3_DesignResistance;
 using BelveZa.Timber.Library.EN1995_1_1.Section3_1_MaterialProperties;
@@ -89,11 +88,11 @@ namespace BelveZa.Timber.Library.EN1995_1_1.Section6_3_3_LTB
             {
                 var kHStrongAxis = Eq_kh.GetEq_kh(BeamSection.TimberSection, BeamSection.TimberMaterial, LoadType.StrongAxisBending);
                 var strengthStrongAxis = BeamSection.TimberMaterial.GetBendingStrength(true);
-                Eq2_17_DesignResistanceFmyd = Eq2_17_DesignResistance.GetDesignResistanceCalulator(GammaM, Eq_kMod.kMod, strengthStrongAxis.Value, kHStrongAxis.kh, "f_{m,y,d}", strengthStrongAxis.Infotext);
+                Eq2_17_DesignResistanceFmyd = Eq2_17_DesignResistance.GetDesignResistanceCalulator(GammaM, Eq_kMod.kMod, strengthStrongAxis.value, kHStrongAxis.kh, "f_{m,y,d}", strengthStrongAxis.tag);
 
                 var kHWeakAxis = Eq_kh.GetEq_kh(BeamSection.TimberSection, BeamSection.TimberMaterial, LoadType.WeakAxisBending);
                 var strengthWeakAxis = BeamSection.TimberMaterial.GetBendingStrength(false);
-                Eq2_17_DesignResistanceFmzd = Eq2_17_DesignResistance.GetDesignResistanceCalulator(GammaM, Eq_kMod.kMod, strengthWeakAxis.Value, kHWeakAxis.kh, "f_{m,z,d}", strengthWeakAxis.Infotext);
+                Eq2_17_DesignResistanceFmzd = Eq2_17_DesignResistance.GetDesignResistanceCalulator(GammaM, Eq_kMod.kMod, strengthWeakAxis.value, kHWeakAxis.kh, "f_{m,z,d}", strengthWeakAxis.tag);
 
                 Eq2_17_DesignResistanceFc0d = Eq2_17_DesignResistance.GetDesignResistanceCalulator(GammaM, Eq_kMod.kMod, BeamSection.TimberMaterial.fc0k, "f_{c,0,d}", "f_{c,0,k}");
 
@@ -103,7 +102,7 @@ namespace BelveZa.Timber.Library.EN1995_1_1.Section6_3_3_LTB
 
                 // kcrit is given the characteristic strong-axis bending strength, not the design
                 // value.
-                Eq6_34_Kcrit = Eq6_34_kcrit.GetEq6_34_kcrit(BeamParameters, BeamSection, strengthStrongAxis.Value);
+                Eq6_34_Kcrit = Eq6_34_kcrit.GetEq6_34_kcrit(BeamParameters, BeamSection, strengthStrongAxis.value);
                 // Buckling factors are built only when there is axial stress. With zero
                 // compression, kcy and kcz stay null and fall back to 1 below, which also avoids
                 // needing valid slenderness data.
@@ -160,7 +159,7 @@ namespace BelveZa.Timber.Library.EN1995_1_1.Section6_3_3_LTB
                 return false;
             // Input is rejected only when both bending strengths are non-positive. If just one is
             // valid, the check still proceeds.
-            if (BeamSection.TimberMaterial.GetBendingStrength(true).Value <= 0 && BeamSection.TimberMaterial.GetBendingStrength(false).Value <= 0)
+            if (BeamSection.TimberMaterial.GetBendingStrength(true).value <= 0 && BeamSection.TimberMaterial.GetBendingStrength(false).value <= 0)
                 return false;
             // Mcr must be strictly positive. Positive infinity passes, meaning no
             // lateral-torsional buckling.

@@ -98,7 +98,7 @@ public class Section6_4_2 : Models.ITimberCalculation
             Utilization = UtilizationCalculator.GetCombinedUtilization(Eq6_38_BendingUtilization.Utilization, Eq6_38_BendingUtilizationWeakAxis.Utilization);
         }
 
-        (bool Calculated, double Utilization, string ErrorMessage) x = this.GetCalculationParameters(defaultString: "Bending Moment is not checked");
+        (bool Calculated, double Utilization, string ErrorMessage) x = this.GetCalculationParameters(errorMessageIfError: "Bending Moment is not checked");
 
         Calculated = x.Calculated;
         Utilization = x.Utilization;

@@ -17,8 +17,8 @@ public class Table2_1_kfi
 
 
     /// <summary>
-    /// Only solid timber, glued laminated timber and LVL return a value. Every other type,
-    /// including Glulam, throws NotImplementedException.
+    /// Only solid timber, glued laminated timber and LVL return a value. Every other type
+    /// throws NotImplementedException.
     /// </summary>
     public double GetKfi(MaterialType type)
     {
@@ -31,10 +31,6 @@ public class Table2_1_kfi
                 // default tuple and kfi would be 0.
                 var value = TableValues.Find(item => item.type == type);
                 return value.kfi;
-            case MaterialType.Glulam:
-            case MaterialType.PlywoodsAndOSB:
-            case MaterialType.ParticleBoardAndFibreBoard:
-            case MaterialType.CustomValuesPerEN338_2016:
             default:
                 throw new NotImplementedException("Material type is not implemented for kfi values - " + type);
         }

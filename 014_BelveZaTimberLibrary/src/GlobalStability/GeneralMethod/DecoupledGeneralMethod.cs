@@ -124,11 +124,11 @@ namespace BelveZa.Timber.Library.GlobalStability.GeneralMethod
 
                 //The below code is according to NA.2.14
                 Eq_kh Eq_Kh_Ymax = Eq_kh.GetEq_kh(BeamSection.TimberSection, BeamSection.TimberMaterial, LoadType.StrongAxisBending);
-                (double, string) FmkStrongAxis = BeamSection.TimberMaterial.GetBendingStrength(strongAxis: true, tension: false);
+                (double, string) FmkStrongAxis = BeamSection.TimberMaterial.GetBendingStrength(isStrongAxis: true, get20Fractile: false);
 
                 //The below code is according to NA.2.14
                 Eq_kh Eq_Kh_Zmax = Eq_kh.GetEq_kh(BeamSection.TimberSection, BeamSection.TimberMaterial, LoadType.WeakAxisBending);
-                (double, string) FmkWeakAxis = BeamSection.TimberMaterial.GetBendingStrength(strongAxis: false, tension: false);
+                (double, string) FmkWeakAxis = BeamSection.TimberMaterial.GetBendingStrength(isStrongAxis: false, get20Fractile: false);
 
                 if (BeamParameters.TaperingProperties != null)
                 {
@@ -162,8 +162,8 @@ namespace BelveZa.Timber.Library.GlobalStability.GeneralMethod
                 Eq2_17_DesignResistanceFc0d = Eq2_17_DesignResistance.GetDesignResistanceCalulator(GammaM,
                                                             Eq_kMod.kMod,
                                                             BeamSection.TimberMaterial.fc0k,
-                                                            sValueName: "f_{c,0,d}",
-                                                            sDescription: "f_{c,0,k}");
+                                                            designResistanceName: "f_{c,0,d}",
+                                                            characteristicResistanceName: "f_{c,0,k}");
 
                 Eq_SigmaMyd = BeamSection.TimberSection.GetStrongAxisBendingStressCalculator(BeamSection.SectionalForce.MyEd);
                 Eq_SigmaMzd = BeamSection.TimberSection.GetStrongAxisBendingStressCalculator(BeamSection.SectionalForce.MzEd);
@@ -325,8 +325,8 @@ namespace BelveZa.Timber.Library.GlobalStability.GeneralMethod
                 BeamSection.SectionalForce.NEd >= 0)
                 return false;
             // The input is rejected only when both bending strengths are non-positive.
-            if (BeamSection.TimberMaterial.GetBendingStrength(strongAxis:true,tension:false).Item1 <= 0 && 
-                BeamSection.TimberMaterial.GetBendingStrength(strongAxis:false,tension:false).Item1 <= 0)
+            if (BeamSection.TimberMaterial.GetBendingStrength(isStrongAxis: true, get20Fractile: false).Item1 <= 0 && 
+                BeamSection.TimberMaterial.GetBendingStrength(isStrongAxis: false, get20Fractile: false).Item1 <= 0)
                 return false;
             if (BeamSection.TimberMaterial.fc0k <= 0)
                 return false;

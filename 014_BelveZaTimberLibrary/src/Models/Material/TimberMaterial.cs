@@ -146,7 +146,7 @@ namespace BelveZa.Timber.Library.Models.Material
         /// Returns the strength with its LaTeX tag. Strong axis means edgewise and weak axis
         /// flatwise; types other than LVL return fmk on both axes.
         /// </summary>
-        public (double value, string tag) GetBendingStrength(bool isStrongAxis, bool get20Fractile)
+        public (double value, string tag) GetBendingStrength(bool isStrongAxis = true, bool get20Fractile = false)
         {
             var initial = GetMaterialBendingStrength(get20Fractile);
             var f_Type_K = "f_{m,k}";
@@ -174,7 +174,7 @@ namespace BelveZa.Timber.Library.Models.Material
         /// <summary>
         /// Same axis and fractile rules as GetBendingStrength, applied to shear strength.
         /// </summary>
-        public (double value, string tag) GetShearStrength(bool isStrongAxis, bool get20Fractile)
+        public (double value, string tag) GetShearStrength(bool isStrongAxis = true, bool get20Fractile = false)
         {
             var initial = GetMaterialShearStrength(get20Fractile);
             var f_Type_K = "f_{v,k}";

@@ -54,6 +54,11 @@ namespace BelveZa.Timber.Library.Models.TimberSection
         /// <summary>Radius of gyration about the local Z axis at
         /// <paramref name="relativeLocation"/>, in metre.</summary>
         double iz(double relativeLocation) => Math.Sqrt(Iz(relativeLocation) / A(relativeLocation));
+
+        /// <summary>
+        /// Returns a section object for a single location along the taper.
+        /// </summary>
+        ITimberSection GetSection(double relativeLocation);
     }
     /// <summary>
     /// Display helpers for an <see cref="ITimberTaperedSection"/>, producing a list of

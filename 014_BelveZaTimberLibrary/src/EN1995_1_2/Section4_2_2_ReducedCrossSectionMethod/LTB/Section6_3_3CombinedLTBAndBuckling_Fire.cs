@@ -68,8 +68,8 @@ public class Section6_3_3CombinedLTBAndBuckling_Fire : ITimberCalculationFire
             var eqKh1 = Eq_kh.GetEq_kh(BeamSectionFire.TimberSection, BeamSectionFire.TimberMaterial, LoadType.StrongAxisBending);
 
             var fmdStrength = BeamSection.TimberMaterial.GetBendingStrength(true, true);
-            Eq2_1_DesignStrengthFmd20 = Eq2_1_DesignStrength.GetDesignResistanceCalulator(GammaMfi, kModfi, fmdStrength.strength, eqKh1.kh,
-                "f_{m,y,d,20,fi}", fmdStrength.name);
+            Eq2_1_DesignStrengthFmd20 = Eq2_1_DesignStrength.GetDesignResistanceCalulator(GammaMfi, kModfi, fmdStrength.value, eqKh1.kh,
+                "f_{m,y,d,20,fi}", fmdStrength.tag);
 
             Eq2_1_DesignStrengthFc0d20 = Eq2_1_DesignStrength.GetDesignResistanceCalulator(GammaMfi, kModfi,
                 BeamSection.TimberMaterial.fc0k20, "f_{c,0,d,20,fi}",
@@ -79,7 +79,7 @@ public class Section6_3_3CombinedLTBAndBuckling_Fire : ITimberCalculationFire
             Eq_SigmaC0d = BeamSectionFire.TimberSection.GetCompressionStressCalculator(BeamSection.SectionalForce.NEd);
             // kcrit uses the unreduced bending strength together with the reduced section and Mcr
             // from BeamParameters.
-            Eq6_34_Kcrit = Eq6_34_kcrit.GetEq6_34_kcrit(BeamParameters, BeamSectionFire, fmdStrength.strength);
+            Eq6_34_Kcrit = Eq6_34_kcrit.GetEq6_34_kcrit(BeamParameters, BeamSectionFire, fmdStrength.value);
             Eq6_26_Kcz = new Eq6_26_Kcz(BeamSectionFire, BeamParameters, BeamSection.TimberMaterial.fc0k20);
 
             Eq6_35_LTBAndBucklingUtilization = new Eq6_35_LTBAndBucklingUtilization(Eq_SigmaMyd.Sigma, Eq6_34_Kcrit.kCrit, Eq2_1_DesignStrengthFmd20.fdfi,
@@ -116,8 +116,8 @@ public class Section6_3_3CombinedLTBAndBuckling_Fire : ITimberCalculationFire
             return false;
         // Passes when either the strong- or weak-axis bending strength is positive, although only
         // the strong-axis value is used in Calculate.
-        if (BeamSection.TimberMaterial.GetBendingStrength(true, false).strength <= 0 &&
-            BeamSection.TimberMaterial.GetBendingStrength(false, false).strength <= 0)
+        if (BeamSection.TimberMaterial.GetBendingStrength(true, false).value <= 0 &&
+            BeamSection.TimberMaterial.GetBendingStrength(false, false).value <= 0)
             return false;
         if (BeamSection.TimberMaterial.fc0k20 <= 0)
             return false;
@@ -125,8 +125,8 @@ public class Section6_3_3CombinedLTBAndBuckling_Fire : ITimberCalculationFire
             return false;
         if (BeamSectionFire.TimberSection == null)
             return false;
-        if (BeamSectionFire.TimberMaterial.GetBendingStrength(true, false).strength <= 0 &&
-            BeamSectionFire.TimberMaterial.GetBendingStrength(false, false).strength <= 0)
+        if (BeamSectionFire.TimberMaterial.GetBendingStrength(true, false).value <= 0 &&
+            BeamSectionFire.TimberMaterial.GetBendingStrength(false, false).value <= 0)
             return false;
         if (BeamSectionFire.TimberMaterial.fc0k20 <= 0)
             return false;

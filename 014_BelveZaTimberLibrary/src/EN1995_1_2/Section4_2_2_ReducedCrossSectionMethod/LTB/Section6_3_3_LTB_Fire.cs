@@ -3,7 +3,6 @@ using BelveZa.Timber.Library.EN1995_1_2.Section2_MaterialProperties;
 using BelveZa.Timber.Library.Enums;
 using BelveZa.Timber.Library.Models;
 
-using EcN = BelveZa.Timber.Library.Helpers.EC_NotationConverter;
 
 namespace BelveZa.Timber.Library.EN1995_1_2.Section4_2_2_ReducedCrossSectionMethod.LTB
 {

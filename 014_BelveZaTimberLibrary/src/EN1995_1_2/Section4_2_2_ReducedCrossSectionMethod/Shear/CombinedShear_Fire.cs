@@ -98,15 +98,15 @@ public class CombinedShear_Fire : ITimberCalculationFire
             return false;
         // Input fails only when both the z and y shear strengths are non-positive; one positive
         // strength is enough here.
-        if (BeamSection.TimberMaterial.GetShearStrength(true, true).strength <= 0 &&
-            BeamSection.TimberMaterial.GetShearStrength(false, true).strength <= 0)
+        if (BeamSection.TimberMaterial.GetShearStrength(true, true).value <= 0 &&
+            BeamSection.TimberMaterial.GetShearStrength(false, true).value <= 0)
             return false;
         if (BeamSectionFire == null)
             return false;
         if (BeamSectionFire.TimberSection == null)
             return false;
-        if (BeamSectionFire.TimberMaterial.GetShearStrength(true, true).strength <= 0 &&
-            BeamSectionFire.TimberMaterial.GetShearStrength(false, true).strength <= 0)
+        if (BeamSectionFire.TimberMaterial.GetShearStrength(true, true).value <= 0 &&
+            BeamSectionFire.TimberMaterial.GetShearStrength(false, true).value <= 0)
             return false;
 
         return true;

@@ -28,7 +28,7 @@ public abstract class Section6_1_7ShearBase_Fire : ITimberCalculationFire
         ZAxis = zAxis;
         // kcr is computed in the constructor before validation, from the ambient shear strength of
         // the unreduced material, so it is evaluated even for input that is later rejected.
-        kcr = designCode.GetKcr(fullyOrPartiallyExposedToPrecipitationAndSolarRadiation, BeamSection.TimberMaterial.GetShearStrength(ZAxis, false).strength);
+        kcr = designCode.GetKcr(fullyOrPartiallyExposedToPrecipitationAndSolarRadiation, BeamSection.TimberMaterial.GetShearStrength(ZAxis, false).value);
         
         ValidInput = CheckInput();
         Calculate();
@@ -75,7 +75,7 @@ public abstract class Section6_1_7ShearBase_Fire : ITimberCalculationFire
                 fStrengthName = $"f_{{y,vd,20,fi}}";
 
             Eq2_1_DesignStrength = BelveZa.Timber.Library.EN1995_1_2.Section2_MaterialProperties.Eq2_1_DesignStrength
-                .GetDesignResistanceCalulator(GammaMfi, kModfi, fStrength.strength, fStrengthName, fStrength.name);
+                .GetDesignResistanceCalulator(GammaMfi, kModfi, fStrength.value, fStrengthName, fStrength.tag);
             var fd = Eq2_1_DesignStrength.fdfi;
 
             Eq6_13_ShearUtilization = new BelveZa.Timber.Library.EN1995_1_1.Section6_1_7_Shear.Eq6_13_ShearUtilization(tau_d, fd);
@@ -101,13 +101,13 @@ public abstract class Section6_1_7ShearBase_Fire : ITimberCalculationFire
             return false;
         if (BeamSection.TimberSection == null)
             return false;
-        if (BeamSection.TimberMaterial.GetShearStrength(ZAxis, false).strength <= 0)
+        if (BeamSection.TimberMaterial.GetShearStrength(ZAxis, false).value <= 0)
             return false;
         if (BeamSectionFire == null)
             return false;
         if (BeamSectionFire.TimberSection == null)
             return false;
-        if (BeamSectionFire.TimberMaterial.GetShearStrength(ZAxis, true).strength <= 0)
+        if (BeamSectionFire.TimberMaterial.GetShearStrength(ZAxis, true).value <= 0)
             return false;
 
         return true;

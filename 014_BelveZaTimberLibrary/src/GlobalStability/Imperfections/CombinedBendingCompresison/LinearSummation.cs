@@ -120,7 +120,7 @@ namespace BelveZa.Timber.Library.GlobalStability.Imperfections.CombinedBendingCo
 			// This runs on both paths. The base class turns the state into final flags, so the
 			// Utilization computed above may be replaced here.
 			var parameters = this.GetCalculationParameters("Combined bending and compression is not checked");
-			Calculated = parameters.calculated;
+			Calculated = parameters.validInput;
 			Utilization = parameters.utilization;
 			ErrorMessage = parameters.errorMessage;
 		}

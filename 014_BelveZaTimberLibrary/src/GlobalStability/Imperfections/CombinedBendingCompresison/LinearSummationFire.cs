@@ -122,7 +122,7 @@ namespace BelveZa.Timber.Library.GlobalStability.Imperfections.CombinedBendingCo
 			// The base class may overwrite the utilisation and the Calculated flag from the state
 			// set above.
 			var parameters = this.GetCalculationParameters("Combined bending and compression is not checked");
-			Calculated = parameters.calculated;
+			Calculated = parameters.validInput;
 			Utilization = parameters.utilization;
 			ErrorMessage = parameters.errorMessage;
 		}

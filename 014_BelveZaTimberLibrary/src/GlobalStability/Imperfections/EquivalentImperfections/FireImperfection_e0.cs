@@ -8,7 +8,6 @@ using BelveZa.Timber.Library.Models;
 using System;
 using BelveZa.Timber.Library.Models.Material;
 using BelveZa.Timber.Library.Enums;
-using BelveZa.Timber.Library.Latex;
 using GarveZa.Library.Units;
 using GarveZa.Library;
 
@@ -110,7 +109,7 @@ namespace BelveZa.Timber.Library.GlobalStability.Imperfections.EquivalentImperfe
                     var acMRk = Eq2_1_DesignStrength.GetDesignResistanceCalulator(1, kMod, bendingStrength.value,
                         1,
                        "f_{m,y,d,fi,20}",
-                      bendingStrength.unit);
+                      bendingStrength.tag);
                     MRk = acMRk.f20 * reducedTimberSection.TimberSection.Wely;
                 }
                 else if (!IsStrongAxis)
@@ -119,7 +118,7 @@ namespace BelveZa.Timber.Library.GlobalStability.Imperfections.EquivalentImperfe
                     var acMRk = Eq2_1_DesignStrength.GetDesignResistanceCalulator(1, kMod, bendingStrength.value,
                         1,
                        "f_{m,z,d,fi,20}",
-                      bendingStrength.unit);
+                      bendingStrength.tag);
                     MRk = acMRk.f20 * reducedTimberSection.TimberSection.Welz;
                 }
                 else

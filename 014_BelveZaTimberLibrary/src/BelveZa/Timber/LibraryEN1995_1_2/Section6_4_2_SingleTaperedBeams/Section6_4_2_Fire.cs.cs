@@ -7,7 +7,6 @@ using BelveZa.Timber.Library.EN1995_1_2.Section6_4_2_SingleTaperedBeams;
 using BelveZa.Timber.Library.Enums;
 using BelveZa.Timber.Library.Helpers;
 using BelveZa.Timber.Library.Models;
-using BelveZa.Timber.Library.Models.BeamSection;
 using BelveZa.Timber.Library.Models.TimberSection;
 using BelveZa.Timber.Library.StressCalculators;
 using System;
@@ -107,9 +106,9 @@ public class Section6_4_2_Fire : ITimberCalculationFire
 
             // A separate kh is taken for each axis because the LoadType differs.
             Eq_kh eq_kh = Eq_kh.GetEq_kh(timberSection, BeamSection.TimberMaterial, LoadType.StrongAxisBending);
-            (double fmyk, string StrongType) = BeamSection.TimberMaterial.GetBendingStrength();
+            (double fmyk, string StrongType) = BeamSection.TimberMaterial.GetBendingStrength(true, true);
             Eq_kh Weakeq_kh = Eq_kh.GetEq_kh(timberSection, BeamSection.TimberMaterial, LoadType.WeakAxisBending);
-            (double fmzk, string WeakType) = BeamSection.TimberMaterial.GetBendingStrength(false);
+            (double fmzk, string WeakType) = BeamSection.TimberMaterial.GetBendingStrength(false, true);
 
             // CheckInput guarantees GammaMFi > 0, so the design strength never divides by zero or
             // a negative partial factor.
