@@ -28,7 +28,7 @@ namespace MelsaBex.Library.FEA
 
         internal DegreeOfFreedom this[int index] => _degreesOfFreedom[index];
 
-        public System.Collections.IEnumerator GetEnumerator() 
+        public IEnumerator<DegreeOfFreedom> GetEnumerator() 
             => _degreesOfFreedom.GetEnumerator();
 
         /// <summary>
@@ -71,7 +71,7 @@ namespace MelsaBex.Library.FEA
             return new DegreeOfFreedomCollection(new DegreeOfFreedomCollection(list));
         }
 
-        IEnumerator<DegreeOfFreedom> IEnumerable<DegreeOfFreedom>.GetEnumerator() 
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() 
             => _degreesOfFreedom.GetEnumerator();
     }
 }

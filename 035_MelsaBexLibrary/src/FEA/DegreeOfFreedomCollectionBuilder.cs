@@ -16,11 +16,13 @@ namespace MelsaBex.Library.FEA
         /// Unreleased degrees of freedom are shared per node and type; released ones are always
         /// new.
         /// </summary>
-        internal DegreeOfFreedom GetDegreeOfFreedom(Node node, DegreeOfFreedomType type, bool released)
+        internal DegreeOfFreedom GetDegreeOfFreedom(Node node, DegreeOfFreedomType type, bool released = false, bool assertDofsExist = false)
         {
             var deegreeOfFreedom = GetExistingDegreeOfFreedom(node, type, released);
             if (deegreeOfFreedom is null)
             {
+                if (assertDofsExist) throw new Exception($"No {type} degree of freedom exists at the node");
+
                 deegreeOfFreedom = CreateNewDegreeOfFreedom(node, type, released);
             }
 

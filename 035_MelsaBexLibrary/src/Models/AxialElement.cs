@@ -2,7 +2,6 @@ using MelsaBex.Library.Enums;
 using MelsaBex.Library.FEA.ShapeFunctions;
 using MelsaBex.Library.FEA.StiffnessMatrices.FlexuralStiffnessMatrices;
 using MelsaBex.Library.FEA.StiffnessMatrices.GeometricStiffnessMatrices;
-using MelsaBex.Library.Models.AxialForces;
 using MelsaBex.Library.Models.CrossSections;
 using MelsaBex.Library.Models.Loads;
 using System;

@@ -1,8 +1,5 @@
 using MelsaBex.Library.Enums;
-using MelsaBex.Library.Models.AxialElements;
 using MelsaBex.Library.Models.CrossSections;
-using MelsaBex.Library.Models.Materials;
-using MelsaBex.Library.Models.Nodes;
 // ReSharper disable ReturnTypeCanBeEnumerable.Global
 
 namespace MelsaBex.Library.Models;

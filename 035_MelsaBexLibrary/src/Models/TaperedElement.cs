@@ -1,7 +1,6 @@
 using MathNet.Numerics.LinearAlgebra;
 using MelsaBex.Library.Enums;
 using MelsaBex.Library.FEA;
-using MelsaBex.Library.FEA.Extensions;
 using MelsaBex.Library.Models.CrossSections;
 using MelsaBex.Library.Models.Loads;
 

@@ -17,9 +17,9 @@ namespace MelsaBex.Library.PolyMath
         /// </summary>
         private readonly Dictionary<double,Matrix<double>> _functionResults = new Dictionary<double, Matrix<double>>();
 
-        internal static Matrix<double> Integrate(Func<double, Matrix<double>> function, double Intervalbegin, double Intervalend, int order)
+        internal static Matrix<double> Integrate(Func<double, Matrix<double>> function, double Intervalbegin, double Intervalend, int gaussNumber)
         {
-            GaussIntegration calculator = new GaussIntegration(function, Intervalbegin, Intervalend, order);
+            GaussIntegration calculator = new GaussIntegration(function, Intervalbegin, Intervalend, gaussNumber);
             return calculator.Solve();
         }
 

@@ -76,7 +76,7 @@ internal class StaticCoreLinearFEASolver
         cancellationToken.ThrowIfCancellationRequested();
         var deflectionModifedVector = ModifiedFlexuralStiffnessMatrix.Solve(modifedLoadVector);
         cancellationToken.ThrowIfCancellationRequested();
-        var deformationVector = BoundryConditions.RemoveBoundryConditionsFromDeformationVector(deformationVector: deflectionModifedVector);
+        var deformationVector = BoundryConditions.RemoveBoundryConditionsFromDeformationVector(reducedDeformationVector: deflectionModifedVector);
         // Reactions use the unmodified stiffness and the combined load. For a free degree of
         // freedom with stiffness 2 and load 4, the deflection is 2 and 2·2 − 4 gives 0. Nonzero
         // values appear where supports carry load.

@@ -1,5 +1,4 @@
 using MathNet.Numerics.LinearAlgebra;
-using MelsaBex.Library.PolyMath.LinearAlgebra;
 using System;
 using System.Collections.Generic;
 using System.Linq;

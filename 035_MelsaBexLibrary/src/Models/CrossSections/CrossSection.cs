@@ -117,6 +117,16 @@ namespace MelsaBex.Library.Models.CrossSections
         public double WeakAxisShearArea { get; }
 
         /// <summary>
+        /// The section holds no product of inertia, so its strong and weak axes are its principal
+        /// axes.
+        /// </summary>
+        public double PrincipalAxisAngle => 0;
+
+        public double FirstPrincipleAxisMomentOfInertia => StrongAxisMomentOfInertia;
+
+        public double SecondPrincipleAxisMomentOfInertia => WeakAxisMomentOfInertia;
+
+        /// <summary>
         /// ip = sqrt((Iy+Iz)/A + ys² + zs²); example Iy=8, Iz=2, A=10, offsets 0 gives sqrt(1)=1.
         /// </summary>
         private double GetPolarRadiusOfGyration()

@@ -1,7 +1,5 @@
 using System;
 
-using MelsaBex.Library.Models.CrossSections.Role;
-using MelsaBex.Library.Models.CrossSections.Shapes;
 
 namespace MelsaBex.Library.Models.CrossSections;
 

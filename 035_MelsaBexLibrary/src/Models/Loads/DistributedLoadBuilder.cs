@@ -91,6 +91,28 @@ public class DistributedLoadBuilder : IDistributedTransverseLoadBuilderStep1, ID
         return WithAxialLoad(load, load);
     }
 
+    /// <summary>
+    /// A uniform distributed moment bending the strong axis, stored as My.
+    /// </summary>
+    public IDistributedTransverseLoadBuilderStep4 WithStrongAxisBending(double moment)
+    {
+        this._magnitudeAtStart = moment;
+        this._magnitudeAtEnd = moment;
+        this._loadType = LoadType.My;
+        return this;
+    }
+
+    /// <summary>
+    /// A uniform distributed moment bending the weak axis, stored as Mz.
+    /// </summary>
+    public IDistributedTransverseLoadBuilderStep4 WithWeakAxisBending(double moment)
+    {
+        this._magnitudeAtStart = moment;
+        this._magnitudeAtEnd = moment;
+        this._loadType = LoadType.Mz;
+        return this;
+    }
+
     public IDistributedTransverseLoadBuilderFinalStep WithEccentricityInLoadDirection(double eccentricityInLoadDirection)
     {
         this._eccentricityInLoadDirection = eccentricityInLoadDirection;
@@ -118,6 +140,9 @@ public class DistributedLoadBuilder : IDistributedTransverseLoadBuilderStep1, ID
                 return BuildDistributedTorsionalMoment();
             case LoadType.Fx:
                 return BuildDistributedAxialLoad();
+            case LoadType.My:
+            case LoadType.Mz:
+                return BuildDistributedMoment();
             case LoadType.B:
             default:
                 throw new NotImplementedException();
@@ -181,6 +206,23 @@ public class DistributedLoadBuilder : IDistributedTransverseLoadBuilderStep1, ID
         }
 
         return new DistributedWeakAxisTransverseLoad(GetLoadVector(), this._element, this._magnitudeAtStart.Value, this._magnitudeAtEnd.Value);
+    }
+
+    private DistributedMoment BuildDistributedMoment()
+    {
+        if (this._element is null)
+        {
+            throw new Exception($"{nameof(this._element)} is not set");
+        }
+
+        if (this._magnitudeAtStart is null)
+        {
+            throw new Exception($"{nameof(this._magnitudeAtStart)} is not set");
+        }
+
+        return this._loadType == LoadType.My
+            ? new DistributedMoment(GetLoadVector(), this._element, this._magnitudeAtStart.Value, 0)
+            : new DistributedMoment(GetLoadVector(), this._element, 0, this._magnitudeAtStart.Value);
     }
 
     private DistributedTorsionalMoment BuildDistributedTorsionalMoment()
@@ -247,7 +289,8 @@ public class DistributedLoadBuilder : IDistributedTransverseLoadBuilderStep1, ID
             // Five Gauss points integrate polynomials up to degree nine exactly, enough for a
             // linear load times cubic shape functions.
             vec[dof.Index] = GaussLegendreRule.Integrate(
-                x => LoadFunction(x) * shapeFunction.GetShapeFunction(x)[dof],
+                // A moment does work through the slope, so the first derivative is integrated.
+                x => LoadFunction(x) * (this._loadType is LoadType.My or LoadType.Mz ? shapeFunction.GetFirstDerivateOfShapeFunction(x) : shapeFunction.GetShapeFunction(x))[dof],
                 0,
                 this._element.Length,
                 5
@@ -276,6 +319,7 @@ public class DistributedLoadBuilder : IDistributedTransverseLoadBuilderStep1, ID
 
         switch (this._loadType.Value)
         {
+            case LoadType.Mz:
             case LoadType.Fy:
                 if (this._element.WeakAxisDeflectionShapeFunction is null)
                 {
@@ -283,6 +327,7 @@ public class DistributedLoadBuilder : IDistributedTransverseLoadBuilderStep1, ID
                 }
 
                 return this._element.WeakAxisDeflectionShapeFunction;
+            case LoadType.My:
             case LoadType.Fz:
                 if (this._element.StrongAxisDeflectionShapeFunction is null)
                 {

@@ -1,4 +1,3 @@
-using MelsaBex.Library.Extensions;
 using MelsaBex.Library.FEA;
 using MelsaBex.Library.Models.Loads.HelperElements;
 

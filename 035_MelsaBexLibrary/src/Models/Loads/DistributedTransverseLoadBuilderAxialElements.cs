@@ -1,4 +1,3 @@
-using MelsaBex.Library.Models.AxialElements;
 
 namespace MelsaBex.Library.Models.Loads;
 

@@ -227,7 +227,7 @@ namespace MelsaBex.Library.Models.Loads
         /// transverse force that bends about that axis. It throws if the element has no such
         /// function.
         /// </summary>
-        private ShapeFunctions.ShapeFunction GetEquivalentShapeFunction()
+        private FEA.ShapeFunctions.ShapeFunction GetEquivalentShapeFunction()
         {
             if (_element == null) throw new Exception("_element is not set");
             if (_loadType == null) throw new Exception("_loadType is not set");

@@ -64,4 +64,8 @@ public interface IDistributedTransverseLoadBuilderStep2
     /// <param name="load">Distributed load magnitude of axial load</param>
     /// <returns>Step 4 interface (next builder step)</returns>
     public IDistributedTransverseLoadBuilderStep4 WithAxialLoad(double load) => this.WithAxialLoad(load, load);
+
+    public IDistributedTransverseLoadBuilderStep4 WithStrongAxisBending(double moment);
+
+    public IDistributedTransverseLoadBuilderStep4 WithWeakAxisBending(double moment);
 }

@@ -3,7 +3,6 @@ using MelsaBex.Library.FEA;
 using MelsaBex.Library.FEA.ShapeFunctions;
 using MelsaBex.Library.Models.CrossSections;
 using MelsaBex.Library.Models.Loads;
-using MelsaBex.Library.Models.Materials;
 
 namespace MelsaBex.Library.Models.Results
 {
@@ -127,6 +126,25 @@ namespace MelsaBex.Library.Models.Results
             foreach (var localLoad in ElementLoads)
             {
                 result += localLoad.GetPartikularStrongAxisRotation(x);
+            }
+
+            return result;
+        }
+
+        public double GetWeakAxisRotation(double x)
+        {
+            if (double.IsNaN(x) || Math.Round(x, 10) < 0 || Math.Round(x, 10) > Math.Round(Element.Length, 10))
+                throw new ArgumentOutOfRangeException(nameof(x), $"'{x}' is not a valid input");
+
+            if (Element.WeakAxisDeflectionShapeFunction == null)
+                return 0;
+
+            var deformationVector = GetDeformationVectorForShapeFunction(Element.WeakAxisDeflectionShapeFunction);
+            var result = -(deformationVector * Element.WeakAxisDeflectionShapeFunction.GetFirstDerivateOfShapeFunction(x));
+
+            foreach (var localLoad in ElementLoads)
+            {
+                result += localLoad.GetPartikularWeakAxisRotation(x);
             }
 
             return result;

@@ -1,4 +1,3 @@
-using MelsaBex.Library.MaterialsModels;
 using MelsaBex.Library.PolyMath;
 using ShapeFunction = MelsaBex.Library.FEA.ShapeFunctions.ShapeFunction;
 

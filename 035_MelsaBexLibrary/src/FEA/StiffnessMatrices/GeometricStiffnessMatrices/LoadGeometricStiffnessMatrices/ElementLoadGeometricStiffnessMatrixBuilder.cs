@@ -27,7 +27,7 @@ namespace MelsaBex.Library.FEA.StiffnessMatrices.GeometricStiffnessMatrices.Load
         {
             // Integrand for the Gauss rule: a 4x4 matrix at x, because N is a 1x4 row of
             // shape-function values.
-            double f(double x)
+            Matrix<double> f(double x)
             {
                 double load = LoadFunction.Invoke(x);
                 Matrix<double> N = GetNMatrix(x);
