@@ -23,7 +23,7 @@ internal abstract class DesignCode : Enumeration
         /// <summary>
         /// Plain Eurocode sets all three steel factors to 1.0.
         /// </summary>
-        internal override (double steelGammaM0, double steelGammaM1, double steelGammaMFire) GetSteelPartialFactors()
+        internal override (double gammaM0, double gammaM1, double gammaMfi) GetSteelPartialFactors()
         {
             var steelGammaM0 = 1.0;
             var steelGammaM1 = 1.0;
@@ -43,7 +43,7 @@ internal abstract class DesignCode : Enumeration
         /// <summary>
         /// The tuple order is M0, M1, fire. DKNA gives 1.1, 1.2 and 1.0.
         /// </summary>
-        internal override (double steelGammaM0, double steelGammaM1, double steelGammaMFire) GetSteelPartialFactors()
+        internal override (double gammaM0, double gammaM1, double gammaMfi) GetSteelPartialFactors()
         {
             var steelGammaM0 = 1.1;
             var steelGammaM1 = 1.2;
@@ -52,7 +52,7 @@ internal abstract class DesignCode : Enumeration
         }
     }
 
-    internal abstract (double steelGammaM0, double steelGammaM1, double steelGammaMFire) GetSteelPartialFactors();
+    internal abstract (double gammaM0, double gammaM1, double gammaMfi) GetSteelPartialFactors();
 
     internal static IEnumerable<DesignCode> GetAll()
     {

@@ -1,5 +1,3 @@
-using DaldaVo.DataModels.Attributes;
-using DaldaVo.Resources;
 
 namespace DaldaVo.DataModels.DeprecatedDataModels.V10.Settings
 {

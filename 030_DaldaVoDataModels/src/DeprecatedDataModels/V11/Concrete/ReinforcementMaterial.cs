@@ -1,6 +1,4 @@
 using System;
-using DaldaVo.DataModels.Attributes;
-using DaldaVo.Resources;
 
 namespace DaldaVo.DataModels.DeprecatedDataModels.V11.Concrete
 {

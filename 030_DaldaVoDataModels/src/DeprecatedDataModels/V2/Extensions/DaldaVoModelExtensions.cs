@@ -10,6 +10,8 @@ using SupportCondition = DaldaVo.DataModels.DeprecatedDataModels.V3.Models.Suppo
 
 namespace DaldaVo.DataModels.DeprecatedDataModels.V2.Extensions
 {
+    // Aliased inside the namespace: the root DaldaVo.DataModels types of the same name would otherwise win.
+    using LoadCase = DaldaVo.DataModels.DeprecatedDataModels.V3.Models.Loads.LoadCase;
     internal static class DaldaVoModelExtensions
     {
         internal static V3.Models.DaldaVoModel ToV3(this V2.Models.DaldaVoModel model)

@@ -14,6 +14,10 @@ using DaldaVo.DataModels.DeprecatedDataModels.V4.Extensions;
 
 namespace DaldaVo.DataModels.DeprecatedDataModels.V3.Extensions;
 
+// Aliased inside the namespace: the root DaldaVo.DataModels types of the same name would otherwise win.
+using ColumnProperties = DaldaVo.DataModels.DeprecatedDataModels.V3.Models.ColumnProperties.ColumnProperties;
+using LoadCase = DaldaVo.DataModels.DeprecatedDataModels.V3.Models.Loads.LoadCase;
+
 internal static class DaldaVoModelExtensions
 {
    /// <summary>

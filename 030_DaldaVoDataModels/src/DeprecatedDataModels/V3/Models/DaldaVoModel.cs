@@ -12,6 +12,8 @@ using DaldaVo.DataModels.Internals;
 
 namespace DaldaVo.DataModels.DeprecatedDataModels.V3.Models
 {
+    // Aliased inside the namespace: the root DaldaVo.DataModels types of the same name would otherwise win.
+    using LoadCase = DaldaVo.DataModels.DeprecatedDataModels.V3.Models.Loads.LoadCase;
     internal class DaldaVoModel : ISavbleDaldaVoModel
     {
 

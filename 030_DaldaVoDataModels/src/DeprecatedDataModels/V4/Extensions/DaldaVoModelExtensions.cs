@@ -15,6 +15,9 @@ using System.Linq;
 
 namespace DaldaVo.DataModels.DeprecatedDataModels.V4.Extensions
 {
+    // Aliased inside the namespace: the root DaldaVo.DataModels types of the same name would otherwise win.
+    using ColumnProperties = DaldaVo.DataModels.DeprecatedDataModels.V5.Models.ColumnProperties.ColumnProperties;
+    using LoadCase = DaldaVo.DataModels.DeprecatedDataModels.V5.Models.Loads.LoadCase;
     internal static class DaldaVoModelExtensions
     {
         /// <summary>

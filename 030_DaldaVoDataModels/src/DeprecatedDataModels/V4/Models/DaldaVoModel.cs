@@ -13,6 +13,8 @@ using System.Text.Json;
 
 namespace DaldaVo.DataModels.DeprecatedDataModels.V4.Models
 {
+    // Aliased inside the namespace: the root DaldaVo.DataModels types of the same name would otherwise win.
+    using LoadCase = DaldaVo.DataModels.DeprecatedDataModels.V4.Models.Loads.LoadCase;
     /// <summary>
     /// Version 4 model. Each collection and settings object it holds is subscribed so that its
     /// changes surface as PropertiesChangedEvent on this model.
@@ -25,7 +27,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V4.Models
         private PropertyChangedCollection<LoadCombination> _ulsLoadCombinations;
         private PropertyChangedCollection<SLSLoadCombination> _slsLoadCombinations;
         private PropertyChangedCollection<LoadCombination> _fireLoadCombinations;
-        private ColumnProperties _beamProperties;
+        private ColumnProperties.ColumnProperties _beamProperties;
         private DesignSettings _designSettings;
         private BucklingSettings _bucklingSettings;
         private DocumentationSettings _documentationSettings;
@@ -170,7 +172,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V4.Models
         }
 
 
-        public ColumnProperties ColumnProperties
+        public ColumnProperties.ColumnProperties ColumnProperties
         {
             get => _beamProperties ?? throw new NullReferenceException("ColumnProperties is not instantiated");
             set

@@ -2,13 +2,14 @@ using DaldaVo.DataModels.DeprecatedDataModels.V5.Models;
 using DaldaVo.DataModels.DeprecatedDataModels.V5.Models.Loads;
 using V5AggregateType = DaldaVo.DataModels.DeprecatedDataModels.V5.Enums.ConcreteAggregate;
 using V5CementClass = DaldaVo.DataModels.DeprecatedDataModels.V5.Enums.CementClass;
-using V6 = DaldaVo.DataModels.DeprecatedDataModels.V6.Models;
 using V6Enums = DaldaVo.DataModels.DeprecatedDataModels.V6.Enums;
 using V6AggregateType = DaldaVo.DataModels.DeprecatedDataModels.V6.Enums.ConcreteAggregate;
 using V6CementClass = DaldaVo.DataModels.DeprecatedDataModels.V6.Enums.CementClass;
 
 namespace DaldaVo.DataModels.DeprecatedDataModels.V5.Extensions
 {
+    // Declared inside the namespace so V6 names this alias, not the sibling V6 namespace.
+    using V6 = DaldaVo.DataModels.DeprecatedDataModels.V6.Models;
     /// <summary>
     /// Extension methods that turn each V5 model part into its V6 counterpart. Every conversion
     /// builds new V6 objects, and an unrecognised enum value or subtype throws.

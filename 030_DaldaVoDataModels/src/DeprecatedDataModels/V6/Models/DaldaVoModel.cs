@@ -9,6 +9,9 @@ using System.Text.Json.Serialization;
 
 namespace DaldaVo.DataModels.DeprecatedDataModels.V6.Models;
 
+// Aliased inside the namespace: the root DaldaVo.DataModels types of the same name would otherwise win.
+using LoadCase = DaldaVo.DataModels.DeprecatedDataModels.V6.Models.Loads.LoadCase;
+
 #pragma warning disable CA1416 // Validate platform compatibility
 /// <summary>
 /// Saved project format version 6. Every child collection and settings object reports changes
@@ -144,8 +147,8 @@ internal class DaldaVoModel : ISavbleDaldaVoModel
         }
     }
 
-    private ColumnProperties? _beamProperties;
-    public ColumnProperties ColumnProperties
+    private ColumnProperties.ColumnProperties? _beamProperties;
+    public ColumnProperties.ColumnProperties ColumnProperties
     {
         get => _beamProperties ?? throw new NullReferenceException($"{nameof(ColumnProperties)} is not instantiated");
         set

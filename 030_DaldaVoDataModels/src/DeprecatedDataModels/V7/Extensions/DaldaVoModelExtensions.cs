@@ -11,6 +11,10 @@ using DaldaVo.DataModels.DeprecatedDataModels.V8.Models.LoadCases;
 using DaldaVo.DataModels.DeprecatedDataModels.V8.Models.LoadCombinations;
 namespace DaldaVo.DataModels.DeprecatedDataModels.V7.Extensions;
 
+// Aliased inside the namespace: the root DaldaVo.DataModels types of the same name would otherwise win.
+using ColumnProperties = DaldaVo.DataModels.DeprecatedDataModels.V8.Models.ColumnProperties.ColumnProperties;
+using LoadCase = DaldaVo.DataModels.DeprecatedDataModels.V8.Models.LoadCases.LoadCase;
+
 internal static class DaldaVoModelExtensions
 {
     /// <summary>

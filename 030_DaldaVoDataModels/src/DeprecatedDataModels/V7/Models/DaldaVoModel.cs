@@ -12,6 +12,8 @@ using System.Text.Json.Serialization;
 
 namespace DaldaVo.DataModels.DeprecatedDataModels.V7.Models
 {
+    // Aliased inside the namespace: the root DaldaVo.DataModels types of the same name would otherwise win.
+    using LoadCase = DaldaVo.DataModels.DeprecatedDataModels.V7.Models.Loads.LoadCase;
     /// <summary>
     /// Saved design in the version 7 format. Each owned part is never null: setters reject null,
     /// and the model re-raises the part's change events as PropertiesChangedEvent.
@@ -33,7 +35,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V7.Models
 
         private PropertyChangedCollection<LoadCombination> _fireLoadCombinations;
 
-        private ColumnProperties _beamProperties;
+        private ColumnProperties.ColumnProperties _beamProperties;
 
         private DesignSettings _designSettings;
 
@@ -209,7 +211,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V7.Models
             }
         }
 
-        public ColumnProperties ColumnProperties
+        public ColumnProperties.ColumnProperties ColumnProperties
         {
             get
             {

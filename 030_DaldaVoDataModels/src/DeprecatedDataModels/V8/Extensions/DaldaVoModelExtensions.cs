@@ -9,6 +9,9 @@ using DdmV9_settings = DaldaVo.DataModels.DeprecatedDataModels.V9.Models.Setting
 
 namespace DaldaVo.DataModels.DeprecatedDataModels.V8.Extensions;
 
+// Aliased inside the namespace: the root DaldaVo.DataModels types of the same name would otherwise win.
+using LoadCase = DaldaVo.DataModels.DeprecatedDataModels.V8.Models.LoadCases.LoadCase;
+
 /// <summary>
 /// This class converts V8 data models to V9 data models. THIS CLASS SHOULD UPDATED WHEN CHANGES ARE MADE TO V9 MODELS.
 /// </summary>
@@ -345,7 +348,7 @@ internal static class DaldaVoModelExtensions
 	/// </summary>
 	private static DdmV9_model.ColumnProperties.ColumnProperties ToV9(this DdmV8_models.ColumnProperties.ColumnProperties columnProperties)
 	{
-		var columnProperties_v9 = columnProperties switch
+		DdmV9_model.ColumnProperties.ColumnProperties columnProperties_v9 = columnProperties switch
 		{
 			DdmV8_models.ColumnProperties.SteelColumnProperties p => p.ToV9(),
 			DdmV8_models.ColumnProperties.TimberColumnProperties p => p.ToV9(),
@@ -437,7 +440,7 @@ internal static class DaldaVoModelExtensions
 	/// </summary>
 	private static DdmV9_model.Materials.Steel.SteelGrade ToV9(this DdmV8_models.Materials.Steel.SteelGrade steelGrade)
 	{
-		var steelGrade_v9 = steelGrade switch
+		DdmV9_model.Materials.Steel.SteelGrade steelGrade_v9 = steelGrade switch
 		{
 			DdmV8_models.Materials.Steel.CustomSteelGrade c => c.ToV9(),
 			DdmV8_models.Materials.Steel.StandardSteelGrade c => c.ToV9(),
@@ -486,7 +489,7 @@ internal static class DaldaVoModelExtensions
 
 	private static DdmV9_model.Materials.Timber.TimberGrade ToV9(this DdmV8_models.Materials.Timber.TimberGrade timberGrade)
 	{
-		var timberGrade_v9 = timberGrade switch
+		DdmV9_model.Materials.Timber.TimberGrade timberGrade_v9 = timberGrade switch
 		{
 			DdmV8_models.Materials.Timber.CustomTimberGrade c => c.ToV9(),
 			DdmV8_models.Materials.Timber.StandardTimberGrade c => c.ToV9(),
@@ -615,7 +618,7 @@ internal static class DaldaVoModelExtensions
 
 	private static DdmV9_model.Materials.Concrete.ConcreteStrengthClass ToV9(this DdmV8_models.Materials.Concrete.ConcreteStrengthClass concreteStrengthClass)
 	{
-		var concreteStrengthClass_v9 = concreteStrengthClass switch
+		DdmV9_model.Materials.Concrete.ConcreteStrengthClass concreteStrengthClass_v9 = concreteStrengthClass switch
 		{
 			DdmV8_models.Materials.Concrete.CustomConcreteStrengthClass c => c.ToV9(),
 			DdmV8_models.Materials.Concrete.StandardConcreteStrengthClass c => c.ToV9(),
@@ -691,7 +694,7 @@ internal static class DaldaVoModelExtensions
 
 	private static DdmV9_model.Materials.Concrete.Reinforcement ToV9(this DdmV8_models.Materials.Concrete.Reinforcement reinforcement)
 	{
-		var reinforcement_v9 = reinforcement switch
+		DdmV9_model.Materials.Concrete.Reinforcement reinforcement_v9 = reinforcement switch
 		{
 			DdmV8_models.Materials.Concrete.CustomReinforcement r => r.ToV9(),
 			DdmV8_models.Materials.Concrete.StandardReinforcement r => r.ToV9(),

@@ -5,7 +5,6 @@ using DaldaVo.DataModels.DeprecatedDataModels.V8.Models.LoadCombinations;
 using DaldaVo.DataModels.DeprecatedDataModels.V8.Models.Settings;
 using DaldaVo.DataModels.DeprecatedDataModels.V8.Models.Supports;
 using DaldaVo.DataModels.Internals;
-using DaldaVo.DataModels.Utils.ComponentModel;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -13,6 +12,8 @@ using System.Text.Json.Serialization;
 
 namespace DaldaVo.DataModels.DeprecatedDataModels.V8.Models
 {
+    // Aliased inside the namespace: the root DaldaVo.DataModels types of the same name would otherwise win.
+    using LoadCase = DaldaVo.DataModels.DeprecatedDataModels.V8.Models.LoadCases.LoadCase;
     /// <summary>
     /// Version 8 data model. Every child collection and settings object forwards its
     /// PropertiesChangedEvent to this model's PropertiesChangedEvent, so one subscription on the

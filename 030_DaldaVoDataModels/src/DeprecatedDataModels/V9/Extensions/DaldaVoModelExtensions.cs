@@ -13,6 +13,10 @@ using DaldaVo.DataModels.DeprecatedDataModels.V9.Models.Materials.Steel;
 using DaldaVo.DataModels.DeprecatedDataModels.V9.Models.Materials.Timber;
 namespace DaldaVo.DataModels.DeprecatedDataModels.V9.Extensions
 {
+    // Aliased inside the namespace: the root DaldaVo.DataModels types of the same name would otherwise win.
+    using LoadCase = DaldaVo.DataModels.DeprecatedDataModels.V10.LoadCase;
+    using DaldaVoDataModel = DaldaVo.DataModels.DeprecatedDataModels.V10.DaldaVoDataModel;
+    using ColumnProperties = DaldaVo.DataModels.DeprecatedDataModels.V10.ColumnProperties;
     /// <summary>
     /// Extension methods for old data models to be converted to the new data model.
     /// </summary>

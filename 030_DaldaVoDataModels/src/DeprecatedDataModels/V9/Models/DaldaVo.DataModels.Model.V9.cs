@@ -13,6 +13,9 @@ using DaldaVo.DataModels.Internals;
 
 namespace DaldaVo.DataModels.DeprecatedDataModels.V9.Models;
 
+// Aliased inside the namespace: the root DaldaVo.DataModels types of the same name would otherwise win.
+using LoadCase = DaldaVo.DataModels.DeprecatedDataModels.V9.Models.LoadCases.LoadCase;
+
 /// <summary>
 /// Version 9 of the saved model. The constructor fills every collection and setting, and every
 /// setter rejects null, so the getters only throw if that is bypassed.

@@ -1,5 +1,5 @@
-using DaldaVo.DataModels.DeprecatedDataModels.V1.Enums;
 using DaldaVo.DataModels.DeprecatedDataModels.V1.Tools;
+using DaldaVo.DataModels.DeprecatedDataModels.V1.Enums;
 
 namespace DaldaVo.DataModels.DeprecatedDataModels.V1.Models.Settings
 {

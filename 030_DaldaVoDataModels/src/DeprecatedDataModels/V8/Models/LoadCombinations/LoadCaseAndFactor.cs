@@ -4,6 +4,8 @@ using System.Text.Json.Serialization;
 
 namespace DaldaVo.DataModels.DeprecatedDataModels.V8.Models.LoadCombinations
 {
+    // Aliased inside the namespace: the root DaldaVo.DataModels types of the same name would otherwise win.
+    using LoadCase = DaldaVo.DataModels.DeprecatedDataModels.V8.Models.LoadCases.LoadCase;
     /// <summary>
     /// Pairs a load case with a multiplier. The Get methods return scaled copies and never change
     /// the case's own loads.

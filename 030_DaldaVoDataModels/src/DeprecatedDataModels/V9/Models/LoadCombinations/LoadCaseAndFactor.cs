@@ -4,6 +4,9 @@ using System.Text.Json.Serialization;
 
 namespace DaldaVo.DataModels.DeprecatedDataModels.V9.Models.LoadCombinations;
 
+// Aliased inside the namespace: the root DaldaVo.DataModels types of the same name would otherwise win.
+using LoadCase = DaldaVo.DataModels.DeprecatedDataModels.V9.Models.LoadCases.LoadCase;
+
 /// <summary>
 /// Pairs a load case with a factor. The Get methods return new scaled copies and leave the case's
 /// own loads unchanged. Changes made inside the referenced LoadCase are not forwarded from here;

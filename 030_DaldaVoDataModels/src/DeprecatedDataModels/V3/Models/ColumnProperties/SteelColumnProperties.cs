@@ -1,0 +1,13 @@
+namespace DaldaVo.DataModels.DeprecatedDataModels.V3.Models.ColumnProperties;
+
+using DaldaVo.DataModels.DeprecatedDataModels.V3.Models.Materials.Steel;
+
+/// <summary>
+/// A steel column given by its section name and steel grade.
+/// </summary>
+internal class SteelColumnProperties : ColumnProperties
+{
+    public string SectionName { get; set; } = "HE300B";
+
+    public SteelGrade SteelGrade { get; set; } = StandardSteelGrade.S355;
+}

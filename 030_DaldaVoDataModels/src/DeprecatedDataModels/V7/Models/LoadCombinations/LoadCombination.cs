@@ -1,0 +1,17 @@
+namespace DaldaVo.DataModels.DeprecatedDataModels.V7.Models.LoadCombinations;
+
+using DaldaVo.DataModels.DeprecatedDataModels.V7.Enums;
+
+/// <summary>
+/// A named combination of factored load cases.
+/// </summary>
+internal class LoadCombination : IPropertyChanged
+{
+    public event EventHandler<EventArgs>? PropertiesChangedEvent;
+
+    public string Name { get; set; } = "Load combination 1";
+
+    public PropertyChangedCollection<LoadCaseAndFactor> LoadCasesAndFactors { get; set; } = new();
+
+    public ImperfectionType Imperfection { get; set; } = ImperfectionType.StrongAxis;
+}
