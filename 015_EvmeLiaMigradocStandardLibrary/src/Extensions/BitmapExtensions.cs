@@ -2,7 +2,11 @@ using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
-using MigraDoc.DocumentObjectModel.Shapes;
+using MigraDocCore.DocumentObjectModel.Shapes;
+using MigraDocCore.DocumentObjectModel.MigraDoc.DocumentObjectModel.Shapes;
+using PdfSharpCore.Utils;
+using SixLabors.ImageSharp.PixelFormats;
+using Image = MigraDocCore.DocumentObjectModel.Shapes.Image;
 
 namespace EvmeLia.Migradoc.Standard.Library.Extensions;
 
@@ -13,7 +17,10 @@ public static class BitmapExtensions
 {
     public static Image ConvertToMigraDoc(this Bitmap bitmap)
     {
-        return new Image(ConvertToBase64(bitmap));
+        // MigraDocCore reads image data through an ImageSource, not a "base64:" image name.
+        ImageSource.ImageSourceImpl ??= new ImageSharpImageSource<Rgba32>();
+        string base64 = ConvertToBase64(bitmap);
+        return new Image { Source = ImageSource.FromBinary(base64, () => Convert.FromBase64String(base64.Substring("base64:".Length))) };
     }
 
     public static string ConvertToBase64(this Bitmap bitmap)

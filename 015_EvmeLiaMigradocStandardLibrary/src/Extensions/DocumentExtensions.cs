@@ -1,6 +1,6 @@
 using System.IO;
-using MigraDoc.DocumentObjectModel;
-using MigraDoc.Rendering;
+using MigraDocCore.DocumentObjectModel;
+using MigraDocCore.Rendering;
 using EvmeLia.Migradoc.Standard.Library.Models;
 using System.Text;
 

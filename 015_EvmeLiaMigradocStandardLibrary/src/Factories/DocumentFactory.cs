@@ -1,4 +1,4 @@
-using MigraDoc.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel;
 using EvmeLia.Migradoc.Standard.Library.Models;
 
 namespace EvmeLia.Migradoc.Standard.Library.Factories;
@@ -21,7 +21,7 @@ public static class DocumentFactory
 
         // With no styles given, the library's own Styles is used.
         if (styles == null)
-            new Styles().SetStyles(document);
+            new Models.Styles().SetStyles(document);
         else
             styles.SetStyles(document);
 

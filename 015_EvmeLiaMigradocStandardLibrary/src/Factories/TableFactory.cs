@@ -1,5 +1,5 @@
-using MigraDoc.DocumentObjectModel.Tables;
-using MigraDoc.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel.Tables;
+using MigraDocCore.DocumentObjectModel;
 using EvmeLia.Migradoc.Standard.Library.Extensions;
 
 namespace EvmeLia.Migradoc.Standard.Library.Factories;

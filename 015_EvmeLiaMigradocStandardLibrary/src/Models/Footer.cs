@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
-using MigraDoc.DocumentObjectModel;
-using MigraDoc.DocumentObjectModel.Tables;
+using MigraDocCore.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel.Tables;
 using EvmeLia.Migradoc.Standard.Library.Extensions;
 
 namespace EvmeLia.Migradoc.Standard.Library.Models

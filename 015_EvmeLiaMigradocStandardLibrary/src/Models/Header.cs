@@ -2,8 +2,8 @@ using System;
 using System.Drawing;
 using System.Globalization;
 using System.Linq;
-using MigraDoc.DocumentObjectModel;
-using MigraDoc.DocumentObjectModel.Tables;
+using MigraDocCore.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel.Tables;
 using EvmeLia.Migradoc.Standard.Library.Extensions;
 
 namespace EvmeLia.Migradoc.Standard.Library.Models

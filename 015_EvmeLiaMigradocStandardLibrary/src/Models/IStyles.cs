@@ -1,5 +1,5 @@
 using System;
-using MigraDoc.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel;
 
 namespace EvmeLia.Migradoc.Standard.Library.Models;
 

@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
-using MigraDoc.DocumentObjectModel;
-using PdfSharp.Drawing;
+using MigraDocCore.DocumentObjectModel;
+using PdfSharpCore.Drawing;
 
 namespace EvmeLia.Migradoc.Standard.Library.Models
 {
@@ -145,7 +145,7 @@ namespace EvmeLia.Migradoc.Standard.Library.Models
 
         private XFont getStyleXFont(System.Action<Style> setStyleAction)
         {
-            Style style = new MigraDoc.DocumentObjectModel.Style("test", "test");
+            Style style = new MigraDocCore.DocumentObjectModel.Style("test", "test");
             setStyleAction(style);
             var xfontstyle = style.Font.Bold ? XFontStyle.Bold : XFontStyle.Regular;
 

@@ -4,9 +4,9 @@ using PolyFrame.Connector;
 using PolyPDF.Library.Enums;
 using PolyPDF.Library.Models;
 using CyveVik.Tool.Wall.Connector;
-using PdfSharp.Drawing;
-using PdfSharp.Pdf;
-using PdfSharp.Pdf.IO;
+using PdfSharpCore.Drawing;
+using PdfSharpCore.Pdf;
+using PdfSharpCore.Pdf.IO;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -384,7 +384,7 @@ namespace PolyPDF.Library.Services
 
                 var linkRect = new XRect(new XPoint(leftMargin, yPos - titleHeight), new XSize(titleWidth, titleHeight));
                 var linkPdfRect = new PdfRectangle(gfx.Transformer.WorldToDefaultPage(linkRect));
-                var link = PdfSharp.Pdf.Annotations.PdfLinkAnnotation.CreateDocumentLink(linkPdfRect, entry.StartPage);
+                var link = PdfSharpCore.Pdf.Annotations.PdfLinkAnnotation.CreateDocumentLink(linkPdfRect, entry.StartPage);
                 page.Annotations.Add(link);
 
                 yPos += 25;

@@ -1,5 +1,8 @@
 using System.Drawing.Imaging;
-using MigraDoc.DocumentObjectModel.Shapes;
+using MigraDocCore.DocumentObjectModel.Shapes;
+using MigraDocCore.DocumentObjectModel.MigraDoc.DocumentObjectModel.Shapes;
+using PdfSharpCore.Utils;
+using SixLabors.ImageSharp.PixelFormats;
 
 namespace EvmeLia.Migradoc.Library.Extensions
 {
@@ -9,7 +12,10 @@ namespace EvmeLia.Migradoc.Library.Extensions
         {
             // Each call encodes the bitmap again; the image holds its data as text, not a
             // reference to the bitmap.
-            return new Image(bitmap.ConvertToBase64());
+            // MigraDocCore reads image data through an ImageSource, not a "base64:" image name.
+            ImageSource.ImageSourceImpl ??= new ImageSharpImageSource<Rgba32>();
+            var base64 = bitmap.ConvertToBase64();
+            return new Image { Source = ImageSource.FromBinary(base64, () => Convert.FromBase64String(base64.Substring("base64:".Length))) };
         }
 
         /// <summary>

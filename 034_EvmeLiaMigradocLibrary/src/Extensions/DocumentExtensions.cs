@@ -1,9 +1,9 @@
-using MigraDoc.DocumentObjectModel;
-using MigraDoc.Rendering;
+using MigraDocCore.DocumentObjectModel;
+using MigraDocCore.Rendering;
 using EvmeLia.Migradoc.Library.Models;
 using System.Text;
-using PdfSharp.Drawing;
-using PdfSharp.Pdf;
+using PdfSharpCore.Drawing;
+using PdfSharpCore.Pdf;
 
 namespace EvmeLia.Migradoc.Library.Extensions
 {

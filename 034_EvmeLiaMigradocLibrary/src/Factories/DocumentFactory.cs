@@ -1,4 +1,4 @@
-using MigraDoc.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel;
 using EvmeLia.Migradoc.Library.Models;
 
 namespace EvmeLia.Migradoc.Library.Factories
@@ -22,7 +22,7 @@ namespace EvmeLia.Migradoc.Library.Factories
             // Without an IStyles given, the built-in Styles defaults are used.
             if (styles == null)
             {
-                new Styles().SetStyles(document);
+                new Models.Styles().SetStyles(document);
             }
             else
             {

@@ -1,6 +1,7 @@
-using MigraDoc.DocumentObjectModel;
-using MigraDoc.DocumentObjectModel.Tables;
+using MigraDocCore.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel.Tables;
 using EvmeLia.Migradoc.Library.Extensions;
+using EvmeLia.Migradoc.Standard.Library.Extensions;
 
 namespace EvmeLia.Migradoc.Library.Factories
 {

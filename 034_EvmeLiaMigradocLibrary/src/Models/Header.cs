@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
-using MigraDoc.DocumentObjectModel;
-using MigraDoc.DocumentObjectModel.Tables;
+using MigraDocCore.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel.Tables;
 using EvmeLia.Migradoc.Library.Extensions;
 
 namespace EvmeLia.Migradoc.Library.Models
@@ -77,7 +77,7 @@ namespace EvmeLia.Migradoc.Library.Models
             int addcells = 0;
             if (HeaderImage != null)
             {
-                var image = cell.AddImage(HeaderImage.ConvertToBase64());
+                var image = cell.AddImage(HeaderImage.ConvertToMigraDoc().Source);
                 image.Width = adjustedColumnWidth.ToString() + "cm";
 
                 addcells = 1;
