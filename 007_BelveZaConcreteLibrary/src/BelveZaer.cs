@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using BelveZa.Concrete.Library.EN1992_1_1.Section9_2_Anchorage;
 using BelveZa.Concrete.Library.Models;
 using BelveZa.Concrete.Library.Models.Settings;
-using BelveZa.Library.ConcreteSections;
 using static BelveZa.Concrete.Library.EN1992_1_1.AnnexB_CreepAndShrinkage.AnnexB;
 using static BelveZa.Concrete.Library.EN1992_1_1.Section3_1_Concrete.Section3_1_4_ShrinkageStrain;
 using BelveZa.Concrete.Library.EN1992_1_1.Section6_1_BendingAndAxialForce;
@@ -307,7 +306,7 @@ namespace BelveZa.Concrete.Library
 
             if (CheckSLS_U)
             {
-                if (!BeamSections.TrueForAll(item => item.BeamType != EN1992_1_1.Section7_3_CrackControl.BeamType.None))
+                if (!BeamSections.TrueForAll(item => item.BeamType != Enums.BeamType.Unknown))
                     throw new ArgumentException("BeamType was not set");
             }
         }

@@ -1,8 +1,6 @@
 using MiviZo.Steel.Library.Enums;
 using MiviZo.Steel.Library.Models;
 using MiviZo.Steel.Library.Models.Sections;
-using MiviZo.Steel.Library.Services.CrossSectionProperties;
-using MiviZo.Steel.Library.Services.Material.StainlessSteel;
 using System.Collections.Generic;
 
 namespace MiviZo.Steel.Library.Data

@@ -20,7 +20,7 @@ namespace BelveZa.Concrete.Library.Extension
             {
                 rebarStandard = "ϕ";
             }
-            string stirrupsDescription = rebarStandard + GeometryConverter.GetDisplayString(rebarDiameterMM,isFullNumber:false) + "/" + GeometryConverter.GetDisplayString(stirrupsDistanceMM,isFullNumber:false);
+            string stirrupsDescription = rebarStandard + GeometryConverter.GetDisplayString(rebarDiameterMM) + "/" + GeometryConverter.GetDisplayString(stirrupsDistanceMM);
             return stirrupsDescription;
         }
     }

@@ -26,7 +26,7 @@ namespace BelveZa.Concrete.Library.Extension
             // Diameters are compared by exact equality of the actual diameter.
             if (longitudinalReinforcements.Any() && longitudinalReinforcements.All(item => item.Rebar.GetActualDiameter() == longitudinalReinforcements[0].Rebar.GetActualDiameter()))
             {
-                barDiameter = GeometryConverter.GetDisplayString(longitudinalReinforcements.First().Rebar.GetActualDiameter(),isFullNumber:false);
+                barDiameter = GeometryConverter.GetDisplayString(longitudinalReinforcements.First().Rebar.GetActualDiameter());
             }
             // Gives the count, standard and diameter run together. For 4 bars of a custom material
             // at 16 mm this gives "4ϕ16", with the diameter as the converter displays it. An empty

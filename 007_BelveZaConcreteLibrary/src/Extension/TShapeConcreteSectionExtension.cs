@@ -24,7 +24,7 @@ namespace BelveZa.Concrete.Library.Extension
                 {
                     rebarStandard = "ϕ";
                 }
-                stirrupsDescription = rebarStandard + GeometryConverter.GetDisplayString(rebarDiameterMM, isFullNumber: false) + "/" + GeometryConverter.GetDisplayString(stirrupsDistanceMM, isFullNumber:false);
+                stirrupsDescription = rebarStandard + GeometryConverter.GetDisplayString(rebarDiameterMM) + "/" + GeometryConverter.GetDisplayString(stirrupsDistanceMM);
             }
             return stirrupsDescription;
         }

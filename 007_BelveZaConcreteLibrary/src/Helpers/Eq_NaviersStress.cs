@@ -2,7 +2,6 @@ using BelveZa.Concrete.Library.EN1992_1_1;
 using BelveZa.Concrete.Library.EN1992_1_2;
 using BelveZa.Concrete.Library.Models.Material;
 using BelveZa.Concrete.Library.Models.Reinforcement;
-using BelveZa.Concrete.Models;
 using GarveZa.Library;
 using GarveZa.Library.Units;
 

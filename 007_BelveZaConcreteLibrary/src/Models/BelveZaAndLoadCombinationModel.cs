@@ -1,5 +1,4 @@
 using BelveZa.Library.Models;
-using BelveZa.Concrete.Library.EN1992_1_1.Section6_4_2;
 
 namespace BelveZa.Concrete.Library.Models
 {

@@ -9,6 +9,17 @@ namespace BelveZa.Concrete.Library.Models
 {
     public static class IConcreteCalculationExtensions
     {
+        /// <summary>
+        /// Calculated is true only when the input is valid and Utilization is not NaN; then the
+        /// message is empty. Otherwise Utilization is NaN and the given message is returned.
+        /// </summary>
+        public static (bool Calculated, double Utilization, string ErrorMessage) GetCalculationParameters(this IConcreteCalculation calculation, string errorMessage)
+        {
+            if (calculation.ValidInput && !double.IsNaN(calculation.Utilization))
+                return (true, calculation.Utilization, "");
+            return (false, double.NaN, errorMessage);
+        }
+
         public static IReadOnlyList<IConcreteCalculation> GetDesignCalculations(this IEnumerable<IConcreteCalculation> allCalculations)
         {
 
@@ -193,7 +204,8 @@ namespace BelveZa.Concrete.Library.Models
 
             foreach (double relativeDeflection in relativeDeflections)
             {
-                List<SE_DeflectionBase> c_list = allCalculations.Where(item => item.RelativeDeflectionLimit == relativeDeflection).ToList();
+                // Equals, unlike ==, matches a NaN (unset) limit with itself.
+                List<SE_DeflectionBase> c_list = allCalculations.Where(item => item.RelativeDeflectionLimit.Equals(relativeDeflection)).ToList();
 
                 IConcreteCalculation c_designNotCalculated = c_list.Find(item => item.Calculated == false);
 

@@ -27,7 +27,7 @@ namespace BelveZa.Concrete.Library.NeutralAxis
             // The 10% reduction is worked out first, because it decides which stress-strain
             // relation is used below.
             bool reduceEtaFcdBy10Percent = GetReduceEtaFcdBy10Percent(concreteSection, neutralAxisAngleInDegrees);
-            var stressStrainRelation = BendingMomentCapacityServices.GetRectangularStressBlockStressStrainRelation(concreteSection.Material, gammaC, reduceEtaFcdBy10Percent, alphaCC);
+            IStressStrainRelations stressStrainRelation = BendingMomentCapacityServices.GetRectangularStressBlockStressStrainRelation(concreteSection.Material, gammaC, reduceEtaFcdBy10Percent, alphaCC);
 
             // When the reduction applies, the rectangular block is replaced by the
             // parabola-rectangle relation with fcd = alphaCC·fck/gammaC. Example: 1.0·30/1.5 = 20.

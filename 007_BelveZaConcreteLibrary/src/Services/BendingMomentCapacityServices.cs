@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using BelveZa.Concrete.BendingMomentCapacity.Library.Factories.ConcreteSection;
 using BelveZa.Concrete.BendingMomentCapacity.Library.Models;
 using BelveZa.Concrete.BendingMomentCapacity.Library.StressDistributions;
 using BelveZa.Concrete.BendingMomentCapacity.Library.StressDistributions.Concrete;

@@ -2,8 +2,7 @@ using MathNet.Numerics.Distributions;
 using BelveZa.Concrete.BendingMomentCapacity.Library.Models;
 using BelveZa.Concrete.BendingMomentCapacity.Library.Services;
 using BelveZa.Concrete.BendingMomentCapacity.Library.StressDistributions;
-using BelveZa.Concrete.Library.EN1992_1_1.Section3_1_Concrete.Section3_1_4_Creep;
-using BelveZa.Concrete.Library.EN1992_1_1.Section3_1_Concrete.Section3_1_5_ConcreteStressStrainRelations;
+using BelveZa.Concrete.Library.EN1992_1_1.Section3_1_Concrete;
 using BelveZa.Concrete.Library.EN1992_1_1.Section5_8_7_2_NominelStiffness;
 using BelveZa.Concrete.Library.EN1992_1_1.Section7_4_Deflection;
 using BelveZa.Concrete.Library.Models;
@@ -430,8 +429,8 @@ public class ConcreteBeamStiffnessServices
         // Creep enters this calculation only through the stress-strain relations built from
         // phiEff. disregardCreepMy is true here, so the loads are not adjusted for creep a second
         // time.
-        var loads = BendingMomentCapacityServices.GetLoads(ConcreteSection, NEd, MyEd, MzEd, disregardCreepMy: true,
-            disregardEccMz: false, disregardEccMy: false);
+        var loads = BendingMomentCapacityServices.GetLoads(ConcreteSection, NEd, MyEd, MzEd, true,
+            false, false);
         var momentCurvature =
             new MomentCurvatureService_Biaxial(section, reinforcement, loads,
                 stressStrainRelationships,
@@ -480,9 +479,9 @@ public class ConcreteBeamStiffnessServices
         // The neutral-axis angle depends on the sign and direction of MyEd. The section is
         // analysed at that angle, not at zero.
         double angle = NeutralAxisCalculator.GetNeutralAxisAngleMyBendingInDegrees(MyEd);
-        var loads = BendingMomentCapacityServices.GetLoads(ConcreteSection, NEd, MyEd, 0, disregardCreepMy: true,
-            disregardEccMz: false,
-            disregardEccMy: true);
+        var loads = BendingMomentCapacityServices.GetLoads(ConcreteSection, NEd, MyEd, 0, true,
+            false,
+            true);
         var momentCurvature = IMomentCurvatureService.Create(section, reinforcement, loads,
             stressStrainRelationships, angle, _trapezoidalDecomposition);
         double EI = momentCurvature.EI;
@@ -521,9 +520,9 @@ public class ConcreteBeamStiffnessServices
         double angle = NeutralAxisCalculator.GetNeutralAxisAngleMzBendingInDegrees(MzEd);
         // disregardCreepMy is false here but true on the y-axis paths. Both values are passed as
         // they stand to GetLoads.
-        var loads = BendingMomentCapacityServices.GetLoads(ConcreteSection, NEd, 0, MzEd, disregardCreepMy: false,
-            disregardEccMz: true,
-            disregardEccMy: false);
+        var loads = BendingMomentCapacityServices.GetLoads(ConcreteSection, NEd, 0, MzEd, false,
+            true,
+            false);
         var momentCurvature = IMomentCurvatureService.Create(section, reinforcement, loads,
             stressStrainRelationships, angle, _trapezoidalDecomposition);
         double EI = momentCurvature.EI;
@@ -554,9 +553,9 @@ public class ConcreteBeamStiffnessServices
             GetFullParabolaStressStrainRelations_IncludingCreep(phiEff);
 
         double angle = NeutralAxisCalculator.GetNeutralAxisAngleMyBendingInDegrees(MyEd);
-        var loads = BendingMomentCapacityServices.GetLoads(ConcreteSection, NEd, MyEd, 0, disregardCreepMy: true,
-            disregardEccMz: false,
-            disregardEccMy: true);
+        var loads = BendingMomentCapacityServices.GetLoads(ConcreteSection, NEd, MyEd, 0, true,
+            false,
+            true);
 
         var momentCurvature = new MomentCurvatureService_StrainNeutralAxisDepth(section, reinforcement, loads,
             stressStrainRelationships, angle, _trapezoidalDecomposition);
@@ -582,8 +581,8 @@ public class ConcreteBeamStiffnessServices
 
         var stressStrainRelationships = GetFullParabolaStressStrainRelations();
 
-        var loads = BendingMomentCapacityServices.GetLoads(ConcreteSection, NEd, MyEd, MzEd, disregardCreepMy: true,
-            disregardEccMz: false, disregardEccMy: false);
+        var loads = BendingMomentCapacityServices.GetLoads(ConcreteSection, NEd, MyEd, MzEd, true,
+            false, false);
         var momentCurvature =
             new MomentCurvatureService_Biaxial(section, reinforcement, loads,
                 stressStrainRelationships,
@@ -622,9 +621,9 @@ public class ConcreteBeamStiffnessServices
         var stressStrainRelationships = GetFullParabolaStressStrainRelations();
 
         double angle = NeutralAxisCalculator.GetNeutralAxisAngleMyBendingInDegrees(MyEd);
-        var loads = BendingMomentCapacityServices.GetLoads(ConcreteSection, NEd, MyEd, 0, disregardCreepMy: true,
-            disregardEccMz: false,
-            disregardEccMy: true);
+        var loads = BendingMomentCapacityServices.GetLoads(ConcreteSection, NEd, MyEd, 0, true,
+            false,
+            true);
         var momentCurvature = IMomentCurvatureService.Create(section, reinforcement, loads,
             stressStrainRelationships, angle, _trapezoidalDecomposition);
         double EI = momentCurvature.EI;
@@ -655,9 +654,9 @@ public class ConcreteBeamStiffnessServices
         var stressStrainRelationships = GetFullParabolaStressStrainRelations();
 
         double angle = NeutralAxisCalculator.GetNeutralAxisAngleMzBendingInDegrees(MzEd);
-        var loads = BendingMomentCapacityServices.GetLoads(ConcreteSection, NEd, 0, MzEd, disregardCreepMy: false,
-            disregardEccMz: true,
-            disregardEccMy: false);
+        var loads = BendingMomentCapacityServices.GetLoads(ConcreteSection, NEd, 0, MzEd, false,
+            true,
+            false);
         var momentCurvature = IMomentCurvatureService.Create(section, reinforcement, loads,
             stressStrainRelationships, angle, _trapezoidalDecomposition);
         double EI = momentCurvature.EI;
@@ -825,8 +824,8 @@ public class ConcreteBeamStiffnessServices
     private double GetZetaValueForTensionStiffening(double MyEd, double MzEd, double NEd, double Mcr,
         bool disregardEccentricityZ = false, bool disregardEccentricityY = false)
     {
-        var loads = BendingMomentCapacityServices.GetLoads(ConcreteSection, NEd, MyEd, MzEd, disregardCreepMy: true,
-            disregardEccMz: disregardEccentricityZ, disregardEccMy: disregardEccentricityY);
+        var loads = BendingMomentCapacityServices.GetLoads(ConcreteSection, NEd, MyEd, MzEd, true,
+            disregardEccentricityZ, disregardEccentricityY);
         // Zeta uses the resultant moment from the load set, not MyEd or MzEd on their own.
         double MEd = loads.MTotal;
 

@@ -46,7 +46,7 @@ namespace BelveZa.Concrete.Library.Services
                 // conversion, so conversion has to happen before the reinforcement step.
                 var concreteSection = BendingMomentCapacityServices.ConvertConcreteSection(ConcreteSection);
                 var reinforcements = BendingMomentCapacityServices.ConvertReinforcement(ConcreteSection.LongitudinalReinforcements, gammaS, concreteSection.GetYMax());
-                var loads = BendingMomentCapacityServices.GetLoads(ConcreteSection, NEd, MyEd, MzEd, firstOrder: true, secondOrder: false, lateralLoad: false);
+                var loads = BendingMomentCapacityServices.GetLoads(ConcreteSection, NEd, MyEd, MzEd, true, false, false);
                 var stressStrainRelations = BendingMomentCapacityServices.GetFullParabolaStressStrainRelations_IncludingCreep(ConcreteSection.Material, gammaC, gammaCE, phiEff);
 
                 ConcreteSectionCalculator calculator;

@@ -112,7 +112,7 @@ namespace BelveZa.Concrete.Library.Services
                     {
                         // Stress is evaluated at the cracking moments from the previous pass,
                         // using the stiffness of the uncracked shapeWithSafeties.
-                        double stressX = CalculateStressX(NEd, crackingMomentResults.MyAtCracking, crackingMomentResults.MzAtCracking, stiffnessMatrix, reinforcement.yPosition, reinforcement.zPosition, Ecd, gammaCE: 1.0);
+                        double stressX = CalculateStressX(NEd, crackingMomentResults.MyAtCracking, crackingMomentResults.MzAtCracking, stiffnessMatrix, reinforcement.yPosition, reinforcement.zPosition, Ecd, 1.0);
                         // if the stress in the reinforcement is greater than 0, it means it is in tension and should not be considered in the section (since concrete has cracked)
                         if (stressX > 0)
                             toBeRemovedInShape.Add(reinforcement);
@@ -272,7 +272,7 @@ namespace BelveZa.Concrete.Library.Services
         }
         public bool IsCracked(double NEd, double MyEd, double MzEd, double Mcr, bool disregardEccentricityZ = false, bool disregardEccentricityY = false)
         {
-            var loads = BendingMomentCapacityServices.GetLoads(ConcreteSection, NEd, MyEd, MzEd, useNominalCoordinates: true, disregardEccentricityZ: disregardEccentricityZ, disregardEccentricityY: disregardEccentricityY);
+            var loads = BendingMomentCapacityServices.GetLoads(ConcreteSection, NEd, MyEd, MzEd, true, disregardEccentricityZ: disregardEccentricityZ, disregardEccentricityY: disregardEccentricityY);
             double MEd = loads.MTotal;
             // Cracking is reached when the total moment is at least Mcr in magnitude, so equality
             // counts as cracked.

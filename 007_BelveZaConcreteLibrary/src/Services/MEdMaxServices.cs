@@ -1,6 +1,4 @@
  using BelveZa.Concrete.Library.Models;
-using BelveZa.Concrete.Library.Models.Calculations;
-using BelveZa.Concrete.Library.Models.ConcreteCapacity;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,6 +1,4 @@
  using BelveZa.Concrete.Library.Enums;
-using BelveZa.Concrete.Library.Models.Capacity;
-using BelveZa.Concrete.Library.Models.ConcreteCapacity;
 using BelveZa.Concrete.Library.Models.Material;
 using System;
 using System.Collections.Generic;

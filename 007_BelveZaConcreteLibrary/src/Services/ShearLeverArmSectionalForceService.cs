@@ -1,5 +1,4 @@
 using BelveZa.Concrete.Library.Models;
-using BelveZa.Concrete.Library.Models.ConcreteCapacity;
 using BelveZa.Concrete.Library.Enums;
 using System;
 using System.Collections.Generic;

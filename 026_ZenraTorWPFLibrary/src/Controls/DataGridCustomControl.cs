@@ -10,7 +10,6 @@ using ZenraTor.WPF.Library.Comparer;
 using ZenraTor.WPF.Library.Extension;
 using ZenraTor.WPF.Library.Models;
 using GarveZa.Library;
-using UnitSelectorPanel = ZenraTor.WPF.Library.UserControls.UnitSelectorPanel;
 
 namespace ZenraTor.WPF.Library.Controls;
 

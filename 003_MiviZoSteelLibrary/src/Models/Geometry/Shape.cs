@@ -13,7 +13,7 @@ namespace MiviZo.Steel.Library.Models.Geometry;
 /// </summary>
 public class Shape
 {
-	public Shape(List<Line> lines, ShapeType type, List<Shape>? subShapes = null)
+	public Shape(List<Line> lines, ShapeType type = ShapeType.Filled, List<Shape>? subShapes = null)
 	{
 		Lines = lines;
 		Type = type;

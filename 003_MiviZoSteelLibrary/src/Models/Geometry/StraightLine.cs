@@ -7,7 +7,7 @@ namespace MiviZo.Steel.Library.Models.Geometry
 {
     public class StraightLine : Line
     {
-        public StraightLine(Coordinate start, Coordinate end, LineType lineType)
+        public StraightLine(Coordinate start, Coordinate end, LineType lineType = LineType.Internal)
             : base(start, end, lineType)
         {
             SetProperties();

@@ -2,6 +2,7 @@ using MiviZo.Steel.CrossSectionPropertiesCalculator;
 using MiviZo.Steel.CrossSectionPropertiesCalculator.Models;
 using MiviZo.Steel.Library.Enums;
 using MiviZo.Steel.Library.Models.Geometry;
+using Coordinate = MiviZo.Steel.Library.Models.Geometry.Coordinate;
 using MiviZo.Steel.Library.Models.Sections.SubPanels;
 
 namespace MiviZo.Steel.Library.Models.Sections

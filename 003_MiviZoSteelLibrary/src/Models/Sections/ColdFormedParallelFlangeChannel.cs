@@ -264,7 +264,7 @@ public class ColdFormedParallelFlangeChannel : Section
             new StraightLine(t2,t1, LineType.Internal)
         }, ShapeType.Filled);
 
-        StressPoint p2 = new(topFlangeLeftY, topFlangeLeftZ, thickness: t, utilization: double.NaN, area: A, iy: Iy, iz: Iz, It, Iw: Iomega, T_hat: t_2, tau_mT, s);
+        StressPoint p2 = new(topFlangeLeftY, topFlangeLeftZ, t: t, omega: double.NaN, a: A, iy: Iy, iz: Iz, It, iOmega: Iomega, shape: t_2, tau_mT, s);
 
         #endregion
 
@@ -284,7 +284,7 @@ public class ColdFormedParallelFlangeChannel : Section
             new StraightLine(Shape.Lines[3].End, t4, LineType.ExternalBottom),
             new StraightLine(t4,t3, LineType.Internal)
         }, ShapeType.Filled);
-        StressPoint p3 = new(topIntersectionY, topIntersectionZ, t, double.NaN, A, Iy, Iz, It, Iomega, T_hat: t_3, tau_mT, s_3);
+        StressPoint p3 = new(topIntersectionY, topIntersectionZ, t, double.NaN, A, Iy, Iz, It, Iomega, shape: t_3, tau_mT, s_3);
 
 
         #endregion
@@ -297,7 +297,7 @@ public class ColdFormedParallelFlangeChannel : Section
 
         // This point reuses the cut-off shape of point 3 while sitting at half the outer radius
         // from the top-left outer corner.
-        StressPoint p4 = new(indentCenterlineY, indentCenterlineZ, t, double.NaN, A, Iy, Iz, It, Iomega, T_hat: t_3, tau_mT, s_4);
+        StressPoint p4 = new(indentCenterlineY, indentCenterlineZ, t, double.NaN, A, Iy, Iz, It, Iomega, shape: t_3, tau_mT, s_4);
 
         #endregion
 
@@ -318,7 +318,7 @@ public class ColdFormedParallelFlangeChannel : Section
             new StraightLine(Shape.Lines[5].End, Shape.Lines[1].Start, LineType.Internal),
         }, ShapeType.Filled);
 
-        StressPoint p5 = new(bottomIntersectionY, bottomIntersectionZ, t, double.NaN, A, Iy, Iz, It, Iomega, T_hat: t_5, tau_mT, s_5);
+        StressPoint p5 = new(bottomIntersectionY, bottomIntersectionZ, t, double.NaN, A, Iy, Iz, It, Iomega, shape: t_5, tau_mT, s_5);
         #endregion
 
         #region (6) bottom right flange
@@ -339,7 +339,7 @@ public class ColdFormedParallelFlangeChannel : Section
             new StraightLine(Shape.Lines[5].End, f7, LineType.ExternalRight),
             new StraightLine(f7, f6, LineType.Internal),
         }, ShapeType.Filled);
-        StressPoint p6 = new(minY, (minZ + maxZ) / 2, t, double.NaN, A, Iy, Iz, It, Iomega, T_hat: t_6, tau_mT, s_6);
+        StressPoint p6 = new(minY, (minZ + maxZ) / 2, t, double.NaN, A, Iy, Iz, It, Iomega, shape: t_6, tau_mT, s_6);
         #endregion
 
         #region (7) bottom right corner
@@ -359,7 +359,7 @@ public class ColdFormedParallelFlangeChannel : Section
             new StraightLine(Shape.Lines[11].End, Shape.Lines[7].Start, LineType.Internal),
         }, ShapeType.Filled);
 
-        StressPoint p7 = new(bottomRightY, bottomRightZ, t, double.NaN, A, Iy, Iz, It, Iomega, T_hat: t_7, tau_mT, s_7);
+        StressPoint p7 = new(bottomRightY, bottomRightZ, t, double.NaN, A, Iy, Iz, It, Iomega, shape: t_7, tau_mT, s_7);
         #endregion
 
         #region (8) bottom inside corner
@@ -381,9 +381,9 @@ public class ColdFormedParallelFlangeChannel : Section
         var p8_indentCenterlineZ = minZ + ro / 2;
         double s_8 = sCalc.GetSw(indentCenterlineY, (minZ + t / 2));
 
-        StressPoint p8 = new(p8_indentCenterlineY, p8_indentCenterlineZ, t, double.NaN, A, Iy, Iz, It, Iomega, T_hat: t_9, tau_mT, s_8);
+        StressPoint p8 = new(p8_indentCenterlineY, p8_indentCenterlineZ, t, double.NaN, A, Iy, Iz, It, Iomega, shape: t_9, tau_mT, s_8);
 
-        StressPoint p9 = new(bottomRightInsideY, bottomRightInsideZ, t, double.NaN, A, Iy, Iz, It, Iomega, T_hat: t_9, tau_mT, s_9);
+        StressPoint p9 = new(bottomRightInsideY, bottomRightInsideZ, t, double.NaN, A, Iy, Iz, It, Iomega, shape: t_9, tau_mT, s_9);
 
 
         #endregion
@@ -403,7 +403,7 @@ public class ColdFormedParallelFlangeChannel : Section
             new StraightLine(Shape.Lines[9].End, f11, LineType.ExternalBottom),
             new StraightLine(f11, f12, LineType.Internal),
         }, ShapeType.Filled);
-        StressPoint p10 = new(middleRightY, middleRightZ, t, double.NaN, A, Iy, Iz, It, Iomega, T_hat: t_10, tau_mT, s_10);
+        StressPoint p10 = new(middleRightY, middleRightZ, t, double.NaN, A, Iy, Iz, It, Iomega, shape: t_10, tau_mT, s_10);
         #endregion
 
         #region (11) top left corner

@@ -4,7 +4,7 @@ using MiviZo.Steel.Library.Data;
 using MiviZo.Steel.Library.Enums;
 using MiviZo.Steel.Library.Extentions;
 using MiviZo.Steel.Library.Models.Geometry;
-using MiviZo.Steel.Library.Models.Meshing.MshNet;
+using Coordinate = MiviZo.Steel.Library.Models.Geometry.Coordinate;
 using MiviZo.Steel.Library.Models.Sections.SubPanels;
 
 namespace MiviZo.Steel.Library.Models.Sections

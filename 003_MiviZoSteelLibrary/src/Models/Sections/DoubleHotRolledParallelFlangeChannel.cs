@@ -3,6 +3,7 @@ using MiviZo.Steel.CrossSectionPropertiesCalculator.Models;
 using MiviZo.Steel.Library.Data;
 using MiviZo.Steel.Library.Enums;
 using MiviZo.Steel.Library.Models.Geometry;
+using Coordinate = MiviZo.Steel.Library.Models.Geometry.Coordinate;
 using MiviZo.Steel.Library.Models.Sections;
 using MiviZo.Steel.Library.Models.Sections.SubPanels;
 using System;
@@ -57,7 +58,7 @@ namespace MiviZo.Steel.Library.Models.Sections
 			double r2 = 0.005,
 			double spacing = 0.025,
 			string name = ""
-		) : base(sectionType: SectionType.HotRolled, name: name)
+		) : base(type: SectionType.HotRolled, name: name)
 		{
 			// Each setter rejects zero, negative, infinite and NaN values with
 			// ArgumentOutOfRangeException. The radii accept zero.

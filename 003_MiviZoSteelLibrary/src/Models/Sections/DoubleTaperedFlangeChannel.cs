@@ -4,6 +4,7 @@ using MiviZo.Steel.CrossSectionPropertiesCalculator.Models;
 using MiviZo.Steel.Library.Data;
 using MiviZo.Steel.Library.Enums;
 using MiviZo.Steel.Library.Models.Geometry;
+using Coordinate = MiviZo.Steel.Library.Models.Geometry.Coordinate;
 using MiviZo.Steel.Library.Models.Sections.SubPanels;
 using MiviZo.Steel.Library.Services;
 
@@ -172,7 +173,7 @@ public class DoubleTaperedFlangeChannel : DoubleSection {
         if (verticalOffset < 0) {
             throw new InvalidOperationException($"VerticalOffset of '{Spacing}' is not valid for the given BaseSection. It must be greater than or equal to {BaseSection.Shape.MinY()}");
         }
-        var baseSection = new Shape(BaseSection.Shape.Lines, ShapeType.Filled, new List<Shape> { BaseSection.Shape }).Copy(verticalOffset);
+        var baseSection = new Shape(BaseSection.Shape.Lines, ShapeType.Filled, new List<Shape> { BaseSection.Shape }).Copy(verticalOffset, 0);
         var mirrorSection = baseSection.MirrorShapeAroundZAxis();
         var subShape = new List<Shape>();
         subShape.AddRange(baseSection.SubShapes);

@@ -1,6 +1,7 @@
 using MiviZo.Steel.CrossSectionPropertiesCalculator;
 using MiviZo.Steel.CrossSectionPropertiesCalculator.Models;
 using MiviZo.Steel.Library.Models.Geometry;
+using Coordinate = MiviZo.Steel.Library.Models.Geometry.Coordinate;
 using MiviZo.Steel.Library.Models.Sections.SubPanels;
 using MiviZo.Steel.Library.Services;
 using MiviZo.Steel.Library.Enums;

@@ -148,9 +148,9 @@ public class FlatBar : DoubleSymmetricSection
                  Iz,
                  It,
                  Iomega,
-                 tauMx: 0,
-                 tauMy: 0,
-                 tauMMore: 0,
+                 sy: 0,
+                 sz: 0,
+                 sw: 0,
                  t);
         r.Add(sP);
 
@@ -163,9 +163,9 @@ public class FlatBar : DoubleSymmetricSection
                  Iz,
                  It,
                  Iomega,
-                 tauMx: 0,
-                 tauMy: 0,
-                 tauMMore: 0,
+                 sy: 0,
+                 sz: 0,
+                 sw: 0,
                  t);
         r.Add(sP);
 
@@ -178,9 +178,9 @@ public class FlatBar : DoubleSymmetricSection
                  Iz,
                  It,
                  Iomega,
-                 tauMx: 0,
-                 tauMy: 0,
-                 tauMMore: 0,
+                 sy: 0,
+                 sz: 0,
+                 sw: 0,
                  t);
         r.Add(sP);
 
@@ -193,9 +193,9 @@ public class FlatBar : DoubleSymmetricSection
                  Iz,
                  It,
                  Iomega,
-                 tauMx: 0,
-                 tauMy: 0,
-                 tauMMore: 0,
+                 sy: 0,
+                 sz: 0,
+                 sw: 0,
                  t);
         r.Add(sP);
 
@@ -211,9 +211,9 @@ public class FlatBar : DoubleSymmetricSection
                  Iz,
                  It,
                  Iomega,
-                 tauMx: tauMeasured,
-                 tauMy: tauMAndT,
-                 tauMMore: 0,
+                 sy: tauMeasured,
+                 sz: tauMAndT,
+                 sw: 0,
                  t);
         r.Add(sP);
 
@@ -235,6 +235,11 @@ public class FlatBar : DoubleSymmetricSection
         return (0.3333333333333333 - 0.21 * a / c * (1.0 - 0.08333333333333333 * Math.Pow(a / c, 4.0))) *
                Math.Pow(a, 3.0) * c;
     }
+
+    /// <summary>
+    /// Warping constant of a rectangle, b³·t³/144.
+    /// </summary>
+    protected override double GetWarpingConstant() => Math.Pow(b, 3) * Math.Pow(t, 3) / 144;
 
     protected override double GetStrongAxisShearArea()
     {

@@ -307,10 +307,10 @@ namespace MiviZo.Steel.Library.Models.Sections
                 new(X[4],Y[1]),
                 new(X[5],Y[1]),
                 new(X[5],Y[0]),
-                new(x:X[2],y:Y[1]),
-                new(x:X[2],y:Y[2]),
-                new(x:X[3],y:Y[2]),
-                new(x:X[3],y:Y[1])
+                new(y:X[2],z:Y[1]),
+                new(y:X[2],z:Y[2]),
+                new(y:X[3],z:Y[2]),
+                new(y:X[3],z:Y[1])
             };
 
 
@@ -359,9 +359,9 @@ namespace MiviZo.Steel.Library.Models.Sections
             // The outer boundary is left empty because the four embedded plates make up the whole
             // material. The void inside the box is simply not covered by any plate.
             Shape composedShape = new(
-                boundaryLines: new(),
+                lines: new(),
                 type: ShapeType.Filled,
-                embededShapes: new()
+                subShapes: new()
                 {
                     new(boundaryLinesList[0], ShapeType.Filled),
                     new(boundaryLinesList[1], ShapeType.Filled),
@@ -390,14 +390,14 @@ namespace MiviZo.Steel.Library.Models.Sections
             // These indices depend on the order of stress points returned by the properties
             // service. Any change to that order must be matched here. Panel 0 is the top flange,
             // and panels 1 and 2 are the webs.
-            ISubPanel panel0 = new InternalPart(thickness: TopFlangeThickness, StressPoints[0], StressPoints[2]);
-            ISubPanel panel1 = new InternalPart(thickness: WebThickness, StressPoints[3], StressPoints[7]);
-            ISubPanel panel2 = new InternalPart(thickness: WebThickness, StressPoints[4], StressPoints[8]);
+            ISubPanel panel0 = new InternalPart(t: TopFlangeThickness, StressPoints[0], StressPoints[2]);
+            ISubPanel panel1 = new InternalPart(t: WebThickness, StressPoints[3], StressPoints[7]);
+            ISubPanel panel2 = new InternalPart(t: WebThickness, StressPoints[4], StressPoints[8]);
             // Panels 3 and 5 are the free bottom-plate strips to the left and right of the box.
             // Panel 4 is the bottom plate between the webs, which is held at both ends.
-            ISubPanel panel3 = new OutstandFlange(thickness: BottomFlangeThickness, StressPoints[10], StressPoints[9]);
-            ISubPanel panel4 = new InternalPart(thickness: BottomFlangeThickness, StressPoints[12], StressPoints[14]);
-            ISubPanel panel5 = new OutstandFlange(thickness: BottomFlangeThickness, StressPoints[16], StressPoints[17]);
+            ISubPanel panel3 = new OutstandFlange(t: BottomFlangeThickness, StressPoints[10], StressPoints[9]);
+            ISubPanel panel4 = new InternalPart(t: BottomFlangeThickness, StressPoints[12], StressPoints[14]);
+            ISubPanel panel5 = new OutstandFlange(t: BottomFlangeThickness, StressPoints[16], StressPoints[17]);
 
             return new()
             {
@@ -449,7 +449,7 @@ namespace MiviZo.Steel.Library.Models.Sections
             // argument, not the Height property. It takes the two outstand widths separately
             // rather than the total bottom width.
             return _sectionPropertiesService.HSQHSection(
-                height: Depth,
+                depth: Depth,
                 topFlangeWidth: TopFlangeWidth,
                 bottomRightFlangeWidth: BottomRightFlangeWidth,
                 bottomLeftFlangeWidth: BottomLeftFlangeWidth,

@@ -2,6 +2,7 @@ using MiviZo.Steel.CrossSectionPropertiesCalculator;
 using MiviZo.Steel.CrossSectionPropertiesCalculator.Models;
 using MiviZo.Steel.Library.Enums;
 using MiviZo.Steel.Library.Models.Geometry;
+using Coordinate = MiviZo.Steel.Library.Models.Geometry.Coordinate;
 using MiviZo.Steel.Library.Models.Sections.SubPanels;
 
 namespace MiviZo.Steel.Library.Models.Sections;
@@ -249,8 +250,8 @@ public class HotRolledAngle : Section
                  Iz,
                  It,
                  Iomega,
-                 tauMx: 0,
-                 tauMy: 0,
+                 sy: 0,
+                 sz: 0,
                  double.NaN,
                  t);
         r.Add(sP);
@@ -268,8 +269,8 @@ public class HotRolledAngle : Section
                      Iz,
                      It,
                      Iomega,
-                     tauMx: 0,
-                     tauMy: 0,
+                     sy: 0,
+                     sz: 0,
                      double.NaN,
                      t);
             r.Add(sP);
@@ -484,8 +485,8 @@ public class HotRolledAngle : Section
                      Iz,
                      It,
                      0,
-                     tauMx: 0,
-                     tauMy: 0,
+                     sy: 0,
+                     sz: 0,
                      double.NaN,
                      t);
             r.Add(sP);
@@ -508,8 +509,8 @@ public class HotRolledAngle : Section
                      Iz,
                      It,
                      Iomega,
-                     tauMx: 0,
-                     tauMy: 0,
+                     sy: 0,
+                     sz: 0,
                      0,
                      t);
             r.Add(sP);

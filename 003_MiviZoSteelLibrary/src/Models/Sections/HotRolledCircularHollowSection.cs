@@ -306,6 +306,11 @@ namespace MiviZo.Steel.Library.Models.Sections
             return 2 * Math.PI * Math.Pow(R, 3) * t;
         }
 
+        /// <summary>
+        /// A circular tube does not warp.
+        /// </summary>
+        protected override double GetWarpingConstant() => 0;
+
         protected override double GetStrongAxisShearArea()
         {
             // 2A/π is about 0.637·A, the shear area of a thin circular tube.

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using MiviZo.Steel.Library.Enums;
 using MiviZo.Steel.Library.Models.Geometry;
-using MiviZo.Steel.Library.Models.Materials;
 using MiviZo.Steel.Library.Models.Sections.SubPanels;
 
 namespace MiviZo.Steel.Library.Models.Sections;

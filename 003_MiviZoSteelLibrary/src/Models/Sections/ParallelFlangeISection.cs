@@ -21,7 +21,7 @@ namespace MiviZo.Steel.Library.Models.Sections
         /// be zero. Any other value throws ArgumentOutOfRangeException from the setters, in the
         /// order h, b, tw, tf, r1, r2.
         /// </summary>
-        public ParallelFlangeISection(double h = 300 / 1000.0, double b = 200 / 1000.0, double tw = 10 / 1000.0, double tf = 14 / 1000.0, double r1 = 10 / 1000.0, double r2 = 8 / 1000.0, string name = "")
+        public ParallelFlangeISection(double h = 300 / 1000.0, double b = 200 / 1000.0, double tw = 10 / 1000.0, double tf = 14 / 1000.0, double r1 = 10 / 1000.0, double r2 = 0, string name = "")
             : base(SectionType.HotRolled, name)
         {
             this.h = h;

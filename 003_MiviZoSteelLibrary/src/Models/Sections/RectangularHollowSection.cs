@@ -528,6 +528,17 @@ namespace MiviZo.Steel.Library.Models.Sections
             return 2 * Math.Pow(b2, 2) * Math.Pow(h2, 2) / (b2 / d1 + h2 / d);
         }
 
+        /// <summary>
+        /// Thin-walled single-cell box on centreline dimensions, Iω = t·b2²·h2²·(h2 − b2)² / (24·(b2 + h2));
+        /// it vanishes for a square section.
+        /// </summary>
+        protected override double GetWarpingConstant()
+        {
+            var h2 = h - t;
+            var b2 = b - t;
+            return t * Math.Pow(b2, 2) * Math.Pow(h2, 2) * Math.Pow(h2 - b2, 2) / (24 * (b2 + h2));
+        }
+
 
         /// <summary>
         /// <see cref="IShearAreas"/>

@@ -139,7 +139,7 @@ public class RoundBar : DoubleSymmetricSection
         {
             var y = ( ymin + ymax ) / 2 + Math.Cos( angle * 2 * Math.PI / np ) * ( d / 2 );
             var z = ( zmin + zmax ) / 2 + Math.Sin( angle * 2 * Math.PI / np ) * ( d / 2 );
-            var sp = new StressPoint( y, z, d, double.NaN, A, Iy, Iz, It, Iomega, calc: calc );
+            var sp = new StressPoint( y, z, d, double.NaN, A, Iy, Iz, It, Iomega, tauMxTCalculator: calc );
             ret.Add( sp );
         }
 
@@ -149,7 +149,7 @@ public class RoundBar : DoubleSymmetricSection
         // Closes the two upper arcs with a chord to make the half disc above the centroid. Its
         // first moment is the shear flow term at the centre.
         var halfShape = new Shape( new List<Line> { Shape.Lines[0], Shape.Lines[1], new StraightLine( Shape.Lines[1].End, Shape.Lines[0].Start ) } );
-        var sp1 = new StressPoint( cy, cz, d, double.NaN, A, Iy, Iz, It, Iomega, halfShape.Sy(), halfShape.Sy(), calc: calc );
+        var sp1 = new StressPoint( cy, cz, d, double.NaN, A, Iy, Iz, It, Iomega, halfShape.Sy(), halfShape.Sy(), tauMxTCalculator: calc );
         ret.Add( sp1 );
 
         return ret;

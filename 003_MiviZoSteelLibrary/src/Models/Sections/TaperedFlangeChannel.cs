@@ -240,7 +240,7 @@ namespace MiviZo.Steel.Library.Models.Sections
             var thc = ITauMxTCalculator.Create(this);
 
             //Top right corner
-            var stress1 = new StressPoint(maxY, maxZ, tf, double.NaN, A, Iy, Iz, It, Iomega, sw: calculator.GetSw(maxY, maxZ - tf / 2), thc: thc);
+            var stress1 = new StressPoint(maxY, maxZ, tf, double.NaN, A, Iy, Iz, It, Iomega, sw: calculator.GetSw(maxY, maxZ - tf / 2), tauMxTCalculator: thc);
 
             //Top junction point
             double ybis = 0;
@@ -375,7 +375,7 @@ namespace MiviZo.Steel.Library.Models.Sections
             var stress5 = new StressPoint(ybis5, zbis5, tf, double.NaN, A, Iy, Iz, It, Iomega, leftBottomShape, thc, swbis5);
 
             //Bottom right corner
-            var stress6 = new StressPoint(maxY, minZ, tf, double.NaN, A, Iy, Iz, It, Iomega, sw: calculator.GetSw(maxY, minZ + tf / 2), thc: thc);
+            var stress6 = new StressPoint(maxY, minZ, tf, double.NaN, A, Iy, Iz, It, Iomega, sw: calculator.GetSw(maxY, minZ + tf / 2), tauMxTCalculator: thc);
 
             //Web top end
             var webTopY = minY;

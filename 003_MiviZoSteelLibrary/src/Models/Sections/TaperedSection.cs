@@ -1,5 +1,4 @@
 using MathNet.Numerics.LinearAlgebra;
-using MiviZo.Steel.CrossSectionPropertiesCalculator.FiniteElements;
 using MiviZo.Steel.Library.Enums;
 using MiviZo.Steel.Library.Extensions;
 using MiviZo.Steel.Library.Models.Sections.SubPanels;

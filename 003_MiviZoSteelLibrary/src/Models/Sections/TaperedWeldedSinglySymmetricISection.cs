@@ -231,7 +231,7 @@ namespace MiviZo.Steel.Library.Models.Sections
                     new StraightLine(points[5],points[6],Enums.LineType.ExternalTop), new StraightLine(points[6],points[7],Enums.LineType.ExternalRight),new StraightLine(points[7],points[8],Enums.LineType.ExternalRight),
                     new StraightLine(points[8],points[3],Enums.LineType.Internal) }
             };
-            var mainShape = new Shape(new(), shapeType: Enums.ShapeType.Filled, new() { new Shape(ss[0], Enums.ShapeType.Filled), new Shape(ss[1], Enums.ShapeType.Filled), new Shape(ss[2], Enums.ShapeType.Filled) });
+            var mainShape = new Shape(new(), type: Enums.ShapeType.Filled, new() { new Shape(ss[0], Enums.ShapeType.Filled), new Shape(ss[1], Enums.ShapeType.Filled), new Shape(ss[2], Enums.ShapeType.Filled) });
             // Moves the shape so its centroid is at the origin; the MinZ/MaxZ values used by the
             // shear-centre and flange-distance methods depend on this.
             mainShape.MoveCenterToCentroid();

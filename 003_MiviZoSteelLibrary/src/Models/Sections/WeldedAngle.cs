@@ -3,6 +3,7 @@ using MiviZo.Steel.CrossSectionPropertiesCalculator.Models;
 using MiviZo.Steel.Library.Enums;
 using MiviZo.Steel.Library.Extensions;
 using MiviZo.Steel.Library.Models.Geometry;
+using Coordinate = MiviZo.Steel.Library.Models.Geometry.Coordinate;
 using MiviZo.Steel.Library.Models.Sections.SubPanels;
 using System;
 using System.Collections.Generic;
@@ -146,7 +147,7 @@ public class WeldedAngle : Section
 
         // The outline itself has no lines. The two filled sub-shapes are the leg rectangles, and
         // they share the internal edge between coords[3] and coords[4].
-        var rv = new Shape(emptyShape, ShapeType.UnSet, subShapes);
+        var rv = new Shape(emptyShape, ShapeType.Filled, subShapes);
         // The outline is shifted so that its origin sits at the centroid of the whole angle.
         rv.MoveCenterToCentroid();
         return rv;

@@ -45,11 +45,11 @@ namespace MiviZo.Steel.Library.Models.Sections
         public double Ap
         {
             // Radii are zero because welded plates meet at sharp corners.
-            get { return IHollowSection.GetApRectangularHollowSection(h: h, t1: t, b: b, t2: t, ri: 0, ro: 0); }
+            get { return IHollowSection.GetApRectangularHollowSection(h: h, t1: t, b: b, t2: t, rInner: 0, rOuter: 0); }
         }
         public double P
         {
-            get { return IHollowSection.GetPRectangularHollowSection(h: h, t1: t, b: b, t2: t, ri: 0, ro: 0); }
+            get { return IHollowSection.GetPRectangularHollowSection(h: h, t1: t, b: b, t2: t, rInner: 0, rOuter: 0); }
         }
         #endregion 
 

@@ -1,11 +1,11 @@
 using System;
 using System.Collections.Generic;
-using Enums;
-using StressCalculator;
-using Models.Geometry;
-using Models.Sections.SubPanels;
+using MiviZo.Steel.Library.Enums;
+using MiviZo.Steel.Library.Models;
+using MiviZo.Steel.Library.Models.Geometry;
+using MiviZo.Steel.Library.Models.Sections.SubPanels;
 
-namespace Models.Sections;
+namespace MiviZo.Steel.Library.Models.Sections;
 
 /// <summary>
 /// Class that models the geometry of a welded squared hollow section
@@ -226,6 +226,17 @@ public class WeldedSquareHollowSection : DoubleSymmetricSection, IHollowSection
         var b = this.h - t;
         return 2 * Math.Pow(b, 2) * Math.Pow(h, 2) / ((b / tw) + (h / tf));
     }
+
+    /// <summary>
+    /// A square single-cell box does not warp.
+    /// </summary>
+    protected override double GetWarpingConstant() => 0;
+
+    /// <summary>
+    /// The same sixteen points, in the same order, as the welded rectangular section of equal
+    /// sides, whose geometry and centroid are identical.
+    /// </summary>
+    protected override List<StressPoint> GetStressPoints() => new WeldedRectangularHollowSection(h, h, t).StressPoints!;
 
     /// <inheritdoc/>
     protected override double GetStrongAxisShearArea()

@@ -1,11 +1,11 @@
 using System;
 using System.Collections.Generic;
-using StressCalculator;
-using Enums;
-using Models.Geometry;
-using Models.Sections.SubPanels;
+using MiviZo.Steel.Library.Models;
+using MiviZo.Steel.Library.Enums;
+using MiviZo.Steel.Library.Models.Geometry;
+using MiviZo.Steel.Library.Models.Sections.SubPanels;
 
-namespace Models.Sections;
+namespace MiviZo.Steel.Library.Models.Sections;
 
 /// <summary>
 ///     Class that models the geometry of a hot rolled T section <br />

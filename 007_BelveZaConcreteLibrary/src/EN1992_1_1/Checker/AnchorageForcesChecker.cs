@@ -21,7 +21,7 @@ namespace BelveZa.Concrete.Library.EN1992_1_1.Checker
             if (beamSections.Count >= 2)
             {
                 if (beamSections.First().SectionalForce.X != beamSections.Last().SectionalForce.X)
-                    anchorageHook = new EN1992_1_1.Section9_2_Anchorage.Section9_2_1_4_TensionReinforcmentAnchorage(beamSections, designFactors, anchorageEnd, deltaStress: 0);
+                    anchorageHook = new EN1992_1_1.Section9_2_Anchorage.Section9_2_1_4_TensionReinforcmentAnchorage(beamSections, designFactors, anchorageEnd, tranversePressure: 0);
             }
 
             return anchorageHook;

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using BelveZa.Concrete.Library.EN1992_1_1.AxialForce;
-using BelveZa.Concrete.Library.EN1992_1_1.Store;
 using BelveZa.Concrete.Library.Enums;
-using BelveZa.Concrete.Library.Functions;
 using BelveZa.Concrete.Library.Models;
 using BelveZa.Concrete.Library.Models.Settings;
 

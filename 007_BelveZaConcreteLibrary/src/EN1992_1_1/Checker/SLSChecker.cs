@@ -20,7 +20,8 @@ internal static class SLSChecker
             var relevantBeamSectionsForSigmaAndWk = GetRelevantBeamSectionsForSigmaAndWk(beamSections);
             foreach (var item in relevantBeamSectionsForSigmaAndWk)
             {
-                stressLimitChecks.Add(Section7_2.Create(item,slsSettings));
+                // The SLS forces are taken as quasi-permanent, so M0,Eqp / M0,Ed = 1.
+                stressLimitChecks.Add(Section7_2.Create(item, slsSettings, 1));
             }
         }
         return stressLimitChecks;

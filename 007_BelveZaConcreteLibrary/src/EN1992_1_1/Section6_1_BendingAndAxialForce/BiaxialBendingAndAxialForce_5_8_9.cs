@@ -1,5 +1,6 @@
+using BelveZa.Concrete.BendingMomentCapacity.Library;
+using BelveZa.Concrete.BendingMomentCapacity.Library.Models;
 using BelveZa.Concrete.Library.EN1992_1_1.AxialForce;
-using BelveZa.Concrete.Library.EN1992_1_1.Section5_8_8_MinorLoads;
 using BelveZa.Concrete.Library.EN1992_1_1.Section3_1_Concrete;
 using BelveZa.Concrete.Library.EN1992_1_1.Section6_1_Bending;
 using BelveZa.Concrete.Library.EN1992_1_2;

@@ -1,5 +1,4 @@
 using GarveZa.Library.Units;
-using GarveZa.Library.Extensions;
 
 namespace BelveZa.Concrete.Library.EN1992_1_1.Section6_2_Shear;
 

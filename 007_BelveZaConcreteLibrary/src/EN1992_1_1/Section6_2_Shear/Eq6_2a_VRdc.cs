@@ -1,6 +1,6 @@
 using BelveZa.Concrete.Library.EN1992_1_1.Section3_1_Concrete;
 using BelveZa.Concrete.Library.Models.Material;
-using GarveZa.Library.Extensions;
+using GarveZa.Library;
 using GarveZa.Library.Units;
 
 namespace BelveZa.Concrete.Library.EN1992_1_1.Section6_2_Shear;

@@ -1,7 +1,7 @@
 using BelveZa.Concrete.Library.Models;
 using BelveZa.Concrete.Library.Models.Settings;
 using BelveZa.Library.Models;
-using GarveZa.Library.Extensions;
+using GarveZa.Library;
 using GarveZa.Library.Units;
 
 namespace BelveZa.Concrete.Library.EN1992_1_1.Section6_2_Shear;

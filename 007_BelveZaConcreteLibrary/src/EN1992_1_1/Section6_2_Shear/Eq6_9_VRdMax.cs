@@ -1,5 +1,5 @@
 using BelveZa.Concrete.Library.EN1992_1_1.Section3_1_Concrete;
-using GarveZa.Library.Extensions;
+using GarveZa.Library;
 using GarveZa.Library.Units;
 
 namespace BelveZa.Concrete.Library.EN1992_1_1.Section6_2_Shear;

@@ -1,5 +1,4 @@
 using GarveZa.Library;
-using GarveZa.Library.Extensions;
 using GarveZa.Library.Units;
 using static BelveZa.Concrete.Library.Helpers.DisplayStringHelpers;
 

@@ -1,4 +1,3 @@
-using BelveZa.Concrete.Library.Extensions;
 using BelveZa.Concrete.Library.Helpers;
 using BelveZa.Concrete.Library.Models.Reinforcement;
 using GarveZa.Library;

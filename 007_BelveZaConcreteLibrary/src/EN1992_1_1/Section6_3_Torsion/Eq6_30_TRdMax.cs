@@ -1,6 +1,5 @@
 using BelveZa.Concrete.Library.EN1992_1_1.Section3_1_Concrete;
 using BelveZa.Concrete.Library.EN1992_1_1.Section6_2_Shear;
-using BelveZa.Concrete.Library.Extensions;
 using BelveZa.Concrete.Library.Helpers;
 using BelveZa.Concrete.Library.Models.Reinforcement;
 using BelveZa.Concrete.Library.Services.GeometryService;

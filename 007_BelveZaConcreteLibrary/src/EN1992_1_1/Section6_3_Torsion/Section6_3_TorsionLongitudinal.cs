@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using BelveZa.Concrete.Library.Extensions;
 using BelveZa.Concrete.Library.Models;
 using BelveZa.Concrete.Library.Models.ConcreteSections;
 using BelveZa.Concrete.Library.Models.Drawings;

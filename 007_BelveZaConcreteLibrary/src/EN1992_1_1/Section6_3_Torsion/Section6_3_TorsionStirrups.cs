@@ -1,5 +1,4 @@
 using BelveZa.Library.Models;
-using GarveZa.Library.Extensions;
 using BelveZa.Concrete.Library.Models;
 using BelveZa.Concrete.Library.Models.Settings;
 

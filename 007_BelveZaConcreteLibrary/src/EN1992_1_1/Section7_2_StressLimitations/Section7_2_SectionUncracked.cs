@@ -1,13 +1,9 @@
 using MathNet.Numerics;
 using BelveZa.Concrete.BendingMomentCapacity.Library;
 using BelveZa.Concrete.Library.EN1992_1_1.Section6_1_BendingAndAxialForce;
-using BelveZa.Concrete.Library.Extensions;
 using BelveZa.Concrete.Library.Helpers;
 using BelveZa.Concrete.Library.Models;
-using BelveZa.Concrete.Library.Models.CalculationResult;
 using BelveZa.Concrete.Library.Models.ConcreteSections;
-using BelveZa.Concrete.Library.Models.EnumTypes;
-using BelveZa.Concrete.Library.Models.Loads;
 using BelveZa.Concrete.Library.Models.Reinforcement;
 using BelveZa.Concrete.Library.Models.Settings;
 using BelveZa.Concrete.Library.Services;

@@ -1,4 +1,4 @@
-using BelveZa.Concrete.Library.EN1992_1_1.Section6_3_Torsion.Section6_3_2;
+using static BelveZa.Concrete.Library.EN1992_1_1.Section6_3_Torsion.Section6_3_2;
 using BelveZa.Concrete.Library.EN1992_1_1.Section6_3_Torsion;
 using BelveZa.Concrete.Library.Models;
 using BelveZa.Concrete.Library.Models.ConcreteSections;

@@ -1,6 +1,6 @@
 using MathNet.Numerics;
 using BelveZa.Concrete.Library.EN1992_1_1.Section6_3_Torsion;
-using BelveZa.Concrete.Library.EN1992_1_1.Section6_3_Torsion.Section6_3_2;
+using static BelveZa.Concrete.Library.EN1992_1_1.Section6_3_Torsion.Section6_3_2;
 using BelveZa.Concrete.Library.EN1992_1_1.Section8_4_Anchorage;
 using BelveZa.Concrete.Library.Enums;
 using BelveZa.Concrete.Library.Models;

@@ -1,7 +1,6 @@
 using BelveZa.Concrete.Library.EN1992_1_2.AnnexA_Temperature;
 using BelveZa.Concrete.Library.EN1992_1_2.Section3_2_2_Concrete;
 using BelveZa.Concrete.Library.Enums;
-using BelveZa.Concrete.Library.Exceptions;
 using BelveZa.Concrete.Library.Models.ConcreteSections;
 using BelveZa.Concrete.Library.Models.Settings;
 

@@ -1,6 +1,5 @@
 using BelveZa.Concrete.Library.EN1992_1_1.Section6_3_Torsion;
 using BelveZa.Concrete.Library.EN1992_1_2.Helpers;
-using BelveZa.Concrete.Library.Extensions;
 using BelveZa.Concrete.Library.Models;
 using BelveZa.Concrete.Library.Models.Settings;
 using BelveZa.Library.Models;

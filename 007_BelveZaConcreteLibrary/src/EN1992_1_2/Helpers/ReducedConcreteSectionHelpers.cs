@@ -114,9 +114,9 @@ public class ReducedConcreteSectionHelpers
         foreach (var item in concreteSection.LongitudinalReinforcements)
         {
             // find temperature for rebar
-            var rebarTemp = AnnexA.RebarTemperatures.Find(item2 => item2.Rebar == item);
-            var fsyRatio = Section3_2_3.Get_fsyRatio(rebarTemp.Temperature, item.Material.Type);
-            var ERatio = Section3_2_3.Get_ERatio(rebarTemp.Temperature, item.Material.Type);
+            var rebarTemp = AnnexA.RebarTemperatures.Find(item2 => item2.reinforcement == item);
+            var fsyRatio = Section3_2_3.Get_fsyRatio(rebarTemp.temperature, item.Material.Type);
+            var ERatio = Section3_2_3.Get_ERatio(rebarTemp.temperature, item.Material.Type);
             var confinedReinforcementForCompressionMethod = GetConfinedReinforcementForCompressionMethod(item.UseInCompression);
             // The clone carries the compression flag as an enum, which the reduced section
             // expects.
@@ -178,9 +178,9 @@ public class ReducedConcreteSectionHelpers
         foreach (var item in concreteSection.LongitudinalReinforcements)
         {
             // find temperature for rebar
-            var rebarTemp = AnnexA.RebarTemperatures.Find(item2 => item2.Rebar == item);
-            var fsyRatio = Section3_2_3.Get_fsyRatio(rebarTemp.Temperature, item.Material.Type);
-            var ERatio = Section3_2_3.Get_ERatio(rebarTemp.Temperature, item.Material.Type);
+            var rebarTemp = AnnexA.RebarTemperatures.Find(item2 => item2.reinforcement == item);
+            var fsyRatio = Section3_2_3.Get_fsyRatio(rebarTemp.temperature, item.Material.Type);
+            var ERatio = Section3_2_3.Get_ERatio(rebarTemp.temperature, item.Material.Type);
             var confinedReinforcementForCompressionMethod = GetConfinedReinforcementForCompressionMethod(item.UseInCompression);
             var longitudinalReinfolcement = item.Clone(confinedReinforcementForCompressionMethod);
             longitudinalReinfolcement.Material.Update(
@@ -242,9 +242,9 @@ public class ReducedConcreteSectionHelpers
         foreach (var item in concreteSection.LongitudinalReinforcements)
         {
             // find temperature for rebar
-            var rebarTemp = AnnexA.RebarTemperatures.Find(item2 => item2.Rebar == item);
-            var fsyRatio = Section3_2_3.Get_fsyRatio(rebarTemp.Temperature, item.Material.Type);
-            var ERatio = Section3_2_3.Get_ERatio(rebarTemp.Temperature, item.Material.Type);
+            var rebarTemp = AnnexA.RebarTemperatures.Find(item2 => item2.reinforcement == item);
+            var fsyRatio = Section3_2_3.Get_fsyRatio(rebarTemp.temperature, item.Material.Type);
+            var ERatio = Section3_2_3.Get_ERatio(rebarTemp.temperature, item.Material.Type);
             var confinedReinforcementForCompressionMethod = GetConfinedReinforcementForCompressionMethod(item.UseInCompression);
             var longitudinalReinfolcement = item.Clone(confinedReinforcementForCompressionMethod);
 

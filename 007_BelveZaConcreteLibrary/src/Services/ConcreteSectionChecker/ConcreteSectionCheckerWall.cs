@@ -4,6 +4,8 @@ using BelveZa.Concrete.Library.Enums;
 using BelveZa.Concrete.Library.EN1992_1_1.Section9_MinimumReinforcement;
 using BelveZa.Concrete.Library.Models;
 using BelveZa.Concrete.Library.EN1992_1_1.Section8_2_SpacingOfBars;
+using BelveZa.Concrete.Library.Models.ConcreteSections;
+using System;
 
 namespace BelveZa.Concrete.Library.Services.ConcreteSectionChecker
 {
@@ -34,6 +36,41 @@ namespace BelveZa.Concrete.Library.Services.ConcreteSectionChecker
             return Create([beamSections.ToList()], designCode, GammaS, GammaC);
         }
 
+        /// <summary>
+        /// A rectangular section whose length is at least 4 times its thickness has wall geometry
+        /// </summary>
+        public static bool IsColumnWithWallGeometryAcc9_6_1(IEnumerable<IEnumerable<BeamSection>> beamSectionsList)
+        {
+            // Distinct works on the section objects, so two equal-sized sections count twice
+            // unless the section type defines its own equality.
+            var allBeamSections = beamSectionsList.SelectMany(item => item).ToList();
+            var concreteSections = allBeamSections.Select(item => item.ConcreteSection).Distinct().ToList();
+
+            List<bool> checksColumnWall = new List<bool>();
+
+            foreach (var concreteSection in concreteSections)
+            {
+                var rectangularConcreteSection = concreteSection as RectangularConcreteSection;
+                if (rectangularConcreteSection != null)
+                {
+                    var list = new List<double>() { rectangularConcreteSection.Height, rectangularConcreteSection.Width };
+
+                    // Both sides are rounded to 8 decimals so that a length of exactly 4 times the
+                    // thickness is not lost to floating-point noise. Example: 0.2 m by 0.8 m gives
+                    // 0.8 >= 0.8, so it counts as a wall.
+                    if (Math.Round(list.Max(), 8) >= Math.Round(4 * list.Min(), 8)) checksColumnWall.Add(true); // acording to EN1992-1-1 9.6.1 a wall has a length of at least 4 times its thickness
+                    else checksColumnWall.Add(false);
+                }
+                else checksColumnWall.Add(false);
+            }
+
+            // With no sections at all both TrueForAll calls hold, so an empty input returns true.
+            // A mix of wall and non-wall sections throws.
+            if (checksColumnWall.TrueForAll(item => item == true)) return true;
+            else if (checksColumnWall.TrueForAll(item => item == false)) return false;
+            else throw new Exception("Different column and wall concrete Sections");
+        }
+
 
         private ConcreteSectionCheckerWall(List<BeamSection> beamSections, DesignCode designCode, double GammaS, double GammaC)
         {
@@ -46,6 +83,8 @@ namespace BelveZa.Concrete.Library.Services.ConcreteSectionChecker
             // they must be filled first.
             MinimumLongitudinalReinforcement = GetMinimumLongitudinalReinforcement();
             MinimumShearReinforcement = GetMinimumShearReinforcement();
+            VerticalLongitudinalReinforcement = GetVerticalLongitudinalReinforcement();
+            TransverseReinforcement = GetTransversReinforcement();
 
             SpacingOfBarsChecks = GetSpacingOfBarsChecks();
 
@@ -77,6 +116,8 @@ namespace BelveZa.Concrete.Library.Services.ConcreteSectionChecker
         public double GammaC { get; }
         public List<Section9_5_2_LongitudinalReinforcement> MinimumLongitudinalReinforcement { get; }
         public List<Section9_5_3_ShearReinforcement> MinimumShearReinforcement { get; }
+        public List<Section9_6_2_VerticalLongitudinalReinforcement> VerticalLongitudinalReinforcement { get; }
+        public List<Section9_6_4_TransverseReinforcement> TransverseReinforcement { get; }
         public List<Section8_2> SpacingOfBarsChecks { get; }
         public bool IsNormalReinforced { get; }
         public List<string> ErrorMessages { get; }
@@ -88,13 +129,39 @@ namespace BelveZa.Concrete.Library.Services.ConcreteSectionChecker
 
         #region PrivateFunctions
 
+        private List<Section9_6_2_VerticalLongitudinalReinforcement> GetVerticalLongitudinalReinforcement()
+        {
+            List<Section9_6_2_VerticalLongitudinalReinforcement> verticalLongitudinalReinforcements = new List<Section9_6_2_VerticalLongitudinalReinforcement>();
+
+            foreach (var beamSection in BeamSections)
+            {
+                // The design code picks the minimum-reinforcement rule, so a national annex can
+                // swap in its own limits here.
+                verticalLongitudinalReinforcements.Add(DesignCode.GetMinimumVerticalLongitudinalReinforcement_Wall(beamSection));
+            }
+
+            return verticalLongitudinalReinforcements;
+        }
+
+        private List<Section9_6_4_TransverseReinforcement> GetTransversReinforcement()
+        {
+            var reinforcements = new List<Section9_6_4_TransverseReinforcement>();
+
+            foreach (var beamSection in BeamSections)
+            {
+                reinforcements.Add(new Section9_6_4_TransverseReinforcement(beamSection));
+            }
+
+            return reinforcements;
+        }
+
 
         private List<Section9_5_2_LongitudinalReinforcement> GetMinimumLongitudinalReinforcement()
         {
             List<Section9_5_2_LongitudinalReinforcement> list = new List<Section9_5_2_LongitudinalReinforcement>();
             foreach (var item in BeamSections)
             {
-                list.Add(DesignCode.GetMinimumLongitudinalReinforcement_Wall(item,this.GammaS));
+                list.Add(DesignCode.GetMinimumLongitudinalReinforcement_Columns(item,this.GammaS));
             }
 
             return list;
@@ -131,6 +198,10 @@ namespace BelveZa.Concrete.Library.Services.ConcreteSectionChecker
             // empty section list gives true.
             var temp = this.MinimumLongitudinalReinforcement.Find(item => item.IsNormalReinforced == false);
             if (temp != null) return false;
+            // A single section that is not normally reinforced makes the whole wall not normally
+            // reinforced. An empty list gives true.
+            var item = VerticalLongitudinalReinforcement.Find(item => !item.IsNormalReinforced);
+            if (item != null) return false;
             return true;
 
         }
@@ -165,6 +236,19 @@ namespace BelveZa.Concrete.Library.Services.ConcreteSectionChecker
 
             var temp6 = this.SpacingOfBarsChecks.Find(item => item.IsBelowHorizontalSpacing == true || item.IsBelowVerticalSpacing == true);
             if (temp6 != null) errorMessageList.Add("Not OK - Vertical or horizontal spacing of rebars acc. EN1992-1-1 8.2(2)");
+
+            var spacing = VerticalLongitudinalReinforcement.Find(item => item.IsSpacingAboveMaximum);
+            if (spacing != null)
+            {
+                // Spacings are held in m and shown in mm by multiplying by 1e3.
+                errorMessageList.Add($@"Not OK - Longitudinal reinforcement spacing is too large - S = {(spacing.Spacing * 1e3).ToString("N0")}mm > S_{{max}} = {(spacing.SpacingMax * 1e3).ToString("N0")}mm");
+            }
+
+            var transversReinforcement = TransverseReinforcement.Find(item => item.TransverseReinforcementShouldBeUsedAcc9_6_4_1 || item.TransverseReinforcementShouldBeUsedAcc9_6_4_2);
+            if (transversReinforcement != null)
+            {
+                errorMessageList.Add($@"Not OK - Transvers reinforcement in the form of links should be provided acc. EN1992-1-1 9.6.4");
+            }
 
             return errorMessageList;
         }
@@ -203,6 +287,22 @@ namespace BelveZa.Concrete.Library.Services.ConcreteSectionChecker
 
 
 
+
+            var spacing = VerticalLongitudinalReinforcement.TrueForAll(item => !item.IsSpacingAboveMaximum);
+            if (spacing)
+            {
+                OKMessagesList.Add(@"OK - Longitudinal reinforcement spacing is below maximum - S < S_{max}");
+            }
+
+            // The OK message needs one more condition than the error check: the section must also
+            // have no shear reinforcement. So a section can be left with neither message.
+            var transversReinforcement = TransverseReinforcement.TrueForAll(item => item.TransverseReinforcementShouldBeUsedAcc9_6_4_1 == false
+                                                                                 && item.TransverseReinforcementShouldBeUsedAcc9_6_4_2 == false
+                                                                                 && item.ConcreteSection.IsShearReinforced() == false);
+            if (transversReinforcement)
+            {
+                OKMessagesList.Add($@"OK - Transvers reinforcement need not be provided acc. EN1992-1-1 9.6.4");
+            }
 
             return OKMessagesList;
         }

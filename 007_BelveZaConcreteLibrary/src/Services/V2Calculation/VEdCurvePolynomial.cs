@@ -18,7 +18,7 @@ internal class VEdCurvePolynomial
         // squared rounding to 1 at three decimals; otherwise a quadratic fit is used.
         var linePolynomial = Fit.Polynomial(new double[] {xData[0], xData[xData.Length - 1]}
             ,new double[] {yData[0], yData[xData.Length - 1]}
-            , degree: 1, DirectRegressionMethod.QR);
+            , order: 1, DirectRegressionMethod.QR);
         var rSquared =  GetGoodnessOfFit(linePolynomial, xData, yData);
         VEdCurvePolynomial curve;
         if (Math.Round(rSquared, 3) == 1)
@@ -38,7 +38,7 @@ internal class VEdCurvePolynomial
     {
         double[] xData= sectionalForces.Select(item => item.X).ToArray();
         double[] yData= GetNormalizedYData(sectionalForces, maxVEd);
-        var regressionPolynomial = Fit.Polynomial(xData, yData, degree: 2, DirectRegressionMethod.QR);
+        var regressionPolynomial = Fit.Polynomial(xData, yData, order: 2, DirectRegressionMethod.QR);
         VEdCurvePolynomial curve = new VEdCurvePolynomial(regressionPolynomial[0], regressionPolynomial[1], regressionPolynomial[2], maxVEd);
         return curve;
     }

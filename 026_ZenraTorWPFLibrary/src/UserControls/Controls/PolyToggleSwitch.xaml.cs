@@ -13,6 +13,21 @@ namespace ZenraTor.WPF.Library.UserControls.Controls
 
         private BindingBase _isCheckedBinding;
 
+        public static readonly DependencyProperty IsCheckedProperty =
+            DependencyProperty.Register(nameof(IsChecked), typeof(bool?), typeof(PolyToggleSwitch),
+                new FrameworkPropertyMetadata(false, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault,
+                    (d, e) => ((PolyToggleSwitch)d).TheToggleSwitch.IsChecked = (bool?)e.NewValue));
+
+        /// <summary>
+        /// Follows the inner switch both ways: setting it moves the switch, and toggling the switch
+        /// sets it.
+        /// </summary>
+        public bool? IsChecked
+        {
+            get { return (bool?)GetValue(IsCheckedProperty); }
+            set { SetValue(IsCheckedProperty, value); }
+        }
+
 
         /// <summary>
         /// Not a dependency property: a Binding assigned here is applied to the inner switch's
@@ -126,11 +141,13 @@ namespace ZenraTor.WPF.Library.UserControls.Controls
         /// </summary>
         private void TheToggleSwitch_Checked(object sender, RoutedEventArgs e)
         {
+            SetCurrentValue(IsCheckedProperty, TheToggleSwitch.IsChecked);
             this.Checked?.Invoke(sender, e);
         }
 
         private void TheToggleSwitch_Unchecked(object sender, RoutedEventArgs e)
         {
+            SetCurrentValue(IsCheckedProperty, TheToggleSwitch.IsChecked);
             this.Unchecked?.Invoke(sender, e);
         }
 

@@ -1,5 +1,4 @@
 using MathNet.Numerics.LinearAlgebra;
-using MiviZo.Steel.CrossSectionPropertiesCalculator.Helpers;
 using MiviZo.Steel.CrossSectionPropertiesCalculator.Models.Sections;
 
 namespace MiviZo.Steel.CrossSectionPropertiesCalculator.Models.Elements;
@@ -36,7 +35,7 @@ internal abstract class EightNodeElement : Element
     /// Cubic Lagrange shape functions along p (nodes at -1, -1/3, 1/3, 1) times linear ones along r
     /// (-1, 1). Returns N and the rows dN/dp and dN/dr.
     /// </summary>
-    internal override (Matrix<double> N, Matrix<double> J) BeamSecN(double p, double r)
+    internal override (Matrix<double> n, Matrix<double> derN) BeamSecN(double p, double r)
     {
         var N = Matrix<double>.Build.Dense(1, 8);
         // 0.28125 = 9/32 and 0.84375 = 27/32 normalise each cubic so that it equals 1 at its own
@@ -132,7 +131,7 @@ internal abstract class EightNodeElement : Element
         return coordinates.AsReadOnly();
     }
 
-    protected override (double[] P, double[] R, int[] CornerNodes) GetBeamSecSCoordinates()
+    protected override (double[] eta, double[] xi, int[] nodeOrder) GetBeamSecSCoordinates()
     {
         var arrP = new[] { -1d, 1 };
         var arrR = new[] { -1d, -1d / 3, 1d / 3, 1d };
@@ -142,7 +141,7 @@ internal abstract class EightNodeElement : Element
         return (arrP, arrR, cornerNodes);
     }
 
-    protected override (double[] P, double[] R, int[] CornerNodes) GetBeamSecTCoordinates()
+    protected override (double[] eta, double[] xi, int[] nodeOrder) GetBeamSecTCoordinates()
     {
         var arrP = new[] { -1d, 1 };
         var arrR = new[] { -1d, -1d / 3, 1d / 3, 1d };
@@ -151,7 +150,7 @@ internal abstract class EightNodeElement : Element
         return (arrP, arrR, cornerNodes);
     }
 
-    protected override IEnumerable<IEnumerable<(double P, double R)>> GetPlotLines()
+    protected override IEnumerable<IEnumerable<(double eta, double xi)>> GetPlotLines()
     {
         var line = new List<(double P, double R)>();
         double r = 0;

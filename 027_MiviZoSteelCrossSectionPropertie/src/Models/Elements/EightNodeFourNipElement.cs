@@ -19,7 +19,7 @@ internal class EightNodeFourNipElement : EightNodeElement
     /// <summary>
     /// Two-point Gauss rule along p, exact for cubics, with weights 1 each.
     /// </summary>
-    protected override (double[] P, double[] P_W, double[] R, double[] R_W) GetBeamSecACoordinates()
+    protected override (double[] eta, double[] weightEta, double[] xi, double[] weightXi) GetBeamSecACoordinates()
     {
         var arrP = new[] { -1 / Math.Sqrt(3), 1 / Math.Sqrt(3) };
         var arrPw = new[] { 1d, 1 };
@@ -44,7 +44,7 @@ internal class EightNodeFourNipElement : EightNodeElement
     /// Same rule as GetBeamSecACoordinates, kept separate so each integral can be given its own
     /// rule.
     /// </summary>
-    protected override (double[] P, double[] P_W, double[] R, double[] R_W) GetBeamSecMCoordinates()
+    protected override (double[] eta, double[] weightEta, double[] xi, double[] weightXi) GetBeamSecMCoordinates()
     {
         var arrP = new[] { -1 / Math.Sqrt(3), 1 / Math.Sqrt(3) };
         var arrPw = new[] { 1d, 1 };

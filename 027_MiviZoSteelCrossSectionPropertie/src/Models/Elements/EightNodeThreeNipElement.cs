@@ -16,7 +16,7 @@ internal class EightNodeThreeNipElement : EightNodeElement
     {
     }
 
-    protected override (double[] P, double[] P_W, double[] R, double[] R_W) GetBeamSecACoordinates()
+    protected override (double[] eta, double[] weightEta, double[] xi, double[] weightXi) GetBeamSecACoordinates()
     {
         // Two-point Gauss along p, exact up to cubics, with weights 1 each.
         var arrP = new[] { -1 / Math.Sqrt(3), 1 / Math.Sqrt(3) };
@@ -32,7 +32,7 @@ internal class EightNodeThreeNipElement : EightNodeElement
     /// <summary>
     /// Identical rule for this integral; the two can be changed separately.
     /// </summary>
-    protected override (double[] P, double[] P_W, double[] R, double[] R_W) GetBeamSecMCoordinates()
+    protected override (double[] eta, double[] weightEta, double[] xi, double[] weightXi) GetBeamSecMCoordinates()
     {
         var arrP = new[] { -1 / Math.Sqrt(3), 1 / Math.Sqrt(3) };
         var arrPw = new[] { 1d, 1 };

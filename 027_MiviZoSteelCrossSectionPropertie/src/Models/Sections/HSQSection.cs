@@ -104,12 +104,12 @@ internal class HSQSection : Section
     protected override ElementCollection CreateElements(ElementCollectionBuilder builder)
     {
         return builder
-                .WithElement(Nodes[0], Nodes[1], Nodes[2], Nodes[3], Nodes[4], Nodes[5], Nodes[6], Nodes[7], Material, makeDistinct: true)
-                .WithElement(Nodes[8], Nodes[9], Nodes[10], Nodes[11], Nodes[12], Nodes[13], Nodes[14], Nodes[15], Material, makeDistinct: true)
-                .WithElement(Nodes[16], Nodes[17], Nodes[18], Nodes[19], Nodes[20], Nodes[21], Nodes[22], Nodes[23], Material, makeDistinct: true)
-                .WithElement(Nodes[24], Nodes[25], Nodes[26], Nodes[27], Nodes[28], Nodes[29], Nodes[30], Nodes[31], Material, makeDistinct: true)
-                .WithElement(Nodes[19], Nodes[24], Nodes[32], Nodes[2], Nodes[33], Nodes[34], Nodes[35], Nodes[36], Material, makeDistinct: true)
-                .WithElement(Nodes[11], Nodes[37], Nodes[25], Nodes[18], Nodes[38], Nodes[39], Nodes[40], Nodes[41], Material, makeDistinct: true)
+                .WithElement(Nodes[0], Nodes[1], Nodes[2], Nodes[3], Nodes[4], Nodes[5], Nodes[6], Nodes[7], Material, use4IntegrationPoints: true)
+                .WithElement(Nodes[8], Nodes[9], Nodes[10], Nodes[11], Nodes[12], Nodes[13], Nodes[14], Nodes[15], Material, use4IntegrationPoints: true)
+                .WithElement(Nodes[16], Nodes[17], Nodes[18], Nodes[19], Nodes[20], Nodes[21], Nodes[22], Nodes[23], Material, use4IntegrationPoints: true)
+                .WithElement(Nodes[24], Nodes[25], Nodes[26], Nodes[27], Nodes[28], Nodes[29], Nodes[30], Nodes[31], Material, use4IntegrationPoints: true)
+                .WithElement(Nodes[19], Nodes[24], Nodes[32], Nodes[2], Nodes[33], Nodes[34], Nodes[35], Nodes[36], Material, use4IntegrationPoints: true)
+                .WithElement(Nodes[11], Nodes[37], Nodes[25], Nodes[18], Nodes[38], Nodes[39], Nodes[40], Nodes[41], Material, use4IntegrationPoints: true)
                 .WithElement(Nodes[1], Nodes[16], Nodes[19], Nodes[2], Material)
                 .WithElement(Nodes[17], Nodes[8], Nodes[11], Nodes[18], Material)
                 .WithElement(Nodes[32], Nodes[24], Nodes[27], Nodes[42], Material)

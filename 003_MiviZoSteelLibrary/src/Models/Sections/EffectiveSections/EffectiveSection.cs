@@ -1,13 +1,7 @@
-using MiviZo.Steel.CrossSectionPropertiesCalculator.StressPointsCalculators;
-using MiviZo.Steel.Library.Calculators;
-using MiviZo.Steel.Library.CrossSectionPropertiesCalculators.StressPointsCalculators;
-using MiviZo.Steel.Library.CrossSectionPropertiesCalculators.StressPointsCalculators.Iomega;
 using MiviZo.Steel.Library.Enums;
 using MiviZo.Steel.Library.Models.Geometry;
 using MiviZo.Steel.Library.Models.Sections.EffectiveSections.EffectiveSubPanels;
 using MiviZo.Steel.Library.Models.Sections.SubPanels;
-using MiviZo.Steel.Library.StressPointCalculators;
-using MiviZo.Steel.Library.Tools;
 
 namespace MiviZo.Steel.Library.Models.Sections.EffectiveSections
 {

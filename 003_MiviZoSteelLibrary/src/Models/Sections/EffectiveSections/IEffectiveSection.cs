@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using MiviZo.Steel.Library.Helpers.SectionCalculator.AreaCalculator;
 using MiviZo.Steel.Library.Models.Sections.SubPanels;
 
 namespace MiviZo.Steel.Library.Models.Sections.EffectiveSections;

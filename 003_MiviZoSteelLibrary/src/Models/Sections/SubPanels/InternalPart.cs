@@ -1,7 +1,7 @@
 using System;
-using StressCalculator;
+using MiviZo.Steel.Library.Models;
 
-namespace Models.Sections.SubPanels;
+namespace MiviZo.Steel.Library.Models.Sections.SubPanels;
 
 public class InternalPart : ISubPanel
 {

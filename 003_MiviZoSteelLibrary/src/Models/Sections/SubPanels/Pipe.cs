@@ -1,4 +1,4 @@
-namespace Models.Sections.SubPanels;
+namespace MiviZo.Steel.Library.Models.Sections.SubPanels;
 
 /// <summary>
 /// Stores d and t as given, without validation.

@@ -8,8 +8,6 @@ using BelveZa.Concrete.Library.Models;
 using BelveZa.Concrete.Library.Models.Settings;
 using BelveZa.Concrete.Library.Models.ConcreteSections;
 using BelveZa.Concrete.Library.EN1992_1_1.Section7_3_CrackControl;
-using BelveZa.Concrete.Library.Models.Reinforcements;
-using BelveZa.Concrete.Library.EN1992_1_1.Section7_2_StressLimitationNl;
 using BelveZa.Library.Models;
 
 namespace BelveZa.Concrete.Library.EN1992_1_2.AnnexD_ShearAndTorsion.WithStirrups

@@ -1,7 +1,6 @@
 using BelveZa.Concrete.Library.EN1992_1_1.Section6_2_Shear.Biaxial;
 using BelveZa.Concrete.Library.EN1992_1_1.Section6_2_Shear.Biaxial.WithoutStirrups;
 using BelveZa.Concrete.Library.EN1992_1_2.Helpers;
-using BelveZa.Concrete.Library.Extensions;
 using BelveZa.Library;
 using BelveZa.Concrete.BendingMomentCapacity.Library;
 using BelveZa.Concrete.Library.Models;

@@ -2,7 +2,6 @@ using BelveZa.Concrete.Library.EN1992_1_2.Section3_2_2_Concrete;
 using BelveZa.Concrete.Library.Models.Material;
 using BelveZa.Concrete.Library.Models.Reinforcement;
 using BelveZa.Concrete.Library.Services.GeometryService;
-using BelveZa.Concrete.Library.Services.SectionBuilder;
 using System;
 using System.Collections.Generic;
 

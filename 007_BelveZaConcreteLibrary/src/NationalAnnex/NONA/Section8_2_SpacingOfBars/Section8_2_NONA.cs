@@ -8,7 +8,7 @@ namespace BelveZa.Concrete.Library.NationalAnnex.NONA.Section8_2_SpacingOfBars
     /// </summary>
     public class Section8_2_NONA : EN1992_1_1.Section8_2_SpacingOfBars.Section8_2
     {
-        internal Section8_2_NONA(IConcreteSection concreteSection, ConcreteSectionChecker.ConcreteSectionType sectionType) : base(concreteSection, sectionType)
+        internal Section8_2_NONA(IConcreteSection concreteSection, Services.ConcreteSectionChecker.ConcreteSectionType sectionType) : base(concreteSection, sectionType)
         {
         }
 
@@ -30,10 +30,10 @@ namespace BelveZa.Concrete.Library.NationalAnnex.NONA.Section8_2_SpacingOfBars
             return GetMinSpacing(dg, nominelDiameter, 2);
         }
 
-        internal static double GetMinSpacingBetweenLayers_NONA(double dg, double nominelDiameter, ConcreteSectionChecker.ConcreteSectionType sectionType)
+        internal static double GetMinSpacingBetweenLayers_NONA(double dg, double nominelDiameter, Services.ConcreteSectionChecker.ConcreteSectionType sectionType)
         {
             // Between layers the factor is 2 for columns and 1.5 for every other section type.
-            double k2 = sectionType == ConcreteSectionChecker.ConcreteSectionType.Column ? 2 : +1.5;
+            double k2 = sectionType == Services.ConcreteSectionChecker.ConcreteSectionType.Column ? 2 : +1.5;
             return GetMinSpacing(dg, nominelDiameter, k2);
         }
     }

@@ -1,6 +1,5 @@
 using BelveZa.Concrete.BendingMomentCapacity.Library;
 using BelveZa.Concrete.Library.Enums;
-using BelveZa.Concrete.Library.Extensions;
 using BelveZa.Concrete.Library.Models;
 using BelveZa.Concrete.Library.Models.ConcreteSections;
 using BelveZa.Concrete.Library.Models.Settings;

@@ -6,7 +6,8 @@ namespace DaldaVo.Graphics.Library.Enums
     {
         Free = 0,
         Fixed = 1,
-        Spring = 2
+        Spring = 2,
+        None = 3
     }
 
     internal static class RestraintTypeExtensions
@@ -19,7 +20,8 @@ namespace DaldaVo.Graphics.Library.Enums
         {
             return restraintType switch
             {
-                RestraintType.Free => "F",
+                // None restrains nothing, so it is drawn as free.
+                RestraintType.Free or RestraintType.None => "F",
                 RestraintType.Fixed => "X",
                 RestraintType.Spring => "S",
                 _ => throw new Exception($"Unknown RestraintType - {restraintType}")

@@ -314,8 +314,8 @@ public class DaldaVoSupportsCanvas : Canvas
     private void AddTestPointLoadAtCoordinate(Coordinate point, double size, double rotation)
     {
         var pointLoad = new PointReactionShape(
-            point: point,
-            magnitude: 1,
+            canvasCoordinate: point,
+            weight: 1,
             size: size,
             rotation: -rotation, "", false
         );
