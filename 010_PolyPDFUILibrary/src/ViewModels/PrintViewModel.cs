@@ -41,11 +41,11 @@ namespace PolyPDF.UI.Library.ViewModels
 
                 switch (fileModel.FileType)
                 {
-                    case FileType.PolyBeam: isVersionValid = isBeamVersionValid; break;
-                    case FileType.DaldaVo: isVersionValid = isColumnVersionValid; break;
-                    case FileType.PolyFrame: isVersionValid = isFrameVersionValid; break;
-                    case FileType.CyveVik: isVersionValid = isStringerVersionValid; break;
-                    case FileType.CyveVikShearWall: isVersionValid = isShearWallVersionValid; break;
+                    case FileType.PolyBeamFile: isVersionValid = isBeamVersionValid; break;
+                    case FileType.DaldaVoFile: isVersionValid = isColumnVersionValid; break;
+                    case FileType.PolyFrameFile: isVersionValid = isFrameVersionValid; break;
+                    case FileType.CyveVikFile: isVersionValid = isStringerVersionValid; break;
+                    case FileType.CyveVikSWFile: isVersionValid = isShearWallVersionValid; break;
                     // Types with no version check, unknown ones included, are treated as valid
                     // here and sorted by IsSupportedFiled instead.
                     default: isVersionValid = true; break;
@@ -68,7 +68,7 @@ namespace PolyPDF.UI.Library.ViewModels
             // PolyPDF files sort first because false orders before true, then the rest by
             // extension and name.
             includedFiles = includedFiles
-                .OrderBy(item => item.FileType != FileType.PolyPDF)
+                .OrderBy(item => item.FileType != FileType.PdfFile)
                 .ThenBy(item => item.FileExtension)
                 .ThenBy(item => item.FileName)
                 .ToList();

@@ -213,7 +213,7 @@ public partial class PolyPDFWindow : Window, INotifyPropertyChanged
         // PolyPDF files are skipped by the lock test; every other included file must open with no
         // sharing, otherwise it counts as in use and the run stops.
         var files = _viewModel.PrintModel.IncludedFiles
-            .Where(item => item.FileType != FileType.PolyPDF)
+            .Where(item => item.FileType != FileType.PdfFile)
             .Where(item => IsFileLocked(Path.Combine(_viewModel.PrintModel.FolderName, item.FileName)))
             .Select(item => item.DisplayName).ToList();
 
@@ -295,15 +295,15 @@ public partial class PolyPDFWindow : Window, INotifyPropertyChanged
 
         // Only one warning is shown at a time, chosen in this fixed order; the check looks only at
         // excluded files marked unsupported.
-        if (HasExcludedFilesOfType(FileType.PolyBeam))
+        if (HasExcludedFilesOfType(FileType.PolyBeamFile))
             ShowWarning("PolyBeam", settings.PolyBeamPath, ProgramVersionService.MinPolyBeamVersion);
-        else if (HasExcludedFilesOfType(FileType.DaldaVo))
+        else if (HasExcludedFilesOfType(FileType.DaldaVoFile))
             ShowWarning("DaldaVo", settings.DaldaVoPath, ProgramVersionService.MinDaldaVoVersion);
-        else if (HasExcludedFilesOfType(FileType.PolyFrame))
+        else if (HasExcludedFilesOfType(FileType.PolyFrameFile))
             ShowWarning("PolyFrame", settings.PolyFramePath, ProgramVersionService.MinPolyFrameVersion);
-        else if (HasExcludedFilesOfType(FileType.CyveVik))
+        else if (HasExcludedFilesOfType(FileType.CyveVikFile))
             ShowWarning("CyveVik", settings.CyveVikPath, ProgramVersionService.MinCyveVikVersion);
-        else if (HasExcludedFilesOfType(FileType.CyveVikShearWall))
+        else if (HasExcludedFilesOfType(FileType.CyveVikSWFile))
             ShowWarning("CyveVik ShearWall", settings.CyveVikSWPath, ProgramVersionService.MinCyveVikSWVersion);
         else
             WarningText.Visibility = Visibility.Hidden;

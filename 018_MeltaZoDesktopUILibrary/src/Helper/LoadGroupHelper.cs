@@ -29,7 +29,7 @@ namespace MeltaZo.DesktopUI.Library.Helper {
                 GetLoadGroupViewModel("Live Load Category B", LoadCaseType.LiveLoadCategoryB, LoadDuration.MediumTerm),
                 GetLoadGroupViewModel("Live Load Category C", LoadCaseType.LiveLoadCategoryC, LoadDuration.MediumTerm),
                 GetLoadGroupViewModel("Live Load Category D", LoadCaseType.LiveLoadCategoryD, LoadDuration.MediumTerm),
-                GetLoadGroupViewModel("Live Load Category E", LoadCaseType.LiveLoadCategoryE, LoadDuration.LongTerm),
+                GetLoadGroupViewModel("Live Load Category E", LoadCaseType.LiveLoadCategoryE, LoadDuration.LongTerms),
                 GetLoadGroupViewModel("Live Load Category F", LoadCaseType.LiveLoadCategoryF, LoadDuration.MediumTerm),
                 GetLoadGroupViewModel("Live Load Category G", LoadCaseType.LiveLoadCategoryG, LoadDuration.MediumTerm),
                 GetLoadGroupViewModel("Live Load Category H", LoadCaseType.LiveLoadCategoryH, LoadDuration.MediumTerm),
@@ -109,9 +109,9 @@ namespace MeltaZo.DesktopUI.Library.Helper {
             return new LoadGroupViewModel(
                 name,
                 type,
-                _converter.CreateNullableValueWithUnit(),
-                _converter.CreateNullableValueWithUnit(),
-                _converter.CreateNullableValueWithUnit(),
+                _converter.CreateNullableValueWithUnit(null),
+                _converter.CreateNullableValueWithUnit(null),
+                _converter.CreateNullableValueWithUnit(null),
                 duration);
         }
     }

@@ -116,15 +116,15 @@ namespace MeltaZo.DesktopUI.Library.UserControls
             bool includeFavorableDeadLoad = IncludeFavorableDeadLoadCheckbox.IsChecked.Value;
 
             LoadCombinationGenerator generator;
-            if (designCode == DesignCode.EN)
+            if (designCode == DesignCode.EuroCode)
             {
                 generator = LoadCombinationGenerator.CreateEN(consequencesClass, siteLocation, loadGroups, includeLoadDuration, includeFavorableDeadLoad);
             }
-            else if (designCode == DesignCode.DKNA)
+            else if (designCode == DesignCode.EuroCodeDKNA)
             {
                 generator = LoadCombinationGenerator.CreateDKNA(consequencesClass, loadGroups, includeLoadDuration, includeFavorableDeadLoad);
             }
-            else if (designCode == DesignCode.SSNA)
+            else if (designCode == DesignCode.EuroCodeSSNA)
             {
                 generator = LoadCombinationGenerator.CreateSSNA(safetyClassType, characteristicSnowLoadOption, loadGroups, includeLoadDuration, includeFavorableDeadLoad);
             }

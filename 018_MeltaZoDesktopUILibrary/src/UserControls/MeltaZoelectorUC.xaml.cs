@@ -21,17 +21,17 @@ namespace MeltaZo.DesktopUI.Library.UserControls {
         private LoadGroupHelper? _loadGroupHelper;
         private DesignCode _designCode;
         /// <summary>
-        /// CC2 and SKL_2 are the starting classes until SetProperties or a selection changes them.
+        /// CC2 and Class2 are the starting classes until SetProperties or a selection changes them.
         /// </summary>
         private ConsequencesClass _consequencesClass = ConsequencesClass.CC2;
         private SiteLocation _siteLocation;
-        private SafetyClassType _safetyClassType = SafetyClassType.SKL_2;
+        private SafetyClassType _safetyClassType = SafetyClassType.Class2;
 
         private CharacteristicSnowLoadOption _characteristicSnowLoadOption;
         /// <summary>
         /// The order here sets the order shown in the load duration column.
         /// </summary>
-        public List<LoadDuration> DurationOptions { get; } = new() { LoadDuration.Inst, LoadDuration.ShortTerm, LoadDuration.MediumTerm, LoadDuration.LongTerm, LoadDuration.PermanentPreFab };
+        public List<LoadDuration> DurationOptions { get; } = new() { LoadDuration.Instantaneous, LoadDuration.ShortTerm, LoadDuration.MediumTerm, LoadDuration.LongTerms, LoadDuration.Permanent };
         public List<LoadGroupViewModel> LoadGroupOptions { get; set; } = new();
 
         public MeltaZoelectorUC() {
@@ -145,12 +145,12 @@ namespace MeltaZo.DesktopUI.Library.UserControls {
 
             DesignCodeStack.Visibility = Visibility.Visible;
             CombinationDataGrid.Visibility = Visibility.Visible;
-            DesignCodeComboBox.ItemsSource = new List<DesignCode> { DesignCode.EN1990, DesignCode.DK_NA, DesignCode.SS_NA };
+            DesignCodeComboBox.ItemsSource = new List<DesignCode> { DesignCode.EuroCode, DesignCode.EuroCodeDKNA, DesignCode.EuroCodeSSNA };
             ConsequencesClassComboBoxEU.ItemsSource = new List<ConsequencesClass> { ConsequencesClass.CC1, ConsequencesClass.CC2, ConsequencesClass.CC3 };
             ConsequencesClassComboBoxDK.ItemsSource = new List<ConsequencesClass> { ConsequencesClass.CC1, ConsequencesClass.CC2, ConsequencesClass.CC3 };
-            SiteLocationComboBox.ItemsSource = new List<SiteLocation> { SiteLocation.Default, SiteLocation.Costal, SiteLocation.OverSeaLvl };
-            SafetyClassTypeComboBox.ItemsSource = new List<SafetyClassType>() { SafetyClassType.SKL_1, SafetyClassType.SKL_2, SafetyClassType.SKL_3 };
-            CharacteristicSnowLoadOptionComboBox.ItemsSource = new List<CharacteristicSnowLoadOption>() { CharacteristicSnowLoadOption.None, CharacteristicSnowLoadOption.SixtyPercentile, CharacteristicSnowLoadOption.OneHundredPercentile };
+            SiteLocationComboBox.ItemsSource = new List<SiteLocation> { SiteLocation.CENMemberStateBelow1000m, SiteLocation.FinlandIcelandNorwaySweden, SiteLocation.CENMemberStateAbove1000m };
+            SafetyClassTypeComboBox.ItemsSource = new List<SafetyClassType>() { SafetyClassType.Class1, SafetyClassType.Class2, SafetyClassType.Class3 };
+            CharacteristicSnowLoadOptionComboBox.ItemsSource = new List<CharacteristicSnowLoadOption>() { CharacteristicSnowLoadOption.Between1_2, CharacteristicSnowLoadOption.Between2_3, CharacteristicSnowLoadOption.Above3 };
             UpdateViewModelsOnStartUp();
             ResetBinding();
         }
@@ -165,23 +165,25 @@ namespace MeltaZo.DesktopUI.Library.UserControls {
                 foreach (var loadCase in group) {
                     loadCases.Add(new LoadCase(loadCase.Name));
                 }
-                // Only ExtraordinaryALS groups pass their own Psi values; every other group passes
+                // Only AccidentalLoad and VariableLoad groups pass their own Psi values (the
+                // library has no recommended values for VariableLoad); every other group passes
                 // default so the generator supplies code-specific values. The build-process flag
-                // is true only for PermanentBuildProcess groups.
-                loadGroups.Add(new(group.Key.Name, loadCases, (group.Key.LoadCaseType == LoadCaseType.ExtraordinaryALS) ? group.Key.Psi0.GetSIValue() : default,
-                    (group.Key.LoadCaseType == LoadCaseType.ExtraordinaryALS) ? group.Key.Psi1.GetSIValue() : default,
-                    (group.Key.LoadCaseType == LoadCaseType.ExtraordinaryALS) ? group.Key.Psi2.GetSIValue() : default,
-                    group.Key.LoadCaseType == LoadCaseType.PermanentBuildProcess, group.Key.LoadCaseType, group.Key.LoadDuration));
+                // is true only for DeadLoadVariable groups.
+                bool ownPsi = group.Key.LoadCaseType == LoadCaseType.AccidentalLoad || group.Key.LoadCaseType == LoadCaseType.VariableLoad;
+                loadGroups.Add(new(group.Key.Name, loadCases, ownPsi ? group.Key.Psi0.GetSIValue() : default,
+                    ownPsi ? group.Key.Psi1.GetSIValue() : default,
+                    ownPsi ? group.Key.Psi2.GetSIValue() : default,
+                    group.Key.LoadCaseType == LoadCaseType.DeadLoadVariable, group.Key.LoadCaseType, group.Key.LoadDuration));
             }
 
             var includeLoadDurations = MultiLoadCombinationsBox.IncludeLoadDurationCheckboxIsChecked;
             var includeFavorableDeadLoad = MultiLoadCombinationsBox.IncludeFavorableDeadLoadCheckboxIsChecked;
             LoadCombinationGenerator generator;
-            if (DesignCode == DesignCode.EN1990) {
+            if (DesignCode == DesignCode.EuroCode) {
                 generator = LoadCombinationGenerator.CreateEN(ConsequencesClass, SiteLocation, loadGroups, includeLoadDurations, includeFavorableDeadLoad);
-            } else if (DesignCode == DesignCode.DK_NA) {
+            } else if (DesignCode == DesignCode.EuroCodeDKNA) {
                 generator = LoadCombinationGenerator.CreateDKNA(ConsequencesClass, loadGroups, includeLoadDurations, includeFavorableDeadLoad);
-            } else if (DesignCode == DesignCode.SS_NA) {
+            } else if (DesignCode == DesignCode.EuroCodeSSNA) {
                 generator = LoadCombinationGenerator.CreateSSNA(SafetyClassType, CharacteristicSnowLoadOption, loadGroups, includeLoadDurations, includeFavorableDeadLoad);
             } else {
                 // Reached only if DesignCode holds a value outside the three cases above; the
@@ -212,7 +214,7 @@ namespace MeltaZo.DesktopUI.Library.UserControls {
             if (_loadGroupHelper is null)
                 throw new InvalidOperationException("Not in developer");
             foreach (var item in ViewModels) {
-                if (item.LoadGroup.LoadCaseType == LoadCaseType.Variable || item.LoadGroup.LoadCaseType == LoadCaseType.PermanentBuildProcess || item.LoadGroup.LoadCaseType == LoadCaseType.ExtraordinaryALS || item.LoadGroup.LoadCaseType == LoadCaseType.ExtraordinaryDesignFire || item.LoadGroup.LoadCaseType == LoadCaseType.ExtraordinarySeismic) {
+                if (item.LoadGroup.LoadCaseType == LoadCaseType.VariableLoad || item.LoadGroup.LoadCaseType == LoadCaseType.DeadLoadVariable || item.LoadGroup.LoadCaseType == LoadCaseType.AccidentalLoad || item.LoadGroup.LoadCaseType == LoadCaseType.SeismicLoad) {
                     _loadGroupHelper.GetUpdatedList(LoadGroupOptions, item.LoadGroup);
                 }
             }
@@ -251,20 +253,21 @@ namespace MeltaZo.DesktopUI.Library.UserControls {
             // DesignCode already holds the new value here, because the TwoWay SelectedItem binding
             // updates it before this handler runs. The EN generator depends on SiteLocation and
             // the SS generator on the snow option, so those are read at the moment of the switch.
-            if (DesignCode == DesignCode.EN1990) {
+            if (DesignCode == DesignCode.EuroCode) {
                 generator = RecommendedPsiValueGenerator.CreateEN(SiteLocation);
-            } else if (DesignCode == DesignCode.DK_NA) {
+            } else if (DesignCode == DesignCode.EuroCodeDKNA) {
                 generator = RecommendedPsiValueGenerator.CreateDKNA();
-            } else if (DesignCode == DesignCode.SS_NA) {
+            } else if (DesignCode == DesignCode.EuroCodeSSNA) {
                 generator = RecommendedPsiValueGenerator.CreateSSNA(CharacteristicSnowLoadOption);
             } else {
                 throw new ArgumentException("Unknown DesignCode:" + DesignCode.ToString());
             }
             foreach (var item in LoadGroupOptions) {
                 // Recommended Psi values are overwritten only for load case types not listed here.
-                // Permanent, shrinkage and the extraordinary types keep their current values, so
-                // user-entered ALS values survive a design code change.
-                if (item.LoadCaseType != LoadCaseType.ConcreteShrinkage && item.LoadCaseType != LoadCaseType.Permanent && item.LoadCaseType != LoadCaseType.ExtraordinaryDesignFire && item.LoadCaseType != LoadCaseType.ExtraordinarySeismic && item.LoadCaseType != LoadCaseType.ExtraordinaryALS) {
+                // Permanent, seismic, accidental and variable-load types keep their current values
+                // (the library has no recommended values for VariableLoad), so user-entered ALS
+                // values survive a design code change.
+                if (item.LoadCaseType != LoadCaseType.DeadLoadPermanent && item.LoadCaseType != LoadCaseType.SeismicLoad && item.LoadCaseType != LoadCaseType.AccidentalLoad && item.LoadCaseType != LoadCaseType.VariableLoad) {
                     item.Psi0.SetSIValue(generator.GetPsiValue(item.LoadCaseType, PsiValueType.Psi0));
                     item.Psi1.SetSIValue(generator.GetPsiValue(item.LoadCaseType, PsiValueType.Psi1));
                     item.Psi2.SetSIValue(generator.GetPsiValue(item.LoadCaseType, PsiValueType.Psi2));
@@ -288,13 +291,13 @@ namespace MeltaZo.DesktopUI.Library.UserControls {
         }
 
         /// <summary>
-        /// Only ExtraordinaryALS rows allow editing of Psi0-2 and load duration; for every other
+        /// Only AccidentalLoad rows allow editing of Psi0-2 and load duration; for every other
         /// load case type these values come from the recommended-value generator and editing is
         /// cancelled.
         /// </summary>
         private void CombinationDataGrid_BeginningEdit(object sender, DataGridBeginningEditEventArgs e) {
             if (e.Row.DataContext is LoadCaseViewModel item) {
-                if (item.LoadGroup.LoadCaseType != LoadCaseType.ExtraordinaryALS) {
+                if (item.LoadGroup.LoadCaseType != LoadCaseType.AccidentalLoad) {
                     if (e.Column is PolyNumberColumn numColumn) {
                         if (numColumn == Psi0DataColumn || numColumn == Psi1DataColumn || numColumn == Psi2DataColumn) {
                             e.Cancel = true; // Prevent editing
@@ -331,10 +334,10 @@ namespace MeltaZo.DesktopUI.Library.UserControls {
                     dataGrid.CommitEdit();
                     dataGrid.RowEditEnding += CombinationDataGrid_RowEditEnding;
 
-                    // Update Psi-Values of type Variable, PermanentBuildProcess or ExtraordinaryALS
+                    // Update Psi-Values of type VariableLoad, DeadLoadVariable or AccidentalLoad
                     if (dataGrid.CurrentColumn == GroupDataColumn) {
                         if (e.Row.DataContext is LoadCaseViewModel item) {
-                            if (item.LoadGroup.LoadCaseType == LoadCaseType.Variable || item.LoadGroup.LoadCaseType == LoadCaseType.PermanentBuildProcess || item.LoadGroup.LoadCaseType == LoadCaseType.ExtraordinaryALS) {
+                            if (item.LoadGroup.LoadCaseType == LoadCaseType.VariableLoad || item.LoadGroup.LoadCaseType == LoadCaseType.DeadLoadVariable || item.LoadGroup.LoadCaseType == LoadCaseType.AccidentalLoad) {
                                 // Reached only after SetAsDeveloper, because only that call makes
                                 // the grid visible and editable; the helper is assigned there,
                                 // which is what the null-forgiving operator relies on.
@@ -370,14 +373,14 @@ namespace MeltaZo.DesktopUI.Library.UserControls {
     public class LoadCombinationTypeViewModel {
         public static IEnumerable<LoadCombinationTypeViewModel> GetLoadCombinationTypeViewModels() {
             List<LoadCombinationTypeViewModel> options = new() {
-                new(LoadCombinationType.EN6_10a, "STR/GEO 6.10a", "6.10a", "ULS"),
-                new(LoadCombinationType.EN6_10b, "STR/GEO 6.10b", "6.10b", "ULS"),
-                new(LoadCombinationType.Characteristic, "Characteristic", "Characteristic", "SLS"),
-                new(LoadCombinationType.Frequent, "Frequent", "Frequent", "SLS"),
-                new(LoadCombinationType.QuasiPermanent, "Quasi-Permanent", "Quasi-Permanent", "SLS"),
+                new(LoadCombinationType.ULS610a, "STR/GEO 6.10a", "6.10a", "ULS"),
+                new(LoadCombinationType.ULS610b, "STR/GEO 6.10b", "6.10b", "ULS"),
+                new(LoadCombinationType.SLSCharacteristic, "Characteristic", "Characteristic", "SLS"),
+                new(LoadCombinationType.SLSFrequent, "Frequent", "Frequent", "SLS"),
+                new(LoadCombinationType.SLSQuasiPermanent, "Quasi-Permanent", "Quasi-Permanent", "SLS"),
                 new(LoadCombinationType.ALS, "ALS 6.11a/b", "ALS", "ALS"),
-                new(LoadCombinationType.Fire, "Fire 6.11a/b", "Fire", "ALS"),
-                new(LoadCombinationType.Seismic, "Seismic 6.12a/b", "Seismic", "ALS"),
+                new(LoadCombinationType.ALSFire, "Fire 6.11a/b", "Fire", "ALS"),
+                new(LoadCombinationType.ALSSeismic, "Seismic 6.12a/b", "Seismic", "ALS"),
             };
 
             return options;

@@ -75,9 +75,9 @@ public class LoadCaseViewModel : INotifyPropertyChanged
 	}
 
 	/// <summary>
-	/// True for every load case type except STAB.
+	/// True for every load case type; MeltaZo.Library has no STAB type to exempt.
 	/// </summary>
-	public bool NotAllowedToEdit => this.LoadGroup.LoadCaseType != LoadCaseType.STAB;
+	public bool NotAllowedToEdit => true;
 
 	public LoadCaseViewModel(LoadGroupViewModel loadGroup, string name)
 	{

@@ -8,8 +8,6 @@ using GarveZa.Library.Units;
 using GarveZa.Library;
 using MeltaZo.DesktopUI.Library.ViewModel;
 using MeltaZo.DesktopUI.Library.UserControls;
-using ZenraTor.WPF.Library.Formaters;
-using static ZenraTor.WPF.Library.UserControls.AddRemoveDataGrid.AddRemoveDataGridUC;
 using MeltaZo.DesktopUI.Library.Helper;
 using ZenraTor.WPF.Library.UserControls.LoadCombinationDataGrid;
 using GongSolutions.Wpf.DragDrop.Utilities;
@@ -77,16 +75,16 @@ public partial class MeltaZoelectorWindow : Window
 
 		// Each group filter is lazy; SetLoadCombinations and Any() each enumerate it, so both see
 		// the same list.
-		IEnumerable<LoadCombination> ulsLoadCombinations = loadCombinations.Where(x => x.Type == LoadCombinationType.ULS_STR_STR ||
-																						x.Type == LoadCombinationType.ULS_STR_GEO);
+		IEnumerable<LoadCombination> ulsLoadCombinations = loadCombinations.Where(x => x.Type == LoadCombinationType.ULS610a ||
+																						x.Type == LoadCombinationType.ULS610b);
 
-		IEnumerable<LoadCombination> slsLoadCombinations = loadCombinations.Where(x => x.Type == LoadCombinationType.SLS_Char ||
-																						x.Type == LoadCombinationType.SLS_Freq ||
-																						x.Type == LoadCombinationType.SLS_QPerm);
+		IEnumerable<LoadCombination> slsLoadCombinations = loadCombinations.Where(x => x.Type == LoadCombinationType.SLSCharacteristic ||
+																						x.Type == LoadCombinationType.SLSFrequent ||
+																						x.Type == LoadCombinationType.SLSQuasiPermanent);
 
-		IEnumerable<LoadCombination> alsLoadCombinations = loadCombinations.Where(x => x.Type == LoadCombinationType.ALSAc_Pd4 ||
-																						x.Type == LoadCombinationType.ALSA_Pd4 ||
-																						x.Type == LoadCombinationType.ALSAt_Pd4);
+		IEnumerable<LoadCombination> alsLoadCombinations = loadCombinations.Where(x => x.Type == LoadCombinationType.ALS ||
+																						x.Type == LoadCombinationType.ALSFire ||
+																						x.Type == LoadCombinationType.ALSSeismic);
 
 		this.ULSDisplayUC.SetLoadCombinations(ulsLoadCombinations);
 		this.SLSDisplayUC.SetLoadCombinations(slsLoadCombinations);
