@@ -11,7 +11,7 @@ namespace BelveZa.Timber.DesktopUI.Library.Models
         /// <summary>Returns the default characteristic shear modulus for glulam/LVL.</summary>
         public static double GetDefaultG0k(MaterialType type) => type switch
         {
-            MaterialType.Glulam => 540e6,
+            MaterialType.GluedLaminatedTimber => 540e6,
             MaterialType.LVL => 400e6,
             _ => double.NaN,
         };
@@ -79,7 +79,7 @@ namespace BelveZa.Timber.DesktopUI.Library.Models
         public CustomTimberMaterialInput Clone() => (CustomTimberMaterialInput)MemberwiseClone();
 
         /// <summary>Material type.</summary>
-        public MaterialType Type { get; set; } = MaterialType.SawnTimber;
+        public MaterialType Type { get; set; } = MaterialType.SolidTimber;
 
         // Strength/Szilárdság
         public double fmk { get; set; } = 14e6;
@@ -97,7 +97,7 @@ namespace BelveZa.Timber.DesktopUI.Library.Models
 
         // Shear modulus/Nyírómodulus
         public double G0 { get; set; } = 440e6;
-        /// <summary> G0k override for <see cref="MaterialType.Glulam"/> and <see cref="MaterialType.LVL"/>. </summary>
+        /// <summary> G0k override for <see cref="MaterialType.GluedLaminatedTimber"/> and <see cref="MaterialType.LVL"/>. </summary>
         public double G0k { get; set; } = 440e6;
 
         // Density/Sűrűség

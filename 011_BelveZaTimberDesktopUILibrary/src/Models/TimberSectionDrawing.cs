@@ -5,7 +5,6 @@ using BelveZa.Timber.DesktopUI.Library.Enums;
 using BelveZa.Timber.DesktopUI.Library.Helpers;
 using BelveZa.Timber.Library.Enums;
 using BelveZa.Timber.Library.Models.TimberSection;
-using BelveZa.Timber.Library.Models.TimberSection.Shapes.ScalableTimberSectionShapes;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -58,7 +57,7 @@ namespace BelveZa.Timber.DesktopUI.Library.Models
             Canvas.Children.Add(timberSectionShape);
 
             // Lamination lines are added after the outline, so they are drawn over it.
-            if (MaterialType == MaterialType.Glulam)
+            if (MaterialType == MaterialType.GluedLaminatedTimber)
             {
                 var glulamShapes = GetGlulamShapes();
                 var timberSectionGlulamShape = new TimberSectionShape(glulamShapes, DrawSectionSettings);
@@ -112,7 +111,7 @@ namespace BelveZa.Timber.DesktopUI.Library.Models
                 Canvas.Children.Add(reducedSection);
             }
 
-            if (MaterialType == MaterialType.Glulam)
+            if (MaterialType == MaterialType.GluedLaminatedTimber)
             {
                 var glulamShapes = GetGlulamShapes();
                 var timberSectionGlulamShape = new TimberSectionShape(glulamShapes, DrawSectionSettings);

@@ -99,8 +99,8 @@ internal class TimberSectionSideDrawing
         double rightSectionMaxY = EndSectionDrawer.GetLines(EndSection).Max(item => item.MaxZ());
         double rightSectionMinY = EndSectionDrawer.GetLines(EndSection).Min(item => item.MinZ());
 
-        Canvas.Children.Add(new MeasurementsDrawing(new Coordinate(leftSectionX - additionalMargin, leftSectionMaxY), new Coordinate(leftSectionX - additionalMargin, leftSectionMinY)));
-        Canvas.Children.Add(new MeasurementsDrawing(new Coordinate(rightSectionX + additionalMargin, rightSectionMaxY), new Coordinate(rightSectionX + additionalMargin, rightSectionMinY)));
+        Canvas.Children.Add(new MeasurementsDrawing(new BelveZa.Timber.Library.Models.Coordinate(leftSectionX - additionalMargin, leftSectionMaxY), new BelveZa.Timber.Library.Models.Coordinate(leftSectionX - additionalMargin, leftSectionMinY)));
+        Canvas.Children.Add(new MeasurementsDrawing(new BelveZa.Timber.Library.Models.Coordinate(rightSectionX + additionalMargin, rightSectionMaxY), new BelveZa.Timber.Library.Models.Coordinate(rightSectionX + additionalMargin, rightSectionMinY)));
 
         var heightTextStart = new MeasurementsTextModel(Canvas, leftSectionX - additionalMargin,
                            leftSectionMinY / 2 + leftSectionMaxY / 2,

@@ -13,7 +13,7 @@ namespace BelveZa.Timber.DesktopUI.Library.Services
         {
             SelectedUnit = new UnitSettings<Lenght>()
             {
-                DefaultUnit = Lenght.Centimeter,
+                DefaultUnit = Lenght.cm,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3
             }
@@ -22,7 +22,7 @@ namespace BelveZa.Timber.DesktopUI.Library.Services
         {
             SelectedUnit = new UnitSettings<Lenght>()
             {
-                DefaultUnit = Lenght.Millimeter,
+                DefaultUnit = Lenght.mm,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3
             }
@@ -32,7 +32,7 @@ namespace BelveZa.Timber.DesktopUI.Library.Services
         {
             SelectedUnit = new UnitSettings<Force>()
             {
-                DefaultUnit = Force.KiloNewton,
+                DefaultUnit = Force.kN,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3
             }
@@ -41,7 +41,7 @@ namespace BelveZa.Timber.DesktopUI.Library.Services
         {
             SelectedUnit = new UnitSettings<BendingMoment>()
             {
-                DefaultUnit = BendingMoment.KiloNewtonMeter,
+                DefaultUnit = BendingMoment.kNm,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3
             }
@@ -64,7 +64,7 @@ namespace BelveZa.Timber.DesktopUI.Library.Services
         {
             SelectedUnit = new UnitSettings<Number>()
             {
-                DefaultUnit = Number.Percent,
+                DefaultUnit = Number.Percentage,
                 MaximumNumbersOfDecimals = 0,
                 MinimumSignificantFigures = 0
             }
@@ -77,7 +77,7 @@ namespace BelveZa.Timber.DesktopUI.Library.Services
         {
             SelectedUnit = new UnitSettings<Number>()
             {
-                DefaultUnit = Number.Relative,
+                DefaultUnit = Number.Decimals,
                 MaximumNumbersOfDecimals = 0,
                 MinimumSignificantFigures = 0
             }
@@ -86,7 +86,7 @@ namespace BelveZa.Timber.DesktopUI.Library.Services
         {
             SelectedUnit = new UnitSettings<Time>()
             {
-                DefaultUnit = Time.Year,
+                DefaultUnit = Time.Day,
                 MaximumNumbersOfDecimals = 0,
                 MinimumSignificantFigures = 0
             }
@@ -96,7 +96,7 @@ namespace BelveZa.Timber.DesktopUI.Library.Services
         {
             SelectedUnit = new UnitSettings<Stress>()
             {
-                DefaultUnit = Stress.Megapascal,
+                DefaultUnit = Stress.MPa,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3
             }
@@ -105,7 +105,7 @@ namespace BelveZa.Timber.DesktopUI.Library.Services
         {
             SelectedUnit = new UnitSettings<Area>()
             {
-                DefaultUnit = Area.Centimeter2,
+                DefaultUnit = Area.cm2,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3
             }
@@ -118,7 +118,7 @@ namespace BelveZa.Timber.DesktopUI.Library.Services
         {
             SelectedUnit = new UnitSettings<SecondMomentOfArea>()
             {
-                DefaultUnit = SecondMomentOfArea.Centimeter4,
+                DefaultUnit = SecondMomentOfArea.cm4,
                 MaximumNumbersOfDecimals = 0,
                 MinimumSignificantFigures = 3
             }
@@ -127,7 +127,7 @@ namespace BelveZa.Timber.DesktopUI.Library.Services
         {
             SelectedUnit = new UnitSettings<Volume>()
             {
-                DefaultUnit = Volume.Centimeter3,
+                DefaultUnit = Volume.cm3,
                 MaximumNumbersOfDecimals = 0,
                 MinimumSignificantFigures = 3
             }
@@ -136,7 +136,7 @@ namespace BelveZa.Timber.DesktopUI.Library.Services
         {
             SelectedUnit = new UnitSettings<Density>()
             {
-                DefaultUnit = Density.KilogramPerMeter3,
+                DefaultUnit = Density.kg_m3,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3
             }
@@ -146,7 +146,7 @@ namespace BelveZa.Timber.DesktopUI.Library.Services
         {
             SelectedUnit = new UnitSettings<WeightPerUnitLenght>()
             {
-                DefaultUnit = WeightPerUnitLenght.KiloGramPerMeter,
+                DefaultUnit = WeightPerUnitLenght.kg_m,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3
             }

@@ -44,20 +44,20 @@ namespace BelveZa.Timber.DesktopUI.Library.UserControls.Equations
         public bool IsExpanded { get { return expander.IsExpanded; } }
 
         /// <summary>
-        /// ULS and non-ULS variants share the same heading text. None and any unlisted type throw,
+        /// Fire and non-fire variants share the same heading text. Unknown and any unlisted type throw,
         /// so each new EquationType needs a case here.
         /// </summary>
         private static string GetEquationTypeName(EquationType equationType)
         {
             return equationType switch
             {
-                EquationType.None => throw new Exception("Unknown EquationType"),
-                EquationType.CrossSection => "Cross section checks",
-                EquationType.Stability => "Stability checks",
-                EquationType.Deflection => "Deflection checks",
-                EquationType.NaturalFrequency => "Natural frequency checks",
-                EquationType.ULS_CrossSection => "Cross section checks",
-                EquationType.ULS_Stability => "Stability checks",
+                EquationType.Unknown => throw new Exception("Unknown EquationType"),
+                EquationType.CrossSectionCheck => "Cross section checks",
+                EquationType.StabilityCheck => "Stability checks",
+                EquationType.DeflectionCheck => "Deflection checks",
+                EquationType.NaturalFrequencyCheck => "Natural frequency checks",
+                EquationType.FireCrossSectionCheck => "Cross section checks",
+                EquationType.FireStabilityCheck => "Stability checks",
                 _ => throw new NotImplementedException()
             };
         }

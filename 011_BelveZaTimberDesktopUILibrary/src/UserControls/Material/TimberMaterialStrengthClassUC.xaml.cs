@@ -36,7 +36,7 @@ namespace BelveZa.Timber.DesktopUI.Library.UserControls.Material
         {
             // _unitService must be set before CreateValues, because each value is built through
             // its converters.
-            _unitService = UnitService.Instance;
+            _unitService = BelveZa.Library.Services.UnitService.Default;
             // The value properties must exist before InitializeComponent, since the XAML bindings
             // read them while the control is built.
             CreateValues();
@@ -67,8 +67,8 @@ namespace BelveZa.Timber.DesktopUI.Library.UserControls.Material
 
         public List<TimberTypeOption> TypeOptions { get; } =
         [
-            new TimberTypeOption(MaterialType.SawnTimber),
-            new TimberTypeOption(MaterialType.Glulam),
+            new TimberTypeOption(MaterialType.SolidTimber),
+            new TimberTypeOption(MaterialType.GluedLaminatedTimber),
             new TimberTypeOption(MaterialType.LVL),
         ];
 

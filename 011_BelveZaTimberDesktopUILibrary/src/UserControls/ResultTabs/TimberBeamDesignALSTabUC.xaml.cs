@@ -1,8 +1,6 @@
-using BelveZa.Timber.DesktopUI.Library.UserControls.Equations.EquationsUCs;
 using BelveZa.Timber.Library.Models.TimberSection;
 using System.Windows.Controls;
 
-using BelveZa.Timber.Library.Models.CodeProvider;
 using BelveZa.Timber.Library.Models;
 using BelveZa.Library.Models;
 

@@ -144,7 +144,7 @@ public partial class TimberDesignSectionTabUC : INotifyPropertyChanged
         // that, a later SetModel keeps whatever group the user picked.
         if (_selectedSectionTypeOption == TimberSectionOption.Unknown)
         {
-            if (materialType == MaterialType.Solid)
+            if (materialType == MaterialType.SolidTimber)
             {
                 SetSelectedSectionType(TimberSectionOption.SawCut);
                 SetSolidSectionTypeVisibility(true);
@@ -190,7 +190,7 @@ public partial class TimberDesignSectionTabUC : INotifyPropertyChanged
 
         if (_selectedSectionTypeOption == TimberSectionOption.Unknown)
         {
-            if (materialType == MaterialType.Solid)
+            if (materialType == MaterialType.SolidTimber)
             {
                 SetSelectedSectionType(TimberSectionOption.SawCut);
                 SetSolidSectionTypeVisibility(true);
@@ -384,14 +384,14 @@ public partial class TimberDesignSectionTabUC : INotifyPropertyChanged
         // 1000d is 0.1 m.
         var rectSolid = new RectangularTimberSection(100 / 1000d, 200 / 1000d, null);
         var rectGlulam = new RectangularTimberSection(185 / 1000d, 600 / 1000d, null);
-        rectSolid.DrawSection(SolidCanvas, drawSectionService, MaterialType.Solid);
-        rectGlulam.DrawSection(GlulamCanvas, drawSectionService, MaterialType.Glulam);
+        rectSolid.DrawSection(SolidCanvas, drawSectionService, MaterialType.SolidTimber);
+        rectGlulam.DrawSection(GlulamCanvas, drawSectionService, MaterialType.GluedLaminatedTimber);
 
         var rectLvl = new RectangularTimberSection(63 / 1000d, 200 / 1000d, null);
         rectLvl.DrawSection(LVLCanvas, drawSectionService, MaterialType.LVL);
 
         var circSolid = new CircularTimberSection(100 / 1000d);
-        circSolid.DrawSection(CircularCanvas, drawSectionService, MaterialType.Solid);
+        circSolid.DrawSection(CircularCanvas, drawSectionService, MaterialType.SolidTimber);
     }
 
     /// <summary>
@@ -469,12 +469,12 @@ public partial class TimberDesignSectionTabUC : INotifyPropertyChanged
             case TimberSectionOption.All:
                 return MaterialType.Unknown;
             case TimberSectionOption.Glulam:
-                return MaterialType.Glulam;
+                return MaterialType.GluedLaminatedTimber;
             case TimberSectionOption.Solid:
             case TimberSectionOption.SawCut:
             case TimberSectionOption.Planed:
             case TimberSectionOption.Circular:
-                return MaterialType.Solid;
+                return MaterialType.SolidTimber;
             case TimberSectionOption.LVL:
                 return MaterialType.LVL;
             default:

@@ -143,6 +143,11 @@ namespace BelveZa.Timber.Library.Models.Material
         }
 
         /// <summary>
+        /// Glulam and LVL take a declared G0k; other types leave it to be derived from E0k.
+        /// </summary>
+        public static bool UsesDeclaredG0k(MaterialType type) => type is MaterialType.GluedLaminatedTimber or MaterialType.LVL;
+
+        /// <summary>
         /// Returns the strength with its LaTeX tag. Strong axis means edgewise and weak axis
         /// flatwise; types other than LVL return fmk on both axes.
         /// </summary>

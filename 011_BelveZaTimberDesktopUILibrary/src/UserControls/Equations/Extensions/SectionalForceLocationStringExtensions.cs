@@ -4,7 +4,6 @@ using BelveZa.Timber.Library.Models;
 using BelveZa.Timber.Library.EN1995_1_1.Section6_1_2_Tension;
 using BelveZa.Timber.Library.EN1995_1_1.Section7_2_Deflection;
 using BelveZa.Timber.Library.EN1995_1_1.Section6_1_4_Compression;
-using BelveZa.Timber.Library.EN1995_1_1.Section6_1_5_Interaction;
 using BelveZa.Timber.Library.EN1995_1_1.Section6_1_6_Bending;
 using BelveZa.Timber.Library.EN1995_1_1.Section6_1_7_Shear;
 using BelveZa.Timber.Library.EN1995_1_1.Section6_1_8_Torsion;
@@ -28,6 +27,7 @@ using GarveZa.Library;
 using GarveZa.Library.Units;
 using System;
 using System.Collections.Generic;
+using SectionalForce = BelveZa.Timber.Library.Models.SectionalForce;
 
 namespace BelveZa.Timber.DesktopUI.Library.UserControls.Equations.Extensions
 {

@@ -1,3 +1,4 @@
+using System.Windows.Controls;
 using BelveZa.Library.Models;
 using BelveZa.Timber.DesktopUI.Library.Services;
 using BelveZa.Timber.DesktopUI.Library.UserControls.Equations.Extensions;

@@ -1,3 +1,4 @@
+using System.Windows.Controls;
 using BelveZa.Library.Models;
 using BelveZa.Timber.DesktopUI.Library.Services;
 using BelveZa.Timber.DesktopUI.Library.UserControls.Equations.Extensions;
@@ -61,7 +62,7 @@ public partial class FireLTBEquationUC : UserControl
     {
         SelectedUnit = new UnitSettings<Number>()
         {
-            DefaultUnit = Number._1,
+            DefaultUnit = Number.Decimals,
             MaximumNumbersOfDecimals = 3,
             MinimumSignificantFigures = 4
         }

@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using BelveZa.Timber.Library.EN1995_1_1;
-using BelveZa.Timber.Library.EN1995_1_1.Section6_1_2_Tensionresistance;
 using BelveZa.Timber.DesktopUI.Library.Services;
 using EvmeLia.Migradoc.Library.Factories;
 using BelveZa.Library.Models;

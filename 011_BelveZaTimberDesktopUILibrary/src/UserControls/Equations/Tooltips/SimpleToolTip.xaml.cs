@@ -11,12 +11,12 @@ namespace BelveZa.Timber.DesktopUI.Library.UserControls.Equations.Tooltips
         /// The text goes through the subscript text block, so "_{...}" markup in it is shown as
         /// subscript.
         /// </summary>
-        public SimpleToolTip(string title, string text)
+        public SimpleToolTip(string title, string variableValues)
         {
             InitializeComponent();
 
             Title.Text = title;
-            TheTextTextBlock.SubscriptText = text;
+            TheTextTextBlock.SubscriptText = variableValues;
         }
     }
 }

@@ -84,9 +84,9 @@ namespace BelveZa.Timber.DesktopUI.Library.UserControls.Equations.ULS
             SigmaMYdImage.ToolTip = (model.Eq_SigmaMyd as BelveZa.Timber.Library.StressCalculators.Eq_SigmaMEd).GetToolTipText("y");
             SigmaMZdImage.ToolTip = (model.Eq_SigmaMzd as BelveZa.Timber.Library.StressCalculators.Eq_SigmaMEd).GetToolTipText("z");
             SigmaC0dImage.ToolTip = (model.Eq_SigmaC0d as BelveZa.Timber.Library.StressCalculators.Eq_SigmaNEd).GetToolTipText();
-            ResistanceYImage.ToolTip = (model.Eq2_17_DesignResistanceFmyd as BelveZa.Timber.Library.StressCalculators.Eq2_17_DesignResistance).GetToolTip("f_{mk}");
-            ResistanceZImage.ToolTip = (model.Eq2_17_DesignResistanceFmzd as BelveZa.Timber.Library.StressCalculators.Eq2_17_DesignResistance).GetToolTip("f_{mk}");
-            Resistance0Image.ToolTip = (model.Eq2_17_DesignResistanceFc0d as BelveZa.Timber.Library.StressCalculators.Eq2_17_DesignResistance).GetToolTip("f_{c,0,k}");
+            ResistanceYImage.ToolTip = (model.Eq2_17_DesignResistanceFmyd as BelveZa.Timber.Library.EN1995_1_1.Section2_4_3_DesignResistance.Eq2_17_DesignResistance).GetToolTip("f_{mk}");
+            ResistanceZImage.ToolTip = (model.Eq2_17_DesignResistanceFmzd as BelveZa.Timber.Library.EN1995_1_1.Section2_4_3_DesignResistance.Eq2_17_DesignResistance).GetToolTip("f_{mk}");
+            Resistance0Image.ToolTip = (model.Eq2_17_DesignResistanceFc0d as BelveZa.Timber.Library.EN1995_1_1.Section2_4_3_DesignResistance.Eq2_17_DesignResistance).GetToolTip("f_{c,0,k}");
 
         }
 

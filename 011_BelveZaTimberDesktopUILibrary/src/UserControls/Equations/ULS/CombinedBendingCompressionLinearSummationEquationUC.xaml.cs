@@ -4,7 +4,6 @@ using BelveZa.Timber.DesktopUI.Library.Extensions;
 using BelveZa.Timber.DesktopUI.Library.Services;
 using BelveZa.Timber.DesktopUI.Library.UserControls.Equations.Extensions;
 using BelveZa.Timber.DesktopUI.Library.UserControls.Equations.Tooltips;
-using BelveZa.Timber.Library.EN1993_1_1.Section6_3_Buckling_Member;
 using BelveZa.Timber.Library.EN1995_1_1.Section6_2_3_CombinedBendingTension;
 using BelveZa.Timber.Library.GlobalStability.Imperfections.CombinedBendingCompresison;
 using BelveZa.Timber.Library.StressCalculators;
@@ -32,34 +31,34 @@ public partial class CombinedBendingCompressionLinearSummationEquationUC : UserC
         {
             var sigmaMyd = model.Eq_SigmaMyd.GetEquationLatexStringWithResults(UnitService.StressConverter);
             SigmaMYdImage.Source = EvmeLia.Migradoc.Library.Factories.EquationImageFactory
-                .GetEquationsAsImage(sigmaMyd, fontFamily: "Segoe UI");
+                .GetEquationsAsImage(sigmaMyd, fontName: "Segoe UI");
             var rmyd = model.Eq2_17_DesignResistanceFmyd.GetEquationLatexStringWithResults(UnitService.StressConverter);
             ResistanceYImage.Source = EvmeLia.Migradoc.Library.Factories.EquationImageFactory
-                .GetEquationsAsImage(rmyd, fontFamily: "Segoe UI");
+                .GetEquationsAsImage(rmyd, fontName: "Segoe UI");
         }
 
         if (model.Eq_SigmaMzd.Sigma != 0)
         {
             var sigmaMzd = model.Eq_SigmaMzd.GetEquationLatexStringWithResults(UnitService.StressConverter);
             SigmaMZdImage.Source = EvmeLia.Migradoc.Library.Factories.EquationImageFactory
-                .GetEquationsAsImage(sigmaMzd, fontFamily: "Segoe UI");
+                .GetEquationsAsImage(sigmaMzd, fontName: "Segoe UI");
             var rmzd = model.Eq2_17_DesignResistanceFmzd.GetEquationLatexStringWithResults(UnitService.StressConverter);
             ResistanceZImage.Source = EvmeLia.Migradoc.Library.Factories.EquationImageFactory
-                .GetEquationsAsImage(rmzd, fontFamily: "Segoe UI");
+                .GetEquationsAsImage(rmzd, fontName: "Segoe UI");
         }
 
         // The axial stress and resistance are always rendered, even when the axial stress is zero,
         // unlike the bending rows.
         var sigma0d = ((Eq_SigmaNEd)model.Eq_SigmaC0d).GetEquationLatexStringWithResults(UnitService.StressConverter);
         SigmaC0dImage.Source = EvmeLia.Migradoc.Library.Factories.EquationImageFactory
-            .GetEquationsAsImage(sigma0d, fontFamily: "Segoe UI");
+            .GetEquationsAsImage(sigma0d, fontName: "Segoe UI");
         var r0d = model.Eq2_17_DesignResistanceFc0d.GetEquationLatexStringWithResults(UnitService.StressConverter);
         Resistance0Image.Source = EvmeLia.Migradoc.Library.Factories.EquationImageFactory
-            .GetEquationsAsImage(r0d, fontFamily: "Segoe UI");
+            .GetEquationsAsImage(r0d, fontName: "Segoe UI");
         UtilizationImage.Source = EvmeLia.Migradoc.Library.Factories.EquationImageFactory
             .GetEquationsAsImage(
                 model.GetEquationLatexStringWithResults(UnitService.UtilizationConverter),
-                fontFamily: "Segoe UI");
+                fontName: "Segoe UI");
         // Tooltips for the y and z stresses are still set when their images have no source, so
         // they are only reachable on the rendered ones.
         UtilizationImage.ToolTip = GetUtilizationToolTip(model);

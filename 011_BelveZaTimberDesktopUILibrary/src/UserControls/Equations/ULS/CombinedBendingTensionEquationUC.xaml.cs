@@ -31,18 +31,18 @@ public partial class CombinedBendingTensionEquationUC : UserControl
         {
             var sigmaMyd = model.Eq_SigmaMyd.GetEquationLatexStringWithResults(UnitService.StressConverter);
             SigmaMYdImage.Source = EvmeLia.Migradoc.Library.Factories.EquationImageFactory
-                .GetEquationsAsImage(sigmaMyd, fontFamily: "Segoe UI");
+                .GetEquationsAsImage(sigmaMyd, fontName: "Segoe UI");
 
             var rmyd = model.Eq2_17_DesignResistanceFmyd.GetEquationLatexStringWithResults(UnitService.StressConverter);
             ResistanceYImage.Source = EvmeLia.Migradoc.Library.Factories.EquationImageFactory
-                .GetEquationsAsImage(rmyd, fontFamily: "Segoe UI");
+                .GetEquationsAsImage(rmyd, fontName: "Segoe UI");
 
             var eq617 =
                 model.Eq6_17_CombinedBendingTensionUtilization.GetEquationLatexStringWithResults(UnitService
                     .UtilizationConverter);
             UtilizationEq6_17Image.Source =
                 EvmeLia.Migradoc.Library.Factories.EquationImageFactory.GetEquationsAsImage(eq617,
-                    fontFamily: "Segoe UI");
+                    fontName: "Segoe UI");
             UtilizationEq6_17Image.ToolTip = GetUtilizationToolTip(model.Eq6_17_CombinedBendingTensionUtilization);
         }
 
@@ -51,18 +51,18 @@ public partial class CombinedBendingTensionEquationUC : UserControl
         {
             var sigmaMzd = model.Eq_SigmaMzd.GetEquationLatexStringWithResults(UnitService.StressConverter);
             SigmaMZdImage.Source = EvmeLia.Migradoc.Library.Factories.EquationImageFactory
-                .GetEquationsAsImage(sigmaMzd, fontFamily: "Segoe UI");
+                .GetEquationsAsImage(sigmaMzd, fontName: "Segoe UI");
 
             var rmzd = model.Eq2_17_DesignResistanceFmzd.GetEquationLatexStringWithResults(UnitService.StressConverter);
             ResistanceZImage.Source = EvmeLia.Migradoc.Library.Factories.EquationImageFactory
-                .GetEquationsAsImage(rmzd, fontFamily: "Segoe UI");
+                .GetEquationsAsImage(rmzd, fontName: "Segoe UI");
 
             var eq618 =
                 model.Eq6_18_CombinedBendingTensionUtilization.GetEquationLatexStringWithResults(UnitService
                     .UtilizationConverter);
             UtilizationEq6_18Image.Source =
                 EvmeLia.Migradoc.Library.Factories.EquationImageFactory.GetEquationsAsImage(eq618,
-                    fontFamily: "Segoe UI");
+                    fontName: "Segoe UI");
             UtilizationEq6_18Image.ToolTip = GetUtilizationToolTip(model.Eq6_18_CombinedBendingTensionUtilization);
         }
 
@@ -70,11 +70,11 @@ public partial class CombinedBendingTensionEquationUC : UserControl
         // Resistance0Image, which the compression panel also uses.
         var sigma0d = ((Eq_SigmaNEd)model.Eq_SigmaT0d).GetEquationLatexStringWithResults(UnitService.StressConverter);
         SigmaC0dImage.Source = EvmeLia.Migradoc.Library.Factories.EquationImageFactory
-            .GetEquationsAsImage(sigma0d, fontFamily: "Segoe UI");
+            .GetEquationsAsImage(sigma0d, fontName: "Segoe UI");
 
         var r0d = model.Eq2_17_DesignResistanceFt0d.GetEquationLatexStringWithResults(UnitService.StressConverter);
         Resistance0Image.Source = EvmeLia.Migradoc.Library.Factories.EquationImageFactory
-            .GetEquationsAsImage(r0d, fontFamily: "Segoe UI");
+            .GetEquationsAsImage(r0d, fontName: "Segoe UI");
 
         KModTextBlock.SubscriptText = model.Eq_kMod.GetkModString();
         // k_m is shown only when both bending stresses are nonzero, since with one axis unloaded

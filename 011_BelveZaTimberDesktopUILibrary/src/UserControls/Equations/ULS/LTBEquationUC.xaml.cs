@@ -53,7 +53,7 @@ namespace BelveZa.Timber.DesktopUI.Library.UserControls.Equations.ULS
             // The critical moment is plain text in the side column rather than an equation image,
             // so it gets no tooltip.
             McrImage.SubscriptText = "M_{y,crit} = " + UnitService.BendingMomentConverter.GetDisplayString(model.Mcr,
-                baseString: true, significantDigits: null, useUnitSymbol: true, culture: null);
+                showUnits: true, referenceValues: null, trimZeros: true, culture: null);
 
             var sigmaMcritLatexString = model.Eq6_31_Sigma_M_Crit.GetEquationLatexStringWithResults(UnitService.StressConverter);
             SigmaMCritImage.Source = EquationImageFactory.GetEquationsAsImage(sigmaMcritLatexString, 15);

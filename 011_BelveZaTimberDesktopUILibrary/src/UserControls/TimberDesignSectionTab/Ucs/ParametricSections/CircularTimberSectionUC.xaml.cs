@@ -5,7 +5,6 @@ using System.Windows.Documents;
 using System.Windows.Media;
 using ZenraTor.WPF.Library;
 using GarveZa.Library;
-using GarveZa.Library.Geometry;
 using GarveZa.Library.Units;
 using BelveZa.Timber.DesktopUI.Library.Services;
 using BelveZa.Timber.Library.Models.TimberSection;

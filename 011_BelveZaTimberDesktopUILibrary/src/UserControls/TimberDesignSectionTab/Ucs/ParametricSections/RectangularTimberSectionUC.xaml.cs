@@ -6,7 +6,6 @@ using System.Windows.Media;
 using ZenraTor.WPF.Library;
 using ZenraTor.WPF.Library.UserControls;
 using GarveZa.Library;
-using GarveZa.Library.Geometry;
 using GarveZa.Library.Units;
 using BelveZa.Timber.DesktopUI.Library.Services;
 using BelveZa.Timber.Library.Models.TimberSection;
@@ -109,7 +108,7 @@ namespace BelveZa.Timber.DesktopUI.Library.UserControls.TimberDesignSectionTab.U
 
             SectionWidth = UnitService.GeometryConverter.CreateValueWithUnit(section.Width);
             SectionHeight = UnitService.GeometryConverter.CreateValueWithUnit(section.Height);
-            SectionHeight1 = UnitService.GeometryConverter.CreateNullableValueWithUnit();
+            SectionHeight1 = UnitService.GeometryConverter.CreateNullableValueWithUnit(null);
 
             SectionWidth.PropertiesChangedEvent += Value_PropertiesChangedEvent;
             SectionHeight.PropertiesChangedEvent += Value_PropertiesChangedEvent;
