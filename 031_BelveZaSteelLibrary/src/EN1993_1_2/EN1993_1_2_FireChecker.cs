@@ -1,6 +1,4 @@
 using MathNet.Numerics.LinearAlgebra;
-using BelveZa.Steel.Library.EN1993_1_1.Section6_3_BucklingResistanceOfMembers;
-using BelveZa.Steel.Library.EN1993_1_1.Section6_3_BucklingResistanceOfMembers.Eq6_61_LateralTorsionalBucklingFactorC1;
 using BelveZa.Steel.Library.EN1993_1_1.Section7_2_SLS;
 using BelveZa.Steel.Library.EN1993_1_2.Imerfections;
 using BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.Checker.Buckling;

@@ -1,12 +1,8 @@
 using BelveZa.Library.Extensions;
-using BelveZa.Library.Presenters;
 using BelveZa.Library.Helpers;
 using BelveZa.Steel.Library.Enums;
-using BelveZa.Steel.Library.Extensions.Steel;
 using BelveZa.Steel.Library.Models;
-using BelveZa.Steel.Library.Models.Fire;
 using BelveZa.Steel.Library.Models.Settings;
-using BelveZa.Steel.Library.Presenters;
 using MiviZo.Steel.Library.Models.Sections;
 using GarveZa.Library;
 
@@ -124,7 +120,7 @@ namespace BelveZa.Steel.Library.Extensions
                 {
                     break;
                 }
-                case CircularHollowSection i:
+                case HotRolledCircularHollowSection i:
                 {
                     break;
                 }

@@ -8,7 +8,7 @@ namespace BelveZa.Steel.Library.Helpers;
 /// </summary>
 public static class DisplayStringHelpers
 {
-    public static string GetUtilizationString(double Utilization, IUnitConverter<Number>? unitConverter)
+    public static string GetUtilizationString(this double Utilization, IUnitConverter<Number>? unitConverter)
     {
         if (unitConverter == null)
         {
@@ -62,7 +62,7 @@ public static class DisplayStringHelpers
         {
             SelectedUnit = new UnitSettings<Number>()
             {
-                DefaultUnit = Number.Number,
+                DefaultUnit = Number.Decimals,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 10
             }

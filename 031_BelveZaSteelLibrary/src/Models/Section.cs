@@ -7,9 +7,6 @@ using BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Section6_2_6_Shea
 using BelveZa.Steel.Material.Library.Models;
 using BelveZa.Steel.Library.EN1993_1_2.Section4_2_5_SteelTemperature;
 using MiviZo.Steel.Library.Models.Sections;
-using static MiviZo.Steel.Library.Extensions;
-using BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_MechanicalProperties;
-using BelveZa.Steel.Library.EN1993_1_2.Section4_2_5_SteelTemperature.SectionFactor;
 
 namespace BelveZa.Steel.Library.Models;
 public class Section
@@ -405,11 +402,11 @@ public class Section
                 return BelveZa.Steel.Library.Enums.Table6_4_CrossSectionType.OtherSection;
             
             case TaperedFlangeISection:
-                if (SteelSection.Type == MiviZo.Steel.Library.Enums.SectionType.HSection) return BelveZa.Steel.Library.Enums.Table6_4_CrossSectionType.RolledISection;
+                if (SteelSection.Type == MiviZo.Steel.Library.Enums.SectionType.HotRolled) return BelveZa.Steel.Library.Enums.Table6_4_CrossSectionType.RolledISection;
                 break;
 
             case ParallelFlangeISection:
-                if (SteelSection.Type == MiviZo.Steel.Library.Enums.SectionType.HSection) return BelveZa.Steel.Library.Enums.Table6_4_CrossSectionType.RolledISection;
+                if (SteelSection.Type == MiviZo.Steel.Library.Enums.SectionType.HotRolled) return BelveZa.Steel.Library.Enums.Table6_4_CrossSectionType.RolledISection;
                 break;
  
             case WeldedISection:

@@ -1,5 +1,5 @@
 using BelveZa.Steel.Library.Enums;
-using BelveZa.Steel.Library.EN1993_1_5.Section4_EffectiveCrossSection.Table4_2_OutstandCompressionElements;
+using BelveZa.Steel.Library.EN1993_1_5.Section4_EffectiveCrossSection;
 using BelveZa.Steel.Library.Models;
 using BelveZa.Steel.Material.Library.Models;
 using MiviZo.Steel.Library.Models;

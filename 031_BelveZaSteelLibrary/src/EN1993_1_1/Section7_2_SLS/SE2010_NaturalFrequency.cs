@@ -3,9 +3,7 @@ using BelveZa.Steel.Library.Enums;
 using BelveZa.Steel.Library.Helpers;
 using BelveZa.Steel.Library.Models;
 using BelveZa.Steel.Library.Models.Interfaces;
-using MiviZo.Steel.Library.Models.DataModels;
 using GarveZa.Library;
-using GarveZa.Library.Geometry;
 using GarveZa.Library.Units;
 using System;
 

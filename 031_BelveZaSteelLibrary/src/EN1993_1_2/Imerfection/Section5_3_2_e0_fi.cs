@@ -9,6 +9,7 @@ using BelveZa.Steel.Library.Models;
 using BelveZa.Steel.Library.Models.Interfaces;
 using BelveZa.Steel.Material.Library.Models;
 using GarveZa.Library;
+using Units = GarveZa.Library.Units;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,7 +1,4 @@
 using Microsoft.VisualBasic;
-using GarveZa.Library.MomentUnits;
-using GarveZa.Library.StressUnits;
-using GarveZa.Library.TemperatureUnits;
 using GarveZa.Library.Units;
 using System;
 using System.Runtime.Intrinsics.Arm;

@@ -1,4 +1,3 @@
-using BelveZa.Library.Enums;
 using System;
 using System.Collections.Generic;
 

@@ -1,10 +1,6 @@
 using System;
 using GarveZa.Library;
-using GarveZa.Library.MomentUnits;
-using GarveZa.Library.ForceUnits;
 using GarveZa.Library.Units;
-using GarveZa.Library.TemperatureUnits;
-using BelveZa.Library.Enums;
 using BelveZa.Steel.Library.Helpers;
 
 namespace BelveZa.Steel.Library.EN1993_1_2.Section4_2_1_General

@@ -2,7 +2,6 @@ using BelveZa.Steel.Library.EN1993_1_2.Section3_MaterialProperties;
 using BelveZa.Steel.Material.Library.Enums;
 using BelveZa.Steel.Material.Library.Models;
 using GarveZa.Library;
-using GarveZa.Library.StressUnits;
 using System.Runtime.CompilerServices;
 using static System.Net.Mime.MediaTypeNames;
 

@@ -5,6 +5,7 @@ using BelveZa.Steel.Library.Enums;
 using BelveZa.Steel.Library.Models;
 using BelveZa.Steel.Library.Models.Interfaces;
 using MiviZo.Steel.Library.Models.Sections;
+using Section = BelveZa.Steel.Library.Models.Section;
 
 namespace BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Section6_2_8_BendingAndShear;
 

@@ -6,7 +6,6 @@ using BelveZa.Steel.Library.EN1993_1_1.Section6_3_Buckling.Section6_3_1_Buckling
 using BelveZa.Steel.Library.EN1993_1_1.Section6_3_Buckling.Section6_3_2_LateralTorsionalBuckling;
 using BelveZa.Steel.Library.EN1993_1_1.Section6_3_Buckling.Section6_3_2_LateralTorsionalBuckling.Section6_3_2_2_ChiLT;
 using BelveZa.Steel.Library.EN1993_1_1.Section6_3_Buckling.Section6_3_2_LateralTorsionalBuckling.Section6_3_2_3_ChiLT;
-using BelveZa.Steel.Library.EN1993_1_1.Section6_3_Buckling.Section6_3_4_GeneralMethod.Equations;
 using BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Checker.BendingAndAxialForce;
 using BelveZa.Steel.Library.Enums;
 using BelveZa.Steel.Library.Models;
@@ -85,7 +84,7 @@ public class Section6_3_4 : ISectionCalculator
 
         // Eq. 6.63 is used when NEd is neglected, or when the governing check is Class 4, because
         // the Class 4 branch below has no NRd or MRd to supply.
-        if (generalMethodCheckType == GeneralMethodCheckType.NeglectNEd ||
+        if (generalMethodCheckType == GeneralMethodCheckType.Equation6_63 ||
             generalMethodCheckType == GeneralMethodCheckType.Equation6_66 &&
             CompressionBendingChecks.OrderByDescending(item => item.Utilization).FirstOrDefault() is CS1062_BendingAndAxialForce)
         {

@@ -1,7 +1,5 @@
-using BelveZa.Library.Enums;
 using BelveZa.Steel.Library.EN1993_1_2.Section3_MaterialProperties;
 using BelveZa.Steel.Library.Helpers;
-using GarveZa.Library.StressUnits;
 using System;
 
 namespace BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.BendingAndAxialForce

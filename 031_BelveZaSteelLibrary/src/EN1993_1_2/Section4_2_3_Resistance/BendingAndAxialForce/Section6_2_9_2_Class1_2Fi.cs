@@ -1,5 +1,4 @@
 using Microsoft.VisualBasic;
-using BelveZa.Library.Enums;
 using BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Section6_2_1_ElasticStress;
 using BelveZa.Steel.Library.EN1993_1_2.Section4_2_1_General;
 using BelveZa.Steel.Library.Models;

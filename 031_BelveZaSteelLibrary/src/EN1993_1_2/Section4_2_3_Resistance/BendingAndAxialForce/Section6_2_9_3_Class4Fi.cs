@@ -1,13 +1,9 @@
-using BelveZa.Library.Enums;
 using BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Section6_2_1_ElasticStress;
 using BelveZa.Steel.Library.Models;
 using System;
 using static System.Net.Mime.MediaTypeNames;
 using GarveZa.Library;
 using GarveZa.Library.Units;
-using GarveZa.Library.LinearUnits;
-using GarveZa.Library.ForceUnits;
-using GarveZa.Library.MomentUnits;
 
 namespace BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.BendingAndAxialForce
 {

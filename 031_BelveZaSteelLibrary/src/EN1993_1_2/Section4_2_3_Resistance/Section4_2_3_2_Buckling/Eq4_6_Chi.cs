@@ -1,4 +1,3 @@
-using BelveZa.Steel.Library.UnitConverter;
 using System;
 
 namespace BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.Section4_2_3_2_Buckling

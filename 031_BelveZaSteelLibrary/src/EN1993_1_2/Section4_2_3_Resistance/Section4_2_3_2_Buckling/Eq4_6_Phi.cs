@@ -1,5 +1,3 @@
-using BelveZa.Steel.Library.EN1993_1_2.Section3_2_MaterialProperties;
-using BelveZa.Steel.Library.UnitConverter;
 using System;
 
 namespace BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.Section4_2_3_2_Buckling

@@ -43,7 +43,7 @@ namespace BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.ShearResistan
 
         public string GetEquationLatexStringWithResults(IUnitConverter<Force> unitConverter)
         {
-            return EquationLatexString + " = " + unitConverter.GetDisplayString(VfiRd, addSpace: true);
+            return EquationLatexString + " = " + unitConverter.GetDisplayString(VfiRd);
         }
 
         private double getEq4_16()

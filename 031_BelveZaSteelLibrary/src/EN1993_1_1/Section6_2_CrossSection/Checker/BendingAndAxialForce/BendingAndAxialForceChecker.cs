@@ -1,7 +1,7 @@
 using BelveZa.Library.Models;
+using SectionalForce = BelveZa.Steel.Library.Models.SectionalForce;
 using BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Checker.BendingAndShear;
 using BelveZa.Steel.Library.Models;
-using BelveZa.Steel.Library.SteelMaterial;
 using GarveZa.Library.Units;
 using System.Collections.Generic;
 

@@ -3,7 +3,6 @@ using BelveZa.Steel.Library.Enums;
 using BelveZa.Steel.Library.Helpers;
 using BelveZa.Steel.Library.Models;
 using BelveZa.Steel.Library.Models.Interfaces;
-using BelveZa.Steel.Library.Models.TBaseSection;
 using GarveZa.Library;
 using GarveZa.Library.Units;
 

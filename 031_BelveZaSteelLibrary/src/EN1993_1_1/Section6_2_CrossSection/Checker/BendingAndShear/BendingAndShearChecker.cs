@@ -1,13 +1,10 @@
 using BelveZa.Library.Models;
-using BelveZa.Steel.Library.EN1993_1_1.Annex_AB;
 using BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Section6_2_7_Torsion.TorsionAndShear;
 using BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Section6_2_8_BendingAndShear;
 using BelveZa.Steel.Library.Enums;
 using BelveZa.Steel.Library.Models;
 using BelveZa.Steel.Library.Models.Interfaces;
-using BelveZa.Steel.Library.SteelMaterial;
 using GarveZa.Library.Units;
-using MiviZo.Steel.Library.Interfaces;
 using System.Collections.Generic;
 
 namespace BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Checker.BendingAndShear

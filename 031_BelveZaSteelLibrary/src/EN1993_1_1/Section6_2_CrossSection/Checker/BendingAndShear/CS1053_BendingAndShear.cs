@@ -1,14 +1,9 @@
 using BelveZa.Library.Models;
 using BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Section6_2_8_BendingAndShear;
 using BelveZa.Steel.Library.Enums;
-using BelveZa.Steel.Library.Exceptions;
 using BelveZa.Steel.Library.Helpers;
 using BelveZa.Steel.Library.Models;
 using BelveZa.Steel.Library.Models.Interfaces;
-using BelveZa.Steel.Library.SteelMaterial;
-using GarveZa.Library.Helpers;
-using GarveZa.Library.Interfaces;
-using GarveZa.Library.Models;
 using GarveZa.Library.Units;
 using MiviZo.Steel.Library.Models.Sections;
 using System;

@@ -3,11 +3,7 @@ using BelveZa.Steel.Library.Enums;
 using BelveZa.Steel.Library.Helpers;
 using BelveZa.Steel.Library.Models;
 using BelveZa.Steel.Library.Models.Interfaces;
-using BelveZa.Steel.Library.SteelMaterial;
 using GarveZa.Library;
-using GarveZa.Library.Helpers;
-using GarveZa.Library.Interfaces;
-using GarveZa.Library.Models;
 using GarveZa.Library.Units;
 
 namespace BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Checker.BendingAndShear

@@ -3,7 +3,6 @@ using BelveZa.Steel.Library.Enums;
 using BelveZa.Steel.Library.Helpers;
 using BelveZa.Steel.Library.Models;
 using BelveZa.Steel.Library.Models.Interfaces;
-using BelveZa.Library.ExtensionMethods;
 using BelveZa.Library.Models;
 using GarveZa.Library;
 using GarveZa.Library.Units;

@@ -10,13 +10,11 @@ using BelveZa.Steel.Library.Enums;
 using BelveZa.Steel.Library.Helpers;
 using BelveZa.Steel.Library.Models;
 using BelveZa.Steel.Library.Models.Interfaces;
-using BelveZa.Steel.Library.Models.UltimateLimitStateCheck.UltimateLimitStateChecks;
-using BelveZa.Library.ExtensionMethods;
 using BelveZa.Library.Models;
+using SectionalForce = BelveZa.Steel.Library.Models.SectionalForce;
 using MiviZo.Steel.Library.Models;
 using MiviZo.Steel.Library.Models.Sections;
 using GarveZa.Library;
-using GarveZa.Library.ExtensionMethods;
 using GarveZa.Library.Units;
 
 namespace BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Checker.ElasticStress

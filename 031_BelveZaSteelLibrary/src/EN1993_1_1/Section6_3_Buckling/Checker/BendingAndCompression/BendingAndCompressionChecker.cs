@@ -5,12 +5,10 @@ using BelveZa.Steel.Library.Enums;
 using BelveZa.Steel.Library.Helpers;
 using BelveZa.Steel.Library.Models;
 using BelveZa.Steel.Library.Models.Interfaces;
-using BelveZa.Steel.Library.Presentation.TableCreators.Interfaces;
 using GarveZa.Library;
 using System.Collections.Generic;
 using System.Linq;
 using Force = GarveZa.Library.Units.Force;
-using Moment = GarveZa.Library.Units.Moment;
 using Number = GarveZa.Library.Units.Number;
 
 namespace BelveZa.Steel.Library.EN1993_1_1.Section6_3_Buckling.Checker.BendingAndCompression

@@ -1,4 +1,5 @@
 using BelveZa.Library.Models;
+using SectionalForce = BelveZa.Steel.Library.Models.SectionalForce;
 using BelveZa.Steel.Library.Enums;
 using BelveZa.Steel.Library.EN1993_1_1.Section6_3_Buckling.Section6_3_3_BendingAndAxialCompression;
 using BelveZa.Steel.Library.Models;

@@ -3,7 +3,6 @@ using BelveZa.Steel.Library.Enums;
 using BelveZa.Steel.Library.EN1993_1_1.Section6_3_Buckling.Section6_3_4_GeneralMethod;
 using BelveZa.Steel.Library.Models;
 using BelveZa.Steel.Library.Models.Interfaces;
-using BelveZa.Steel.Material.Library.Material.Steel.ENStandards;
 using GarveZa.Library;
 using GarveZa.Library.Units;
 using System.Linq;

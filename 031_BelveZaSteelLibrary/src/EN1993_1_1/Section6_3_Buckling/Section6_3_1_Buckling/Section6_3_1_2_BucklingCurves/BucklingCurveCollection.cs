@@ -1,4 +1,3 @@
-using BelveZa.Steel.Library.Materials;
 
 namespace BelveZa.Steel.Library.EN1993_1_1.Section6_3_Buckling.Section6_3_1_Buckling.Section6_3_1_2_BucklingCurves;
 

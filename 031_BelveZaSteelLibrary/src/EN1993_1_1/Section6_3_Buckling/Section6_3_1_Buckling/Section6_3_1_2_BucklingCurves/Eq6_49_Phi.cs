@@ -38,7 +38,7 @@ namespace BelveZa.Steel.Library.EN1993_1_1.Section6_3_Buckling.Section6_3_1_Buck
 
         public string EquationNo { get; } = "Eq. 6.49";
 
-        public string EquationRtfString { get; } = @$"Φ = 0.5 * [1 + α(λ - 0.2) + λ]";
+        public string EquationRtfString { get; } = @$"Φ = 0.5 * [1 + α(λ - 0.2) + λ²]";
 
         public string EquationLatexString { get; private set; } = @$"\phi = {0.5.ToString("N1")}\cdot [1 + \alpha \cdot ({"\\overline{\\lambda}"} - {0.2.ToString("N1")}) + {"\\overline{\\lambda}"}^2 ]";
 
@@ -58,6 +58,10 @@ namespace BelveZa.Steel.Library.EN1993_1_1.Section6_3_Buckling.Section6_3_1_Buck
             return EquationLatexString + " = " + Phi.ToString("N2");
         }
 
+        /// <summary>
+        /// Lets the caller swap in different LaTeX, for example a lateral-torsional variant,
+        /// without changing the computed Phi.
+        /// </summary>
         internal void SetEquationLatexString(string equationLatexString)
         {
             EquationLatexString = equationLatexString;

@@ -1,6 +1,7 @@
 using BelveZa.Steel.Library.Enums;
 using BelveZa.Steel.Library.Models;
 using MiviZo.Steel.Library.Models.Sections;
+using Section = BelveZa.Steel.Library.Models.Section;
 using System;
 using System.Linq;
 using System.Reflection.Metadata;

@@ -6,6 +6,7 @@ using BelveZa.Steel.Library.Models.Interfaces;
 using BelveZa.Steel.Material.Library.Models;
 using System;
 using MiviZo.Steel.Library.Models.Sections;
+using Section = BelveZa.Steel.Library.Models.Section;
 
 namespace BelveZa.Steel.Library.EN1993_1_1.Section6_3_Buckling.Section6_3_1_Buckling.Section6_3_1_4_TorsionalBuckling
 {

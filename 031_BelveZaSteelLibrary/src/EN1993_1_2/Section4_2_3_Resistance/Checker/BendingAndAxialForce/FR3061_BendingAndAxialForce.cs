@@ -129,7 +129,7 @@ namespace BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.Checker.Bendi
 
         public string GetUtilizationLatexStringWithResults(IUnitConverter<Number> unitConverter = null)
         {
-            return "u = " + Helpers.DisplayStringHelpers.GetUtilizationString(this.Utilization, unitConverter);
+            return "u = " + BelveZa.Steel.Library.Helpers.DisplayStringHelpers.GetUtilizationString(this.Utilization, unitConverter);
         }
 
         #endregion Result

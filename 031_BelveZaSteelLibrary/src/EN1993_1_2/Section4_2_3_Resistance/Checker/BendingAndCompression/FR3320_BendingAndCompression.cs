@@ -1,4 +1,5 @@
 using BelveZa.Library.Models;
+using SectionalForce = BelveZa.Steel.Library.Models.SectionalForce;
 using BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.Section4_2_3_5_BendingAndAxialCompression;
 using BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.Checker.Buckling;
 using BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.Checker.LateralTorsionalBuckling;

@@ -6,7 +6,6 @@ using BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.Section4_2_3_2_Bu
 using BelveZa.Steel.Library.Enums;
 using BelveZa.Steel.Library.Models;
 using BelveZa.Steel.Library.Models.Interfaces;
-using GarveZa.Library.Factories.ValueInUnits;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -42,6 +42,10 @@ namespace BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.Checker.Buckl
         {
         }
 
+        /// <summary>
+        /// Uses the lower of the torsional-flexural and pure torsional critical forces, so the
+        /// weaker mode governs.
+        /// </summary>
         protected override double GetNcr()
         {
             var Ncr = GetNcrTorsional(BeamParameters.Ncr_TF, BeamParameters.Ncr_T);
@@ -61,7 +65,7 @@ namespace BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.Checker.Buckl
 
             // Aeff replaces A in the slenderness, so the squash load reflects the effective class
             // 4 section.
-            return new Eq6_52_Lambda(BeamSection.Aeff, Fy, Ncr);
+            return new Eq6_53_LambdaClass4(BeamSection.Aeff, Fy, Ncr);
         }
 
         protected override IEq4_6_LambdaTheta GetLambdaThetaCalculator(double lambda)

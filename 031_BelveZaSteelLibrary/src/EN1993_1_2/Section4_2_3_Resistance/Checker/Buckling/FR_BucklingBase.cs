@@ -123,7 +123,7 @@ namespace BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.Checker.Buckl
         {
             if (!IsProneToBuckling)
             {
-                string message = @$"N_{{cr}} = {unitConverter.GetDisplayString(Eq_Lambda.Ncr, forceQuantity: true)} ⇒ {Message}";
+                string message = @$"N_{{cr}} = {unitConverter.GetDisplayString(Eq_Lambda.Ncr)} ⇒ {Message}";
                 return message;
             }
             return "";

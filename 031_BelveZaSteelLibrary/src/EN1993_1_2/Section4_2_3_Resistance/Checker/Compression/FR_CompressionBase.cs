@@ -1,3 +1,4 @@
+using BelveZa.Steel.Library.Models.Interfaces;
 using BelveZa.Steel.Library.EN1993_1_2.Section4_2_1_General;
 using BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.Section4_2_3_2_Compression;
 
@@ -75,7 +76,7 @@ public abstract class FR_CompressionBase : Models.Interfaces.ISteelCalculation
         GarveZa.Library.IUnitConverter<GarveZa.Library.Units.Number> unitConverter = null)
     {
         return
-            @"u = " + Helpers.DisplayStringHelpers.GetUtilizationString(Utilization, unitConverter);
+            @"u = " + BelveZa.Steel.Library.Helpers.DisplayStringHelpers.GetUtilizationString(Utilization, unitConverter);
     }
 
     protected virtual bool CheckInput()

@@ -63,7 +63,7 @@ public class FR3100_ElasticStress : FR_ElasticStress_Base
     public override int EquationNo { get; protected set; } = 3100;
     public override string Description { get; protected set; } = "Elastic Stress (EN 1993-1-1 6.2.1)";
 
-    internal FR3100_ElasticStress(BeamSection beamSection, double gammaM0, double gammaMfi, double ky_Theta) : base(beamSection, gammaM0, gammaMfi, ky_Theta)
+    internal FR3100_ElasticStress(BeamSection beamSection, double gammaM0, double gammaMfi, double ky_Theta) : base(beamSection, gammaM0, gammaMfi, ky_Theta, double.NaN)
     {
     }
 

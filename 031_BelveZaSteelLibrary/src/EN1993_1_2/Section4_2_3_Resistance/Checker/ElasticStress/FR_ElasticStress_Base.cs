@@ -1,3 +1,4 @@
+using BelveZa.Steel.Library.Models.Interfaces;
 namespace BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.Checker.ElasticStress
 {
     public abstract class FR_ElasticStress_Base : Models.Interfaces.ISteelCalculation
@@ -100,7 +101,7 @@ namespace BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.Checker.Elast
             GarveZa.Library.IUnitConverter<GarveZa.Library.Units.Number> unitConverter = null)
         {
             return
-                @"u = " + Helpers.DisplayStringHelpers.GetUtilizationString(Utilization, unitConverter);
+                @"u = " + BelveZa.Steel.Library.Helpers.DisplayStringHelpers.GetUtilizationString(Utilization, unitConverter);
         }
 
         protected (double sigmaX, double sigmaT, double tau) GetStresses(MiviZo.Steel.Library.Models.StressPoint stressPoint)

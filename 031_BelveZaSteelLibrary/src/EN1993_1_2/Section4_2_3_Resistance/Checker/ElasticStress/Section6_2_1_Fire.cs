@@ -53,7 +53,7 @@ public class Section6_2_1_Fire
         GarveZa.Library.IUnitConverter<GarveZa.Library.Units.Number> unitConverter = null)
     {
         return
-            EquationLatexString + @" = " + Helpers.DisplayStringHelpers.GetUtilizationString(Utilization, unitConverter);
+            EquationLatexString + @" = " + BelveZa.Steel.Library.Helpers.DisplayStringHelpers.GetUtilizationString(Utilization, unitConverter);
     }
 
     private string GetEquationLatexString()

@@ -4,7 +4,6 @@ using BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.Checker.ElasticSt
 using BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.Checker.Torsion;
 using BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.LTBResistance;
 using BelveZa.Steel.Library.EN1993_1_2.Section4_2_1_General;
-using BelveZa.Steel.Library.EN1993_1_1.Section6_3_Buckling.Section6_3_2_LateralTorsionalBuckling.Section6_3_2_3_MLT;
 using BelveZa.Steel.Library.EN1993_1_1.Section6_3_Buckling.Section6_3_2_LateralTorsionalBuckling.Section6_3_2_2_ChiLT;
 using BelveZa.Steel.Library.EN1993_1_1.Section6_3_Buckling.Section6_3_2_LateralTorsionalBuckling;
 using BelveZa.Steel.Library.Models;
@@ -114,7 +113,7 @@ public abstract class FR_LTBBase : ISteelCalculation
     /// <summary>
     /// Returns text only when the beam was found not prone to buckling; otherwise an empty string.
     /// </summary>
-    public string GetMessage(IUnitConverter<BendingMoment> unitConverter)
+    public string GetMessage(IUnitConverter<GarveZa.Library.Units.BendingMoment> unitConverter)
     {
         if (IsProneToLTB)
             return "";
@@ -122,7 +121,7 @@ public abstract class FR_LTBBase : ISteelCalculation
         return message;
     }
 
-    public string GetUtilizationLatexStringWithResults(IUnitConverter<Number>? unitConverter = null) => "u = " + Helpers.DisplayStringHelpers.GetUtilizationString(Utilization, unitConverter);
+    public string GetUtilizationLatexStringWithResults(IUnitConverter<Number>? unitConverter = null) => "u = " + BelveZa.Steel.Library.Helpers.DisplayStringHelpers.GetUtilizationString(Utilization, unitConverter);
 
     protected virtual Eq4_15_LambdaLTfi GetEq4_15()
     {

@@ -90,7 +90,7 @@ namespace BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.Checker.Later
 
         public string GetUtilizationLatexStringWithResults(GarveZa.Library.IUnitConverter<GarveZa.Library.Units.Number>? unitConverter = null)
         {
-            return @"u = " + Helpers.DisplayStringHelpers.GetUtilizationString(Utilization, unitConverter);
+            return @"u = " + BelveZa.Steel.Library.Helpers.DisplayStringHelpers.GetUtilizationString(Utilization, unitConverter);
         }
 
         private bool CheckInput()

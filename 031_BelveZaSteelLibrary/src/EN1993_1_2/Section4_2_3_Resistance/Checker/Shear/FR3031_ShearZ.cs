@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using BelveZa.Steel.Library.Enums;
 using BelveZa.Steel.Library.Models;
 using BelveZa.Steel.Library.Models.Interfaces;
-using BelveZa.Library.Methods;
 using BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.ShearResistance;
 using BelveZa.Steel.Material.Library.Models;
 using System.Linq;

@@ -1,7 +1,6 @@
 using BelveZa.Steel.Library.Enums;
 using BelveZa.Steel.Library.Models;
 using BelveZa.Steel.Library.Models.Interfaces;
-using BelveZa.Library.Methods;
 using BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.ShearResistance;
 using BelveZa.Steel.Material.Library.Models;
 using MiviZo.Steel.Library.Models.Sections;

@@ -2,7 +2,6 @@ using BelveZa.Steel.Library.EN1993_1_2.Section4_2_1_General;
 using BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.ShearResistance;
 using BelveZa.Steel.Library.Enums;
 using BelveZa.Steel.Library.Models;
-using BelveZa.Steel.Library.Models.Generic;
 using BelveZa.Steel.Library.Models.Interfaces;
 
 namespace BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.Checker.Shear

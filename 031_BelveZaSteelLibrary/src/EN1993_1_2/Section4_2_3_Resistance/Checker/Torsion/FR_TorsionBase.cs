@@ -91,7 +91,7 @@ namespace BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.Checker.Torsi
 
         public abstract string EquationLatexString { get; }
 
-        public string GetEquationLatexStringWithResults(IUnitConverter<BendingMoment> unitConverter)
+        public string GetEquationLatexStringWithResults(IUnitConverter<GarveZa.Library.Units.BendingMoment> unitConverter)
         {
             return $"{EquationLatexString} = {unitConverter.GetDisplayString(TfiRd)}";
         }
