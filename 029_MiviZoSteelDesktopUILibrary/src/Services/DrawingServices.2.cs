@@ -41,21 +41,21 @@ public partial class DrawingServices
         double endMaxZ = canvasDrawingHelpers.XCoordinateToCanvasCoordinate(-endShape.MaxZ());
         // Coordinates here are passed as (canvas Y, canvas Z). The side view therefore runs along
         // the first component, and the section depth runs along the second.
-        lines.Add(new StraightLine(new Coordinate(drawYu, startMinZ), new Coordinate(drawYu, startMaxZ), LineType.Full));
+        lines.Add(new StraightLine(new Coordinate(drawYu, startMinZ), new Coordinate(drawYu, startMaxZ), LineType.Internal));
         // The four lines must join end to start in sequence: top edge, slanted side, bottom edge,
         // slanted side back to the first point. The Shape depends on that closed chain.
-        lines.Add(new StraightLine(new Coordinate(drawYu, startMaxZ), new Coordinate(drawYl, endMinZ), LineType.Full));
-        lines.Add(new StraightLine(new Coordinate(drawYl, endMinZ), new Coordinate(drawYl, endMaxZ), LineType.Full));
-        lines.Add(new StraightLine(new Coordinate(drawYl, endMaxZ), new Coordinate(drawYu, startMinZ), LineType.Full));
+        lines.Add(new StraightLine(new Coordinate(drawYu, startMaxZ), new Coordinate(drawYl, endMinZ), LineType.Internal));
+        lines.Add(new StraightLine(new Coordinate(drawYl, endMinZ), new Coordinate(drawYl, endMaxZ), LineType.Internal));
+        lines.Add(new StraightLine(new Coordinate(drawYl, endMaxZ), new Coordinate(drawYu, startMinZ), LineType.Internal));
 
-        var shape = new Shape(lines, ShapeType.Shape);
+        var shape = new Shape(lines, ShapeType.Filled);
         var shapeVisual = new SteelSectionDrawing(shape);
         // Any other shape type leaves the drawing with no default styling and no fill.
-        if(shapeType == ShapeType.Shape)
+        if(shapeType == ShapeType.Filled)
         {
             shapeVisual.Default(drawSettings);
         }
-        else if(shapeType == ShapeType.Void)
+        else if(shapeType == ShapeType.Hole)
         {
             // A void is painted white so that it covers the solid side view drawn beneath it. This
             // only works if the void is added to the canvas after the solid.

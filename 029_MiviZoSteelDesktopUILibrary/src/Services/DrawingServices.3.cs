@@ -1,12 +1,9 @@
 using MiviZo.Steel.DesktopUI.Library.Drawings.Measurement;
-using MiviZo.Steel.DesktopUI.Library.Drawings.SectionDrawings;
 using MiviZo.Steel.DesktopUI.Library.Drawings.Settings;
 using MiviZo.Steel.DesktopUI.Library.Enums;
 using MiviZo.Steel.DesktopUI.Library.Helpers;
 using MiviZo.Steel.Library.Models.Geometry;
 using MiviZo.Steel.Library.Models.Sections;
-using MiviZo.Steel.Library.Services.ConverterServices;
-using MiviZo.Steel.Library.Services.SectionServices;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;

@@ -1,17 +1,11 @@
 using Exceptionless.Models.Data;
 using Microsoft.Win32;
 using MiviZo.Steel.DesktopUI.Library.Drawings.Measurement;
-using MiviZo.Steel.DesktopUI.Library.Drawings.Sections;
 using MiviZo.Steel.DesktopUI.Library.Drawings.Settings;
 using MiviZo.Steel.DesktopUI.Library.Enums;
-using MiviZo.Steel.DesktopUI.Library.Exceptions;
 using MiviZo.Steel.DesktopUI.Library.Helpers;
-using MiviZo.Steel.DesktopUI.Library.Models;
 using MiviZo.Steel.Library.Enums;
-using MiviZo.Steel.Library.Exceptions;
-using MiviZo.Steel.Library.Helpers;
 using MiviZo.Steel.Library.Models.Geometry;
-using MiviZo.Steel.Library.Models.Materials;
 using MiviZo.Steel.Library.Models.Sections;
 using MiviZo.Steel.Library.Services;
 using System;

@@ -1,14 +1,10 @@
 using Newtonsoft.Json.Linq;
 using MiviZo.Steel.DesktopUI.Library.Drawings.Measurement;
-using MiviZo.Steel.DesktopUI.Library.Drawings.Section;
 using MiviZo.Steel.DesktopUI.Library.Drawings.Settings;
 using MiviZo.Steel.DesktopUI.Library.Enums;
 using MiviZo.Steel.DesktopUI.Library.Helpers;
-using MiviZo.Steel.DesktopUI.Library.Mappers;
-using MiviZo.Steel.Library.Mappers.Interfaces;
 using MiviZo.Steel.Library.Models.Geometry;
 using MiviZo.Steel.Library.Models.Sections;
-using MiviZo.Steel.Library.PropertyServices.Sections.Formulas.Helper;
 using System.Buffers;
 using System.Buffers.Binary;
 using System.Buffers.Text;

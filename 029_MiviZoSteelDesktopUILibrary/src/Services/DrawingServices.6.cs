@@ -1,13 +1,9 @@
 using MiviZo.Steel.DesktopUI.Library.Drawings.Measurement;
-using MiviZo.Steel.DesktopUI.Library.Drawings.Sections;
 using MiviZo.Steel.DesktopUI.Library.Drawings.Settings;
 using MiviZo.Steel.DesktopUI.Library.Enums;
 using MiviZo.Steel.DesktopUI.Library.Helpers;
-using MiviZo.Steel.Library.Constants;
-using MiviZo.Steel.Library.EntityFramework;
 using MiviZo.Steel.Library.Models.Geometry;
 using MiviZo.Steel.Library.Models.Sections;
-using GarveZa.Code;
 using System;
 using System.Linq;
 using System.Windows;
@@ -35,7 +31,8 @@ namespace MiviZo.Steel.DesktopUI.Library.Services
                 canvas, 
                 section, 
                 sectionShape,
-                depth: drawSettings.GeometryConverter.GetDisplayString(section.Depth),
+                heightText: drawSettings.GeometryConverter.GetDisplayString(section.Depth),
+                widthText: null,
                 canvasDrawingHelpers: canvasDrawingHelpers);
 
             // horizontal measurement on bottom
@@ -100,7 +97,7 @@ namespace MiviZo.Steel.DesktopUI.Library.Services
             CanvasDrawingHelpers canvasDrawingHelpers)
         {
             // whole section
-            ISectionMeasurements(canvas, section, sectionShape, depth: drawSettings.GeometryConverter.GetDisplayString(section.h), null, canvasDrawingHelpers);
+            ISectionMeasurements(canvas, section, sectionShape, heightText: drawSettings.GeometryConverter.GetDisplayString(section.h), null, canvasDrawingHelpers);
 
             // horizontal measurement on bottom
             double offset = 18;
@@ -162,7 +159,7 @@ namespace MiviZo.Steel.DesktopUI.Library.Services
             ISectionMeasurements(canvas, 
                 section, 
                 sectionShape, 
-                depth: drawSettings.GeometryConverter.GetDisplayString(section.h),
+                heightText: drawSettings.GeometryConverter.GetDisplayString(section.h),
                 null,
                 canvasDrawingHelpers);
 

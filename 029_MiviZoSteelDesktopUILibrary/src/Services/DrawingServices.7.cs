@@ -1,12 +1,8 @@
 using System.Windows.Controls;
 using MiviZo.Steel.DesktopUI.Library.Drawings.Measurement;
 using MiviZo.Steel.DesktopUI.Library.Drawings.Settings;
-using MiviZo.Steel.DesktopUI.Library.Drawings.Units;
 using MiviZo.Steel.DesktopUI.Library.Enums;
 using MiviZo.Steel.DesktopUI.Library.Helpers;
-using MiviZo.Steel.DesktopUI.Library.Interfaces;
-using MiviZo.Steel.Library.Analysis;
-using MiviZo.Steel.Library.Models.FiniteElements;
 using MiviZo.Steel.Library.Models.Geometry;
 using MiviZo.Steel.Library.Models.Sections;
 using MiviZo.Steel.Library.Services;
@@ -27,10 +23,10 @@ namespace MiviZo.Steel.DesktopUI.Library.Services
             // because the spacing is drawn separately below.
             ISectionMeasurements(
                 canvas: canvas,
-                section: section,
+                steelSection: section,
                 sectionShape: sectionShape,
-                depthText: drawSettings.GeometryConverter.GetDisplayString(section.h, false),
-                elementSpacingText: null,
+                heightText: drawSettings.GeometryConverter.GetDisplayString(section.h, false),
+                widthText: null,
                 canvasDrawingHelpers: canvasDrawingHelpers);
 
             // Later steps read fixed vertex indices (4, 5, 7 to 11) from this shape, so it must
@@ -253,10 +249,10 @@ namespace MiviZo.Steel.DesktopUI.Library.Services
 
             ISectionMeasurements(
                 canvas: canvas,
-                section: section,
+                steelSection: section,
                 sectionShape: sectionShape,
-                depthText: drawSettings.GeometryConverter.GetDisplayString(section.Depth, false),
-                elementSpacingText: null,
+                heightText: drawSettings.GeometryConverter.GetDisplayString(section.Depth, false),
+                widthText: null,
                 canvasDrawingHelpers: canvasDrawingHelpers);
 
             //Width Measurement
@@ -431,10 +427,10 @@ namespace MiviZo.Steel.DesktopUI.Library.Services
         {
             ISectionMeasurements(
                 canvas: canvas,
-                section: section,
+                steelSection: section,
                 sectionShape: sectionShape,
-                depthText: drawSettings.GeometryConverter.GetDisplayString(section.h, false),
-                elementSpacingText: null,
+                heightText: drawSettings.GeometryConverter.GetDisplayString(section.h, false),
+                widthText: null,
                 canvasDrawingHelpers: canvasDrawingHelpers);
 
             //Spacing Measurement

@@ -5,7 +5,6 @@ using MiviZo.Steel.DesktopUI.Library.Enums;
 using MiviZo.Steel.DesktopUI.Library.Helpers;
 using MiviZo.Steel.DesktopUI.Library.Drawings.Measurement;
 using System.Windows.Controls;
-using MiviZo.Steel.Library.Services.Converters;
 
 namespace MiviZo.Steel.DesktopUI.Library.Services
 {

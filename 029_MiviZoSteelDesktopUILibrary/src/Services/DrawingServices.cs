@@ -97,7 +97,7 @@ public partial class DrawingServices
             // The rebuilt shape keeps the source ShapeType, because the fill rule below depends on
             // it.
             SteelSectionDrawing steelSectionDrawing = new(new Shape(lines, shape.Type));
-            if (shape.Type == ShapeType.Real)
+            if (shape.Type == ShapeType.Filled)
             {
                 steelSectionDrawing.Default(drawSettings);
             }
@@ -302,17 +302,17 @@ public partial class DrawingServices
         var Top1 = startSteelSection.Shape.SubShapes.MaxBy(x => x.MaxZ());
         var Top2 = endSteelSection.Shape.SubShapes.MaxBy(x => x.MaxZ());
         // Each flange is drawn as one side shape joining its start outline to its end outline.
-        canvas.Children.Add(GetSideShape(canvas, Top1, Top2, CanvasDrawingHelpers, drawSettings, ShapeType.Real));
+        canvas.Children.Add(GetSideShape(canvas, Top1, Top2, CanvasDrawingHelpers, drawSettings, ShapeType.Filled));
 
         var Bot1 = startSteelSection.Shape.SubShapes.MinBy(x => x.MinZ());
         var Bot2 = endSteelSection.Shape.SubShapes.MinBy(x => x.MinZ());
-        canvas.Children.Add(GetSideShape(canvas, Bot1, Bot2, CanvasDrawingHelpers, drawSettings, ShapeType.Real));
+        canvas.Children.Add(GetSideShape(canvas, Bot1, Bot2, CanvasDrawingHelpers, drawSettings, ShapeType.Filled));
 
         // The outlined edges of both flanges at the start, and separately at the end, become two
         // shapes. These go to GetSideShape as the Hole pair that draws the region between the
         // flanges.
-        var Top = new Shape(new List<Line>(Top1.Lines.Concat(Bot1.Lines).Where(x => x.LineType == LineType.Outlined)), ShapeType.Real);
-        var Bot = new Shape(new List<Line>(Top2.Lines.Concat(Bot2.Lines).Where(x => x.LineType == LineType.Outlined)), ShapeType.Real);
+        var Top = new Shape(new List<Line>(Top1.Lines.Concat(Bot1.Lines).Where(x => x.LineType == LineType.Internal)), ShapeType.Filled);
+        var Bot = new Shape(new List<Line>(Top2.Lines.Concat(Bot2.Lines).Where(x => x.LineType == LineType.Internal)), ShapeType.Filled);
         canvas.Children.Add(GetSideShape(canvas, Top, Bot, CanvasDrawingHelpers, drawSettings, ShapeType.Hole));
 
         #region Measurements

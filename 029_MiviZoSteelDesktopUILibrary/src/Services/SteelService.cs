@@ -40,7 +40,7 @@ namespace MiviZo.Steel.DesktopUI.Library.Services
         /// Must match the catalogue whose sections the constructor loads, otherwise lookups and the
         /// listed options would disagree.
         /// </summary>
-        private SectionCatalog _currentSectionCatalog = SectionCatalog.SwedishHistorical;
+        private SectionCatalog _currentSectionCatalog = SectionCatalog.All;
 
         internal List<string> SectionOptions { get; } = new List<string>();
         internal List<ISection> StandardSections { get; } = new List<ISection>();

@@ -1,7 +1,5 @@
 using Newtonsoft.Json;
 using GarveZa.Library;
-using GarveZa.Library.Extensions;
-using GarveZa.Library.Services;
 using GarveZa.Library.Units;
 using System.Collections.Generic;
 
@@ -22,35 +20,35 @@ namespace MiviZo.Steel.DesktopUI.Library.Services
             Name = "X-axes",
             SelectedUnit = new UnitSettings<Lenght>
             {
-                DefaultUnit = Lenght.Millimeter,
+                DefaultUnit = Lenght.mm,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3
             },
             DefaultImperialUnit = new UnitSettings<Lenght>
             {
-                DefaultUnit = Lenght.FootInch,
+                DefaultUnit = Lenght.inch,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3
             },
             DefaultMetricUnit = new UnitSettings<Lenght>
             {
-                DefaultUnit = Lenght.Millimeter,
+                DefaultUnit = Lenght.mm,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3
             },
             DefaultUnit = new UnitSettings<Lenght>
             {
-                DefaultUnit = Lenght.Millimeter,
+                DefaultUnit = Lenght.mm,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3
             },
             RecomendedUnits = new List<Lenght>
             {
-                Lenght.Meter,
-                Lenght.Centimeter,
-                Lenght.Millimeter,
-                Lenght.Feet,
-                Lenght.FootInch
+                Lenght.m,
+                Lenght.cm,
+                Lenght.mm,
+                Lenght.feet,
+                Lenght.inch
             }
         };
         /// <summary>
@@ -62,35 +60,35 @@ namespace MiviZo.Steel.DesktopUI.Library.Services
             Name = "Geometry",
             SelectedUnit = new UnitSettings<Lenght>
             {
-                DefaultUnit = Lenght.Meter,
+                DefaultUnit = Lenght.m,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3
             },
             DefaultImperialUnit = new UnitSettings<Lenght>
             {
-                DefaultUnit = Lenght.Feet,
+                DefaultUnit = Lenght.feet,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3
             },
             DefaultMetricUnit = new UnitSettings<Lenght>
             {
-                DefaultUnit = Lenght.Meter,
+                DefaultUnit = Lenght.m,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3
             },
             DefaultUnit = new UnitSettings<Lenght>
             {
-                DefaultUnit = Lenght.Meter,
+                DefaultUnit = Lenght.m,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3
             },
             RecomendedUnits = new List<Lenght>
             {
-                Lenght.Meter,
-                Lenght.Centimeter,
-                Lenght.Millimeter,
-                Lenght.Feet,
-                Lenght.FootInch
+                Lenght.m,
+                Lenght.cm,
+                Lenght.mm,
+                Lenght.feet,
+                Lenght.inch
             }
         };
         /// <summary>
@@ -101,34 +99,34 @@ namespace MiviZo.Steel.DesktopUI.Library.Services
             Name = "Area",
             SelectedUnit = new UnitSettings<Area>
             {
-                DefaultUnit = Area.SquareCentimtre,
+                DefaultUnit = Area.cm2,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3
             },
             DefaultImperialUnit = new UnitSettings<Area>
             {
-                DefaultUnit = Area.SquareInch,
+                DefaultUnit = Area.inch2,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3
             },
             DefaultMetricUnit = new UnitSettings<Area>
             {
-                DefaultUnit = Area.SquareCentimtre,
+                DefaultUnit = Area.cm2,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3
             },
             DefaultUnit = new UnitSettings<Area>
             {
-                DefaultUnit = Area.SquareCentimtre,
+                DefaultUnit = Area.cm2,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3
             },
             RecomendedUnits = new List<Area>
             {
-                Area.SquareCentimtre,
-                Area.SquareMillimeter,
-                Area.SquareInch,
-                Area.SquareMeter
+                Area.cm2,
+                Area.mm2,
+                Area.inch2,
+                Area.m2
             }
         };
         /// <summary>
@@ -140,31 +138,31 @@ namespace MiviZo.Steel.DesktopUI.Library.Services
             Name = "Slope",
             SelectedUnit = new UnitSettings<Number>
             {
-                DefaultUnit = Number.Ratio,
+                DefaultUnit = Number.Decimals,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3
             },
             DefaultImperialUnit = new UnitSettings<Number>
             {
-                DefaultUnit = Number.Ratio,
+                DefaultUnit = Number.Decimals,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3
             },
             DefaultMetricUnit = new UnitSettings<Number>
             {
-                DefaultUnit = Number.Ratio,
+                DefaultUnit = Number.Decimals,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3
             },
             DefaultUnit = new UnitSettings<Number>
             {
-                DefaultUnit = Number.Ratio,
+                DefaultUnit = Number.Decimals,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3
             },
             RecomendedUnits = new List<Number>
             {
-                Number.Ratio
+                Number.Decimals
             }
         };
         /// <summary>
@@ -175,7 +173,7 @@ namespace MiviZo.Steel.DesktopUI.Library.Services
         {
             SelectedUnit = new UnitSettings<Stress>
             {
-                DefaultUnit = Stress.MegaPascal,
+                DefaultUnit = Stress.MPa,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3
             }
@@ -189,33 +187,33 @@ namespace MiviZo.Steel.DesktopUI.Library.Services
             Name = "Moment of inertia",
             SelectedUnit = new UnitSettings<SecondMomentOfArea>
             {
-                DefaultUnit = SecondMomentOfArea.QuarticCentimeter,
+                DefaultUnit = SecondMomentOfArea.cm4,
                 MaximumNumbersOfDecimals = 0,
                 MinimumSignificantFigures = 3
             },
             DefaultImperialUnit = new UnitSettings<SecondMomentOfArea>
             {
-                DefaultUnit = SecondMomentOfArea.QuarticInch,
+                DefaultUnit = SecondMomentOfArea.inch4,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3
             },
             DefaultMetricUnit = new UnitSettings<SecondMomentOfArea>
             {
-                DefaultUnit = SecondMomentOfArea.QuarticCentimeter,
+                DefaultUnit = SecondMomentOfArea.cm4,
                 MaximumNumbersOfDecimals = 0,
                 MinimumSignificantFigures = 3
             },
             DefaultUnit = new UnitSettings<SecondMomentOfArea>
             {
-                DefaultUnit = SecondMomentOfArea.QuarticCentimeter,
+                DefaultUnit = SecondMomentOfArea.cm4,
                 MaximumNumbersOfDecimals = 0,
                 MinimumSignificantFigures = 3
             },
             RecomendedUnits = new List<SecondMomentOfArea>
             {
-                SecondMomentOfArea.QuarticCentimeter,
-                SecondMomentOfArea.QuarticInch,
-                SecondMomentOfArea.QuarticMeter,
+                SecondMomentOfArea.cm4,
+                SecondMomentOfArea.inch4,
+                SecondMomentOfArea.mm4,
             }
         };
         /// <summary>
@@ -227,33 +225,33 @@ namespace MiviZo.Steel.DesktopUI.Library.Services
             Name = "Section modulus",
             SelectedUnit = new UnitSettings<Volume>
             {
-                DefaultUnit = Volume.CubicCentimeter,
+                DefaultUnit = Volume.cm3,
                 MaximumNumbersOfDecimals = 0,
                 MinimumSignificantFigures = 3
             },
             DefaultImperialUnit = new UnitSettings<Volume>
             {
-                DefaultUnit = Volume.CubicInch,
+                DefaultUnit = Volume.inch3,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3
             },
             DefaultMetricUnit = new UnitSettings<Volume>
             {
-                DefaultUnit = Volume.CubicCentimeter,
+                DefaultUnit = Volume.cm3,
                 MaximumNumbersOfDecimals = 0,
                 MinimumSignificantFigures = 3
             },
             DefaultUnit = new UnitSettings<Volume>
             {
-                DefaultUnit = Volume.CubicCentimeter,
+                DefaultUnit = Volume.cm3,
                 MaximumNumbersOfDecimals = 0,
                 MinimumSignificantFigures = 3
             },
             RecomendedUnits = new List<Volume>
             {
-                Volume.CubicCentimeter,
-                Volume.CubicInch,
-                Volume.CubicMeter
+                Volume.cm3,
+                Volume.inch3,
+                Volume.m3
             }
         };
         /// <summary>
@@ -264,32 +262,32 @@ namespace MiviZo.Steel.DesktopUI.Library.Services
             Name = "Density",
             SelectedUnit = new UnitSettings<Density>
             {
-                DefaultUnit = Density.kilogramMeterCubed,
+                DefaultUnit = Density.kg_m3,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3
             },
             DefaultImperialUnit = new UnitSettings<Density>
             {
-                DefaultUnit = Density.PoundPerFootCubic,
+                DefaultUnit = Density.lb_ft3,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3
             },
             DefaultMetricUnit = new UnitSettings<Density>
             {
-                DefaultUnit = Density.kilogramMeterCubed,
+                DefaultUnit = Density.kg_m3,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3
             },
             DefaultUnit = new UnitSettings<Density>
             {
-                DefaultUnit = Density.kilogramMeterCubed,
+                DefaultUnit = Density.kg_m3,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3
             },
             RecomendedUnits = new List<Density>
             {
-                Density.kilogramMeterCubed,
-                Density.PoundPerFootCubic
+                Density.kg_m3,
+                Density.lb_ft3
             }
         };
         /// <summary>
@@ -300,7 +298,7 @@ namespace MiviZo.Steel.DesktopUI.Library.Services
         {
             SelectedUnit = new UnitSettings<Force>
             {
-                DefaultUnit = Force.Kilonewton,
+                DefaultUnit = Force.kN,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3
             }
@@ -314,32 +312,32 @@ namespace MiviZo.Steel.DesktopUI.Library.Services
             Name = "Self Weight",
             SelectedUnit = new UnitSettings<WeightPerUnitLenght>
             {
-                DefaultUnit = WeightPerUnitLenght.kilogramMeter,
+                DefaultUnit = WeightPerUnitLenght.kg_m,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3
             },
             DefaultImperialUnit = new UnitSettings<WeightPerUnitLenght>
             {
-                DefaultUnit = WeightPerUnitLenght.pondFoot,
+                DefaultUnit = WeightPerUnitLenght.lb_ft,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3
             },
             DefaultMetricUnit = new UnitSettings<WeightPerUnitLenght>
             {
-                DefaultUnit = WeightPerUnitLenght.kilogramMeter,
+                DefaultUnit = WeightPerUnitLenght.kg_m,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3
             },
             DefaultUnit = new UnitSettings<WeightPerUnitLenght>
             {
-                DefaultUnit = WeightPerUnitLenght.kilogramMeter,
+                DefaultUnit = WeightPerUnitLenght.kg_m,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3
             },
             RecomendedUnits = new List<WeightPerUnitLenght>
             {
-                WeightPerUnitLenght.kilogramMeter,
-                WeightPerUnitLenght.pondFoot
+                WeightPerUnitLenght.kg_m,
+                WeightPerUnitLenght.lb_ft
             }
         };
         /// <summary>
@@ -351,33 +349,33 @@ namespace MiviZo.Steel.DesktopUI.Library.Services
             Name = "Warping",
             SelectedUnit = new UnitSettings<FourthMomentOfArea>
             {
-                DefaultUnit = FourthMomentOfArea.QuarticCentimetre,
+                DefaultUnit = FourthMomentOfArea.cm6,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3
             },
             DefaultImperialUnit = new UnitSettings<FourthMomentOfArea>
             {
-                DefaultUnit = FourthMomentOfArea.QuarticInch,
+                DefaultUnit = FourthMomentOfArea.inch6,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3
             },
             DefaultMetricUnit = new UnitSettings<FourthMomentOfArea>
             {
-                DefaultUnit = FourthMomentOfArea.QuarticCentimetre,
+                DefaultUnit = FourthMomentOfArea.cm6,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3
             },
             DefaultUnit = new UnitSettings<FourthMomentOfArea>
             {
-                DefaultUnit = FourthMomentOfArea.QuarticCentimetre,
+                DefaultUnit = FourthMomentOfArea.cm6,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3
             },
             RecomendedUnits = new List<FourthMomentOfArea>
             {
-                FourthMomentOfArea.QuarticCentimetre,
-                FourthMomentOfArea.QuarticInch,
-                FourthMomentOfArea.QuarticMetre
+                FourthMomentOfArea.cm6,
+                FourthMomentOfArea.inch6,
+                FourthMomentOfArea.mm6
             }
         };
     }

@@ -1,15 +1,9 @@
-using MiviZo.Steel.DesktopUI.Library.Windows.General;
 using MiviZo.Steel.DesktopUI.Library.Drawings;
 using MiviZo.Steel.DesktopUI.Library.Services;
-using MiviZo.Steel.DesktopUI.Library.UserControls.MaterialSelector;
 using MiviZo.Steel.DesktopUI.Library.UserControls.SectionDetails;
 using MiviZo.Steel.DesktopUI.Library.Windows.SectionDetails.ViewModels;
 using MiviZo.Steel.Library.Models.Sections;
 using MiviZo.Steel.Library.Models.Sections.EffectiveSections;
-using MiviZo.Steel.Library.Models.Sections.Factories;
-using MiviZo.Steel.Library.Models.Sections.Manufacturers;
-using MiviZo.Steel.Library.Models.Sections.Properties;
-using MiviZo.Steel.Library.Models.Sections.SectionTypes;
 using GarveZa.Library;
 using GarveZa.Library.Units;
 using System;
@@ -33,7 +27,7 @@ namespace MiviZo.Steel.DesktopUI.Library.Windows {
         /// Relative position along a tapered member, as a unitless number starting at 0. It is read
         /// when the tapered view model is created, so that model always starts at location 0.
         /// </summary>
-        public ValueWithUnit<GarveZa.Library.Units.Number> LocationValue { get; } = new UnitConverter<GarveZa.Library.Units.Number>() { SelectedUnit = new UnitSettings<Number>() { DefaultUnit = Number.Number } }.CreateValueWithUnit(0);
+        public ValueWithUnit<GarveZa.Library.Units.Number> LocationValue { get; } = new UnitConverter<GarveZa.Library.Units.Number>() { SelectedUnit = new UnitSettings<Number>() { DefaultUnit = Number.Decimals } }.CreateValueWithUnit(0);
         UnitService? _unitService;
         StressPointDrawing? _selectedStress;
 

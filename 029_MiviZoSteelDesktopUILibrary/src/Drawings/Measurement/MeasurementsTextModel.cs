@@ -24,10 +24,10 @@ namespace MiviZo.Steel.DesktopUI.Library.Drawings.Measurement
         /// <summary>
         /// Draws immediately: the text block is added to the canvas during construction.
         /// </summary>
-        public MeasurementsTextModel(Canvas canvas, double XCenter, double YCenter, TextBlockHorizontalAligment horizontalAligment, TextBlockVerticalAligment verticalAligment, string text = "Error, Text is Missing")
+        public MeasurementsTextModel(Canvas canvas, double xCenter, double yCenter, TextBlockHorizontalAligment horizontalAligment, TextBlockVerticalAligment verticalAligment, string text = "Error, Text is Missing")
         {
-            xPosition = XCenter;
-            yPosition = YCenter;
+            xPosition = xCenter;
+            yPosition = yCenter;
 
             textBlockVerticalAligment = verticalAligment;
             textBlockHorizontalAligment = horizontalAligment;

@@ -10,8 +10,8 @@ namespace MiviZo.Steel.DesktopUI.Library.Drawings.Settings
 {
     public class SteelDrawSectionSettings
     {
-        public UnitConverter<Lenght> GeometryConverter { get; set; } = new UnitConverter<Lenght>();
-        public UnitConverter<Number> SlopeConverter { get; set; } = new UnitConverter<Number>();
+        public IUnitConverter<Lenght> GeometryConverter { get; set; } = new UnitConverter<Lenght>();
+        public IUnitConverter<Number> SlopeConverter { get; set; } = new UnitConverter<Number>();
 
         /// <summary>
         /// Keeps the default converters. ShowShearCenter and ShowStressPoints start false in both
@@ -24,7 +24,7 @@ namespace MiviZo.Steel.DesktopUI.Library.Drawings.Settings
             SetSteelSectionBrushForPolyBeam();
         }
 
-        public SteelDrawSectionSettings(bool showAxis, bool showMeasurements, UnitConverter<Lenght> geometryConverter, UnitConverter<Number> slopeConverter)
+        public SteelDrawSectionSettings(bool showAxis, bool showMeasurements, IUnitConverter<Lenght> geometryConverter, IUnitConverter<Number> slopeConverter)
         {
             GeometryConverter = geometryConverter;
             SlopeConverter = slopeConverter;

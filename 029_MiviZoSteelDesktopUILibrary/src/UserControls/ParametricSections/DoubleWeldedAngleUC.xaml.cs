@@ -105,7 +105,7 @@ namespace MiviZo.Steel.DesktopUI.Library.UserControls.ParametricSections
                     depth: Depth.GetSIValue(),
                     width: WidthValue.GetSIValue(),
                     verticalFlangeThickness: VerticalFlangeThickness.GetSIValue(),
-                    horizontalFlangeThickness: HoizontalFlangeThickness.GetSIValue(),
+                    hoizontalFlangeThickness: HoizontalFlangeThickness.GetSIValue(),
                     spacing: _doubleSectionSpacing.Spacing.GetSIValue(),
             name: "");
             }

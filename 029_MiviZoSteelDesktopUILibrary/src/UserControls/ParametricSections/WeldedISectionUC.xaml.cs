@@ -2,7 +2,6 @@ using ZenraTor.WPF.Library.Services;
 using MiviZo.Steel.DesktopUI.Library.Services;
 using MiviZo.Steel.Library.Models.Sections;
 using GarveZa.Library;
-using GarveZa.Library.Converters;
 using GarveZa.Library.Units;
 using System;
 using System.Windows;

@@ -1,6 +1,5 @@
 using MiviZo.Steel.DesktopUI.Library.EventArguments;
 using MiviZo.Steel.DesktopUI.Library.Services;
-using MiviZo.Steel.DesktopUI.Library.UserControls.Common;
 using MiviZo.Steel.Library.Models.Sections;
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using ZenraTor.WPF.Library.Model;
 using MiviZo.Steel.DesktopUI.Library.Services;
 using MiviZo.Steel.Library.Models.Sections;
 using System;

@@ -1,4 +1,3 @@
-using MiviZo.Steel.DesktopUI.Library.UserControls.SectionComponent;
 using MiviZo.Steel.Library.Models.Sections;
 using MiviZo.Steel.Library.Services;
 using GarveZa.Library;

@@ -1,4 +1,3 @@
-using MiviZo.Steel.DesktopUI.Library.UserControls.SectionComponent;
 using MiviZo.Steel.Library.Models.Sections;
 using GarveZa.Library;
 using System;

@@ -1,5 +1,4 @@
 using MiviZo.Steel.DesktopUI.Library.UserControls;
-using MiviZo.Steel.DesktopUI.Library.WindowDialog;
 using MiviZo.Steel.Library.Models.Sections;
 using System;
 using System.Windows;

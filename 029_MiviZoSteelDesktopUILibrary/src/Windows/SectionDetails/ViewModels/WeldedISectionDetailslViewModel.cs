@@ -3,6 +3,9 @@ using MiviZo.Steel.Library.Models.Sections;
 
 namespace MiviZo.Steel.DesktopUI.Library.Windows.SectionDetails.ViewModels;
 
+/// <summary>
+/// Detail rows for a welded I-section, built on the WeldedISection given to the constructor.
+/// </summary>
 internal class WeldedISectionDetailslViewModel : ISectionDetailViewModel
 {
     public WeldedISectionDetailslViewModel(WeldedISection section) : base(section)

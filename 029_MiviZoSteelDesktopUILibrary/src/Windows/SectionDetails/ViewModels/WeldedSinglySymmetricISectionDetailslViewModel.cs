@@ -3,6 +3,10 @@ using MiviZo.Steel.Library.Models.Sections;
 
 namespace MiviZo.Steel.DesktopUI.Library.Windows.SectionDetails.ViewModels;
 
+/// <summary>
+/// Detail rows for a welded singly symmetric I-section. The two flanges can differ, so each has
+/// its own width and thickness row.
+/// </summary>
 internal class WeldedSinglySymmetricISectionDetailslViewModel : ISectionDetailViewModel
 {
     public WeldedSinglySymmetricISectionDetailslViewModel(WeldedSinglySymmetricISection section) : base(section)
@@ -16,14 +20,16 @@ internal class WeldedSinglySymmetricISectionDetailslViewModel : ISectionDetailVi
     {
         var weldedISection = (WeldedSinglySymmetricISection)Section;
 
+        // The rows run depth, top then bottom flange widths, web, then top then bottom flange
+        // thicknesses.
         return new()
         {
             new( "Depth","h", unitService.GeometryConverter.GetDisplayString(weldedISection.h)),
-            new( "Top flange width","bt", unitService.GeometryConverter.GetDisplayString(weldedISection.bt)),
-            new( "Bottom flange width","bb", unitService.GeometryConverter.GetDisplayString(weldedISection.bb)),
-            new( "Web thickness","tw", unitService.GeometryConverter.GetDisplayString(weldedISection.tw)),
-            new( "Top flange thickness","tft", unitService.GeometryConverter.GetDisplayString(weldedISection.tft)),
-            new( "Bottom flange thickness","tfb", unitService.GeometryConverter.GetDisplayString(weldedISection.tfb))
+            new( "Top flange width","b_{t", unitService.GeometryConverter.GetDisplayString(weldedISection.bt)),
+            new( "Bottom flange width","b_{b", unitService.GeometryConverter.GetDisplayString(weldedISection.bb)),
+            new( "Web thickness","t_{w", unitService.GeometryConverter.GetDisplayString(weldedISection.tw)),
+            new( "Top flange thickness","t_{ft", unitService.GeometryConverter.GetDisplayString(weldedISection.tft)),
+            new( "Bottom flange thickness","t_{fb", unitService.GeometryConverter.GetDisplayString(weldedISection.tfb))
         };
     }
 }

@@ -1,7 +1,6 @@
 using MiviZo.Steel.DesktopUI.Library.Extensions;
 using MiviZo.Steel.DesktopUI.Library.Services;
 using MiviZo.Steel.Library.Models.Sections;
-using MiviZo.Steel.Library.Models.Sections.Members;
 using ZenraTor.WPF.Library.UserControls;
 using GarveZa.Library.Units;
 using System;

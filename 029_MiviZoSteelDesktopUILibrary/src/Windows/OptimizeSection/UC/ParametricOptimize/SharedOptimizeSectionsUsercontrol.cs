@@ -1,6 +1,7 @@
 using Exceptionless;
 using Newtonsoft.Json;
 using System.ComponentModel;
+using System.IO;
 using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Controls;
@@ -22,6 +23,9 @@ namespace MiviZo.Steel.DesktopUI.Library.Windows.OptimizeSection.UC.ParametricOp
         internal abstract void SetProperties(List<List<double>> inputValues);
         internal abstract bool GetCurrentValuesList(out List<List<double>> values);
         internal abstract List<List<double>> GetBaseDefaultValues();
+
+        protected static bool GetOptions(string valueOptions, out List<double> output) => valueOptions.GetOptions(out output);
+        protected static IEnumerable<T[]> GetCombinations<T>(IReadOnlyList<IReadOnlyList<T>> input) => input.GetCombinations();
 
         #region EVENTS
 

@@ -1,4 +1,3 @@
-using MiviZo.Steel.Library.Models.MaterialModels;
 using MiviZo.Steel.Library.Models.Sections;
 using GarveZa.Library.Units;
 using System.Windows.Controls;

@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Controls;
-using MiviZo.Steel.Library.Models.MaterialModels;
 using MiviZo.Steel.Library.Models.Sections;
 using GarveZa.Library.Units;
 using System.Windows;
 using System.Windows.Media.Media3D;
-using GarveZa.Library.Base;
 using ZenraTor.WPF.Library.UserControls;
 using MiviZo.Steel.DesktopUI.Library.Extensions;
 

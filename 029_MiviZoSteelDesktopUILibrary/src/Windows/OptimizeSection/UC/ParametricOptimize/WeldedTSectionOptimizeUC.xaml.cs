@@ -7,7 +7,6 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Media;
 using MiviZo.Steel.DesktopUI.Library.Extensions;
-using GarveZa.Library.Models.Resolvers;
 using GarveZa.Library.Units;
 
 namespace MiviZo.Steel.DesktopUI.Library.Windows.OptimizeSection.UC.ParametricOptimize
@@ -70,10 +69,10 @@ namespace MiviZo.Steel.DesktopUI.Library.Windows.OptimizeSection.UC.ParametricOp
                         // The entered values are in the display unit and are converted to SI
                         // before a section is built.
                         sections.Add(new WeldedTSection(
-                            bb: _unitService.GeometryConverter.GetSIValue(values[0]),
-                            bt: _unitService.GeometryConverter.GetSIValue(values[1]),
-                            tw: _unitService.GeometryConverter.GetSIValue(values[2]),
-                            tt: _unitService.GeometryConverter.GetSIValue(values[3])
+                            depth: _unitService.GeometryConverter.GetSIValue(values[0]),
+                            width: _unitService.GeometryConverter.GetSIValue(values[1]),
+                            webThickness: _unitService.GeometryConverter.GetSIValue(values[2]),
+                            flangeThickness: _unitService.GeometryConverter.GetSIValue(values[3])
                             ));
                     }
                     return true;
