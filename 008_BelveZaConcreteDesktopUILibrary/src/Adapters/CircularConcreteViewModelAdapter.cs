@@ -103,8 +103,8 @@ namespace BelveZa.Concrete.DesktopUI.Library.Adapters
             foreach (var longitudinal in longitudinals)
             {
                 models.Add(new RebarCrossSectionDrawModel(
-                    longitudinal.yPosition + ox,
-                    longitudinal.zPosition + oy,
+                    longitudinal.Y + ox,
+                    longitudinal.Z + oy,
                     ViewModel.LongReinforcement.Size));
             }
 

@@ -1,7 +1,7 @@
 using BelveZa.Concrete.DesktopUI.Library.Drawings.Drawers;
 using BelveZa.Concrete.DesktopUI.Library.Drawings.Models;
 using BelveZa.Concrete.DesktopUI.Library.Models.ConcreteViewModels;
-using BelveZa.Concrete.DesktopUI.Library.Services.UnitService;
+using static BelveZa.Concrete.DesktopUI.Library.Services.UnitService;
 using BelveZa.Concrete.Library.Models.Drawings;
 using BelveZa.Concrete.Library.Models.Reinforcement;
 using BelveZa.Concrete.Library.Services;

@@ -71,10 +71,10 @@ public static class IConcreteViewModelAdapter
         string longitudinalMaterial1 = longitudinalMaterial;
         var rebarSelectionDesignCode = FixedLayerPositionsDesignCode;
         // Standard and steel class come only from the first stirrup's material; without it they
-        // fall back to the enum default and NotApplicable.
+        // fall back to the enum default and Unknown.
         var standard = stirrups?.Material?.Standard ?? default(ReinforcementStandard);
         ReinforcementStandard standard1 = standard;
-        var selectedReinforcingSteelClass = stirrups?.Material?.Class ?? BelveZa.Concrete.Library.Enums.ReinforcingSteelClass.NotApplicable;
+        var selectedReinforcingSteelClass = stirrups?.Material?.Class ?? BelveZa.Concrete.Library.Enums.ReinforcingSteelClass.Unknown;
         ReinforcingSteelClass selectedReinforcingSteelClass1 = selectedReinforcingSteelClass;
 
         return new RectangularConcreteViewModel(height, width, concreteCover, stirrupsSize1, stirrupsSpacing1, topReinforcement, bottomReinforcement, stirrupsType1, stirrupsMaterial1, concreteDesignStrength, longitudinalMaterial1, rebarSelectionDesignCode, standard1, selectedReinforcingSteelClass1);
@@ -122,7 +122,7 @@ public static class IConcreteViewModelAdapter
         // edge distance is subtracted from the flange thickness, so a layer at 0.05 in a 0.2
         // flange becomes 0.15. Layer order follows the first appearance of each zPosition in the
         // list.
-        if (layer2 is not null) layer2.C = section.ThicknessFlange - layer2.C;
+        if (layer2 is not null) layer2.c = section.ThicknessFlange - layer2.c;
 
         string longitudinalMaterial = "";
         if (section.LongitudinalReinforcements.Any())
@@ -147,16 +147,16 @@ public static class IConcreteViewModelAdapter
         var rebarSelectionDesignCode = FixedLayerPositionsDesignCode;
         var standard = stirrup?.Material?.Standard ?? default(ReinforcementStandard);
         ReinforcementStandard standard1 = standard;
-        var selectedReinforcingSteelClass = stirrup?.Material?.Class ?? BelveZa.Concrete.Library.Enums.ReinforcingSteelClass.NotApplicable;
+        var selectedReinforcingSteelClass = stirrup?.Material?.Class ?? BelveZa.Concrete.Library.Enums.ReinforcingSteelClass.Unknown;
         ReinforcingSteelClass selectedReinforcingSteelClass1 = selectedReinforcingSteelClass;
 
         return new TShapeConcreteViewModel(
             widthFlange: widthFlange, widthWeb: widthWeb, thicknessFlange: thicknessFlange, height: height,
-            concreteCover: concreteCover, stirrupsSize: stirrupsSize1, stirrupsSpacing: stirrupsSpacing1,
-            isShearReinforced: isShearReinforced1, layer1: layer11, layer2: layer21,
-            iReinforcementViewModels: iReinforcementViewModels, concreteDesignStrength: concreteDesignStrength,
-            stirrupsMaterial: stirrupsMaterial1, longitudinalMaterial: longitudinalMaterial1,
-            rebarSelectionDesignCode: rebarSelectionDesignCode, standard: standard1, selectedReinforcingSteelClass: selectedReinforcingSteelClass1);
+            cover: concreteCover, stirrupSize: stirrupsSize1, stirrupSpacing: stirrupsSpacing1,
+            useStirrups: isShearReinforced1, reinforcement1: layer11, reinforcement2: layer21,
+            reinforcementBottomList: iReinforcementViewModels, dg: concreteDesignStrength,
+            stirrupName: stirrupsMaterial1, longitudinalReinforcementName: longitudinalMaterial1,
+            designCode: rebarSelectionDesignCode, stirrupStandard: standard1, stirrupSteelClass: selectedReinforcingSteelClass1);
 
     }
 

@@ -1,32 +1,17 @@
+using BelveZa.Concrete.DesktopUI.Library.Services;
 using BelveZa.Concrete.DesktopUI.Library.Drawings.Drawers;
 using BelveZa.Concrete.DesktopUI.Library.Drawings.Models;
 using BelveZa.Concrete.DesktopUI.Library.Enums;
 using BelveZa.Concrete.DesktopUI.Library.Models;
 using BelveZa.Concrete.DesktopUI.Library.Models.ConcreteViewModels;
-using BelveZa.Concrete.DesktopUI.Library.Services.UnitService;
-using BelveZa.Concrete.DesktopUI.Library.Services.UserSelects;
-using BelveZa.Concrete.Library.Extensions;
+using static BelveZa.Concrete.DesktopUI.Library.Services.UnitService;
 using BelveZa.Concrete.Library.Models.ConcreteSections;
-using BelveZa.Concrete.Library.Models.Connections;
-using BelveZa.Concrete.Library.Models.ContinuousStagedConcreteSections;
 using BelveZa.Concrete.Library.Models.Drawings;
-using BelveZa.Concrete.Library.Models.ProjectModels;
-using BelveZa.Concrete.Library.Models.ProjectViewModels;
-using BelveZa.Concrete.Library.Models.ProperitiesFactory;
-using BelveZa.Concrete.Library.Models.RebarStrainTensor;
 using BelveZa.Concrete.Library.Models.Reinforcement;
-using BelveZa.Concrete.Library.Models.ReinforcementsViewModels;
-using BelveZa.Concrete.Library.Models.Units;
 using BelveZa.Concrete.Library.Services;
-using BelveZa.Concrete.Library.Services.UnitService;
 using GarveZa.Library;
-using GarveZa.Library.Models;
 using ZenraTor.WPF.Library.Services;
 using BelveZa.Concrete.BendingMomentCapacity.Library.Models;
-using BelveZa.Concrete.BendingMomentCapacity.Library.Models.BendingMoment;
-using BelveZa.Concrete.BendingMomentCapacity.Library.Models.BendingMomentLimitValuesCalculator;
-using BelveZa.Concrete.BendingMomentCapacity.Library.Models.BendingMomentProperties;
-using BelveZa.Concrete.BendingMomentCapacity.Library.Models.PlainSectionAssumption;
 using BelveZa.Concrete.DesktopUI.Library.Extensions;
 using System;
 using System.Collections.Generic;
@@ -162,9 +147,9 @@ internal class RectangularConcreteSectionAdapter : IConcreteSectionDrawingAdapte
                 = group.First().GetLongitudinalMaterialCanvasName();
 
             longitudinalRebarDescriptionDrawModels.Add(new LongitudinalRebarDescriptionDrawModel(
-                DescriptionText: group.Count().ToString() + longitudinalReinforcementName
+                description: group.Count().ToString() + longitudinalReinforcementName
                 + UnitService.GeometryConverter.GetDisplayString(group.First().Rebar.GetActualDiameter()),
-                ZCoordinate: group.Key));
+                yCoordinate: group.Key));
         }
 
         return longitudinalRebarDescriptionDrawModels;

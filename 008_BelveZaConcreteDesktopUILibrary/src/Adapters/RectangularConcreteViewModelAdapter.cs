@@ -1,34 +1,22 @@
+using BelveZa.Concrete.DesktopUI.Library.Services;
 using BelveZa.Concrete.BendingMomentCapacity.Library.Models;
-using BelveZa.Concrete.BendingMomentCapacity.Library.Models.BendingMoment;
-using BelveZa.Concrete.BendingMomentCapacity.Library.Models.BendingMomentLimitValuesCalculator;
-using BelveZa.Concrete.BendingMomentCapacity.Library.Models.BendingMomentProperties;
-using BelveZa.Concrete.BendingMomentCapacity.Library.Models.PlainSectionAssumption;
 using BelveZa.Concrete.DesktopUI.Library.Drawings.Drawers;
 using BelveZa.Concrete.DesktopUI.Library.Drawings.Models;
 using BelveZa.Concrete.DesktopUI.Library.Enums;
 using BelveZa.Concrete.DesktopUI.Library.Extensions;
 using BelveZa.Concrete.DesktopUI.Library.Models;
 using BelveZa.Concrete.DesktopUI.Library.Models.ConcreteViewModels;
-using BelveZa.Concrete.DesktopUI.Library.Services.UnitService;
-using BelveZa.Concrete.DesktopUI.Library.Services.UserSelects;
+using static BelveZa.Concrete.DesktopUI.Library.Services.UnitService;
 using BelveZa.Concrete.Library.Models.ConcreteSections;
-using BelveZa.Concrete.Library.Models.Connections;
-using BelveZa.Concrete.Library.Models.ContinuousStagedConcreteSections;
 using BelveZa.Concrete.Library.Models.Drawings;
-using BelveZa.Concrete.Library.Models.ProjectModels;
-using BelveZa.Concrete.Library.Models.ProjectViewModels;
-using BelveZa.Concrete.Library.Models.RebarStrainTensor;
 using BelveZa.Concrete.Library.Models.Reinforcement;
-using BelveZa.Concrete.Library.Models.ReinforcementsViewModels;
-using BelveZa.Concrete.Library.Models.Units;
 using BelveZa.Concrete.Library.Services;
-using BelveZa.Concrete.Library.Services.UnitService;
 using ZenraTor.WPF.Library.Services;
 using GarveZa.Library;
-using GarveZa.Library.Models;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Coordinate = BelveZa.Concrete.Library.Models.Drawings.Coordinate;
 using LongitudinalReinforcement = BelveZa.Concrete.Library.Models.Reinforcement.LongitudinalReinforcement;
 
 namespace BelveZa.Concrete.DesktopUI.Library.Adapters;
@@ -108,19 +96,19 @@ internal class RectangularConcreteViewModelAdapter : IConcreteSectionDrawingAdap
             var list = _concreteSectionServices.GetLongitudinalReinforcementForRectangularCrossSection(
               height: Model.Height,
               width: Model.Width,
-              coverNominel: Model.GetConcreteCover(),
-              diameterStirrup: Model.StirrupSize,
-              numberOfLongitudinal: reinforcementViewModel.n,
-              longitudinalDiameter: reinforcementViewModel.Size,
-              zCenter: reinforcementViewModel.c);
+              concreteCover: Model.GetConcreteCover(),
+              stirrupsDiameter: Model.StirrupSize,
+              numberOfRebars: reinforcementViewModel.n,
+              rebarDiameter: reinforcementViewModel.Size,
+              distanceFromTop: reinforcementViewModel.c);
 
             // Only the first generated bar is used, since it is needed just for the layer's z
             // position for the label.
             foreach (var item in list.Take(1))
             {
                 longitudinalRebarDescriptionDrawModels.Add(new LongitudinalRebarDescriptionDrawModel(
-                DescriptionText: reinforcementViewModel.n.ToString() + Model.LongitudinalReinforcementName + UnitService.GeometryConverter.GetDisplayString(reinforcementViewModel.Size),
-                ZCoordinate: item.Item2));
+                description: reinforcementViewModel.n.ToString() + Model.LongitudinalReinforcementName + UnitService.GeometryConverter.GetDisplayString(reinforcementViewModel.Size),
+                yCoordinate: item.Item2));
             }
         }
         foreach (ReinforcementViewModel reinforcementViewModel in Model.ReinforcementBottomList)
@@ -128,17 +116,17 @@ internal class RectangularConcreteViewModelAdapter : IConcreteSectionDrawingAdap
             var list = _concreteSectionServices.GetLongitudinalReinforcementForRectangularCrossSection(
               height: Model.Height,
               width: Model.Width,
-              coverNominel: Model.GetConcreteCover(),
-              diameterStirrup: Model.StirrupSize,
-              numberOfLongitudinal: reinforcementViewModel.n,
-              longitudinalDiameter: reinforcementViewModel.Size,
-              zCenter: Model.Height - reinforcementViewModel.c);
+              concreteCover: Model.GetConcreteCover(),
+              stirrupsDiameter: Model.StirrupSize,
+              numberOfRebars: reinforcementViewModel.n,
+              rebarDiameter: reinforcementViewModel.Size,
+              distanceFromTop: Model.Height - reinforcementViewModel.c);
 
             foreach (var item in list.Take(1))
             {
                 longitudinalRebarDescriptionDrawModels.Add(new LongitudinalRebarDescriptionDrawModel(
-                DescriptionText: reinforcementViewModel.n.ToString() + Model.LongitudinalReinforcementName + UnitService.GeometryConverter.GetDisplayString(reinforcementViewModel.Size),
-                ZCoordinate: item.Item2));
+                description: reinforcementViewModel.n.ToString() + Model.LongitudinalReinforcementName + UnitService.GeometryConverter.GetDisplayString(reinforcementViewModel.Size),
+                yCoordinate: item.Item2));
             }
         }
         return longitudinalRebarDescriptionDrawModels;
@@ -179,14 +167,14 @@ internal class RectangularConcreteViewModelAdapter : IConcreteSectionDrawingAdap
             // The same label text, name, size and spacing, is attached to every stirrup leg pair.
             string descriptionText = Model.StirrupName + UnitService.GeometryConverter.GetDisplayString(Model.StirrupSize) + "/" + UnitService.GeometryConverter.GetDisplayString(Model.StirrupSpacing);
             RectangularStirrupsDrawModel rectangularStirrupsDrawModel = new RectangularStirrupsDrawModel(
-                yCoordinate1: Coor1.y + Model.Width / 2,
-                yCoordinate2: Coor2.y + Model.Width / 2,
-                zCoordinate1: Coor1.z + Model.Height / 2,
-                zCoordinate2: Coor2.z + Model.Height / 2,
-                diameter: Model.StirrupSize,
-                mendrelDiameter: _concreteSectionServices.GetMendrelDiameter(
+                xMin: Coor1.y + Model.Width / 2,
+                xMax: Coor2.y + Model.Width / 2,
+                yMin: Coor1.z + Model.Height / 2,
+                yMax: Coor2.z + Model.Height / 2,
+                nominalDiameter: Model.StirrupSize,
+                mandrelDiameter: _concreteSectionServices.GetMendrelDiameter(
                     Model.StirrupSize, Model.StirrupStandard, Model.StirrupSteelClass),
-                descriptionText: descriptionText);
+                stirrupsDescription: descriptionText);
             rectangularStirrupsDrawModels.Add(rectangularStirrupsDrawModel);
         }
         return rectangularStirrupsDrawModels;

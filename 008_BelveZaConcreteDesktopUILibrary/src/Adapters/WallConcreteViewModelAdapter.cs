@@ -1,7 +1,7 @@
 using BelveZa.Concrete.DesktopUI.Library.Drawings.Drawers;
 using BelveZa.Concrete.DesktopUI.Library.Drawings.Models;
 using BelveZa.Concrete.DesktopUI.Library.Models.ConcreteViewModels;
-using BelveZa.Concrete.DesktopUI.Library.Services.UnitService;
+using static BelveZa.Concrete.DesktopUI.Library.Services.UnitService;
 using BelveZa.Concrete.Library.Models.Reinforcement;
 using BelveZa.Concrete.Library.Services;
 using System.Collections.Generic;
@@ -82,10 +82,10 @@ namespace BelveZa.Concrete.DesktopUI.Library.Adapters
             foreach (var item in rebarDistances1.Take(1))
             {
                 longitudinalRebarDescriptionDrawModels.Add(new LongitudinalRebarDescriptionDrawModel(Model.LongitudinalReinforcementName
-                    + Model.Reinforcement1.Size.GetDisplayString()
+                    + GeometryConverter.GetDisplayString(Model.Reinforcement1.Size)
                     + "/"
-                    + Model.Reinforcement1.Spacing.GetDisplayString(),
-                    item.zPosition));
+                    + GeometryConverter.GetDisplayString(Model.Reinforcement1.Spacing),
+                    item.Y));
             }
             // The second layer is optional; when it is null only the first layer is labelled.
             if (Model.Reinforcement2 != null)
@@ -101,10 +101,10 @@ namespace BelveZa.Concrete.DesktopUI.Library.Adapters
                 foreach (var item in rebarDistances2.Take(1))
                 {
                     longitudinalRebarDescriptionDrawModels.Add(new LongitudinalRebarDescriptionDrawModel(Model.LongitudinalReinforcementName
-                        + Model.Reinforcement2.Size.GetDisplayString()
+                        + GeometryConverter.GetDisplayString(Model.Reinforcement2.Size)
                         + "/"
-                        + Model.Reinforcement2.Spacing.GetDisplayString(),
-                        item.zPosition));
+                        + GeometryConverter.GetDisplayString(Model.Reinforcement2.Spacing),
+                        item.Y));
                 }
             }
 
@@ -132,7 +132,7 @@ namespace BelveZa.Concrete.DesktopUI.Library.Adapters
             {
                 // z is subtracted from half the thickness, not added, because the drawing's y axis
                 // points down.
-                rebarCrossSectionDrawModels.Add(new RebarCrossSectionDrawModel(item.yPosition + halfWidth, halfDepth - item.zPosition, Model.Reinforcement1.Size));
+                rebarCrossSectionDrawModels.Add(new RebarCrossSectionDrawModel(item.X + halfWidth, halfDepth - item.Y, Model.Reinforcement1.Size));
             }
             if (Model.Reinforcement2 != null)
             {
@@ -143,7 +143,7 @@ namespace BelveZa.Concrete.DesktopUI.Library.Adapters
                                    Model.Thickness - Model.Reinforcement2.c);
                 foreach (var item in rebarDistances2)
                 {
-                    rebarCrossSectionDrawModels.Add(new RebarCrossSectionDrawModel(item.yPosition + halfWidth, halfDepth - item.zPosition, Model.Reinforcement2.Size));
+                    rebarCrossSectionDrawModels.Add(new RebarCrossSectionDrawModel(item.X + halfWidth, halfDepth - item.Y, Model.Reinforcement2.Size));
                 }
             }
 

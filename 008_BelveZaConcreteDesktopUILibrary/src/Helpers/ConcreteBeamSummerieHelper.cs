@@ -5,7 +5,6 @@ using BelveZa.Concrete.Library.Extension;
 using BelveZa.Concrete.Library.Models.ConcreteSections;
 using BelveZa.Concrete.Library.Models.Reinforcement;
 using BelveZa.Concrete.Library.Services;
-using BelveZa.Concrete.Library.Services.ConcreteValidationServices;
 using ZenraTor.WPF.Library.Models;
 using ZenraTor.WPF.Library.Services;
 using GarveZa.Library;
@@ -86,7 +85,7 @@ namespace BelveZa.Concrete.DesktopUI.Library.Helpers
         public static string GetRectangularStirrupsDescription(this RectangularConcreteViewModel concreteBeam, IUnitConverter<Lenght> GeometryConverter)
         {
             string desc = "";
-            if (concreteBeam.UseStirrups != Enums.StirrupsType.No)
+            if (concreteBeam.UseStirrups != Enums.StirrupsType.None)
             {
                 string stirrupName = concreteBeam.StirrupName;
                 double stirrupSize = concreteBeam.StirrupSize;
@@ -134,7 +133,7 @@ namespace BelveZa.Concrete.DesktopUI.Library.Helpers
         {
             var rebarsTexts = new List<RebarsTextViewModel>();
 
-            foreach (var item in viewModel.GetAllReinforcementViewModels())
+            foreach (var item in ((IConcreteViewModel)viewModel).GetAllReinforcementViewModels())
             {
                 // The cast assumes every layer returned for a rectangular beam is a
                 // ReinforcementViewModel; any other type throws InvalidCastException.
@@ -284,7 +283,7 @@ namespace BelveZa.Concrete.DesktopUI.Library.Helpers
         {
             var rebarsTexts = new List<RebarsTextViewModel>();
 
-            foreach (var item in viewModel.GetAllReinforcementViewModels())
+            foreach (var item in ((IConcreteViewModel)viewModel).GetAllReinforcementViewModels())
             {
                 // Circular layers are sorted by c only; their depth text stays empty, so no depth
                 // is shown for a circular section.
@@ -363,7 +362,7 @@ namespace BelveZa.Concrete.DesktopUI.Library.Helpers
         {
             var rebarsTexts = new List<RebarsTextViewModel>();
 
-            foreach (var item in viewModel.GetAllReinforcementViewModels())
+            foreach (var item in ((IConcreteViewModel)viewModel).GetAllReinforcementViewModels())
             {
                 // T-shape layers come in two kinds: directional layers measured from the top or
                 // bottom face of the full height, and layer view models measured within the
@@ -430,7 +429,7 @@ namespace BelveZa.Concrete.DesktopUI.Library.Helpers
         {
             var rebarsTexts = new List<RebarsTextViewModel>();
 
-            foreach (var item in viewModel.GetAllReinforcementViewModels())
+            foreach (var item in ((IConcreteViewModel)viewModel).GetAllReinforcementViewModels())
             {
                 // Wall layers are all expected to be ReinforcementLayerViewModel; the cast throws
                 // for any other type.

@@ -55,19 +55,19 @@ namespace BelveZa.Concrete.DesktopUI.Library.Helpers
             ConcreteMaterial material, bool useStirrups)
         {
             return new ConcreteSectionSummerieViewModel(
-                                concreteName: material.Name,
+                                fckTitle: material.Name,
                                 fck: StressConverter.GetDisplayString(material.fck),
-                                cementStrengthClass: material.CementClass.DescriptionString(),
-                                maximumAggregateSize: material.Aggregate.ToString(),
-                                longFy: longMat is not null ? StressConverter.GetDisplayString(longMat.fyk) : null,
-                                longEc: longMat is not null ? StressConverter.GetDisplayString(longMat.Es) : null,
-                                longMatType: longMat is not null ? longMat.Type.DescriptionString() : null,
-                                longMatClass: longMat is not null ? longMat.Class.DescriptionString() : null,
+                                cementClass: material.CementClass.DescriptionString(),
+                                concreteAggregate: material.Aggregate.ToString(),
+                                longitudinalFyk: longMat is not null ? StressConverter.GetDisplayString(longMat.fyk) : null,
+                                longitudinalEs: longMat is not null ? StressConverter.GetDisplayString(longMat.Es) : null,
+                                longitudinalType: longMat is not null ? longMat.Type.DescriptionString() : null,
+                                longitudinalClass: longMat is not null ? longMat.Class.DescriptionString() : null,
                                 useStirrups: useStirrups,
-                                stirFy: stirMat is not null ? StressConverter.GetDisplayString(stirMat.fyk) : null,
-                                stirEc: stirMat is not null ? StressConverter.GetDisplayString(stirMat.Es) : null,
-                                stirMatType: stirMat is not null ? stirMat.Type.DescriptionString() : null,
-                                stirMatClass: stirMat is not null ? stirMat.Class.DescriptionString() : null);
+                                stirrupsFyk: stirMat is not null ? StressConverter.GetDisplayString(stirMat.fyk) : null,
+                                stirrupsEs: stirMat is not null ? StressConverter.GetDisplayString(stirMat.Es) : null,
+                                stirrupsType: stirMat is not null ? stirMat.Type.DescriptionString() : null,
+                                stirrupsClass: stirMat is not null ? stirMat.Class.DescriptionString() : null);
         }
     }
 }

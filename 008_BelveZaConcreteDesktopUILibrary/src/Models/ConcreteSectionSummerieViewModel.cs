@@ -1,6 +1,5 @@
 using BelveZa.Concrete.DesktopUI.Library.Services;
 using BelveZa.Concrete.Library.Models.ConcreteSections;
-using BelveZa.Concrete.Library.Models.MaterialProperties;
 using BelveZa.Concrete.Library.Models.Reinforcement;
 using BelveZa.Concrete.Library.Services;
 using System.Windows;

@@ -1,6 +1,4 @@
-using BelveZa.Concrete.DesktopUI.Library.Utilities;
 using BelveZa.Concrete.Library.Models.ConcreteSections;
-using BelveZa.Concrete.Library.Services.FormatServices;
 using GarveZa.Library;
 
 namespace BelveZa.Concrete.DesktopUI.Library.Models

@@ -10,7 +10,6 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Media;
-using static BelveZa.Concrete.DesktopUI.Library.ViewModels.BeamViewModel;
 
 namespace BelveZa.Concrete.DesktopUI.Library.Models
 {

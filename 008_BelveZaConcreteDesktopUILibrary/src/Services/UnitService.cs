@@ -19,7 +19,7 @@ namespace BelveZa.Concrete.DesktopUI.Library.Services
 		{
 			SelectedUnit = new UnitSettings<Lenght>
 			{
-				DefaultUnit = Lenght.centimeter,
+				DefaultUnit = Lenght.cm,
 				MaximumNumbersOfDecimals = 2,
 				MinimumSignificantFigures = 3,
 			}
@@ -29,7 +29,7 @@ namespace BelveZa.Concrete.DesktopUI.Library.Services
 		{
 			SelectedUnit = new UnitSettings<Lenght>
 			{
-				DefaultUnit = Lenght.millimeter,
+				DefaultUnit = Lenght.mm,
 				MaximumNumbersOfDecimals = 2,
 				MinimumSignificantFigures = 3,
 			}
@@ -38,7 +38,7 @@ namespace BelveZa.Concrete.DesktopUI.Library.Services
 		{
 			SelectedUnit = new UnitSettings<Force>
 			{
-				DefaultUnit = Force.kilonewton,
+				DefaultUnit = Force.kN,
 				MaximumNumbersOfDecimals = 2,
 				MinimumSignificantFigures = 3,
 			}
@@ -47,7 +47,7 @@ namespace BelveZa.Concrete.DesktopUI.Library.Services
 		{
 			SelectedUnit = new UnitSettings<BendingMoment>
 			{
-				DefaultUnit = BendingMoment.kilonewton_meter,
+				DefaultUnit = BendingMoment.kNm,
 				MaximumNumbersOfDecimals = 2,
 				MinimumSignificantFigures = 3,
 			}
@@ -59,7 +59,7 @@ namespace BelveZa.Concrete.DesktopUI.Library.Services
 		{
 			SelectedUnit = new UnitSettings<Frequency>
 			{
-				DefaultUnit = Frequency.hertz,
+				DefaultUnit = Frequency.Hz,
 				MaximumNumbersOfDecimals = 2,
 				MinimumSignificantFigures = 3,
 			}
@@ -71,7 +71,7 @@ namespace BelveZa.Concrete.DesktopUI.Library.Services
 		{
 			SelectedUnit = new UnitSettings<Number>
 			{
-				DefaultUnit = Number.percent,
+				DefaultUnit = Number.Percentage,
 				MaximumNumbersOfDecimals = 0,
 				MinimumSignificantFigures = 0,
 			}
@@ -80,7 +80,7 @@ namespace BelveZa.Concrete.DesktopUI.Library.Services
 		{
 			SelectedUnit = new UnitSettings<Number>
 			{
-				DefaultUnit = Number.relative,
+				DefaultUnit = Number.Decimals,
 				MaximumNumbersOfDecimals = 0,
 				MinimumSignificantFigures = 0,
 			}
@@ -95,7 +95,7 @@ namespace BelveZa.Concrete.DesktopUI.Library.Services
 		{
 			SelectedUnit = new UnitSettings<Number>
 			{
-				DefaultUnit = Number.relative,
+				DefaultUnit = Number.Decimals,
 				MaximumNumbersOfDecimals = 2,
 				MinimumSignificantFigures = 2,
 			}
@@ -105,7 +105,7 @@ namespace BelveZa.Concrete.DesktopUI.Library.Services
 		{
 			SelectedUnit = new UnitSettings<Time>
 			{
-				DefaultUnit = Time.years,
+				DefaultUnit = Time.Day,
 				MaximumNumbersOfDecimals = 0,
 				MinimumSignificantFigures = 0,
 
@@ -115,7 +115,7 @@ namespace BelveZa.Concrete.DesktopUI.Library.Services
 		{
 			SelectedUnit = new UnitSettings<Stress>
 			{
-				DefaultUnit = Stress.megapascal,
+				DefaultUnit = Stress.MPa,
 				MaximumNumbersOfDecimals = 2,
 				MinimumSignificantFigures = 3,
 			}
@@ -124,7 +124,7 @@ namespace BelveZa.Concrete.DesktopUI.Library.Services
 		{
 			SelectedUnit = new UnitSettings<Area>
 			{
-				DefaultUnit = Area.squaremillimeter,
+				DefaultUnit = Area.mm2,
 				MaximumNumbersOfDecimals = 2,
 				MinimumSignificantFigures = 3,
 			}
@@ -136,7 +136,7 @@ namespace BelveZa.Concrete.DesktopUI.Library.Services
 		{
 			SelectedUnit = new UnitSettings<SecondMomentOfArea>
 			{
-				DefaultUnit = SecondMomentOfArea.centimetertoquartic,
+				DefaultUnit = SecondMomentOfArea.cm4,
 				MaximumNumbersOfDecimals = 0,
 				MinimumSignificantFigures = 3,
 			}
@@ -148,7 +148,7 @@ namespace BelveZa.Concrete.DesktopUI.Library.Services
 		{
 			SelectedUnit = new UnitSettings<Volume>
 			{
-				DefaultUnit = Volume.cubicmeter,
+				DefaultUnit = Volume.m3,
 				MaximumNumbersOfDecimals = 0,
 				MinimumSignificantFigures = 3,
 			}
@@ -158,7 +158,7 @@ namespace BelveZa.Concrete.DesktopUI.Library.Services
 		{
 			SelectedUnit = new UnitSettings<Density>
 			{
-				DefaultUnit = Density.kilogram__cubicmeter,
+				DefaultUnit = Density.kg_m3,
 				MaximumNumbersOfDecimals = 2,
 				MinimumSignificantFigures = 3,
 			}
@@ -168,7 +168,7 @@ namespace BelveZa.Concrete.DesktopUI.Library.Services
 		{
 			SelectedUnit = new UnitSettings<WeightPerUnitLenght>
 			{
-				DefaultUnit = WeightPerUnitLenght.kilonewton__meter,
+				DefaultUnit = WeightPerUnitLenght.kN_m,
 				MaximumNumbersOfDecimals = 2,
 				MinimumSignificantFigures = 3,
 			}
@@ -177,7 +177,7 @@ namespace BelveZa.Concrete.DesktopUI.Library.Services
 		{
 			SelectedUnit = new UnitSettings<Stiffness>
 			{
-				DefaultUnit = Stiffness.megapascal__cubicmeter,
+				DefaultUnit = Stiffness.kNm2,
 				MaximumNumbersOfDecimals = 2,
 				MinimumSignificantFigures = 3,
 			}

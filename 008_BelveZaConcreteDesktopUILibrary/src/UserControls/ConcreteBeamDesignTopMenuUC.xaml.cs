@@ -6,7 +6,6 @@ using BelveZa.Concrete.Library.Enums;
 using BelveZa.Concrete.DesktopUI.Library.Services;
 using BelveZa.Concrete.DesktopUI.Library.Models;
 using BelveZa.Concrete.DesktopUI.Library.Models.ConcreteViewModels;
-using BelveZa.Concrete.DesktopUI.Library.Extension;
 using BelveZa.Concrete.DesktopUI.Library.Windows;
 using BelveZa.Concrete.Library.Models.ConcreteSections;
 using BelveZa.Concrete.DesktopUI.Library.EventArguments;
@@ -54,7 +53,7 @@ public partial class ConcreteBeamDesignTopMenuUC : UserControl
         _concreteSectionForDrawing = concreteViewModelForDrawing;
         // The second argument is false only for wall view models.
         ConcreteBeamSummerie.SetBeam(viewModel, !(concreteViewModelForDrawing is WallConcreteViewModel));
-        concreteSectionDrawingService.GetDrawing(ConcreteSectionDrawingCanvas, _concreteSectionForDrawing, showZAxis: false, showYAxis: false, skipAddToTab: true);
+        concreteSectionDrawingService.GetDrawing(ConcreteSectionDrawingCanvas, _concreteSectionForDrawing, ShowMeasurements: false, showAxis: false);
         _loadCombinationOptions = loadCombinationOptions;
     }
 
@@ -65,7 +64,7 @@ public partial class ConcreteBeamDesignTopMenuUC : UserControl
     {
         if (_concreteSectionForDrawing != null)
         {
-            concreteSectionDrawingService.GetDrawing(ConcreteSectionDrawingCanvas, _concreteSectionForDrawing, showZAxis: false, showYAxis: false,skipAddToTab:true);
+            concreteSectionDrawingService.GetDrawing(ConcreteSectionDrawingCanvas, _concreteSectionForDrawing, ShowMeasurements: false, showAxis: false);
         }
         
     }

@@ -43,7 +43,7 @@ public partial class IConcreteSectionUserControl : System.ComponentModel.INotify
         0.6, 0.4, 0.03, 0.03, 0.03, 0.008, 0.2,
         new() { new(2, 0.02, 0.05, true) },
         new() { new(3, 0.02, 0.05, true) },
-        StirrupsType.TwoLegged, "ϕ", 0.032, "ϕ", DesignCode.EuroCode, ReinforcementStandard.NominalDimension, ReinforcingSteelClass.Ductility);
+        StirrupsType.TwoLegged, "ϕ", 0.032, "ϕ", DesignCode.EuroCode, ReinforcementStandard.EN10080, ReinforcingSteelClass.Unknown);
 
     /// <summary>
     /// Default ColumnConcreteViewModel
@@ -51,7 +51,7 @@ public partial class IConcreteSectionUserControl : System.ComponentModel.INotify
     private ColumnConcreteViewModel _defaultColumnConcreteViewModel = new ColumnConcreteViewModel(
         0.3, 0.3, 0.03, 0.006, 0.2,
         new(0, 0.02), new(0, 0.02), new(4, 0.02),
-        true, "ϕ", 0.032, "ϕ", ReinforcementStandard.NominalDimension, ReinforcingSteelClass.Ductility);
+        true, "ϕ", 0.032, "ϕ", ReinforcementStandard.EN10080, ReinforcingSteelClass.Unknown);
 
     /// <summary>
     /// Default CircularConcreteViewModel
@@ -66,7 +66,7 @@ public partial class IConcreteSectionUserControl : System.ComponentModel.INotify
         1.0, 0.3, 0.2, 0.6, 0.03, 0.008, 0.2, true,
         new(0.008, 0.2, 0.05, true), new(0.008, 0.2, 0.05, true),
         new() { new(3, 0.02, 0.048, true, VerticalAlignment.Bottom), new(2, 0.02, 0.048, true, VerticalAlignment.Top) },
-        0.032, "ϕ", "ϕ", DesignCode.EuroCode, ReinforcementStandard.NominalDimension, ReinforcingSteelClass.Ductility);
+        0.032, "ϕ", "ϕ", DesignCode.EuroCode, ReinforcementStandard.EN10080, ReinforcingSteelClass.Unknown);
 
     /// <summary>
     /// Default WallConcreteViewModel
@@ -328,10 +328,10 @@ public partial class IConcreteSectionUserControl : System.ComponentModel.INotify
                 dimension, smallDimension, cover, cover, cover, dg, spacing,
                 [new(2, 0.02, 0.05, true)],
                 [new(3, 0.02, 0.05, true)],
-                StirrupsType.TwoLegged, longitudinalReinforcementName, 0.032, stirrupName, DesignCode.EuroCode, ReinforcementStandard.NominalDimension, ReinforcingSteelClass.Ductility),
-                    isIndicatorVisible: false,
-                    isAxisVisible: false,
-                    isCuttingPlaneVisible: false
+                StirrupsType.TwoLegged, longitudinalReinforcementName, 0.032, stirrupName, DesignCode.EuroCode, ReinforcementStandard.EN10080, ReinforcingSteelClass.Unknown),
+                    ShowMeasurements: false,
+                    showAxis: false,
+                    showSmallBorderLinesForWall: false
                     );
 
         // The wall and slab previews are the only ones drawn with the axis visible.
@@ -339,9 +339,9 @@ public partial class IConcreteSectionUserControl : System.ComponentModel.INotify
             new WallConcreteViewModel(dr, cover,
                 new ReinforcementLayerViewModel(0.006, 0.15, 0.05, true),
                 new ReinforcementLayerViewModel(0.006, 0.15, 0.05, true), stirrupName),
-                    isIndicatorVisible: false,
-                    isAxisVisible: true,
-                    isCuttingPlaneVisible: false
+                    ShowMeasurements: false,
+                    showAxis: true,
+                    showSmallBorderLinesForWall: false
                     );
 
 
@@ -349,19 +349,19 @@ public partial class IConcreteSectionUserControl : System.ComponentModel.INotify
             new WallConcreteViewModel(dr, cover,
                 new ReinforcementLayerViewModel(0.006, 0.15, 0.05, true),
                 new ReinforcementLayerViewModel(0.006, 0.15, 0.05, true), stirrupName),
-                    isIndicatorVisible: false,
-                    isAxisVisible: true,
-                    isCuttingPlaneVisible: false
+                    ShowMeasurements: false,
+                    showAxis: true,
+                    showSmallBorderLinesForWall: false
                     );
 
         _concreteDrawingServices.GetDrawing(ColumnSectionCanvas,
             new ColumnConcreteViewModel(
                 smallDimension, smallDimension, cover, dg, dr,
                 new(0, longitudinalStandard), new(0, longitudinalStandard), new(4, longitudinalStandard),
-                true, "ϕ", stirrupStandard, "ϕ", ReinforcementStandard.NominalDimension, ReinforcingSteelClass.Ductility),
-                    isIndicatorVisible: false,
-                    isAxisVisible: false,
-                    isCuttingPlaneVisible: false
+                true, "ϕ", stirrupStandard, "ϕ", ReinforcementStandard.EN10080, ReinforcingSteelClass.Unknown),
+                    ShowMeasurements: false,
+                    showAxis: false,
+                    showSmallBorderLinesForWall: false
                     );
 
         _concreteDrawingServices.GetDrawing(CircularSectionCanvas,
@@ -369,9 +369,9 @@ public partial class IConcreteSectionUserControl : System.ComponentModel.INotify
                 dimension, cover, dg, dr,
                 true,
                 new(7, longitudinalStandard, 0.05, true), longitudinalReinforcementName, stirrupStandard, "ϕ"),
-                    isIndicatorVisible: false,
-                    isAxisVisible: false,
-                    isCuttingPlaneVisible: false
+                    ShowMeasurements: false,
+                    showAxis: false,
+                    showSmallBorderLinesForWall: false
                     );
 
         _concreteDrawingServices.GetDrawing(TShapeSectionCanvas,
@@ -380,10 +380,10 @@ public partial class IConcreteSectionUserControl : System.ComponentModel.INotify
                 0.6, cover, dg, spacing, true,
                 new(0.006, 0.15, 0.05, true), new(0.006, 0.15, 0.05, true),
                 [new(3, longitudinalStandard, 0.05, true, VerticalAlignment.Bottom)],
-                stirrupStandard, longitudinalReinforcementName, "ϕ", DesignCode.EuroCode, ReinforcementStandard.NominalDimension, ReinforcingSteelClass.Ductility),
-                    isIndicatorVisible: false,
-                    isAxisVisible: false,
-                    isCuttingPlaneVisible: false
+                stirrupStandard, longitudinalReinforcementName, "ϕ", DesignCode.EuroCode, ReinforcementStandard.EN10080, ReinforcingSteelClass.Unknown),
+                    ShowMeasurements: false,
+                    showAxis: false,
+                    showSmallBorderLinesForWall: false
                     );
     }
 

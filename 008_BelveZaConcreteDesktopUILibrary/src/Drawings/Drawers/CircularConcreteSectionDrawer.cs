@@ -1,3 +1,4 @@
+using BelveZa.Concrete.DesktopUI.Library.Services;
 using System.Windows.Controls;
 using System;
 using System.Collections.Generic;
@@ -8,7 +9,7 @@ using BelveZa.Concrete.DesktopUI.Library.Drawings.Measurement;
 using BelveZa.Concrete.DesktopUI.Library.Drawings.Models;
 using BelveZa.Concrete.DesktopUI.Library.Drawings.ShapeBuilders;
 using BelveZa.Concrete.DesktopUI.Library.Drawings.Shapes;
-using BelveZa.Concrete.DesktopUI.Library.Services.UnitService;
+using static BelveZa.Concrete.DesktopUI.Library.Services.UnitService;
 using BelveZa.Concrete.Library.EN1992_1_2.AnnexB_SimplifiedMethods;
 using Shape = System.Windows.Shapes.Shape;
 
@@ -157,7 +158,7 @@ internal class CircularConcreteSectionDrawer : ConcreteSectionDrawer
         // overlap the circle.
         start.Y -= 8;
         end.Y -= 8;
-        MeasurementsShapeBuilder.NewBuilder().SetStartPoint(start).SetEndPoint(end).SetText(GeometryConverter.GetDisplayString(Diameter)).Build()
+        MeasurementsShapeBuilder.NewBuilder().SetStartPoint(start).SetEndPoint(end).SetText(UnitService.GeometryConverter.GetDisplayString(Diameter)).Build()
                                 .AddThisShapeToCanvas(_canvas);
     }
 

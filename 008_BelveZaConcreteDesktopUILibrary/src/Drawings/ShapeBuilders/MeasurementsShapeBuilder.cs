@@ -171,7 +171,7 @@ internal class MeasurementsShapeBuilder : IMeasurementsShapeBuilderStep1, IMeasu
 			Canvas.SetTop(text, Y - text.Height * System.Math.Cos(angle));
 			Canvas.SetLeft(text, X + text.Height * System.Math.Sin(angle));
 		}
-		var actualWidth = text.MeasureString().Width;
+		var actualWidth = CanvasDrawingHelpers.MeasureString(text).Width;
 		// When the text is wider than the line, it is shifted back along the line by half the
 		// overflow so it stays centered. For example, with a width of 50 and text 70 wide, it
 		// moves 10 toward the start.

@@ -1,7 +1,5 @@
 using BelveZa.Concrete.Library.Enums;
-using BelveZa.Concrete.Library.Models.AnalysisModels;
 using BelveZa.Concrete.Library.Models.ConcreteSections;
-using BelveZa.Concrete.Library.Models.MaterialProperties;
 using BelveZa.Concrete.Library.Services;
 using System;
 using System.Collections.Generic;

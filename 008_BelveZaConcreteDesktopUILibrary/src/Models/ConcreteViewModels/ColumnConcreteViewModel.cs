@@ -1,6 +1,4 @@
-using BelveZa.Concrete.Library.Models.AnalysisModels;
 using BelveZa.Concrete.Library.Models.ConcreteSections;
-using BelveZa.Concrete.Library.Models.MaterialProperties;
 using BelveZa.Concrete.Library.Models.Reinforcement;
 using BelveZa.Concrete.Library.Services;
 using System;

@@ -153,7 +153,7 @@ public class RectangularConcreteViewModel : IConcreteViewModel
     private void UpdateAutoReinforcementSpacingInList(IEnumerable<ReinforcementViewModel> reinforcementList, double cover)
     {
         // Any stirrup type other than NoStirrups adds the stirrup size to the cover.
-        reinforcementList.UpdateAutoReinforcementSpacingInList(cover, UseStirrups != StirrupsType.NoStirrups, StirrupSize, dg, DesignCode);
+        reinforcementList.UpdateAutoReinforcementSpacingInList(cover, UseStirrups != StirrupsType.None, StirrupSize, dg, DesignCode);
     }
 
     /// <summary>

@@ -1,5 +1,4 @@
 using System.Windows.Controls;
-using BelveZa.Concrete.DesktopUI.Library.Interfaces;
 using BelveZa.Concrete.DesktopUI.Library.Services;
 using BelveZa.Concrete.Library.Models;
 using EvmeLia.Migradoc.Library.Factories;

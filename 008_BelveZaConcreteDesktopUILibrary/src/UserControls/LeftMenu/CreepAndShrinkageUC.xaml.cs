@@ -1,4 +1,4 @@
-using BelveZa.Concrete.DesktopUI.Library.Services.UnitService;
+using static BelveZa.Concrete.DesktopUI.Library.Services.UnitService;
 using BelveZa.Concrete.Library.Models.Settings;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;

@@ -12,7 +12,7 @@ namespace BelveZa.Concrete.DesktopUI.Library.UserControls.LeftMenu
         /// <summary>
         /// Used until a caller passes its own model.
         /// </summary>
-        DesignSettings _DesignSettings = new DesignSettings(DesignCode.EuroCode, new ULSSettings(DesignCode.EuroCode), null, null, null, false, LoadAttackPoint.Centroid, LoadAttackPoint.Centroid, false, false, false);
+        DesignSettings _DesignSettings = new DesignSettings(DesignCode.EuroCode, new ULSSettings(DesignCode.EuroCode), null, null, null, false, LoadAttackPoint.Middle, LoadAttackPoint.Middle, false, false, false);
 
         public event PropertyChangedEventHandler? PropertyChanged;
 

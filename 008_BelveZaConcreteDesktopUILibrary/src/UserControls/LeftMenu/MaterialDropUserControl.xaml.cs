@@ -1,4 +1,4 @@
-using BelveZa.Concrete.DesktopUI.Library.Services.UnitService;
+using static BelveZa.Concrete.DesktopUI.Library.Services.UnitService;
 using BelveZa.Concrete.Library.Models.ConcreteSections;
 using System;
 using System.ComponentModel;

@@ -1,4 +1,4 @@
-using BelveZa.Concrete.DesktopUI.Library.Services.UnitService;
+using static BelveZa.Concrete.DesktopUI.Library.Services.UnitService;
 using BelveZa.Concrete.Library.Enums;
 using BelveZa.Concrete.Library.Models.Settings;
 using System;
@@ -52,7 +52,7 @@ namespace BelveZa.Concrete.DesktopUI.Library.UserControls.LeftMenu
 
             // The ULS settings are null here, which is fine because SetModel reads only
             // SLSSettings.
-            SetModel(new DesignSettings(DesignCode.EuroCode, null, new SLSSettings(55, 28, true, double.NaN, double.NaN, double.NaN, double.NaN, double.NaN), null, null, false, LoadAttackPoint.Centroid, LoadAttackPoint.Centroid, false, false, false));
+            SetModel(new DesignSettings(DesignCode.EuroCode, null, new SLSSettings(55, 28, true, double.NaN, double.NaN, double.NaN, double.NaN, double.NaN), null, null, false, LoadAttackPoint.Middle, LoadAttackPoint.Middle, false, false, false));
         }
 
         /// <summary>

@@ -9,6 +9,7 @@ using BelveZa.Concrete.Library.EN1992_1_1.Section6_2_Shear.Biaxial.WithStirrups;
 using BelveZa.Concrete.Library.EN1992_1_1.Section6_3_Torsion;
 using BelveZa.Concrete.Library.EN1992_1_1.AxialForce;
 using BelveZa.Library.Models;
+using LoadCombination = BelveZa.Library.Models.LoadCombination;
 
 namespace BelveZa.Concrete.DesktopUI.Library.UserControls.ResultTabs;
 public partial class ConcreteBeamDesignALSTabUC : UserControl

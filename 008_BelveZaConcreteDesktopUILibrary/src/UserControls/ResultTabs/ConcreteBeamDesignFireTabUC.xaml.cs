@@ -11,6 +11,7 @@ using BelveZa.Concrete.Library.EN1992_1_2.AxialForce;
 using BelveZa.Concrete.Library.EN1992_1_2.Helpers;
 using BelveZa.Concrete.Library.Models;
 using BelveZa.Library.Models;
+using LoadCombination = BelveZa.Library.Models.LoadCombination;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;

@@ -2,12 +2,12 @@ using BelveZa.Concrete.DesktopUI.Library.UserControls.Equations;
 using BelveZa.Concrete.DesktopUI.Library.UserControls.Equations.ULS;
 using BelveZa.Concrete.Library.EN1992_1_1.AxialForce;
 using BelveZa.Concrete.Library.EN1992_1_1.Section6_1_BendingAndAxialForce;
-using BelveZa.Concrete.Library.EN1992_1_1.Section6_2_Shear.Axial;
 using BelveZa.Concrete.Library.EN1992_1_1.Section6_2_Shear.Biaxial.WithoutStirrups;
 using BelveZa.Concrete.Library.EN1992_1_1.Section6_2_Shear.Biaxial.WithStirrups;
 using BelveZa.Concrete.Library.EN1992_1_1.Section6_3_Torsion;
 using BelveZa.Concrete.Library.Models;
 using BelveZa.Library.Models;
+using LoadCombination = BelveZa.Library.Models.LoadCombination;
 using System.Collections.Generic;
 using System.Windows.Controls;
 

@@ -1,4 +1,4 @@
-using BelveZa.Concrete.DesktopUI.Library.Services.UnitService;
+using static BelveZa.Concrete.DesktopUI.Library.Services.UnitService;
 using BelveZa.Concrete.DesktopUI.Library.Windows.ViewModel;
 using BelveZa.Concrete.Library.Enums;
 using BelveZa.Concrete.Library.Models.Reinforcement;
@@ -34,9 +34,9 @@ public partial class LongitudinalReinforcementDetailsListUC : UserControl
         {
             return new List<ConfinedReinforcementForCompressionMethod>
             {
-                ConfinedReinforcementForCompressionMethod.UniformComfinement,
-                ConfinedReinforcementForCompressionMethod.ConfinedSpiraleStirrups,
-                ConfinedReinforcementForCompressionMethod.ConfinedLegStirrups,
+                ConfinedReinforcementForCompressionMethod.Auto,
+                ConfinedReinforcementForCompressionMethod.True,
+                ConfinedReinforcementForCompressionMethod.False,
             };
         }
     }

@@ -1,6 +1,6 @@
 using BelveZa.Concrete.DesktopUI.Library.Adapters;
 using BelveZa.Concrete.DesktopUI.Library.Models.ConcreteViewModels;
-using BelveZa.Concrete.DesktopUI.Library.Services.UnitService;
+using static BelveZa.Concrete.DesktopUI.Library.Services.UnitService;
 using BelveZa.Concrete.Library.Extension;
 using BelveZa.Concrete.Library.Models.ConcreteSections;
 using System.Collections.Generic;
@@ -26,8 +26,8 @@ internal class CircularDetailViewModel : ISectionDetailViewModel
 
         List<SectionDetailListItemViewModel?> sectionDetailListItemViewModels = new List<SectionDetailListItemViewModel?>
         {
-            new("Diameter", "D",GeometryConverter.GetDisplayString(section.Diameter,includeUnit: true)),
-            new("Concrete cover", "cc", GeometryConverter.GetDisplayString(section.ConcreteCover,includeUnit: true)),
+            new("Diameter", "D",GeometryConverter.GetDisplayString(section.Diameter,showUnits: true)),
+            new("Concrete cover", "cc", GeometryConverter.GetDisplayString(section.ConcreteCover,showUnits: true)),
             model.UseStirrups ? new("Stirrups", "", section.GetStirrupsDescription(GeometryConverter)) : null
         };
 

@@ -1,5 +1,5 @@
-using MigraDoc.DocumentObjectModel;
-using BelveZa.Concrete.DesktopUI.Library.Services.UnitService;
+using MigraDocCore.DocumentObjectModel;
+using static BelveZa.Concrete.DesktopUI.Library.Services.UnitService;
 using BelveZa.Concrete.Library.Models.ConcreteSections;
 using BelveZa.Concrete.Library.Models.Reinforcement;
 using System;
@@ -33,15 +33,15 @@ public abstract class ISectionDetailViewModel
             new SectionDetailListItemViewModel(
                 "Sectional area",
                 "A_{c}",
-                 AreaConverter.GetDisplayString(Section.Ac, includeUnit:true)),
+                 AreaConverter.GetDisplayString(Section.Ac, showUnits:true)),
             new SectionDetailListItemViewModel(
                 "Weight",
                 "G",
-                SelfWeightConverter.GetDisplayString(Section.G,includeUnit:true)),
+                SelfWeightConverter.GetDisplayString(Section.G,showUnits:true)),
             new SectionDetailListItemViewModel(
                 "Perimeter of concrete cross-section",
                 "u",
-                 GeometryConverter.GetDisplayString(Section.u,includeUnit:true))
+                 GeometryConverter.GetDisplayString(Section.u,showUnits:true))
         };
 
         return detailList;

@@ -38,9 +38,9 @@ public class LongitudinalReinforcementDetailListItemViewModel
     {
         get
         {
-            // Only uniform confinement shows the compression flag, for example "UniformComfinement
+            // Only the automatic method shows the compression flag, for example "Auto
             // (true)"; other methods show the name alone.
-            if(ConfinedReinforcementForCompressionMethod == ConfinedReinforcementForCompressionMethod.UniformComfinement)
+            if(ConfinedReinforcementForCompressionMethod == ConfinedReinforcementForCompressionMethod.Auto)
                 return ConfinedReinforcementForCompressionMethod.ToString() + " (" + UseInCompression.ToString().ToLower() + ")";
             else
                 return ConfinedReinforcementForCompressionMethod.ToString();

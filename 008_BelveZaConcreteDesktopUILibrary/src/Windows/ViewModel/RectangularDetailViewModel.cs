@@ -1,7 +1,7 @@
 using BelveZa.Concrete.DesktopUI.Library.Adapters;
 using BelveZa.Concrete.DesktopUI.Library.Helpers;
 using BelveZa.Concrete.DesktopUI.Library.Models.ConcreteViewModels;
-using BelveZa.Concrete.DesktopUI.Library.Services.UnitService;
+using static BelveZa.Concrete.DesktopUI.Library.Services.UnitService;
 using BelveZa.Concrete.Library.Models.ConcreteSections;
 using BelveZa.Concrete.Library.Models.Reinforcement;
 using System.Collections.Generic;
@@ -30,7 +30,7 @@ internal class RectangularDetailViewModel : ISectionDetailViewModel
             new("Concrete cover top", "cc", GeometryConverter.GetDisplayString(section.ConcreteCover.Top,true)),
             new("Concrete cover bottom", "cc", GeometryConverter.GetDisplayString(section.ConcreteCover.Bottom,true)),
             new("Concrete cover sides", "cc", GeometryConverter.GetDisplayString(section.ConcreteCover.Sides,true)),
-            model.UseStirrups ? new("Stirrups", "", ConcreteBeamSummerieHelper.GetRectangularStirrupsDescription(model, GeometryConverter)) : null
+            model.UseStirrups != Enums.StirrupsType.None ? new("Stirrups", "", ConcreteBeamSummerieHelper.GetRectangularStirrupsDescription(model, GeometryConverter)) : null
         };
 
         // Removes the null placeholder left when stirrups are off.

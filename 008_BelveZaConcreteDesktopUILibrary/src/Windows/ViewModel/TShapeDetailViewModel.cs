@@ -1,6 +1,6 @@
 using BelveZa.Concrete.DesktopUI.Library.Adapters;
 using BelveZa.Concrete.DesktopUI.Library.Models.ConcreteViewModels;
-using BelveZa.Concrete.DesktopUI.Library.Services.UnitService;
+using static BelveZa.Concrete.DesktopUI.Library.Services.UnitService;
 using BelveZa.Concrete.Library.Extension;
 using BelveZa.Concrete.Library.Models.ConcreteSections;
 using System.Collections.Generic;
@@ -23,11 +23,11 @@ internal class TShapeDetailViewModel : ISectionDetailViewModel
 
         List<SectionDetailListItemViewModel?> sectionDetailListItemViewModels = new List<SectionDetailListItemViewModel?>
         {
-            new("Flange width", "b_{f}", GeometryConverter.GetDisplayString(section.WidthFlange,includeUnit:true) ),
-            new("Web width", "t_{w}", GeometryConverter.GetDisplayString(section.WidthWeb,includeUnit:true)),
-            new("Flange thickness", "t_{f}", GeometryConverter.GetDisplayString(section.ThicknessFlange,includeUnit:true)),
-            new("Depth", "h", GeometryConverter.GetDisplayString(section.Height,includeUnit:true)),
-            new("Concrete cover", "cc", GeometryConverter.GetDisplayString(section.ConcreteCover,includeUnit:true)),
+            new("Flange width", "b_{f}", GeometryConverter.GetDisplayString(section.WidthFlange,showUnits:true) ),
+            new("Web width", "t_{w}", GeometryConverter.GetDisplayString(section.WidthWeb,showUnits:true)),
+            new("Flange thickness", "t_{f}", GeometryConverter.GetDisplayString(section.ThicknessFlange,showUnits:true)),
+            new("Depth", "h", GeometryConverter.GetDisplayString(section.Height,showUnits:true)),
+            new("Concrete cover", "cc", GeometryConverter.GetDisplayString(section.ConcreteCover,showUnits:true)),
             model.UseStirrups ? new("Stirrups", "", section.GetStirrupsDescription(GeometryConverter)): null
         };
 

@@ -1,7 +1,8 @@
+using BelveZa.Concrete.DesktopUI.Library.Services;
 using BelveZa.Concrete.DesktopUI.Library.Enums;
 using BelveZa.Concrete.DesktopUI.Library.Extensions;
 using BelveZa.Concrete.DesktopUI.Library.Models.ConcreteViewModels;
-using BelveZa.Concrete.DesktopUI.Library.Services.UnitService;
+using static BelveZa.Concrete.DesktopUI.Library.Services.UnitService;
 using GarveZa.Library.Units.Extensions;
 using System;
 using System.Collections.Generic;

@@ -37,10 +37,10 @@ public static class ConcreteSectionCalculatorExtensions
             canvas,
             concreteSection,
             false,
-            neutralAxisDepth: model.GetNeutralAxisDepth(),
-            neutralAxisDepthCompression: model.GetNeutralAxisDepth() * lambda,
-            rotationClockwiseAngle: model.GetNeutralAxisAngleInDegrees(),
-            reinforcementContribution: model.GetReinforcementContribution());
+            neutralAxis: model.GetNeutralAxisDepth(),
+            lambdaNeutralAxis: model.GetNeutralAxisDepth() * lambda,
+            rotation: model.GetNeutralAxisAngleInDegrees(),
+            contributions: model.GetReinforcementContribution());
         return canvas;
     }
     
@@ -62,11 +62,11 @@ public static class ConcreteSectionCalculatorExtensions
             canvas,
             UnCharredConcreteSection,
             false,
-            neutralAxisDepth: model.GetNeutralAxisDepth(),
-            neutralAxisDepthCompression: model.GetNeutralAxisDepth() * lambda,
-            rotationClockwiseAngle: model.GetNeutralAxisAngleInDegrees(),
-            damagedZones: damagedZones,
-            reinforcementContribution: model.GetReinforcementContribution());
+            neutralAxis: model.GetNeutralAxisDepth(),
+            lambdaNeutralAxis: model.GetNeutralAxisDepth() * lambda,
+            rotation: model.GetNeutralAxisAngleInDegrees(),
+            charredDistances: damagedZones,
+            contributions: model.GetReinforcementContribution());
         return canvas;
     }
 

@@ -4,7 +4,6 @@ using BelveZa.Concrete.DesktopUI.Library.UserControls.Equations.Tooltip;
 using BelveZa.Concrete.Library.EN1992_1_1.Section6_1_BendingAndAxialForce;
 using BelveZa.Concrete.Library.EN1992_1_1.Section6_2_Shear;
 using BelveZa.Concrete.Library.EN1992_1_1.Section6_2_Shear.Biaxial;
-using BelveZa.Concrete.Library.EN1992_1_1.Section6_2_Shear.CrackInclination;
 using BelveZa.Concrete.Library.NationalAnnex.DKNA.Section6_2_Shear;
 using GarveZa.Library;
 using System;

@@ -12,6 +12,7 @@ using BelveZa.Concrete.Library.EN1992_1_1.Section7_2_StressLimitations;
 using BelveZa.Concrete.Library.EN1992_1_1.Section7_4_Deflection;
 using BelveZa.Concrete.Library.Models;
 using BelveZa.Library.Models;
+using LoadCombination = BelveZa.Library.Models.LoadCombination;
 using GarveZa.Library;
 using GarveZa.Library.Units;
 

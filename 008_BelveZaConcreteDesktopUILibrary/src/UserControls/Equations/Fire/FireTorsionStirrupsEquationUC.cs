@@ -1,7 +1,6 @@
 using System.Windows.Controls;
 using BelveZa.Library.Models;
 using EvmeLia.Migradoc.Library.Factories;
-using BelveZa.Library.Attributes;
 using BelveZa.Concrete.Library.EN1992_1_2.AnnexD_ShearAndTorsion;
 using BelveZa.Concrete.DesktopUI.Library.UserControls.Equations.Extension;
 using BelveZa.Concrete.DesktopUI.Library.Services;

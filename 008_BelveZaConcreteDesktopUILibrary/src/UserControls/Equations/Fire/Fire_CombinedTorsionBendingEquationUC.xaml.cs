@@ -3,7 +3,6 @@ using BelveZa.Concrete.DesktopUI.Library.UserControls.Equations.Extension;
 using BelveZa.Concrete.Library.EN1992_1_2.AnnexD_ShearAndTorsion;
 using BelveZa.Library.Models;
 using EvmeLia.Migradoc.Library.Factories;
-using ZenraTor.WPF.Library.ExtensionMethods;
 using System.Windows.Controls;
 
 namespace BelveZa.Concrete.DesktopUI.Library.UserControls.Equations.Fire

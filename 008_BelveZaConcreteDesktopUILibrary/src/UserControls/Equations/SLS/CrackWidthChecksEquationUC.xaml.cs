@@ -1,3 +1,4 @@
+using BelveZa.Concrete.DesktopUI.Library.Services;
 using static BelveZa.Concrete.DesktopUI.Library.Services.UnitService;
 using BelveZa.Concrete.DesktopUI.Library.UserControls.Equations.Extension;
 using BelveZa.Concrete.DesktopUI.Library.UserControls.Equations.Tooltip.SLSTooltip;
@@ -43,7 +44,7 @@ public partial class CrackWidthChecksEquationUC : UserControl
         }
 
         // The utilization image is always drawn, whether the section is cracked or not.
-        string latex2 = model.GetCrackWidthUtilizationLatexStringWithResults(GeometryConverter);
+        string latex2 = model.GetCrackWidthUtilizationLatexStringWithResults(UnitService.GeometryConverter);
         UtilizationImage.Source = EquationImageFactory.GetEquationsAsImage(latex2);
     }
 }

@@ -1,6 +1,5 @@
 using static BelveZa.Concrete.DesktopUI.Library.Services.UnitService;
 using BelveZa.Concrete.DesktopUI.Library.UserControls.Equations.Extension;
-using BelveZa.Concrete.Library.EN1990_Eurocode.Section6_4_SLS_Verifications;
 using BelveZa.Concrete.Library.EN1992_1_1.Section7_4_Deflection;
 using BelveZa.Library.Models;
 using EvmeLia.Migradoc.Library.Factories;
@@ -30,10 +29,10 @@ public partial class DeflectionChecksEquationUC : UserControl
         string latex1;
         if (loadCombination == null)
         {
-            latex1 = model.GetRelativeDeflectionLatexStringWithResults(GeometryConverter, systematicCheck: false);
+            latex1 = model.GetRelativeDeflectionLatexStringWithResults(GeometryConverter, withLimits: false);
         }
         else
-        { latex1 = model.GetRelativeDeflectionLatexStringWithResults(GeometryConverter, systematicCheck: true); }
+        { latex1 = model.GetRelativeDeflectionLatexStringWithResults(GeometryConverter, withLimits: true); }
         
 
         UtilizationImage1.Source = EquationImageFactory.GetEquationsAsImage(latex1);

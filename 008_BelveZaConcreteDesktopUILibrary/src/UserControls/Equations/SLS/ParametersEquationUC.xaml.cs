@@ -21,7 +21,7 @@ namespace BelveZa.Concrete.DesktopUI.Library.UserControls.Equations.SLS
             Name = "Shrinkage",
             SelectedUnit = new UnitSettings<Number>()
             {
-                DefaultUnit = new Number(0),
+                DefaultUnit = (Number)0,
                 MaximumNumbersOfDecimals = 3,
                 MinimumSignificantFigures = 4
             }
@@ -34,7 +34,7 @@ namespace BelveZa.Concrete.DesktopUI.Library.UserControls.Equations.SLS
             Name = "Final creep",
             SelectedUnit = new UnitSettings<Number>()
             {
-                DefaultUnit = new Number(1),
+                DefaultUnit = (Number)1,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3
             }

@@ -62,12 +62,12 @@ public partial class StressLimitationChecksEquationUC : UserControl
                     $"I = {MomentOfInertiaConverter.GetDisplayString(Section7_2_SectionUncracked.Eq_NaviersStressMax.I)}\n" +
                     $"M_{{Ed}} = {BendingMomentConverter.GetDisplayString(Section7_2_SectionUncracked.Eq_NaviersStressMax.MEd)}\n" +
                     $"N_{{Ed}} = {ForceConverter.GetDisplayString(Section7_2_SectionUncracked.Eq_NaviersStressMax.NEd)}\n" +
-                    $"z = {GeometryConverter.GetDisplayString(Section7_2_SectionUncracked.Eq_NaviersStressMax.z)}" };
+                    $"z = {UnitService.GeometryConverter.GetDisplayString(Section7_2_SectionUncracked.Eq_NaviersStressMax.z)}" };
             else
                 this.MRdImage.ToolTip = new TextBlockWithSubscript() { SubscriptText = $"α = {Section7_2_SectionUncracked.Eq_NaviersStressMax.Alpha.ToString("n2")}\n" +
                     $"I = {MomentOfInertiaConverter.GetDisplayString(Section7_2_SectionUncracked.Eq_NaviersStressMax.I)}\n" +
                     $"M_{{Ed}} = {BendingMomentConverter.GetDisplayString(Section7_2_SectionUncracked.Eq_NaviersStressMax.MEd)}\n" +
-                    $"z = {GeometryConverter.GetDisplayString(Section7_2_SectionUncracked.Eq_NaviersStressMax.z)}" };
+                    $"z = {UnitService.GeometryConverter.GetDisplayString(Section7_2_SectionUncracked.Eq_NaviersStressMax.z)}" };
         }
     }
 
@@ -87,7 +87,7 @@ public partial class StressLimitationChecksEquationUC : UserControl
         // Arguments two to four are the neutral axis depth x, the depth of the compression zone
         // λ·x, and the axis angle.
         _drawingServices.GetDrawing(canvas, section,
-            scale: false,
+            ShowMeasurements: false,
             calculation.GetNeutralAxisDepth(),
             calculation.GetNeutralAxisDepth()*lambda,
             calculation.GetNeutralAxisAngleInDegrees(),
@@ -117,7 +117,7 @@ public partial class StressLimitationChecksEquationUC : UserControl
                 .Select(item => item.Depth)
                 .Distinct(),
             calculation.GetNeutralAxisAngleInDegrees(),
-            sigmaCLabel: "ε_{c}");
+            strainNotationText: "ε_{c}");
 
         this.StrainAxisImage.Source = canvas.GetRenderTargetBitmap();
         // The top strain is shown both as a label under the diagrams and in the tooltip, with four
@@ -159,17 +159,17 @@ public partial class StressLimitationChecksEquationUC : UserControl
         Forces tempForces = calculation.GetForces();
 
         _drawingServices.GetRectangularStressAxisDrawing(canvas,
-            concreteSectionHeight: calculation.GetTotalRotatedConcreteSectionDepth(),
-            eta: rectangularStress.Eta,
-            neutralAxis: calculation.GetNeutralAxisDepth(),
-            lambda: rectangularStress.Lambda,
-            stress: stressList,
-            forceTension: tempForces.TotalTensionForce,
-            forceCompression: tempForces.TotalCompressionForce,
-            depthTension: tempForces.DepthTension,
-            depthCompression: tempForces.DepthCompression,
-            theta: calculation.GetNeutralAxisAngleInDegrees(),
-            reduceEtaFcdBy10Percent: rectangularStress.ReduceEtaFcdBy10Percent);
+            calculation.GetTotalRotatedConcreteSectionDepth(),
+            rectangularStress.Eta,
+            calculation.GetNeutralAxisDepth(),
+            rectangularStress.Lambda,
+            stressList,
+            tempForces.TotalTensionForce,
+            tempForces.TotalCompressionForce,
+            tempForces.DepthTension,
+            tempForces.DepthCompression,
+            calculation.GetNeutralAxisAngleInDegrees(),
+            rectangularStress.ReduceEtaFcdBy10Percent);
 
         this.StressAxisImage.Source = canvas.GetRenderTargetBitmap();
         this.StressAxisImage.ToolTip = new TextBlockWithSubscript()
@@ -178,9 +178,9 @@ public partial class StressLimitationChecksEquationUC : UserControl
             $"f_{{cd}} = {StressConverter.GetDisplayString(rectangularStress.fcd)}\n" +
             $"F_{{c}} = {ForceConverter.GetDisplayString(tempForces.TotalCompressionForce)}\n" +
             $"F_{{t}} = {ForceConverter.GetDisplayString(tempForces.TotalTensionForce)}\n" +
-            $"z = {GeometryConverter.GetDisplayString(tempForces.Z)}\n" +
+            $"z = {UnitService.GeometryConverter.GetDisplayString(tempForces.Z)}\n" +
             $"λ = {rectangularStress.Lambda}\n" +
-            $"x = {GeometryConverter.GetDisplayString(calculation.GetNeutralAxisDepth())}\n" +
+            $"x = {UnitService.GeometryConverter.GetDisplayString(calculation.GetNeutralAxisDepth())}\n" +
             $"{GetSigmaSToolTipText(stressList)}"
         };
     }
@@ -201,29 +201,29 @@ public partial class StressLimitationChecksEquationUC : UserControl
         Forces tempForces = calculation.GetForces();
 
         _drawingServices.GetStressAxisDrawing(canvas,
-            concreteSectionHeight: calculation.GetTotalRotatedConcreteSectionDepth(),
-            neutralAxis: calculation.GetNeutralAxisDepth(),
-            stress: stressList,
-            listStress: listStress,
-            forceTension: tempForces.TotalTensionForce,
-            forceCompression: tempForces.TotalCompressionForce,
-            depthTension: tempForces.DepthTension,
-            depthCompression: tempForces.DepthCompression,
-            theta: calculation.GetNeutralAxisAngleInDegrees());
+            calculation.GetTotalRotatedConcreteSectionDepth(),
+            calculation.GetNeutralAxisDepth(),
+            stressList,
+            listStress,
+            tempForces.TotalTensionForce,
+            tempForces.TotalCompressionForce,
+            tempForces.DepthTension,
+            tempForces.DepthCompression,
+            calculation.GetNeutralAxisAngleInDegrees());
 
         this.StressAxisImage.Source = canvas.GetRenderTargetBitmap();
         this.StressAxisImage.ToolTip = new TextBlockWithSubscript() {
             SubscriptText = $"F_{{c}} = {ForceConverter.GetDisplayString(tempForces.TotalCompressionForce)}\n" +
             $"F_{{t}} = {ForceConverter.GetDisplayString(tempForces.TotalTensionForce)}\n" +
-            $"z = {GeometryConverter.GetDisplayString(tempForces.Z)}\n" +
-            $"x = {GeometryConverter.GetDisplayString(calculation.GetNeutralAxisDepth())}\n" +
+            $"z = {UnitService.GeometryConverter.GetDisplayString(tempForces.Z)}\n" +
+            $"x = {UnitService.GeometryConverter.GetDisplayString(calculation.GetNeutralAxisDepth())}\n" +
             $"{GetSigmaSToolTipText(stressList)}"
         };
     }
 
     private void SetTexter(ConcreteSectionCalculator calculation)
     {
-        this.NeutralText.SubscriptText = $"x={GeometryConverter.GetDisplayString(calculation.GetNeutralAxisDepth())}";
+        this.NeutralText.SubscriptText = $"x={UnitService.GeometryConverter.GetDisplayString(calculation.GetNeutralAxisDepth())}";
 
         // The angle is rounded to two decimals before the tests, so tiny floating-point residues
         // such as 179.999 count as horizontal and produce no angle text.
@@ -242,11 +242,11 @@ public partial class StressLimitationChecksEquationUC : UserControl
         // differ only below display precision give one line and the first one's stress is shown.
         // They are then ordered from top to bottom. An empty input yields an empty string, which
         // leaves a blank last line in the tooltip.
-        var list = stress.DistinctBy(x => GeometryConverter.GetDisplayDouble(x.Depth)).OrderBy(item => item.Depth).ToList();
+        var list = stress.DistinctBy(x => UnitService.GeometryConverter.GetDisplayDouble(x.Depth)).OrderBy(item => item.Depth).ToList();
         var stringBuilder = new System.Text.StringBuilder();
         for (var i = 0; i < list.Count; i++)
         {
-            stringBuilder.Append($"𝜎_{{s}}({GeometryConverter.GetDisplayString(list[i].Depth)}) = {StressConverter.GetDisplayString(list[i].Stress)}");
+            stringBuilder.Append($"𝜎_{{s}}({UnitService.GeometryConverter.GetDisplayString(list[i].Depth)}) = {StressConverter.GetDisplayString(list[i].Stress)}");
             // The newline goes only between entries, so the text never ends in a trailing newline.
             if (i < list.Count - 1)
                 stringBuilder.Append("\n");
@@ -258,11 +258,11 @@ public partial class StressLimitationChecksEquationUC : UserControl
     {
         // Same rule as the stress tooltip: one line per displayed depth, first strain wins, sorted
         // by depth, and an empty string when there is no reinforcement.
-        var list = strain.DistinctBy(x => GeometryConverter.GetDisplayDouble(x.Depth)).OrderBy(item => item.Depth).ToList();
+        var list = strain.DistinctBy(x => UnitService.GeometryConverter.GetDisplayDouble(x.Depth)).OrderBy(item => item.Depth).ToList();
         var stringBuilder = new System.Text.StringBuilder();
         for (var i = 0; i < list.Count; i++)
         {
-            stringBuilder.Append($"ε_{{s}}({GeometryConverter.GetDisplayString(list[i].Depth)}) = {list[i].Strain.ToString("N4")}");
+            stringBuilder.Append($"ε_{{s}}({UnitService.GeometryConverter.GetDisplayString(list[i].Depth)}) = {list[i].Strain.ToString("N4")}");
             if (i < list.Count - 1)
                 stringBuilder.Append("\n");
         }

@@ -10,7 +10,7 @@ public partial class Section6_2_2_eq_2aToolTip : UserControl
     /// here, so a later change to the model or the unit settings does not show until a new tooltip
     /// is built.
     /// </summary>
-    public Section6_2_2_eq_2aToolTip(Concrete.Library.EN1992_1_1.Section6_2_Shear.Eq6_2a_VRdc model)
+    public Section6_2_2_eq_2aToolTip(BelveZa.Concrete.Library.EN1992_1_1.Section6_2_Shear.Eq6_2a_VRdc model)
     {
         // InitializeComponent must run first, because the named text blocks it creates are null
         // until then.
@@ -22,14 +22,14 @@ public partial class Section6_2_2_eq_2aToolTip : UserControl
         // round to 0.013 at "N3".
         rho1TextBlock.SubscriptText = "ρ_{l} = " + model.Rho_l.ToString("N4");
         fckTextBlock.SubscriptText =
-            "f_{ck} = " + StressConverter.GetDisplayString(model.fck, withUnitSymbol: true);
+            "f_{ck} = " + StressConverter.GetDisplayString(model.fck, showUnits: true);
         k1TextBlock.SubscriptText = "k_{1} = " + model.k1.ToString("N3");
         // Stresses go through StressConverter so they show in the user's chosen unit with its
         // symbol, while the dimensionless k values use plain "N3".
         SigmacpTextBlock.SubscriptText =
-            "σ_{cp} = " + StressConverter.GetDisplayString(model.Sigma_cp, withUnitSymbol: true);
+            "σ_{cp} = " + StressConverter.GetDisplayString(model.Sigma_cp, showUnits: true);
         bwTextBlock.SubscriptText =
-            "b_{w} = " + GeometryConverter.GetDisplayString(model.bw, withUnitSymbol: true);
-        dTextBlock.Text = "d = " + GeometryConverter.GetDisplayString(model.d, withUnitSymbol: true);
+            "b_{w} = " + GeometryConverter.GetDisplayString(model.bw, showUnits: true);
+        dTextBlock.Text = "d = " + GeometryConverter.GetDisplayString(model.d, showUnits: true);
     }
 }

@@ -10,7 +10,6 @@ using BelveZa.Concrete.DesktopUI.Library.UIAddon;
 using BelveZa.Concrete.DesktopUI.Library.UserControls.Equations.Extension;
 using BelveZa.Concrete.Library.EN1992_1_1.Section6_1_BendingAndAxialForce;
 using BelveZa.Concrete.Library.EN1992_1_2.AnnexB_SimplifiedMethods;
-using BelveZa.Concrete.Library.Extensions;
 using BelveZa.Library.Models;
 using EvmeLia.Migradoc.Library.Factories;
 

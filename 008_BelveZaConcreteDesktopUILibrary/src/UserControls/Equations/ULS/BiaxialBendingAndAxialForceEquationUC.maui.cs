@@ -4,9 +4,7 @@ using BelveZa.Concrete.DesktopUI.Library.Services;
 using EvmeLia.Migradoc.Library.Factories;
 using BelveZa.Concrete.Library.EN1992_1_1.Section6_1_BendingAndAxialForce;
 using BelveZa.Concrete.Library.EN1992_1_2.AnnexB_SimplifiedMethods;
-using BelveZa.Concrete.Library.EN1992_1_2.Section_5;
 using BelveZa.Library.Models;
-using GarveZa;
 using System.Windows.Controls;
 
 namespace BelveZa.Concrete.DesktopUI.Library.UserControls.Equations.ULS;

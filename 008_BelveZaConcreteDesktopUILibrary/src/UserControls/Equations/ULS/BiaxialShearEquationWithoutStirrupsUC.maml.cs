@@ -1,7 +1,6 @@
 using EvmeLia.Migradoc.Library.Factories;
 using BelveZa.Concrete.DesktopUI.Library.UserControls.Equations.Extension;
 using BelveZa.Concrete.Library.EN1992_1_1.Section6_1_BendingAndAxialForce;
-using GarveZa.ForceUnitNS;
 using BelveZa.Concrete.Library.EN1992_1_1.Section6_2_Shear.Biaxial.WithStirrups;
 using BelveZa.Concrete.Library.EN1992_1_1.Section6_2_Shear.Biaxial.WithoutStirrups;
 using BelveZa.Library.Models;
