@@ -18,7 +18,7 @@ public partial class CalculationErrorBoxUC : UserControl
         ErrorText.Text = Model.ErrorMessage;
         // The utilization is shown even though the calculation failed, so it may not be a
         // meaningful result.
-        var EquationAsStr = "u = " + DisplayStringHelpers.GetUtilizationString(Model.Utilization);
+        var EquationAsStr = "u = " + DisplayStringHelpers.GetUtilizationString(Model.Utilization, UnitService.Default.UtilizationConverter);
         UtilizationImage.Source = CalculationDetailsHelper.GetEquationAsImage(EquationAsStr);
     }
 }

@@ -1,19 +1,11 @@
 using BelveZa.Library;
-using BelveZa.Library.Enums;
 using BelveZa.Library.Models;
-using BelveZa.Steel.DesktopUI.Library.BaseControls;
-using BelveZa.Steel.DesktopUI.Library.Interfaces;
-using BelveZa.Steel.DesktopUI.Library.Models;
 using BelveZa.Steel.DesktopUI.Library.Services;
-using BelveZa.Steel.ELU._06_SteelConnection.Plate.Flexural;
-using BelveZa.Steel.ELU._06_SteelConnection.WeldedPlates;
 using BelveZa.Steel.Library.Enums;
 using BelveZa.Steel.Library.EN1993_1_1;
 using BelveZa.Steel.Library.EN1993_1_2;
-using BelveZa.Steel.Library.EN1993_1_8;
 using BelveZa.Steel.Library.Models;
 using BelveZa.Steel.Library.Models.Interfaces;
-using BelveZa.Steel.Library.Settings;
 using GarveZa.Library;
 using System.Windows.Controls;
 
@@ -24,7 +16,7 @@ namespace BelveZa.Steel.DesktopUI.Library.Equations
     /// </summary>
     public partial class EmptyCheckUC : UserControl
     {
-        private readonly UnitService _unitService = UnitService.Instance;
+        private readonly UnitService _unitService = UnitService.Default;
 
         /// <summary>
         /// Panel for a check with nothing relevant to show; unlike the fallback it shows no

@@ -1,8 +1,4 @@
-using BelveZa.Library.Enums;
-using BelveZa.Steel.DesktopUI.Library.Interfaces;
-using BelveZa.Steel.DesktopUI.Library.Models;
 using BelveZa.Steel.DesktopUI.Library.Services;
-using BelveZa.Steel.DesktopUI.Library.Settings;
 using BelveZa.Steel.Library.Enums;
 using BelveZa.Steel.Library.Helpers;
 using GarveZa.Library;
@@ -26,7 +22,7 @@ namespace BelveZa.Steel.DesktopUI.Library.Equations
             InitializeComponent();
             Title.Text = title;
             GroupHeader = title;
-            EqImage.Source = CalculationDetailsHelper.GetEquationAsImage(DisplayStringHelpers.GetUtilizationString(util, UnitService.Instance.UtilizationConverter));
+            EqImage.Source = CalculationDetailsHelper.GetEquationAsImage(DisplayStringHelpers.GetUtilizationString(util, UnitService.Default.UtilizationConverter));
             expander.Content = stack;
             // The initial state is set before the handlers are attached, so building the section
             // with isExpanded true raises no ExpandedWithObjectEvent.

@@ -1,19 +1,11 @@
-using BelveZa.Library.Enums;
 using BelveZa.Library.Models;
 using BelveZa.Steel.DesktopUI.Library.Factories;
-using BelveZa.Steel.DesktopUI.Library.Interfaces;
-using BelveZa.Steel.DesktopUI.Library.Models;
 using BelveZa.Steel.DesktopUI.Library.Services;
-using BelveZa.Steel.DesktopUI.Library.Settings;
-using BelveZa.Steel.DesktopUI.Library.ViewModels;
 using BelveZa.Steel.Library.Enums;
 using BelveZa.Steel.Library.EN1993_1_1;
-using BelveZa.Steel.Library.EN1993_1_1.Section5_3_Imperfection.Effects;
 using BelveZa.Steel.Library.EN1993_1_1.Section5_3_Imperfection;
 using BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection;
 using BelveZa.Steel.Library.EN1993_1_1.Section6_3_Buckling.Checker.BendingAndCompression;
-using BelveZa.Steel.Library.EN1995_1_1.Section8_2_9_DummyCalculations;
-using BelveZa.Steel.Library.EN1995_1_1.Section8_2_9;
 using BelveZa.Steel.Library.Helpers;
 using BelveZa.Steel.Library.Models;
 using BelveZa.Steel.Library.Models.Interfaces;
@@ -25,10 +17,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using BelveZa.Steel.DesktopUI.Library.Equations.ULS;
-using BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.Checker.CrossSection;
 using BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.Checker.LateralTorsionalBuckling;
 using BelveZa.Steel.DesktopUI.Library.Equations.Fire;
-using BelveZa.Steel.Library.EN1993_1_1.Section6_3_Buckling.Checker.Torsional;
 using BelveZa.Steel.Library.EN1993_1_1.Section6_3_Buckling.Checker.LateralTorsionalBuckling;
 
 namespace BelveZa.Steel.DesktopUI.Library.Equations
@@ -79,7 +69,7 @@ namespace BelveZa.Steel.DesktopUI.Library.Equations
                 var util = equations.Select(item => item.Item1).GetUtilization();
 
                 var expanderTypeUC = new EquationTypeExpanderUC(equations.Key, CalculationDetailsHelper.GetEquationAsImage(
-                    DisplayStringHelpers.GetUtilizationString(util, UnitService.Instance.UtilizationConverter)), stack, list.Any(item => item.EquationType == equations.Key && item.IsExpanded));
+                    DisplayStringHelpers.GetUtilizationString(util, UnitService.Default.UtilizationConverter)), stack, list.Any(item => item.EquationType == equations.Key && item.IsExpanded));
                 StackList.Children.Add(expanderTypeUC);
             }
         }
@@ -124,7 +114,7 @@ namespace BelveZa.Steel.DesktopUI.Library.Equations
             // The group type is taken from the model, so the model has to be present here even
             // though the branches above allow it to be null.
             var expanderTypeUC = new EquationTypeExpanderUC(equationsList.model.EquationType, CalculationDetailsHelper.GetEquationAsImage(
-                DisplayStringHelpers.GetUtilizationString(util, UnitService.Instance.UtilizationConverter)), stack, list.Any(item => item.EquationType == equationsList.model.EquationType && item.IsExpanded));
+                DisplayStringHelpers.GetUtilizationString(util, UnitService.Default.UtilizationConverter)), stack, list.Any(item => item.EquationType == equationsList.model.EquationType && item.IsExpanded));
             StackList.Children.Add(expanderTypeUC);
         }
     }

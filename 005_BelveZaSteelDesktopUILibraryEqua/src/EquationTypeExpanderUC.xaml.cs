@@ -1,14 +1,6 @@
-using BelveZa.Library.Enums;
 using BelveZa.Library.Models;
-using BelveZa.Steel.DesktopUI.Library.Interfaces;
-using BelveZa.Steel.DesktopUI.Library.Models;
 using BelveZa.Steel.DesktopUI.Library.Services;
-using BelveZa.Steel.DesktopUI.Library.Settings;
-using BelveZa.Steel.ELU._06_SteelConnection.Plate.Tension;
-using BelveZa.Steel.ELU._06_SteelConnection.WeldedPlates;
 using BelveZa.Steel.Library.Enums;
-using BelveZa.Steel.Library.EN1993_1_1.Section6_3_Buckling.Checker.FlexuralBuckling;
-using BelveZa.Steel.Library.EN1993_1_1.Section6_3_Buckling.Checker.M_N_Moment_Interaction;
 using BelveZa.Steel.Library.Helpers;
 using BelveZa.Steel.Library.Models;
 using BelveZa.Steel.Library.Models.Interfaces;
@@ -59,12 +51,12 @@ namespace BelveZa.Steel.DesktopUI.Library.Equations
             return equationType switch
             {
                 EquationType.Unknown => throw new Exception("Unknown EquationType"),
-                EquationType.CrossSectionChecks => "Cross-Section Checks",
-                EquationType.StabilityChecks => "Stability Checks",
-                EquationType.DeflectionChecks => "Deflection Checks",
-                EquationType.NaturalFrequencyChecks => "Natural Frequency Checks",
-                EquationType.FireCrossSectionChecks => "Cross-Section Checks",
-                EquationType.FireStabilityChecks => "Stability Checks",
+                EquationType.CrossSectionCheck => "Cross-Section Checks",
+                EquationType.StabilityCheck => "Stability Checks",
+                EquationType.DeflectionCheck => "Deflection Checks",
+                EquationType.NaturalFrequencyCheck => "Natural Frequency Checks",
+                EquationType.FireCrossSectionCheck => "Cross-Section Checks",
+                EquationType.FireStabilityCheck => "Stability Checks",
                 _ => throw new NotImplementedException(),
             };
         }

@@ -1,16 +1,14 @@
-using BelveZa.DesktopUI.Library.Equations;
-using BelveZa.DesktopUI.Library.Services;
 using BelveZa.Library.Extensions;
 using BelveZa.Library.Models;
 using BelveZa.Steel.DesktopUI.Library.Equations.Fire;
 using BelveZa.Steel.DesktopUI.Library.Equations.ULS;
 using BelveZa.Steel.DesktopUI.Library.Services;
-using BelveZa.Steel.Gen1.Library.EN1993_1_1.Section5_3_Imperfection;
-using BelveZa.Steel.Gen1.Library.EN1993_1_1.Section6_3_Buckling.Checker.BendingAndCompression;
-using BelveZa.Steel.Gen1.Library.EN1993_1_1.Section6_3_Buckling.Checker.LateralTorsionalBuckling;
-using BelveZa.Steel.Gen1.Library.EN1993_1_2.Section4_2_3_Resistance.Checker.LateralTorsionalBuckling;
 using BelveZa.Steel.Library.Helpers;
 using BelveZa.Steel.Library.Models.Interfaces;
+using BelveZa.Steel.Library.EN1993_1_1.Section5_3_Imperfection;
+using BelveZa.Steel.Library.EN1993_1_1.Section6_3_Buckling.Checker.BendingAndCompression;
+using BelveZa.Steel.Library.EN1993_1_1.Section6_3_Buckling.Checker.LateralTorsionalBuckling;
+using BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.Checker.LateralTorsionalBuckling;
 using System;
 using System.Linq;
 using System.Windows.Controls;
@@ -77,9 +75,9 @@ namespace BelveZa.Steel.DesktopUI.Library.Equations
             else if (equationsList.Item1 is null && equationsList.Item2 is not null)
                 conditionUtilization = equationsList.Item2.Utilization;
 
-            EquationTypeExpanderUC soilConditionExp = new(equationsList.Item1.EquationType.DescriptionString(),
-                EquationImageService.GetImage(DisplayStringHelpers.GetUtilizationString(conditionUtilization, UnitService.Instance.UtilizationConverter), 50),
-                panel, expanders.Any(item => item.Title == equationsList.Item1.EquationType.DescriptionString() && item.IsExpanded));
+            EquationTypeExpanderUC soilConditionExp = new(equationsList.Item1.EquationType,
+                CalculationDetailsHelper.GetEquationAsImage(DisplayStringHelpers.GetUtilizationString(conditionUtilization, UnitService.Default.UtilizationConverter), 50),
+                panel, expanders.Any(item => item.EquationType == equationsList.Item1.EquationType && item.IsExpanded));
 
             StackList.Children.Add(soilConditionExp);
         }

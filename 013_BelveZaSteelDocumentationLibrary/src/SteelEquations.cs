@@ -1,4 +1,4 @@
-using MigraDoc.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel;
 using BelveZa.Library.Models;
 using BelveZa.Steel.Library.Enums;
 using BelveZa.Steel.Library.Models;

@@ -1,5 +1,5 @@
 using BelveZa.Steel.Library.Models.Interfaces;
-using BelveZa.Steel.UI.Library.Services;
+using BelveZa.Steel.DesktopUI.Library.Services;
 using System.Windows.Controls;
 
 namespace BelveZa.Steel.UI.Library.Equations

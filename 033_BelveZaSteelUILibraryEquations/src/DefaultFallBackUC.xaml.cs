@@ -1,14 +1,14 @@
 using BelveZa.Steel.Library.Models;
 using BelveZa.Steel.Library.Models.Interfaces;
-using BelveZa.Steel.UI.Library.Services;
-using BelveZa.Steel.UI.Services;
+using BelveZa.Steel.DesktopUI.Library.Services;
+using BelveZa.Library.Services;
 using System.Windows.Controls;
 
 namespace BelveZa.Steel.UI.Library.Equations
 {
     public partial class DefaultFallBackUC : UserControl
     {
-        private readonly UnitService _unitService = UnitService.Instance;
+        private readonly UnitService _unitService = UnitService.Default;
 
         /// <summary>
         /// Fallback for checks that have no dedicated view. It shows the title, location and

@@ -3,12 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Controls;
 using BelveZa.Steel.Library.Models.Interfaces;
-using BelveZa.Steel.UI.Library.Services;
+using BelveZa.Steel.DesktopUI.Library.Services;
 using BelveZa.Steel.Library.Enums;
 using BelveZa.Steel.Library.Models;
 using BelveZa.Steel.UI.Library.Factories;
-using BelveZa.Steel.Library.Models.CalculationModels.Direct;
-using BelveZa.Steel.UI.Services;
+using BelveZa.Library.Services;
 
 namespace BelveZa.Steel.UI.Library.Equations
 {
@@ -57,7 +56,7 @@ namespace BelveZa.Steel.UI.Library.Equations
                 // list.
                 double util = (equations.Select(item => item.calculation)).GetUtilization();
                 EquationTypeExpanderUC expander = new EquationTypeExpanderUC(equations.Key,
-                                                                             CalculationDetailsHelper.GetEquationAsImage(DisplayStringHelpers.GetUtilizationString(util, UnitService.Instance.UtilizationConverter),50),
+                                                                             CalculationDetailsHelper.GetEquationAsImage(DisplayStringHelpers.GetUtilizationString(util, UnitService.Default.UtilizationConverter),50),
                                                                              stackPanel,
                                                                              expanders.Any(item => item.EquationType == equations.Key && item.IsExpanded));
                 StackList.Children.Add(expander);

@@ -47,19 +47,19 @@ namespace BelveZa.Steel.UI.Library.Equations
             {
                 case EquationType.Unknown:
                     throw new Exception("Unknown EquationType");
-                case EquationType.CrossSectonsDesign:
+                case EquationType.CrossSectionCheck:
                     return "Cross section checks";
-                case EquationType.StabilityChecks:
+                case EquationType.StabilityCheck:
                     return "Stability checks";
-                case EquationType.Serviceability:
+                case EquationType.DeflectionCheck:
                     return "Deflection checks";
-                case EquationType.NaturalFrequency:
+                case EquationType.NaturalFrequencyCheck:
                     return "Natural frequency checks";
                 // The NoXSecFire variants use the same headings as their base types, so two
                 // sections can have the same title.
-                case EquationType.CrossSectonsDesign_NoXSecFire:
+                case EquationType.FireCrossSectionCheck:
                     return "Cross section checks";
-                case EquationType.StabilityChecks_NoXSecFire:
+                case EquationType.FireStabilityCheck:
                     return "Stability checks";
                 default:
                     throw new NotImplementedException();

@@ -1,4 +1,3 @@
-using BelveZa.Steel.Library.EN1993_1_1.Section6_1_General.Checker.SectionProperties;
 using BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Checker.BendingAndAxialForce;
 using BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Checker.Torsion;
 using BelveZa.Steel.Library.EN1993_1_1.Section6_3_Buckling.Checker.LateralTorsionalBuckling;

@@ -2,7 +2,6 @@ using BelveZa.Library.Models;
 using BelveZa.Steel.DesktopUI.Library.Equations.Extensions;
 using BelveZa.Steel.DesktopUI.Library.Equations.ToolTip;
 using BelveZa.Steel.DesktopUI.Library.Services;
-using BelveZa.Steel.DesktopUI.Library.State.ActualResultsState;
 using BelveZa.Steel.DesktopUI.Library.UIAddons;
 using BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.Checker.BendingAndShear;
 using System.Windows.Controls;
@@ -17,7 +16,7 @@ namespace BelveZa.Steel.DesktopUI.Library.Equations.Fire
     /// </summary>
     public partial class FR3052_BendingShearAndTorsionUC : UserControl
     {
-        private readonly UnitService _unitService = UnitService.Instance;
+        private readonly UnitService _unitService = UnitService.Default;
         public FR3052_BendingShearAndTorsionUC(FR3052_BendingShearAndTorsion model, LoadCombination LoadCombination)
         {
             InitializeComponent();

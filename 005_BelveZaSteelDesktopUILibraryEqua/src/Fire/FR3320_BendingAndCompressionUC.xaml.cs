@@ -9,7 +9,7 @@ namespace BelveZa.Steel.DesktopUI.Library.Equations.Fire
     /// </summary>
     public partial class FR3320_BendingAndCompressionUC : UserControl
     {
-        private readonly UnitService _unitService = UnitService.Instance;
+        private readonly UnitService _unitService = UnitService.Default;
 
         /// <summary>
         /// Builds a read-only detail panel for the plastic-modulus bending-and-compression fire

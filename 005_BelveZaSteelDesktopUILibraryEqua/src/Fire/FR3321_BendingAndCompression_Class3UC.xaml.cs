@@ -9,7 +9,7 @@ namespace BelveZa.Steel.DesktopUI.Library.Equations.Fire
     /// </summary>
     public partial class FR3321_BendingAndCompression_Class3UC : UserControl
     {
-        private readonly UnitService _unitService = UnitService.Instance;
+        private readonly UnitService _unitService = UnitService.Default;
 
         /// <summary>
         /// Builds the class 3 version of the panel, using equations 4.21c and 4.21d. Everything is

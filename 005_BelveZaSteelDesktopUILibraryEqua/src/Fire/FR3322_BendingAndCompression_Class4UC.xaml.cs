@@ -15,7 +15,7 @@ namespace BelveZa.Steel.DesktopUI.Library.Equations.Fire
     /// </summary>
     public partial class FR3322_BendingAndCompression_Class4UC : UserControl
     {
-        private readonly UnitService _unitService = UnitService.Instance;
+        private readonly UnitService _unitService = UnitService.Default;
         /// <summary>
         /// Builds the fire-situation panel for combined bending and compression on a class 4
         /// section. It shows two interaction equations, each with a tooltip listing its inputs. The

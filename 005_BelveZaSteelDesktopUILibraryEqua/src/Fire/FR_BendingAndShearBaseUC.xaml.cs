@@ -14,7 +14,7 @@ namespace BelveZa.Steel.DesktopUI.Library.Equations.Fire
     /// </summary>
     public partial class FR_BendingAndShearBaseUC : System.Windows.Controls.UserControl
     {
-        private readonly UnitService _unitService = UnitService.Instance;
+        private readonly UnitService _unitService = UnitService.Default;
         /// <summary>
         /// Builds the panel for bending with shear in the fire situation. It shows the reduced
         /// moment resistance next to the utilization equation.

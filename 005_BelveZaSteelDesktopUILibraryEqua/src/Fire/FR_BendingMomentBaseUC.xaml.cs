@@ -16,7 +16,7 @@ namespace BelveZa.Steel.DesktopUI.Library.Equations.Fire
     /// </summary>
     public partial class FR_BendingMomentBaseUC : System.Windows.Controls.UserControl
     {
-        private readonly UnitService _unitService = UnitService.Instance;
+        private readonly UnitService _unitService = UnitService.Default;
         /// <summary>
         /// Builds the panel for bending moment in the fire situation. Three images run left to
         /// right: the base cold resistance, the fire moment resistance, and the utilization.

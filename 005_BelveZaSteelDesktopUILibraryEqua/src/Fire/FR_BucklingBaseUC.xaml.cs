@@ -2,7 +2,6 @@ using BelveZa.Steel.DesktopUI.Library.Equations.ToolTip;
 using BelveZa.Steel.DesktopUI.Library.Services;
 using BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.Checker.Buckling;
 using BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.Section4_2_3_2_Buckling;
-using BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.Section4_2_3_2_Buckling.Eq4_7_1_Torsion;
 using BelveZa.Library.Models;
 using BelveZa.Steel.DesktopUI.Library.UIAddons;
 using System.Windows;
@@ -15,7 +14,7 @@ namespace BelveZa.Steel.DesktopUI.Library.Equations.Fire
     /// </summary>
     public partial class FR_BucklingBaseUC : UserControl
     {
-        private readonly UnitService _unitService = UnitService.Instance;
+        private readonly UnitService _unitService = UnitService.Default;
         public FR_BucklingBaseUC(FR_BucklingBase model, LoadCombination LoadCombination) 
         {
            

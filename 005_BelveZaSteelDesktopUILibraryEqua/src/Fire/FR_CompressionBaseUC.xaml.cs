@@ -13,7 +13,7 @@ namespace BelveZa.Steel.DesktopUI.Library.Equations.Fire
     /// </summary>
     public partial class FR_CompressionBaseUC : UserControl
     {
-        private readonly UnitService _unitService = UnitService.Instance;
+        private readonly UnitService _unitService = UnitService.Default;
         public FR_CompressionBaseUC(FR_CompressionBase model, LoadCombination LoadCombination) 
         {
            

@@ -1,10 +1,10 @@
 using BelveZa.Library.Models;
 using BelveZa.Steel.DesktopUI.Library.Equations.Extensions;
 using BelveZa.Steel.DesktopUI.Library.Equations.ToolTip;
-using BelveZa.Steel.DesktopUI.Library.Interfaces.Equations;
 using BelveZa.Steel.DesktopUI.Library.Services;
 using BelveZa.Steel.Library.EN1993_1_1.Section5_3_Imperfection;
 using BelveZa.Steel.Library.EN1993_1_1.Section6_3_Buckling;
+using Section6_3_4_GeneralMethod = BelveZa.Steel.Library.EN1993_1_1.Section6_3_Buckling.Section6_3_4_GeneralMethod;
 using BelveZa.Steel.Library.EN1993_1_2.Imerfection;
 using BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.Checker.LateralTorsionalBuckling;
 using BelveZa.Steel.Library.Enums;
@@ -14,7 +14,7 @@ namespace BelveZa.Steel.DesktopUI.Library.Equations.Fire
 {
     public partial class FR_ImperfectionStabilityEquations : UserControl
     {
-        private protected readonly UnitService _unitService = UnitService.Instance;
+        private protected readonly UnitService _unitService = UnitService.Default;
         /// <summary>
         /// Shows the imperfection panel first, then exactly one general-method panel (simple or
         /// interaction) or, when neither applies, only the model's message.
@@ -38,10 +38,10 @@ namespace BelveZa.Steel.DesktopUI.Library.Equations.Fire
             Description.Text = $"Lateral And Lateral Torsional buckling – Out-Of-Plane Buckling Mode";
             // Simple check: shows the utilization, the Eq 6.64 slenderness and its inputs, then
             // hides the interaction grid and returns, so the fallback at the end never runs.
-            if (model.IsProneToLTB && model.Section6_3_4.GeneralMethodCheckType == GeneralMethodCheckType.Simple)
+            if (model.IsProneToLTB && model.Section6_3_4.GeneralMethodCheckType == GeneralMethodCheckType.Equation6_63)
             {
                 LocationTextBlock.Text = criticalElementGM + ", " + model.GetSectionalForceLocationString(LoadCombination, _unitService.XAxesConverter, _unitService.ForceConverter, _unitService.BendingMomentConverter);
-                string equationWithresult = model.Section6_3_4.Eq6_3_4_GMUtilization.GetEquationLatexStringWithResults(UtilizationConverter: _unitService.UtilizationConverter);
+                string equationWithresult = model.Section6_3_4.Eq6_3_4_GMUtilization.GetEquationLatexStringWithResults(unitConverter: _unitService.UtilizationConverter);
                 UtilizationImageSimple.Source = CalculationDetailsHelper.GetEquationAsImage(equationWithresult);
                 string equation64WithResult = model.Section6_3_4.Eq6_64.GetEquationLatexStringWithResults();
                 chiImageSimple.Source = CalculationDetailsHelper.GetEquationAsImage(equation64WithResult);
@@ -66,7 +66,7 @@ namespace BelveZa.Steel.DesktopUI.Library.Equations.Fire
 
             // Interaction check: mirrors the simple branch but uses the interaction grid and the
             // χ_op,fi = min(χ_fi, χ_LT,fi) form.
-            if (model.IsProneToLTB && model.Section6_3_4.GeneralMethodCheckType == GeneralMethodCheckType.Interaction)
+            if (model.IsProneToLTB && model.Section6_3_4.GeneralMethodCheckType == GeneralMethodCheckType.Equation6_66)
             {
                 LocationTextBlock.Text = criticalElementGM + ", " + model.GetSectionalForceLocationString(LoadCombination, _unitService.XAxesConverter, _unitService.ForceConverter, _unitService.BendingMomentConverter);
 
@@ -75,7 +75,7 @@ namespace BelveZa.Steel.DesktopUI.Library.Equations.Fire
                 string axeis = "y";
                 if (model.BeamParameters.IsCrossSectionRotated) axeis = "z";
 
-                string equationWithresult = model.Section6_3_4.Eq6_3_4_GMUtilization.GetEquationLatexStringWithResults(UtilizationConverter: _unitService.UtilizationConverter);
+                string equationWithresult = model.Section6_3_4.Eq6_3_4_GMUtilization.GetEquationLatexStringWithResults(unitConverter: _unitService.UtilizationConverter);
                 //Replace Myed with Mzed in equation string if axis is rotated
                 equationWithresult = equationWithresult.Replace("M_{y", "M_{" + axeis);
 

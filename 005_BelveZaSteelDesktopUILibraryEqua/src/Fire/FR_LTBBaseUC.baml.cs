@@ -9,7 +9,7 @@ namespace BelveZa.Steel.DesktopUI.Library.Equations.Fire
 {
     public partial class FR_LTBBaseUC : UserControl
     {
-        private readonly UnitService _unitService = UnitService.Instance;
+        private readonly UnitService _unitService = UnitService.Default;
         /// <summary>
         /// Shows the fire lateral-torsional buckling resistance check, or the model's message when
         /// the member is not prone to LTB.

@@ -1,9 +1,6 @@
-using BelveZa.Steel.Library.EN1993_1_1.Section6_1_General.Checker.SectionProperties;
 using BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Checker.BendingAndAxialForce;
 using BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Checker.BendingAndShear;
 using BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Checker.Shear;
-using BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Checker.Shear.ShearResistance;
-using BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.Checker.Bending;
 using BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.Checker.Shear;
 using BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.ShearResistance;
 using System.Windows;
@@ -25,7 +22,7 @@ namespace BelveZa.Steel.DesktopUI.Library.Equations.Fire
         /// Shared unit-service instance, so every panel shows forces, stresses and moments in the
         /// same units the rest of the UI uses.
         /// </summary>
-        private readonly BelveZa.Steel.DesktopUI.Library.Services.UnitService _unitService = BelveZa.Steel.DesktopUI.Library.Services.UnitService.Instance;
+        private readonly BelveZa.Library.Services.UnitService _unitService = BelveZa.Library.Services.UnitService.Default;
 
         /// <summary>
         /// Builds the fire shear panel: base shear resistance on the left, fire shear resistance in

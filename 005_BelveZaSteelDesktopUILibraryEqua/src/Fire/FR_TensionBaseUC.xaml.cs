@@ -11,7 +11,7 @@ namespace BelveZa.Steel.DesktopUI.Library.Equations.Fire
     /// </summary>
     public partial class FR_TensionBaseUC : UserControl
     {
-        private readonly BelveZa.Steel.DesktopUI.Library.Services.UnitService _unitService = BelveZa.Steel.DesktopUI.Library.Services.UnitService.Instance;
+        private readonly BelveZa.Library.Services.UnitService _unitService = BelveZa.Library.Services.UnitService.Default;
 
         /// <summary>
         /// Tension panel with only two columns: the fire tension resistance and the utilization.

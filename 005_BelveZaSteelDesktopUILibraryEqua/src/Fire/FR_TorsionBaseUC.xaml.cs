@@ -13,7 +13,7 @@ namespace BelveZa.Steel.DesktopUI.Library.Equations.Fire
     /// </summary>
     public partial class FR_TorsionBaseUC : UserControl
     {
-        private readonly BelveZa.Steel.DesktopUI.Library.Services.UnitService _unitService = BelveZa.Steel.DesktopUI.Library.Services.UnitService.Instance;
+        private readonly BelveZa.Library.Services.UnitService _unitService = BelveZa.Library.Services.UnitService.Default;
 
         /// <summary>
         /// Torsion panel: ambient T_Rd on the left, fire T_fi,θ,Rd in the middle, utilization on

@@ -11,7 +11,7 @@ namespace BelveZa.Steel.DesktopUI.Library.Equations.Fire;
 /// </summary>
 public partial class FirePropertiesUC : UserControl
 {
-    private readonly UnitService _unitService = UnitService.Instance; // Singleton instance for conversions
+    private readonly UnitService _unitService = UnitService.Default; // Singleton instance for conversions
 
     /// <summary>
     /// crit is optional: null hides the critical temperature row's text, and NaN shows "N/A".
@@ -29,7 +29,7 @@ public partial class FirePropertiesUC : UserControl
         // the XAML and is opened to Auto here.
         if(FireProperties.FireSettings is FireTimeSettings timeSetings)
         {
-            var AmVandAmVb = FireProperties.Section.GetAmVAndAmVb(timeSetings.FireExposure);
+            (double Am_V, double Am_Vb) AmVandAmVb = FireProperties.Section.GetAmVAndAmVb(timeSetings.FireExposure);
             // N0 rounds to a whole number with group separators, e.g. 152.6 becomes "153".
             string ForumlaResult = AmVandAmVb.Am_V.ToString("N0");
 
@@ -44,7 +44,7 @@ public partial class FirePropertiesUC : UserControl
         // rows 1 and 2. With neither settings type both rows stay collapsed at height 0.
         if(FireProperties.FireSettings is FireTemperatureSettings tempSettings)
         {
-            var AmVandAmVb = FireProperties.Section.GetAmVAndAmVb(tempSettings.FireExposure);
+            (double Am_V, double Am_Vb) AmVandAmVb = FireProperties.Section.GetAmVAndAmVb(tempSettings.FireExposure);
             string ForumlaResult = AmVandAmVb.Am_V.ToString("N0");
 
             this.Title1.Text = "Section factor";
@@ -52,7 +52,7 @@ public partial class FirePropertiesUC : UserControl
             this.value1.Text = ForumlaResult + "m⁻¹";
             this.row1.Height = new GridLength(1, GridUnitType.Auto);
 
-            var AmVandAmVb2 = FireProperties.Section.GetAmVAndAmVb(tempSettings.FireExposure);
+            (double Am_V, double Am_Vb) AmVandAmVb2 = FireProperties.Section.GetAmVAndAmVb(tempSettings.FireExposure);
             string ForumlaResult2 = AmVandAmVb2.Am_Vb.ToString("N0");
 
             this.Title2.Text = "Section factor (Boxed)";

@@ -11,7 +11,7 @@ namespace BelveZa.Steel.DesktopUI.Library.Equations.SLS;
 public partial class SE2010_NaturalFrequencyUC : UserControl
 {
 
-    private readonly UnitService _unitService = UnitService.Instance; // Singleton instance for conversions
+    private readonly UnitService _unitService = UnitService.Default; // Singleton instance for conversions
 
     /// <summary>
     /// LoadCombination may be null; the location line then stays empty.

@@ -13,7 +13,7 @@ namespace BelveZa.Steel.DesktopUI.Library.Equations.SLS;
 public partial class SE_DeflectionBaseUC : UserControl
 {
 
-    private readonly UnitService _unitService = UnitService.Instance; // Singleton instance for conversions
+    private readonly UnitService _unitService = UnitService.Default; // Singleton instance for conversions
 
     /// <summary>
     /// LoadCombination may be null; it is passed to the location helper and also selects which form

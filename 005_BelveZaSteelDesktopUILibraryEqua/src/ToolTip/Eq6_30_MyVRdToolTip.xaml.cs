@@ -11,7 +11,7 @@ namespace BelveZa.Steel.DesktopUI.Library.Equations.ToolTip
     /// </summary>
     public partial class Eq6_30_MyVRdToolTip : UserControl
     {
-        private readonly UnitService _unitService = UnitService.Instance;
+        private readonly UnitService _unitService = UnitService.Default;
         /// <summary>
         /// Lists the inputs of the reduced moment resistance under shear. Values with units go
         /// through the shared UnitService, so they follow the current unit choice.

@@ -9,7 +9,7 @@ namespace BelveZa.Steel.DesktopUI.Library.Equations.ToolTip
     /// </summary>
     public partial class Eq_MvRd_ToolTip : UserControl
     {
-        private readonly UnitService _unitService = UnitService.Instance;
+        private readonly UnitService _unitService = UnitService.Default;
 
         /// <summary>
         /// Shows the inputs of the plastic moment resistance M_v,Rd as one multi-line subscript

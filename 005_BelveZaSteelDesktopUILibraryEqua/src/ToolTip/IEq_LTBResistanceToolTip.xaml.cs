@@ -9,7 +9,7 @@ namespace BelveZa.Steel.DesktopUI.Library.Equations.ToolTip
     /// </summary>
     public partial class IEq_LTBResistanceToolTip : UserControl
     {
-        private readonly UnitService _unitService = UnitService.Instance;
+        private readonly UnitService _unitService = UnitService.Default;
 
         /// <summary>
         /// Shows the inputs of the fire-situation LTB resistance for whichever concrete equation

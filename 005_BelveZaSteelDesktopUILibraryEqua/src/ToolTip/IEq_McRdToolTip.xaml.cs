@@ -12,7 +12,7 @@ namespace BelveZa.Steel.DesktopUI.Library.Equations.ToolTip
         /// Uses the shared UnitService instance, so the displayed units follow whatever the user
         /// has selected app-wide when the tooltip is built.
         /// </summary>
-        private readonly UnitService _unitService = UnitService.Instance;
+        private readonly UnitService _unitService = UnitService.Default;
 
         /// <summary>
         /// Builds a fixed snapshot of the equation inputs; the text is set once here and is not
@@ -31,25 +31,25 @@ namespace BelveZa.Steel.DesktopUI.Library.Equations.ToolTip
                         HeaderTextBlock.Text = eq.EquationNo;
                         // Doubled braces in the interpolated string produce literal braces, which
                         // TextBlockWithSubscript reads as the subscript group, e.g. "f_{y}".
-                        MainTextBlock.Text = $"f_{{y}} = {_unitService.StressConverter.GetDisplayString(eq.Fy, showTitle: true)}" +
+                        MainTextBlock.Text = $"f_{{y}} = {_unitService.StressConverter.GetDisplayString(eq.Fy, showUnits: true)}" +
                                              $"\nϒ_{{M,0}} = {eq.GammaM0:N3}" +
-                                             $"\nW_{{pl}} = {_unitService.SectionModulusConverter.GetDisplayString(eq.Wpl, showTitle: true)}";
+                                             $"\nW_{{pl}} = {_unitService.SectionModulusConverter.GetDisplayString(eq.Wpl, showUnits: true)}";
                     }
                     break;
                 case Eq6_14_McRd eq:
                     {
                         HeaderTextBlock.Text = eq.EquationNo;
-                        MainTextBlock.Text = $"f_{{y}} = {_unitService.StressConverter.GetDisplayString(eq.Fy, showTitle: true)}" +
+                        MainTextBlock.Text = $"f_{{y}} = {_unitService.StressConverter.GetDisplayString(eq.Fy, showUnits: true)}" +
                                              $"\nϒ_{{M,0}} = {eq.GammaM0:N3}" +
-                                             $"\nW_{{el,min}} = {_unitService.SectionModulusConverter.GetDisplayString(eq.Welmin, showTitle: true)}";
+                                             $"\nW_{{el,min}} = {_unitService.SectionModulusConverter.GetDisplayString(eq.Welmin, showUnits: true)}";
                     }
                     break;
                 case Eq6_15_McRd eq:
                     {
                         HeaderTextBlock.Text = eq.EquationNo;
-                        MainTextBlock.Text = $"f_{{y}} = {_unitService.StressConverter.GetDisplayString(eq.Fy, showTitle: true)}" +
+                        MainTextBlock.Text = $"f_{{y}} = {_unitService.StressConverter.GetDisplayString(eq.Fy, showUnits: true)}" +
                                              $"\nϒ_{{M,0}} = {eq.GammaM0:N3}" +
-                                             $"\nW_{{eff,min}} = {_unitService.SectionModulusConverter.GetDisplayString(eq.Weffmin, showTitle: true)}";
+                                             $"\nW_{{eff,min}} = {_unitService.SectionModulusConverter.GetDisplayString(eq.Weffmin, showUnits: true)}";
                     }
                     break;
             }

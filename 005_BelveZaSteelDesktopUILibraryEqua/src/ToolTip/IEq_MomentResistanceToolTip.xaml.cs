@@ -8,7 +8,7 @@ namespace BelveZa.Steel.DesktopUI.Library.Equations.ToolTip
 {
     public partial class IEq_MomentResistanceToolTip : UserControl
     {
-        private readonly UnitService _unitService = UnitService.Instance;
+        private readonly UnitService _unitService = UnitService.Default;
 
         /// <summary>
         /// The text is computed once at construction, so a unit change made while the tooltip
@@ -30,7 +30,7 @@ namespace BelveZa.Steel.DesktopUI.Library.Equations.ToolTip
                         MainTextBlock.Text = $"k_{{y,θ}} = {eq.ky_Theta:N3}" +
                                              $"\nϒ_{{M,0}} = {eq.GammeM0:N2}" +
                                              $"\nϒ_{{M,fi}} = {eq.GammeMFi:N2}" +
-                                             $"\nM_{{Rd}} = {_unitService.BendingMomentConverter.GetDisplayString(eq.MRd, showTitle: true)}";
+                                             $"\nM_{{Rd}} = {_unitService.BendingMomentConverter.GetDisplayString(eq.MRd, showUnits: true)}";
                     }
                     break;
                 case Eq4_17_MomentResistance eq:
@@ -39,7 +39,7 @@ namespace BelveZa.Steel.DesktopUI.Library.Equations.ToolTip
                         MainTextBlock.Text = $"k_{{y,θ}} = {eq.ky_Theta:N3}" +
                                              $"\nϒ_{{M,0}} = {eq.GammeM0:N2}" +
                                              $"\nϒ_{{M,fi}} = {eq.GammeMFi:N2}" +
-                                             $"\nM_{{Rd}} = {_unitService.BendingMomentConverter.GetDisplayString(eq.MRd, showTitle: true)}";
+                                             $"\nM_{{Rd}} = {_unitService.BendingMomentConverter.GetDisplayString(eq.MRd, showUnits: true)}";
                     }
                     break;
 
@@ -51,7 +51,7 @@ namespace BelveZa.Steel.DesktopUI.Library.Equations.ToolTip
                         MainTextBlock.Text = $"k_{{p0.2,θ}} = {eq.kp02_Theta:N3}" +
                                              $"\nϒ_{{M,0}} = {eq.GammeM0:N2}" +
                                              $"\nϒ_{{M,fi}} = {eq.GammeMFi:N2}" +
-                                             $"\nM_{{Rd}} = {_unitService.BendingMomentConverter.GetDisplayString(eq.MRd, showTitle: true)}";
+                                             $"\nM_{{Rd}} = {_unitService.BendingMomentConverter.GetDisplayString(eq.MRd, showUnits: true)}";
                     }
                     break;
             }

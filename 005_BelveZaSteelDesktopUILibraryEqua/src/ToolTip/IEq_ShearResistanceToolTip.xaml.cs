@@ -8,7 +8,7 @@ namespace BelveZa.Steel.DesktopUI.Library.Equations.ToolTip
 {
     public partial class IEq_ShearResistanceToolTip : UserControl
     {
-        private readonly UnitService _unitService = UnitService.Instance;
+        private readonly UnitService _unitService = UnitService.Default;
 
         /// <summary>
         /// The text is set once at construction from the shared UnitService, so later unit switches
@@ -28,7 +28,7 @@ namespace BelveZa.Steel.DesktopUI.Library.Equations.ToolTip
                         MainTextBlock.Text = $"k_{{y,θ}} = {eq.ky_Theta:N3}" +
                                              $"\nϒ_{{M,0}} = {eq.GammeM0:N2}" +
                                              $"\nϒ_{{M,fi}} = {eq.GammeMFi:N2}" +
-                                             $"\nV_{{Rd}} = {_unitService.ForceConverter.GetDisplayString(eq.VRd, showTitle: true)}";
+                                             $"\nV_{{Rd}} = {_unitService.ForceConverter.GetDisplayString(eq.VRd, showUnits: true)}";
                     }
                     break;
                 case Eq4_20_ShearResistance eq:
@@ -37,7 +37,7 @@ namespace BelveZa.Steel.DesktopUI.Library.Equations.ToolTip
                         MainTextBlock.Text = $"k_{{y,θ}} = {eq.ky_Theta:N3}" +
                                              $"\nϒ_{{M,0}} = {eq.GammeM0:N2}" +
                                              $"\nϒ_{{M,fi}} = {eq.GammeMFi:N2}" +
-                                             $"\nV_{{Rd}} = {_unitService.ForceConverter.GetDisplayString(eq.VRd, showTitle: true)}";
+                                             $"\nV_{{Rd}} = {_unitService.ForceConverter.GetDisplayString(eq.VRd, showUnits: true)}";
                     }
                     break;
 
@@ -49,7 +49,7 @@ namespace BelveZa.Steel.DesktopUI.Library.Equations.ToolTip
                         MainTextBlock.Text = $"k_{{p0.2,θ}} = {eq.kp02_Theta:N3}" +
                                              $"\nϒ_{{M,0}} = {eq.GammeM0:N2}" +
                                              $"\nϒ_{{M,fi}} = {eq.GammeMFi:N2}" +
-                                             $"\nV_{{Rd}} = {_unitService.ForceConverter.GetDisplayString(eq.VRd, showTitle: true)}";
+                                             $"\nV_{{Rd}} = {_unitService.ForceConverter.GetDisplayString(eq.VRd, showUnits: true)}";
                     }
                     break;
             }

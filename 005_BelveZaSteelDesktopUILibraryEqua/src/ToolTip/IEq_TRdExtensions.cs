@@ -19,8 +19,8 @@ namespace BelveZa.Steel.DesktopUI.Library.Equations.ToolTip
         {
             // These shared lines are appended after the section-specific lines in every case, so
             // the section-specific values always come first.
-            var headerText = $"t_{{Max}} = {unitService.GeometryConverter.GetDisplayString(eq_TRd.t_stVernant, showTitle: true)}" +
-                             $"\nf_{{y}} = {unitService.StressConverter.GetDisplayString(eq_TRd.Fy, showTitle: true)}" +
+            var headerText = $"t_{{Max}} = {unitService.GeometryConverter.GetDisplayString(eq_TRd.t_stVernant, showUnits: true)}" +
+                             $"\nf_{{y}} = {unitService.StressConverter.GetDisplayString(eq_TRd.Fy, showUnits: true)}" +
                              $"\nϒ_{{M0}} = {eq_TRd.GammaM0:N2}";
 
             switch (eq_TRd)
@@ -29,22 +29,22 @@ namespace BelveZa.Steel.DesktopUI.Library.Equations.ToolTip
                     {
                         // The null first argument supplies no header to SimpleToolTip, unlike the
                         // equation-numbered controls.
-                        return new SimpleToolTip(null, $"I_{{t}} = {unitService.MomentOfInertiaConverter.GetDisplayString(eq.It, showTitle: true)}\n" +
+                        return new SimpleToolTip(null, $"I_{{t}} = {unitService.MomentOfInertiaConverter.GetDisplayString(eq.It, showUnits: true)}\n" +
                                                        headerText);
                     }
                 case Eq_TRdHollowSections eq:
                     {
-                        return new SimpleToolTip(null, $"I_{{t}} = {unitService.MomentOfInertiaConverter.GetDisplayString(eq.It, showTitle: true)}" +
-                                                       $"\nA_{{p}} = {unitService.AreaConverter.GetDisplayString(eq.Ap, showTitle: true)}" +
-                                                       $"\np = {unitService.GeometryConverter.GetDisplayString(eq.P, showTitle: true)}\n" +
+                        return new SimpleToolTip(null, $"I_{{t}} = {unitService.MomentOfInertiaConverter.GetDisplayString(eq.It, showUnits: true)}" +
+                                                       $"\nA_{{p}} = {unitService.AreaConverter.GetDisplayString(eq.Ap, showUnits: true)}" +
+                                                       $"\np = {unitService.GeometryConverter.GetDisplayString(eq.P, showUnits: true)}\n" +
                                                        headerText);
                     }
                 case Eq_TRdCircularHollowSections eq:
                     {
                         // Circular hollow sections show I_{y} and d in place of I_{t}; the shared
                         // lines are appended as in the other cases.
-                        return new SimpleToolTip(null, $"I_{{y}} = {unitService.MomentOfInertiaConverter.GetDisplayString(eq.Iy, showTitle: true)}" +
-                                                       $"\nd = {unitService.GeometryConverter.GetDisplayString(eq.d, showTitle: true)}\n" +
+                        return new SimpleToolTip(null, $"I_{{y}} = {unitService.MomentOfInertiaConverter.GetDisplayString(eq.Iy, showUnits: true)}" +
+                                                       $"\nd = {unitService.GeometryConverter.GetDisplayString(eq.d, showUnits: true)}\n" +
                                                        headerText);
                     }
             }

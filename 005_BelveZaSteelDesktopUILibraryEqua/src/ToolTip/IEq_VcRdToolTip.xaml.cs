@@ -9,7 +9,7 @@ namespace BelveZa.Steel.DesktopUI.Library.Equations.ToolTip
 {
     public partial class IEq_VcRdToolTip : UserControl
     {
-        private readonly UnitService _unitService = UnitService.Instance;
+        private readonly UnitService _unitService = UnitService.Default;
 
         /// <summary>
         /// The text is set once at construction from the shared UnitService, so a later unit change
@@ -25,9 +25,9 @@ namespace BelveZa.Steel.DesktopUI.Library.Equations.ToolTip
                 case Eq6_18_VcRd eq:
                     {
                         HeaderTextBlock.Text = eq.EquationNo;
-                        MainTextBlock.Text = $"f_{{y}} = {_unitService.StressConverter.GetDisplayString(eq.Fy, showTitle: true)}" +
+                        MainTextBlock.Text = $"f_{{y}} = {_unitService.StressConverter.GetDisplayString(eq.Fy, showUnits: true)}" +
                                              $"\nϒ_{{M,0}} = {eq.GammaM0:N3}" +
-                                             $"\nA_{{v}} = {_unitService.AreaConverter.GetDisplayString(eq.Av, showTitle: true)}";
+                                             $"\nA_{{v}} = {_unitService.AreaConverter.GetDisplayString(eq.Av, showUnits: true)}";
                     }
                     break;
                 case Eq6_19_VcRd eq:
@@ -35,11 +35,11 @@ namespace BelveZa.Steel.DesktopUI.Library.Equations.ToolTip
                         HeaderTextBlock.Text = eq.EquationNo;
                         // Each quantity goes through its own converter (section modulus for S,
                         // inertia for I, geometry for t), so every row carries its own unit.
-                        MainTextBlock.Text = $"f_{{y}} = {_unitService.StressConverter.GetDisplayString(eq.Fy, showTitle: true)}" +
+                        MainTextBlock.Text = $"f_{{y}} = {_unitService.StressConverter.GetDisplayString(eq.Fy, showUnits: true)}" +
                                              $"\nϒ_{{M,0}} = {eq.GammaM0:N3}" +
-                                             $"\nS = {_unitService.SectionModulusConverter.GetDisplayString(eq.S, showTitle: true)}" +
-                                             $"\nI = {_unitService.MomentOfInertiaConverter.GetDisplayString(eq.I, showTitle: true)}" +
-                                             $"\nt = {_unitService.GeometryConverter.GetDisplayString(eq.t, showTitle: true)}";
+                                             $"\nS = {_unitService.SectionModulusConverter.GetDisplayString(eq.S, showUnits: true)}" +
+                                             $"\nI = {_unitService.MomentOfInertiaConverter.GetDisplayString(eq.I, showUnits: true)}" +
+                                             $"\nt = {_unitService.GeometryConverter.GetDisplayString(eq.t, showUnits: true)}";
                     }
                     break;
             }

@@ -8,7 +8,7 @@ namespace BelveZa.Steel.DesktopUI.Library.Equations.ToolTip
 {
     public partial class IEq_VplTRdToolTip : UserControl
     {
-        private readonly UnitService _unitService = UnitService.Instance;
+        private readonly UnitService _unitService = UnitService.Default;
 
         /// <summary>
         /// The header is set before the switch, so even an unmatched type still shows its equation
@@ -28,29 +28,29 @@ namespace BelveZa.Steel.DesktopUI.Library.Equations.ToolTip
                     {
                         // Both τ_{t,Ed} and f_{y} go through StressConverter, so they share the
                         // same unit on screen.
-                        MainTextBlock.Text = $"τ_{{t,Ed}} = {_unitService.StressConverter.GetDisplayString(eq.tauTEd, showTitle: true)}" +
-                                             $"\nf_{{y}} = {_unitService.StressConverter.GetDisplayString(eq.Fy, showTitle: true)}" +
+                        MainTextBlock.Text = $"τ_{{t,Ed}} = {_unitService.StressConverter.GetDisplayString(eq.tauTEd, showUnits: true)}" +
+                                             $"\nf_{{y}} = {_unitService.StressConverter.GetDisplayString(eq.Fy, showUnits: true)}" +
                                              $"\nϒ_{{M0}} = {eq.GammaM0:N2}" +
-                                             $"\nV_{{pl,Rd}} = {_unitService.ForceConverter.GetDisplayString(eq.VplRd, showTitle: true)}";
+                                             $"\nV_{{pl,Rd}} = {_unitService.ForceConverter.GetDisplayString(eq.VplRd, showUnits: true)}";
                     }
                     break;
                 case Eq6_27_VplTRd eq:
                     {
                         // Eq6_27 also shows τ_{w,Ed}; the other two cases list only τ_{t,Ed}.
-                        MainTextBlock.Text = $"τ_{{t,Ed}} = {_unitService.StressConverter.GetDisplayString(eq.tauTEd, showTitle: true)}" +
-                                             $"\nτ_{{W,Ed}} = {_unitService.StressConverter.GetDisplayString(eq.tauWEd, showTitle: true)}" +
-                                             $"\nf_{{y}} = {_unitService.StressConverter.GetDisplayString(eq.Fy, showTitle: true)}" +
+                        MainTextBlock.Text = $"τ_{{t,Ed}} = {_unitService.StressConverter.GetDisplayString(eq.tauTEd, showUnits: true)}" +
+                                             $"\nτ_{{W,Ed}} = {_unitService.StressConverter.GetDisplayString(eq.tauWEd, showUnits: true)}" +
+                                             $"\nf_{{y}} = {_unitService.StressConverter.GetDisplayString(eq.Fy, showUnits: true)}" +
                                              $"\nϒ_{{M0}} = {eq.GammaM0:N2}" +
-                                             $"\nV_{{pl,Rd}} = {_unitService.ForceConverter.GetDisplayString(eq.VplRd, showTitle: true)}";
+                                             $"\nV_{{pl,Rd}} = {_unitService.ForceConverter.GetDisplayString(eq.VplRd, showUnits: true)}";
                     }
                     break;
                 case Eq6_28_VplTRd eq:
                     {
                         // Apart from the header text, this case displays the same rows as Eq6_26.
-                        MainTextBlock.Text = $"τ_{{t,Ed}} = {_unitService.StressConverter.GetDisplayString(eq.tauTEd, showTitle: true)}" +
-                                             $"\nf_{{y}} = {_unitService.StressConverter.GetDisplayString(eq.Fy, showTitle: true)}" +
+                        MainTextBlock.Text = $"τ_{{t,Ed}} = {_unitService.StressConverter.GetDisplayString(eq.tauTEd, showUnits: true)}" +
+                                             $"\nf_{{y}} = {_unitService.StressConverter.GetDisplayString(eq.Fy, showUnits: true)}" +
                                              $"\nϒ_{{M0}} = {eq.GammaM0:N2}" +
-                                             $"\nV_{{pl,Rd}} = {_unitService.ForceConverter.GetDisplayString(eq.VplRd, showTitle: true)}";
+                                             $"\nV_{{pl,Rd}} = {_unitService.ForceConverter.GetDisplayString(eq.VplRd, showUnits: true)}";
                     }
                     break;
             }

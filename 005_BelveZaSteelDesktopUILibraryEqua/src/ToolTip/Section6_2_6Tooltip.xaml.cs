@@ -10,7 +10,7 @@ namespace BelveZa.Steel.DesktopUI.Library.Equations.ToolTip;
 /// </summary>
 public partial class Section6_2_6Tooltip : UserControl
 {
-    private readonly UnitService _unitService = UnitService.Instance; // Singleton instance for conversions
+    private readonly UnitService _unitService = UnitService.Default; // Singleton instance for conversions
 
     /// <summary>
     /// Shows the inputs of whichever shear resistance equation the model holds, either 6.18 or

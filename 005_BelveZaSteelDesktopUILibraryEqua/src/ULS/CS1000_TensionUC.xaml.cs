@@ -1,22 +1,12 @@
 using BelveZa.Library;
-using BelveZa.Library.Enums;
 using BelveZa.Library.Models;
-using BelveZa.Steel.DesktopUI.Library.BaseControls;
 using BelveZa.Steel.DesktopUI.Library.Equations.ToolTip;
-using BelveZa.Steel.DesktopUI.Library.Interfaces;
-using BelveZa.Steel.DesktopUI.Library.Models;
 using BelveZa.Steel.DesktopUI.Library.Services;
-using BelveZa.Steel.ELU._06_SteelConnection.Plate.Flexural;
-using BelveZa.Steel.ELU._06_SteelConnection.WeldedPlates;
 using BelveZa.Steel.Library.Enums;
 using BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Checker;
-using BelveZa.Steel.Library.EN1993_1_1.Section6_4_StabilityOfPlates;
 using BelveZa.Steel.Library.EN1993_1_2;
-using BelveZa.Steel.Library.EN1993_1_5.Section4_4_Resistance.Checker;
-using BelveZa.Steel.Library.EN1993_1_8;
 using BelveZa.Steel.Library.Models;
 using BelveZa.Steel.Library.Models.Interfaces;
-using BelveZa.Steel.Library.Settings;
 using GarveZa.Library;
 using System.Windows.Controls;
 
@@ -27,7 +17,7 @@ namespace BelveZa.Steel.DesktopUI.Library.Equations.ULS
     /// </summary>
     public partial class CS1000_TensionUC : UserControl
     {
-        private readonly UnitService _unitService = UnitService.Instance;
+        private readonly UnitService _unitService = UnitService.Default;
 
         /// <summary>
         /// Tension check panel. The utilization comes from Eq6_5 and the resistance from Eq6_6;

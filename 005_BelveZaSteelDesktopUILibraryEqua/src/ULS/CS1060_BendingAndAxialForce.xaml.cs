@@ -1,5 +1,4 @@
 using BelveZa.Library.Models;
-using BelveZa.Library.Services.UnitServices.UnitConverter;
 using BelveZa.Steel.DesktopUI.Library.Equations.Extensions;
 using BelveZa.Steel.DesktopUI.Library.Equations.ToolTip;
 using BelveZa.Steel.DesktopUI.Library.Services;
@@ -18,7 +17,7 @@ namespace BelveZa.Steel.DesktopUI.Library.Equations.ULS
         /// One shared unit service supplies every converter, so values here follow the current
         /// display unit settings rather than fixed units.
         /// </summary>
-        private readonly UnitService _unitService = UnitService.Instance;
+        private readonly UnitService _unitService = UnitService.Default;
         public CS1060_BendingAndAxialForceUC(CS1060_BendingAndAxialForce model, LoadCombination LoadCombination)
         {
             // InitializeComponent must run first; the named elements used below are only created

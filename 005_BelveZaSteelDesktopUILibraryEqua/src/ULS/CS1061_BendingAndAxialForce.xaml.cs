@@ -1,5 +1,4 @@
 using BelveZa.Library.Models;
-using BelveZa.Library.Services.UnitServices.UnitConverter;
 using BelveZa.Steel.DesktopUI.Library.Equations.Extensions;
 using BelveZa.Steel.DesktopUI.Library.Equations.ToolTip;
 using BelveZa.Steel.DesktopUI.Library.Services;
@@ -17,7 +16,7 @@ namespace BelveZa.Steel.DesktopUI.Library.Equations.ULS
         /// <summary>
         /// Same shared unit service, so forces and moments follow the user's display units.
         /// </summary>
-        private readonly UnitService _unitService = UnitService.Instance;
+        private readonly UnitService _unitService = UnitService.Default;
         public CS1061_BendingAndAxialForceUC(CS1061_BendingAndAxialForce model, LoadCombination LoadCombination)
         {
             InitializeComponent();

@@ -1,5 +1,4 @@
 using BelveZa.Library.Models;
-using BelveZa.Library.Services.UnitServices.UnitConverter;
 using BelveZa.Steel.DesktopUI.Library.Equations.ToolTip;
 using BelveZa.Steel.DesktopUI.Library.Services;
 using BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Checker.BendingAndAxialForce;
@@ -14,7 +13,7 @@ namespace BelveZa.Steel.DesktopUI.Library.Equations.ULS
     /// </summary>
     public partial class CS1062_BendingAndAxialForceUC : UserControl
     {
-        private readonly UnitService _unitService = UnitService.Instance;
+        private readonly UnitService _unitService = UnitService.Default;
         public CS1062_BendingAndAxialForceUC(CS1062_BendingAndAxialForce model, LoadCombination LoadCombination)
         {
             InitializeComponent();

@@ -1,5 +1,4 @@
 using BelveZa.Library.Models;
-using BelveZa.Library.Services.UnitServices.UnitConverter;
 using BelveZa.Steel.DesktopUI.Library.Equations.ToolTip;
 using BelveZa.Steel.DesktopUI.Library.Services;
 using BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Checker.BendingAndAxialForce;
@@ -16,7 +15,7 @@ namespace BelveZa.Steel.DesktopUI.Library.Equations.ULS
         /// <summary>
         /// Shared unit service; the moments are shown in the current display units.
         /// </summary>
-        private readonly UnitService _unitService = UnitService.Instance;
+        private readonly UnitService _unitService = UnitService.Default;
         public CS1063_BiaxialBendingISectionsUC(CS1063_BiaxialBendingISections model, LoadCombination LoadCombination)
         {
             InitializeComponent();

@@ -13,7 +13,7 @@ namespace BelveZa.Steel.DesktopUI.Library.Equations.ULS
         /// Every panel reads its converters from the shared UnitService instance, so the displayed
         /// values follow whatever units it currently holds.
         /// </summary>
-        private readonly UnitService _unitService = UnitService.Instance;
+        private readonly UnitService _unitService = UnitService.Default;
 
         /// <summary>
         /// Fills the panel once at construction and never refreshes it, so a later change to the

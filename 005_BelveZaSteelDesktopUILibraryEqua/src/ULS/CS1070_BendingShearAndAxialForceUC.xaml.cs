@@ -13,7 +13,7 @@ namespace BelveZa.Steel.DesktopUI.Library.Equations.ULS
         /// Unlike the other panels, this field is private protected, so derived classes in the same
         /// assembly can read it.
         /// </summary>
-        private protected readonly UnitService _unitService = UnitService.Instance;
+        private protected readonly UnitService _unitService = UnitService.Default;
 
         /// <summary>
         /// Only the tooltip reads its moments from the Eq6_41 object, while the location line reads

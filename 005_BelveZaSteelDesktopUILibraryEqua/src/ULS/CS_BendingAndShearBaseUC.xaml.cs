@@ -12,7 +12,7 @@ namespace BelveZa.Steel.DesktopUI.Library.Equations.ULS
 {
     public partial class CS_BendingAndShearBaseUC : UserControl
     {
-        private readonly UnitService _unitService = UnitService.Instance;
+        private readonly UnitService _unitService = UnitService.Default;
 
         public CS_BendingAndShearBaseUC(CS_BendingAndShearBase model, LoadCombination LoadCombination)
         {

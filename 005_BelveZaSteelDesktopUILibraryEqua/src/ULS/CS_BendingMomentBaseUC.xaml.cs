@@ -8,7 +8,7 @@ namespace BelveZa.Steel.DesktopUI.Library.Equations.ULS
 {
     public partial class CS_BendingMomentBaseUC : UserControl
     {
-        private readonly UnitService _unitService = UnitService.Instance;
+        private readonly UnitService _unitService = UnitService.Default;
 
         /// <summary>
         /// Shows the single-axis moment check: M_c,Rd with its inputs in a tooltip, then the

@@ -12,7 +12,7 @@ namespace BelveZa.Steel.DesktopUI.Library.Equations.ULS
     /// </summary>
     public partial class CS_CompressionBaseUC : UserControl
     {
-        private readonly UnitService _unitService = UnitService.Instance;
+        private readonly UnitService _unitService = UnitService.Default;
         /// <summary>
         /// Builds the panel for the cross-section compression check. Content is fixed at
         /// construction, so a new model or load combination needs a new control rather than an

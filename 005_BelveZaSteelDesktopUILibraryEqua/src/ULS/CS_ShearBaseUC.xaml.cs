@@ -13,7 +13,7 @@ namespace BelveZa.Steel.DesktopUI.Library.Equations.ULS
     /// </summary>
     public partial class CS_ShearBaseUC : UserControl
     {
-        private readonly UnitService _unitService = UnitService.Instance;
+        private readonly UnitService _unitService = UnitService.Default;
 
         /// <summary>
         /// Builds the panel for the cross-section shear check. The design shear force in the

@@ -11,7 +11,7 @@ namespace BelveZa.Steel.DesktopUI.Library.Equations.ULS
     /// </summary>
     public partial class ElasticStressUC : UserControl
     {
-        private readonly UnitService _unitService = UnitService.Instance;
+        private readonly UnitService _unitService = UnitService.Default;
         /// <summary>
         /// Builds the panel for the elastic stress check. The two stress values each get their own
         /// image above the combined criterion.

@@ -14,7 +14,7 @@ namespace BelveZa.Steel.DesktopUI.Library.Equations.ULS
     /// </summary>
     public partial class ST1202_LTBGeneralUC : UserControl
     {
-        private readonly UnitService _unitService = UnitService.Instance;
+        private readonly UnitService _unitService = UnitService.Default;
         /// <summary>
         /// Builds the panel for the general lateral-torsional buckling check. When the member is
         /// not prone to this failure, only a message is shown and the equation grid is hidden.

@@ -1,10 +1,8 @@
-using BelveZa.Library.Helpers.Enums;
 using BelveZa.Library.Models;
 using BelveZa.Steel.DesktopUI.Library.Equations.Extensions;
 using BelveZa.Steel.DesktopUI.Library.Equations.ToolTip;
 using BelveZa.Steel.DesktopUI.Library.Services;
 using BelveZa.Steel.Library.EN1993_1_1.Section6_3_Buckling.Checker.BendingAndCompression;
-using BelveZa.Steel.Library.EN1993_1_1.Section6_3_Buckling.Section6_3_3_TorsionalBuckling;
 using BelveZa.Steel.Library.EN1993_1_1.Section6_3_Buckling.Section6_3_4_GeneralMethod;
 using System;
 
@@ -15,7 +13,7 @@ public partial class ST1330_LB_LTBGeneralUC
     /// All three panels format values through the shared UnitService instance, so displayed units
     /// follow the application-wide unit settings.
     /// </summary>
-    private readonly UnitService _unitService = UnitService.Instance;
+    private readonly UnitService _unitService = UnitService.Default;
     public ST1330_LB_LTBGeneralUC(ST1330_LB_LTBGeneral model, LoadCombination LoadCombination)
     {
         InitializeComponent();
@@ -50,7 +48,7 @@ public partial class ST1330_LB_LTBGeneralUC
             // renders as 0.8, unlike the N2 values beside it.
             string stringX = "\\chi_{op} = min \\left( \\chi, \\chi_{LT} \\right) = " + Math.Round(model.Section6_3_4.ChiOp,2).ToString();
             XImage.Source = CalculationDetailsHelper.GetEquationAsImage(stringX);
-            XImage.ToolTip = new SimpleToolTip(symbol:@"χ_{op}", $"χ = {Math.Round(model.Section6_3_4.Chi,2)} \nχ_{{LT}} = {Math.Round(model.Section6_3_4.ChiLT,2)}");
+            XImage.ToolTip = new SimpleToolTip(@"χ_{op}", $"χ = {Math.Round(model.Section6_3_4.Chi,2)} \nχ_{{LT}} = {Math.Round(model.Section6_3_4.ChiLT,2)}");
 
             // The tooltip repeats both alpha inputs of the slenderness equation so they can be
             // checked against the images below.

@@ -1,10 +1,8 @@
 using BelveZa.Library.Models;
-using BelveZa.Library.Models.Enums;
 using BelveZa.Steel.DesktopUI.Library.Equations.Extensions;
 using BelveZa.Steel.DesktopUI.Library.Equations.ToolTip;
 using BelveZa.Steel.DesktopUI.Library.Services;
 using BelveZa.Steel.Library.EN1993_1_1.Section6_3_Buckling.Checker.BendingAndCompression;
-using BelveZa.Steel.Library.EN1993_1_1.Section6_3_Buckling.Section6_3_3_TorsionalBuckling;
 using BelveZa.Steel.Library.Models.Interfaces;
 
 namespace BelveZa.Steel.DesktopUI.Library.Equations.ULS;
@@ -14,7 +12,7 @@ public partial class ST_BendingAndCompressionUC
     /// One shared UnitService instance is used, so forces and moments follow the current unit
     /// selection when the panel is built; they do not update later.
     /// </summary>
-    private readonly UnitService _unitService = UnitService.Instance;
+    private readonly UnitService _unitService = UnitService.Default;
     /// <summary>
     /// Y-axis variant: every value comes from the Eq6_61 combined utilization, using kyy and kyz.
     /// </summary>

@@ -20,7 +20,7 @@ namespace BelveZa.Steel.DesktopUI.Library.Equations.ULS
         /// only at construction time. Nothing rebuilds the images later, so a control that is
         /// already open keeps the old units.
         /// </summary>
-        private protected readonly UnitService _unitService = UnitService.Instance;
+        private protected readonly UnitService _unitService = UnitService.Default;
 
         public ST_ImperfectionStabilityEquations(ST1202_LTBGeneral model, Section5_3_2_e0 eugliModel, LoadCombination LoadCombination, string criticalElementGM, string criricalElementEUGLI, string criricalCrossSectionX)
         {
@@ -35,7 +35,7 @@ namespace BelveZa.Steel.DesktopUI.Library.Equations.ULS
             // grid and collapses the other, so only one utilization check is ever visible. A
             // member not prone to LTB, or a check type outside these two, falls through to the
             // message branch.
-            if(model.IsProneToLTB && model.Section6_3_4.GeneralMethodCheckType == BelveZa.Steel.Library.Enums.GeneralMethodCheckType.Simple)
+            if(model.IsProneToLTB && model.Section6_3_4.GeneralMethodCheckType == BelveZa.Steel.Library.Enums.GeneralMethodCheckType.Equation6_63)
             {
                 LocationTextBlock.Text = criticalElementGM + ", " + EquationDetailsHelpers.GetLocationString(model, LoadCombination);
                 // Get equation and display it
@@ -64,7 +64,7 @@ namespace BelveZa.Steel.DesktopUI.Library.Equations.ULS
                 // hide the interaction check
                 InteractionCheckGrid.Visibility = System.Windows.Visibility.Collapsed;
             } 
-            else if(model.IsProneToLTB && model.Section6_3_4.GeneralMethodCheckType == BelveZa.Steel.Library.Enums.GeneralMethodCheckType.Interaction)
+            else if(model.IsProneToLTB && model.Section6_3_4.GeneralMethodCheckType == BelveZa.Steel.Library.Enums.GeneralMethodCheckType.Equation6_66)
             {
                 
                 // Unlike the Simple branch, the location here includes sectional forces formatted

@@ -11,7 +11,7 @@ namespace BelveZa.Steel.DesktopUI.Library.Equations.ULS
     /// </summary>
     public partial class ST_LTBBaseUC : UserControl
     {
-        private readonly UnitService _unitService = UnitService.Instance;
+        private readonly UnitService _unitService = UnitService.Default;
 
         /// <summary>
         /// Builds the lateral-torsional buckling panel for one member and load combination. When

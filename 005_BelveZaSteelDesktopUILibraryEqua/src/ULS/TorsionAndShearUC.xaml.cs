@@ -12,7 +12,7 @@ namespace BelveZa.Steel.DesktopUI.Library.Equations.ULS
     /// </summary>
     public partial class TorsionAndShearUC : UserControl
     {
-        private readonly UnitService _unitService = UnitService.Instance;
+        private readonly UnitService _unitService = UnitService.Default;
         /// <summary>
         /// Builds the panel for the combined torsion and shear check, showing the plastic shear
         /// resistance under torsion and the resulting utilization.

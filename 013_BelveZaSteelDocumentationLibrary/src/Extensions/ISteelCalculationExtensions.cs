@@ -1,5 +1,5 @@
-using MigraDoc.DocumentObjectModel;
-using MigraDoc.DocumentObjectModel.Tables;
+using MigraDocCore.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel.Tables;
 using BelveZa.Library.Models;
 using BelveZa.Steel.Documentation.Library.Services;
 using BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Checker.BendingAndAxialForce;
@@ -229,7 +229,7 @@ namespace BelveZa.Steel.Documentation.Library.Extensions
         /// Layout for a check that was not calculated: its error message on the left and its
         /// utilization on the right, under the bold description heading.
         /// </summary>
-        private static void SetErrorDesignEquation(this ISteelCalculation model, MigraDoc.DocumentObjectModel.Document document, LoadCombination loadCombination)
+        private static void SetErrorDesignEquation(this ISteelCalculation model, MigraDocCore.DocumentObjectModel.Document document, LoadCombination loadCombination)
         {
             // The utilization is shown even though the calculation did not finish, formatted by
             // the same utilization converter as the other checks.
@@ -264,7 +264,7 @@ namespace BelveZa.Steel.Documentation.Library.Extensions
         /// The generic layout for check types that have no dedicated equation page. It shows a
         /// fixed notice together with the full utilization equation filled with the results.
         /// </summary>
-        private static void SetDefaultFallBackDesignEquation(this ISteelCalculation model, MigraDoc.DocumentObjectModel.Document document, LoadCombination loadCombination)
+        private static void SetDefaultFallBackDesignEquation(this ISteelCalculation model, MigraDocCore.DocumentObjectModel.Document document, LoadCombination loadCombination)
         {
             var location = GetLocationString(model, loadCombination);
             // This LaTeX string is rendered to an image by EquationImage and is not inserted as

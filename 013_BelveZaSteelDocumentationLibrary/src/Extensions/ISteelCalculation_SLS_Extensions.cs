@@ -1,5 +1,5 @@
-using MigraDoc.DocumentObjectModel;
-using MigraDoc.DocumentObjectModel.Tables;
+using MigraDocCore.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel.Tables;
 using BelveZa.Library.Models;
 using BelveZa.Steel.Library.EN1993_1_1.Section7_2_SLS;
 using BelveZa.Steel.Documentation.Library.Services;
@@ -22,7 +22,7 @@ namespace BelveZa.Steel.Documentation.Library.Extensions
             // GetLocationString is called even when LoadCombination is null, so it has to accept a
             // null argument.
             string loadCombination = model.GetLocationString(LoadCombination);
-            string deflectionValue = model.GetDeflectionString(_unitService.GeometryConverter, shortenedText: true);
+            string deflectionValue = model.GetDeflectionString(_unitService.GeometryConverter, withLimits: true);
             string beamLengthValue = $"L = {_unitService.XAxesConverter.GetDisplayString(model.ReferenceLength)}";
             string deflectionLimitValue;
 
@@ -30,11 +30,11 @@ namespace BelveZa.Steel.Documentation.Library.Extensions
             // value, showing only the symbolic form.
             if (LoadCombination is null || LoadCombination.Name is null)
             {
-                deflectionLimitValue = model.GetRelativeDeflectionLatexStringWithResults(_unitService.RelativeDeflectionConverter, _unitService.GeometryConverter, showValue: false);
+                deflectionLimitValue = model.GetRelativeDeflectionLatexStringWithResults(_unitService.RelativeDeflectionConverter, _unitService.GeometryConverter, withLimits: false);
             }
             else
             {
-                deflectionLimitValue = model.GetRelativeDeflectionLatexStringWithResults(_unitService.RelativeDeflectionConverter, _unitService.GeometryConverter, showValue: true);
+                deflectionLimitValue = model.GetRelativeDeflectionLatexStringWithResults(_unitService.RelativeDeflectionConverter, _unitService.GeometryConverter, withLimits: true);
             }
 
             // The LaTeX string is rendered to an image, and the image is placed in the

@@ -1,12 +1,9 @@
-using MigraDoc.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel;
 using BelveZa.Library.Models;
 using BelveZa.Steel.Documentation.Library.Services;
 using BelveZa.Steel.Documentation.Library.Settings;
 using BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Checker;
 using BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Checker.BendingAndAxialForce;
-using BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Checker.BendingAndAxialForce.Class3;
-using BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Checker.BendingAndAxialForce.Class4;
-using BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Checker.BendingAndCompression;
 using BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Checker.BendingAndShear;
 using BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Checker.BendingShearAndAxialForce;
 using BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Checker.BendingMoment;
@@ -19,13 +16,13 @@ using BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Section6_2_9_Bend
 using BelveZa.Steel.Library.EN1993_1_1.Section6_3_Buckling.Checker.Buckling;
 using BelveZa.Steel.Library.EN1993_1_1.Section6_3_Buckling.Checker.LateralTorsionalBuckling;
 using BelveZa.Steel.Library.EN1993_1_1.Section6_3_Buckling.Section6_3_1_Buckling;
-using BelveZa.Steel.Library.EN1993_1_1.Section6_3_Buckling.Section6_3_4_LateralTorsionalBuckling;
 using BelveZa.Steel.DesktopUI.Library.Equations.Extensions;
 using BelveZa.Steel.Library.EN1993_1_1.Section6_3_Buckling.Checker.BendingAndCompression;
 using EvmeLia.Migradoc.Library.Extensions;
 using EvmeLia.Migradoc.Library.Models;
 using EvmeLia.Migradoc.Standard.Library.Factories;
 using EvmeLia.Migradoc.Standard.Library.Models;
+using CustomParagraph = EvmeLia.Migradoc.Standard.Library.Models.CustomParagraph;
 using GarveZa.Library;
 
 namespace BelveZa.Steel.Documentation.Library.Extensions
@@ -360,7 +357,7 @@ namespace BelveZa.Steel.Documentation.Library.Extensions
             // style and adds no table, so it reads as a note rather than a check.
             var reason = model.GetMessage(m_unitConverter);
 
-            document.LastSection.AddParagraph().AddFormattedText(model.Description, MigraDoc.DocumentObjectModel.TextFormat.Italic);
+            document.LastSection.AddParagraph().AddFormattedText(model.Description, MigraDocCore.DocumentObjectModel.TextFormat.Italic);
             document.LastSection.Add(new CustomParagraph(reason).Paragraph);
          }
       }
@@ -415,7 +412,7 @@ namespace BelveZa.Steel.Documentation.Library.Extensions
          {
             var reason = model.GetMessage();
 
-            document.LastSection.AddParagraph().AddFormattedText(model.Description, MigraDoc.DocumentObjectModel.TextFormat.Italic);
+            document.LastSection.AddParagraph().AddFormattedText(model.Description, MigraDocCore.DocumentObjectModel.TextFormat.Italic);
             document.LastSection.Add(new CustomParagraph(reason).Paragraph);
          }
       }
@@ -732,7 +729,7 @@ namespace BelveZa.Steel.Documentation.Library.Extensions
          {
             var reason = model.Message;
 
-            document.LastSection.AddParagraph().AddFormattedText(model.Description, MigraDoc.DocumentObjectModel.TextFormat.Italic);
+            document.LastSection.AddParagraph().AddFormattedText(model.Description, MigraDocCore.DocumentObjectModel.TextFormat.Italic);
             document.LastSection.Add(new CustomParagraph(reason).Paragraph);
          }
       }
@@ -773,7 +770,7 @@ namespace BelveZa.Steel.Documentation.Library.Extensions
          {
             var reason = model.Message;
 
-            document.LastSection.AddParagraph().AddFormattedText(model.Description, MigraDoc.DocumentObjectModel.TextFormat.Italic);
+            document.LastSection.AddParagraph().AddFormattedText(model.Description, MigraDocCore.DocumentObjectModel.TextFormat.Italic);
             document.LastSection.Add(new CustomParagraph(reason).Paragraph);
          }
       }
@@ -828,7 +825,7 @@ namespace BelveZa.Steel.Documentation.Library.Extensions
          {
             var reason = model.GetMessage();
 
-            document.LastSection.AddParagraph().AddFormattedText(model.Description, MigraDoc.DocumentObjectModel.TextFormat.Italic);
+            document.LastSection.AddParagraph().AddFormattedText(model.Description, MigraDocCore.DocumentObjectModel.TextFormat.Italic);
             document.LastSection.Add(new CustomParagraph(reason).Paragraph);
          }
       }

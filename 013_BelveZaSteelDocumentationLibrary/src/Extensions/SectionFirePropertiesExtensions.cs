@@ -1,24 +1,20 @@
-using MigraDoc.DocumentObjectModel;
-using MigraDoc.DocumentObjectModel.Shapes;
-using MigraDoc.DocumentObjectModel.Tables;
-using MigraDoc.DocumentObjectModel.Visitors;
+using MigraDocCore.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel.Shapes;
+using MigraDocCore.DocumentObjectModel.Tables;
+using MigraDocCore.DocumentObjectModel.Visitors;
 using BelveZa.Steel.Documentation.Library.Services;
 using BelveZa.Steel.Documentation.Library.Settings;
-using BelveZa.Steel.Extensions;
 using BelveZa.Steel.Library.Models;
-using BelveZa.Steel.Library.Models.Documents;
 using BelveZa.Steel.Library.Models.Interfaces;
 using BelveZa.Steel.Library.Models.Settings;
-using BelveZa.Steel.Library.Sections;
 using BelveZa.Steel.Library.Services;
 using EvmeLia.Migradoc.Library.Factories;
 using EvmeLia.Migradoc.Library.Models;
-using EvmeLia.Migradoc.Library.Models.Interfaces;
-using EvmeLia.Migradoc.Library.Services;
 using EvmeLia.Migradoc.Standard.Library.Extensions;
 using EvmeLia.Migradoc.Standard.Library.Factories;
+using TableFactory = EvmeLia.Migradoc.Standard.Library.Factories.TableFactory;
 using EvmeLia.Migradoc.Standard.Library.Models;
-using EvmeLia.Migradoc.Standard.Library.Services;
+using CustomParagraph = EvmeLia.Migradoc.Standard.Library.Models.CustomParagraph;
 using GarveZa;
 
 namespace BelveZa.Steel.Documentation.Library.Extensions

@@ -109,7 +109,7 @@ public class UnitService
         Name = "Utilization",
         SelectedUnit = new UnitSettings<Number>()
         {
-            DefaultUnit = Number.fract, 
+            DefaultUnit = Number.Percentage, 
             MaximumNumbersOfDecimals = 0,
             MinimumSignificantFigures = 0, 
         } 
@@ -123,7 +123,7 @@ public class UnitService
         Name = "Relative deflection",
         SelectedUnit = new UnitSettings<Number>()
         {
-            DefaultUnit = Number.part, 
+            DefaultUnit = Number.Decimals, 
             MaximumNumbersOfDecimals = 0,
             MinimumSignificantFigures = 0, 
         } 
@@ -137,7 +137,7 @@ public class UnitService
         Name = "Time",
         SelectedUnit = new UnitSettings<Time>()
         {
-            DefaultUnit = Time.h, 
+            DefaultUnit = Time.Hour, 
             MaximumNumbersOfDecimals = 0,
             MinimumSignificantFigures = 0, 
         } 

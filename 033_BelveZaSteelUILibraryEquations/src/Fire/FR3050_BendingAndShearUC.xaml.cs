@@ -1,14 +1,14 @@
 using BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.Checker.BendingAndShear;
 using BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.Checker.Torsion;
 using BelveZa.Steel.Library.Models;
-using BelveZa.Steel.UI.Library.Services;
+using BelveZa.Steel.DesktopUI.Library.Services;
 using System.Windows.Controls;
 
 namespace BelveZa.Steel.UI.Library.Equations.Fire
 {
     public partial class FR3050_BendingAndShearUC : UserControl
     {
-        private readonly BelveZa.Steel.UI.Services.UnitService _unitService = BelveZa.Steel.UI.Services.UnitService.Instance;
+        private readonly BelveZa.Library.Services.UnitService _unitService = BelveZa.Library.Services.UnitService.Default;
 
         public FR3050_BendingAndShearUC(FR3050_BendingAndShear model, LoadCombination LoadCombination)
         {

@@ -1,8 +1,8 @@
 using BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.Checker.ElasticStress;
 using BelveZa.Steel.Library.Models;
 using BelveZa.Steel.UI.Library.Equations.ToolTip;
-using BelveZa.Steel.UI.Library.Services;
-using BelveZa.Steel.UI.Services;
+using BelveZa.Steel.DesktopUI.Library.Services;
+using BelveZa.Library.Services;
 using System.Windows.Controls;
 
 namespace BelveZa.Steel.UI.Library.Equations.Fire
@@ -16,7 +16,7 @@ namespace BelveZa.Steel.UI.Library.Equations.Fire
         /// Shared singleton, so every panel formats stresses and utilizations with the same unit
         /// converters.
         /// </summary>
-        private readonly UnitService _unitService = UnitService.Instance;
+        private readonly UnitService _unitService = UnitService.Default;
 
         /// <summary>
         /// Builds the whole panel once in the constructor; nothing refreshes if the model changes

@@ -1,8 +1,8 @@
 using BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.Checker.BendingAndCompression;
 using BelveZa.Steel.Library.Models;
 using BelveZa.Steel.UI.Library.Equations.ToolTip;
-using BelveZa.Steel.UI.Library.Services;
-using BelveZa.Steel.UI.Services;
+using BelveZa.Steel.DesktopUI.Library.Services;
+using BelveZa.Library.Services;
 using System.Windows.Controls;
 
 namespace BelveZa.Steel.UI.Library.Equations.Fire
@@ -16,7 +16,7 @@ namespace BelveZa.Steel.UI.Library.Equations.Fire
         /// Shared singleton, so forces, moments and moduli use the user's display units across all
         /// panels.
         /// </summary>
-        private readonly UnitService _unitService = UnitService.Instance;
+        private readonly UnitService _unitService = UnitService.Default;
 
         /// <summary>
         /// Elastic-modulus counterpart of the plastic panel: equations 4.21c and 4.21d use W_el in

@@ -1,11 +1,8 @@
 using BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.Checker.BendingAndCompression;
-using BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.CompressionResistance.Eq4_11;
-using BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.Eq4_21.Eq4_21c;
-using BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.Eq4_21.Eq4_21d;
 using BelveZa.Steel.Library.Models;
 using BelveZa.Steel.UI.Library.Equations.ToolTip;
-using BelveZa.Steel.UI.Library.Services;
-using BelveZa.Steel.UI.Services;
+using BelveZa.Steel.DesktopUI.Library.Services;
+using BelveZa.Library.Services;
 using System.Windows.Controls;
 
 namespace BelveZa.Steel.UI.Library.Equations.Fire;
@@ -16,7 +13,7 @@ public partial class FR3322_BendingAndCompression_Class4UC : UserControl
     /// All four panels read units from the shared UnitService instance, so every value shown
     /// follows the same unit settings.
     /// </summary>
-    private readonly UnitService _unitService = UnitService.Instance;
+    private readonly UnitService _unitService = UnitService.Default;
     /// <summary>
     /// Fills the panel once from a finished Class 4 bending and compression check; nothing is
     /// recalculated here, and a later change to the model does not refresh the panel.

@@ -2,15 +2,15 @@ using BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.Checker.BendingMo
 using BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.MomentResistance;
 using BelveZa.Steel.Library.Models;
 using BelveZa.Steel.UI.Library.Equations.ToolTip;
-using BelveZa.Steel.UI.Library.Services;
-using BelveZa.Steel.UI.Services;
+using BelveZa.Steel.DesktopUI.Library.Services;
+using BelveZa.Library.Services;
 using System.Windows.Controls;
 
 namespace BelveZa.Steel.UI.Library.Equations.Fire;
 
 public partial class FR_BendingMomentBaseUC : UserControl
 {
-    private readonly UnitService _unitService = UnitService.Instance;
+    private readonly UnitService _unitService = UnitService.Default;
     /// <summary>
     /// Shows a fire bending check: utilization, the fire moment resistance, and the base McRd
     /// equation that the fire resistance is built from.
@@ -19,7 +19,7 @@ public partial class FR_BendingMomentBaseUC : UserControl
     {
         InitializeComponent();
         Title.Text = model.Description;
-        LocationTextBlock.Text = "M_{Ed} = " + _unitService.BendingMomentConverter.GetDisplayString(model.MyEd) +
+        LocationTextBlock.Text = "M_{Ed} = " + _unitService.BendingMomentConverter.GetDisplayString(model.MEd) +
             ", " + EquationDetailsHelpers.GetLocationString(model, LoadCombination);
 
         string equation4_1 = model.Eq4_1_Utilization.GetEquationLatexStringWithResults(_unitService.UtilizationConverter);

@@ -2,15 +2,15 @@ using BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.Checker.Buckling;
 using BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.Section4_2_3_2_Buckling;
 using BelveZa.Steel.Library.Models;
 using BelveZa.Steel.UI.Library.Equations.ToolTip;
-using BelveZa.Steel.UI.Library.Services;
-using BelveZa.Steel.UI.Services;
+using BelveZa.Steel.DesktopUI.Library.Services;
+using BelveZa.Library.Services;
 using System.Windows.Controls;
 
 namespace BelveZa.Steel.UI.Library.Equations.Fire;
 
 public partial class FR_BucklingBaseUC : UserControl
 {
-    private readonly UnitService _unitService = UnitService.Instance;
+    private readonly UnitService _unitService = UnitService.Default;
     /// <summary>
     /// Shows a buckling check; when buckling does not govern, the details are replaced by a single
     /// message.

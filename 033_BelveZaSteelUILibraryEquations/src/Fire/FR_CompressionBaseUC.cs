@@ -9,30 +9,16 @@ using System.Windows.Markup;
 using BelveZa.Steel.Library.Models;
 using BelveZa.Steel.UI.Library;
 using BelveZa.Steel.UI.Library.Equations.ToolTip;
-using BelveZa.Steel.UI.Library.Services;
-using BelveZa.Steel.UI.Library.UIAddons;
-using BelveZa.Steel.UI.Services;
+using BelveZa.Steel.DesktopUI.Library.Services;
+using BelveZa.Steel.DesktopUI.Library.UIAddons;
+using BelveZa.Library.Services;
 using BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.Section4_2_3_2_Compression;
 
 namespace BelveZa.Steel.UI.Library.Equations.Fire
 {
-    public class FR_CompressionBaseUC : UserControl, IComponentConnector
+    public partial class FR_CompressionBaseUC : UserControl
     {
-        internal StackPanel StackPanel;
-
-        internal TextBlock Title;
-
-        internal TextBlockWithSubscript LocationTextBlock;
-
-        internal Grid Grid;
-
-        internal Image EquationImage;
-
-        internal Image UtilizationImage;
-
-        private bool _contentLoaded;
-
-        private readonly UnitService _unitService = UnitService.Instance;
+        private readonly UnitService _unitService = UnitService.Default;
 
         public FR_CompressionBaseUC(FR_CompressionBase model, LoadCombination LoadCombination)
         {
@@ -77,50 +63,6 @@ namespace BelveZa.Steel.UI.Library.Equations.Fire
                 }
 
                 EquationImage.ToolTip = new SimpleToolTip(model.Eq_CompressionResistance.EquationNo, values);
-            }
-        }
-
-        [DebuggerNonUserCode]
-        [GeneratedCode("PresentationBuildTasks", "8.0.3.0")]
-        public void InitializeComponent()
-        {
-            if (this._contentLoaded)
-            {
-                return;
-            }
-            this._contentLoaded = true;
-            var resourceLocator = new Uri("/BelveZa.Steel.UI.Library;component/equations/fire/fr_compressionbaseuc.xaml", UriKind.Relative);
-            System.Windows.Application.LoadComponent(this, resourceLocator);
-        }
-
-        [DebuggerNonUserCode]
-        [GeneratedCode("PresentationBuildTasks", "8.0.3.0")]
-        [EditorBrowsable(EditorBrowsableState.Never)]
-        void IComponentConnector.Connect(int connectionId, object target)
-        {
-            switch (connectionId)
-            {
-                case 1:
-                    this.StackPanel = (StackPanel)target;
-                    return;
-                case 2:
-                    this.Title = (TextBlock)target;
-                    return;
-                case 3:
-                    this.LocationTextBlock = (TextBlockWithSubscript)target;
-                    return;
-                case 4:
-                    this.Grid = (Grid)target;
-                    return;
-                case 5:
-                    this.EquationImage = (Image)target;
-                    return;
-                case 6:
-                    this.UtilizationImage = (Image)target;
-                    return;
-                default:
-                    this._contentLoaded = true;
-                    return;
             }
         }
     }

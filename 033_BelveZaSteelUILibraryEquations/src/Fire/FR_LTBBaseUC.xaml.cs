@@ -9,38 +9,18 @@ using BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.Checker.LateralTo
 using BelveZa.Steel.Library.Models;
 using BelveZa.Steel.UI.Library;
 using BelveZa.Steel.UI.Library.Equations.ToolTip;
-using BelveZa.Steel.UI.Library.Services;
-using BelveZa.Steel.UI.Library.UIAddons;
-using BelveZa.Steel.UI.Services;
+using BelveZa.Steel.DesktopUI.Library.Services;
+using BelveZa.Steel.DesktopUI.Library.UIAddons;
+using BelveZa.Library.Services;
 
 namespace BelveZa.Steel.UI.Library.Equations.Fire
 {
     /// <summary>
     /// Interaction logic for FR_LTBBaseUC.xaml
     /// </summary>
-    public class FR_LTBBaseUC : UserControl, IComponentConnector
+    public partial class FR_LTBBaseUC : UserControl
     {
-        public StackPanel StackPanel;
-
-        internal TextBlock Title;
-
-        internal TextBlockWithSubscript LocationTextBlock;
-
-        internal Grid Grid;
-
-        internal Image MRdImage;
-
-        internal Image UtilizationImage;
-
-        internal Image AlfaImage;
-
-        internal Image XImage;
-
-        internal Image McrImage;
-
-        private bool _contentLoaded;
-
-        private readonly UnitService _unitService = UnitService.Instance;
+        private readonly UnitService _unitService = UnitService.Default;
 
         /// <summary>
         /// Buckling resistance for lateral torsional buckling
@@ -91,59 +71,6 @@ namespace BelveZa.Steel.UI.Library.Equations.Fire
             {
                 LocationTextBlock.Text = model.GetMessage(_unitService.BendingMomentConverter);
                 Grid.Visibility = System.Windows.Visibility.Collapsed;
-            }
-        }
-
-        [DebuggerNonUserCode]
-        [GeneratedCode("PresentationBuildTasks", "8.0.3.0")]
-        public void InitializeComponent()
-        {
-            if (this._contentLoaded)
-            {
-                return;
-            }
-            this._contentLoaded = true;
-            var resourceLocator = new Uri("/BelveZa.Steel.UI.Library;component/equations/fire/fr_ltbbaseuc.xaml", UriKind.Relative);
-            Application.LoadComponent(this, resourceLocator);
-        }
-
-        [DebuggerNonUserCode]
-        [GeneratedCode("PresentationBuildTasks", "8.0.3.0")]
-        [EditorBrowsable(EditorBrowsableState.Never)]
-        void IComponentConnector.Connect(int connectionId, object target)
-        {
-            switch (connectionId)
-            {
-                case 1:
-                    this.StackPanel = (StackPanel)target;
-                    return;
-                case 2:
-                    this.Title = (TextBlock)target;
-                    return;
-                case 3:
-                    this.LocationTextBlock = (TextBlockWithSubscript)target;
-                    return;
-                case 4:
-                    this.Grid = (Grid)target;
-                    return;
-                case 5:
-                    this.MRdImage = (Image)target;
-                    return;
-                case 6:
-                    this.UtilizationImage = (Image)target;
-                    return;
-                case 7:
-                    this.AlfaImage = (Image)target;
-                    return;
-                case 8:
-                    this.XImage = (Image)target;
-                    return;
-                case 9:
-                    this.McrImage = (Image)target;
-                    return;
-                default:
-                    this._contentLoaded = true;
-                    return;
             }
         }
     }

@@ -3,7 +3,7 @@ using System;
 using System.CodeDom.Compiler;
 using System.ComponentModel;
 using System.Diagnostics;
-using BelveZa.Steel.UI.Services;
+using BelveZa.Library.Services;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Markup;
@@ -11,30 +11,14 @@ using BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.ShearResistance;
 using BelveZa.Steel.Library.Models;
 using BelveZa.Steel.UI.Library;
 using BelveZa.Steel.UI.Library.Equations.ToolTip;
-using BelveZa.Steel.UI.Library.Services;
-using BelveZa.Steel.UI.Library.UIAddons;
+using BelveZa.Steel.DesktopUI.Library.Services;
+using BelveZa.Steel.DesktopUI.Library.UIAddons;
 
 namespace BelveZa.Steel.UI.Library.Equations.Fire
 {
-    public class FR_ShearBaseUC : UserControl, IComponentConnector
+    public partial class FR_ShearBaseUC : UserControl
     {
-        internal StackPanel StackPanel;
-
-        internal TextBlock Title;
-
-        internal TextBlockWithSubscript LocationTextBlock;
-
-        internal Grid Grid;
-
-        internal Image BaseImage;
-
-        internal Image VRdFiImage;
-
-        internal Image UtilizationImage;
-
-        private bool _contentLoaded;
-
-        private readonly UnitService _unitService = UnitService.Instance;
+        private readonly UnitService _unitService = UnitService.Default;
 
         public FR_ShearBaseUC(FR_ShearBase model, LoadCombination LoadCombination)
         {
@@ -83,53 +67,6 @@ namespace BelveZa.Steel.UI.Library.Equations.Fire
             this.BaseImage.Source = CalculationDetailsHelper.GetEquationAsImage(equationText, 15);
           
 
-        }
-
-        [DebuggerNonUserCode]
-        [GeneratedCode("PresentationBuildTasks", "8.0.3.0")]
-        public void InitializeComponent()
-        {
-            if (this._contentLoaded)
-            {
-                return;
-            }
-            this._contentLoaded = true;
-            var resourceLocator = new Uri("/BelveZa.Steel.UI.Library;component/equations/fire/fr_shearbaseuc.xaml", UriKind.Relative);
-            System.Windows.Application.LoadComponent(this, resourceLocator);
-        }
-
-        [DebuggerNonUserCode]
-        [GeneratedCode("PresentationBuildTasks", "8.0.3.0")]
-        [EditorBrowsable(EditorBrowsableState.Never)]
-        void IComponentConnector.Connect(int connectionId, object target)
-        {
-            switch (connectionId)
-            {
-                case 1:
-                    this.StackPanel = (StackPanel)target;
-                    return;
-                case 2:
-                    this.Title = (TextBlock)target;
-                    return;
-                case 3:
-                    this.LocationTextBlock = (TextBlockWithSubscript)target;
-                    return;
-                case 4:
-                    this.Grid = (Grid)target;
-                    return;
-                case 5:
-                    this.BaseImage = (Image)target;
-                    return;
-                case 6:
-                    this.VRdFiImage = (Image)target;
-                    return;
-                case 7:
-                    this.UtilizationImage = (Image)target;
-                    return;
-                default:
-                    this._contentLoaded = true;
-                    return;
-            }
         }
     }
 }

@@ -2,8 +2,9 @@ using BelveZa.Steel.Library;
 using BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.Checker.Torsion;
 using BelveZa.Steel.Library.Models;
 using BelveZa.Steel.UI.Library.Equations.ToolTip;
-using BelveZa.Steel.UI.Library.Services;
-using BelveZa.Steel.UI.Services;
+using BelveZa.Steel.DesktopUI.Library.Services;
+using BelveZa.Library.Services;
+using BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Section6_2_7_Torsion.Torsion;
 using System.Windows.Controls;
 
 namespace BelveZa.Steel.UI.Library.Equations.Fire
@@ -13,7 +14,7 @@ namespace BelveZa.Steel.UI.Library.Equations.Fire
     /// </summary>
     public partial class FR_TorsionBaseUC : UserControl
     {
-        private readonly UnitService _unitService = UnitService.Instance;
+        private readonly UnitService _unitService = UnitService.Default;
 
         public FR_TorsionBaseUC(FR_TorsionBase model, LoadCombination LoadCombination)
         {
@@ -44,7 +45,7 @@ namespace BelveZa.Steel.UI.Library.Equations.Fire
             var eqTRdBase = model.Eq_TRd.GetEquationLatexStringWithResults(_unitService.BendingMomentConverter);
             BaseImage.Source = CalculationDetailsHelper.GetEquationAsImage(eqTRdBase);
             BaseImage.ToolTip = new SimpleToolTip(null,
-                $"I_{{t}} = {_unitService.MomentOfInertiaConverter.GetDisplayString(model.Eq_TRd.It)}\n" +
+                $"I_{{t}} = {_unitService.MomentOfInertiaConverter.GetDisplayString((model.Eq_TRd switch { Eq_TRdOpenSections open => open.It, Eq_TRdHollowSections hollow => hollow.It, _ => double.NaN }))}\n" +
                 $"t_{{Max}} = {model.Eq_TRd.t_stVernant:N2}\n" +
                 $"f_{{y}} = {_unitService.StressConverter.GetDisplayString(model.Eq_TRd.Fy)}\n" +
                 $"ϒ_{{M0}} = {model.Eq_TRd.GammaM0:N2}");

@@ -1,12 +1,12 @@
 using BelveZa.Steel.Library.Models;
-using BelveZa.Steel.UI.Library.UIAddons;
+using BelveZa.Steel.DesktopUI.Library.UIAddons;
 using System.Windows.Controls;
 
 namespace BelveZa.Steel.UI.Library.Equations.Fire
 {
     public partial class FirePropertiesUC : UserControl
     {
-        private readonly BelveZa.Steel.UI.Services.UnitService _unitService = BelveZa.Steel.UI.Services.UnitService.Instance;
+        private readonly BelveZa.Library.Services.UnitService _unitService = BelveZa.Library.Services.UnitService.Default;
 
         /// <summary>
         /// Builds the whole panel once at construction; nothing is rebound later, so a changed
@@ -24,7 +24,7 @@ namespace BelveZa.Steel.UI.Library.Equations.Fire
             // settings its cells stay blank.
             if (FireProperties.FireSettings is BelveZa.Steel.Library.Models.Settings.FireTimeSettings id)
             {
-                var amv = FireProperties.Section.GetAmV(id).ToString("N0");
+                var amv = FireProperties.Section.GetAmVAndAmVb(id.FireExposure).Item1.ToString("N0");
                 Title2.Text = "Section factor (unprotected steel)";
                 Unit2.Text = "A_{m}/V";
                 value2.Text = amv + "m^{-1}";

@@ -2,8 +2,8 @@ namespace BelveZa.Steel.UI.Library.Equations.SLS
 {
     using BelveZa.Steel.Library.EN1993_1_1.Section7_2_SLS;
     using BelveZa.Steel.Library.Models;
-    using BelveZa.Steel.UI.Library.Services;
-    using BelveZa.Steel.UI.Services;
+    using BelveZa.Steel.DesktopUI.Library.Services;
+    using BelveZa.Library.Services;
     using System.Windows.Controls;
 
     /// <summary>
@@ -11,7 +11,7 @@ namespace BelveZa.Steel.UI.Library.Equations.SLS
     /// </summary>
     public partial class SE2010_NaturalFrequencyUC : UserControl
     {
-        private readonly UnitService _unitService = UnitService.Instance;
+        private readonly UnitService _unitService = UnitService.Default;
         /// <summary>
         /// LoadCombination is optional. When it is null the location line keeps no text.
         /// </summary>

@@ -2,8 +2,8 @@ namespace BelveZa.Steel.UI.Library.Equations.SLS
 {
     using BelveZa.Steel.Library.EN1993_1_1.Section7_2_SLS;
     using BelveZa.Steel.Library.Models;
-    using BelveZa.Steel.UI.Library.Services;
-    using BelveZa.Steel.UI.Services;
+    using BelveZa.Steel.DesktopUI.Library.Services;
+    using BelveZa.Library.Services;
     using System.Windows.Controls;
 
     /// <summary>
@@ -11,7 +11,7 @@ namespace BelveZa.Steel.UI.Library.Equations.SLS
     /// </summary>
     public partial class SE_DeflectionBaseUC : UserControl
     {
-        private readonly UnitService _unitService = UnitService.Instance;
+        private readonly UnitService _unitService = UnitService.Default;
         public SE_DeflectionBaseUC(SE_DeflectionBase model, LoadCombination? LoadCombination)
         {
             InitializeComponent();
@@ -34,11 +34,11 @@ namespace BelveZa.Steel.UI.Library.Equations.SLS
             // equation changes with its presence.
             if (LoadCombination == null)
             {
-                UtilizationTextLatexString1 = model.GetRelativeDeflectionLatexStringWithResults(_unitService.RelativeDeflectionConverter, false);
+                UtilizationTextLatexString1 = model.GetRelativeDeflectionLatexStringWithResults(_unitService.RelativeDeflectionConverter, _unitService.GeometryConverter, false);
             }
             else
             {
-                UtilizationTextLatexString1 = model.GetRelativeDeflectionLatexStringWithResults(_unitService.RelativeDeflectionConverter, true);
+                UtilizationTextLatexString1 = model.GetRelativeDeflectionLatexStringWithResults(_unitService.RelativeDeflectionConverter, _unitService.GeometryConverter, true);
             }
             UtilizationImage1.Source = CalculationDetailsHelper.GetEquationAsImage(UtilizationTextLatexString1);
         }

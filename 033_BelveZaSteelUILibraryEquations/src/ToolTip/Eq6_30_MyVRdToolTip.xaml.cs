@@ -1,5 +1,5 @@
 using BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Section6_2_8_BendingAndShear;
-using BelveZa.Steel.UI.Services;
+using BelveZa.Library.Services;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -10,7 +10,7 @@ namespace BelveZa.Steel.UI.Library.Equations.ToolTip
     /// </summary>
     public partial class Eq6_30_MyVRdToolTip : UserControl
     {
-        readonly UnitService _unitService = UnitService.Instance;
+        readonly UnitService _unitService = UnitService.Default;
         /// <summary>
         /// Lists the inputs of the reduced bending resistance under shear in a two-column grid;
         /// only the left column of each row is filled here.

@@ -1,5 +1,5 @@
 using BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.LTBResistance;
-using BelveZa.Steel.UI.Services;
+using BelveZa.Library.Services;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -10,7 +10,7 @@ namespace BelveZa.Steel.UI.Library.Equations.ToolTip
     /// </summary>
     public partial class IEq_LTBResistanceToolTip : UserControl
     {
-        readonly UnitService _unitService = UnitService.Instance;
+        readonly UnitService _unitService = UnitService.Default;
 
         /// <summary>
         /// Fills the lateral-buckling tooltip by matching the concrete equation type; a model of

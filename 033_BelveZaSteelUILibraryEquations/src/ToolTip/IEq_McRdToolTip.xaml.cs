@@ -1,5 +1,5 @@
 using BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Section6_2_5_BendingMoment;
-using BelveZa.Steel.UI.Services;
+using BelveZa.Library.Services;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -10,7 +10,7 @@ namespace BelveZa.Steel.UI.Library.Equations.ToolTip
     /// </summary>
     public partial class IEq_McRdToolTip : UserControl
     {
-        readonly UnitService _unitService = UnitService.Instance;
+        readonly UnitService _unitService = UnitService.Default;
         /// <summary>
         /// Chooses the tooltip body by concrete bending-resistance equation; an unmatched type
         /// leaves both text blocks empty.

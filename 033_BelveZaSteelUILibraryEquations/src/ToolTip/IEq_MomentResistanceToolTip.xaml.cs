@@ -1,5 +1,5 @@
 using BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.MomentResistance;
-using BelveZa.Steel.UI.Services;
+using BelveZa.Library.Services;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -10,7 +10,7 @@ namespace BelveZa.Steel.UI.Library.Equations.ToolTip
     /// </summary>
     public partial class IEq_MomentResistanceToolTip : UserControl
     {
-        readonly UnitService _unitService = UnitService.Instance;
+        readonly UnitService _unitService = UnitService.Default;
 
         /// <summary>
         /// Lists the fire-case bending inputs by matching the equation type; any other

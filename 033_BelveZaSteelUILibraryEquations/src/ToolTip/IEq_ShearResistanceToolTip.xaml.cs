@@ -1,7 +1,7 @@
 namespace BelveZa.Steel.UI.Library.Equations.ToolTip
 {
     using BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.ShearResistance;
-    using BelveZa.Steel.UI.Services;
+    using BelveZa.Library.Services;
     using System.Windows.Controls;
 
     /// <summary>
@@ -9,7 +9,7 @@ namespace BelveZa.Steel.UI.Library.Equations.ToolTip
     /// </summary>
     public partial class IEq_ShearResistanceToolTip : UserControl
     {
-        private readonly UnitService _unitService = UnitService.Instance;
+        private readonly UnitService _unitService = UnitService.Default;
         /// <summary>
         /// Fills the header and body from whichever shear resistance equation type the model is.
         /// Any other implementation leaves both blocks empty, and a null model matches no branch.

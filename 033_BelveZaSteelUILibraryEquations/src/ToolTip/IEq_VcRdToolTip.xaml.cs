@@ -1,7 +1,7 @@
 namespace BelveZa.Steel.UI.Library.Equations.ToolTip
 {
     using BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Section6_2_6_Shear;
-    using BelveZa.Steel.UI.Services;
+    using BelveZa.Library.Services;
     using System.Windows.Controls;
 
     /// <summary>
@@ -9,7 +9,7 @@ namespace BelveZa.Steel.UI.Library.Equations.ToolTip
     /// </summary>
     public partial class IEq_VcRdToolTip : UserControl
     {
-        private readonly UnitService _unitService = UnitService.Instance;
+        private readonly UnitService _unitService = UnitService.Default;
         /// <summary>
         /// Shows the inputs of equation 6.18 or 6.19. Any other IEq_VcRd leaves the control blank.
         /// </summary>

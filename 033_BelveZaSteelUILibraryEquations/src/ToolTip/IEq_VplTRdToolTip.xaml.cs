@@ -8,7 +8,7 @@ namespace BelveZa.Steel.UI.Library.Equations.ToolTip
     /// </summary>
     public partial class IEq_VplTRdToolTip : UserControl
     {
-        private readonly BelveZa.Steel.UI.Services.UnitService _unitService = BelveZa.Steel.UI.Services.UnitService.Instance;
+        private readonly BelveZa.Library.Services.UnitService _unitService = BelveZa.Library.Services.UnitService.Default;
         /// <summary>
         /// The header is set before the type checks. Any IEq_VplTRd therefore shows its equation
         /// number, and only the body stays empty for unmatched types.

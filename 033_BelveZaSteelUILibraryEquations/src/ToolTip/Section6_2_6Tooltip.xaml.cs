@@ -1,7 +1,7 @@
 namespace BelveZa.Steel.UI.Library.Equations.ToolTip
 {
     using BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Section6_2_6_Shear;
-    using BelveZa.Steel.UI.Services;
+    using BelveZa.Library.Services;
     using System.Windows.Controls;
 
     /// <summary>
@@ -9,7 +9,7 @@ namespace BelveZa.Steel.UI.Library.Equations.ToolTip
     /// </summary>
     public partial class Section6_2_6Tooltip : UserControl
     {
-        private readonly UnitService _unitService = UnitService.Instance;
+        private readonly UnitService _unitService = UnitService.Default;
         /// <summary>
         /// Same layout as IEq_VcRdToolTip, but it takes the whole section and reads its Eq_VcRd. A
         /// null Eq_VcRd matches neither branch and leaves the tooltip blank.

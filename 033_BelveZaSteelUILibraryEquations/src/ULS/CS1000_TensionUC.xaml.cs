@@ -1,8 +1,8 @@
 using BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Checker;
 using BelveZa.Steel.Library.Models;
-using BelveZa.Steel.UI.Library.Services;
-using BelveZa.Steel.UI.Library.UIAddons;
-using BelveZa.Steel.UI.Services;
+using BelveZa.Steel.DesktopUI.Library.Services;
+using BelveZa.Steel.DesktopUI.Library.UIAddons;
+using BelveZa.Library.Services;
 using System.Windows.Controls;
 using System.Windows;
 using BelveZa.Steel.UI.Library.Equations.ToolTip;
@@ -11,7 +11,7 @@ namespace BelveZa.Steel.UI.Library.Equations.ULS
 {
     public partial class CS1000_TensionUC : UserControl
     {
-        private readonly UnitService _unitService = UnitService.Instance;
+        private readonly UnitService _unitService = UnitService.Default;
 
 
         /// <summary>
@@ -24,7 +24,7 @@ namespace BelveZa.Steel.UI.Library.Equations.ULS
             Title.Text = model.Description;
             // The "_{...}" markers are turned into subscripts by TextBlockWithSubscript, so the
             // braces are needed.
-            LocationTextBlock.Text = "N_{Ed} = " + _unitService.ForceConverter.GetDisplayString(model.Section6_2_3.NEd, decimals: true) + ", " + EquationDetailsHelpers.GetLocationString(model, LoadCombination);
+            LocationTextBlock.Text = "N_{Ed} = " + _unitService.ForceConverter.GetDisplayString(model.Section6_2_3.NEd, showUnits: true) + ", " + EquationDetailsHelpers.GetLocationString(model, LoadCombination);
 
             // The utilization is formatted with the utilization converter and the resistance with
             // the force converter, so each image shows its own units.
@@ -37,13 +37,13 @@ namespace BelveZa.Steel.UI.Library.Equations.ULS
             // Each "{{" in an interpolated string becomes a literal "{", so the tooltip receives
             // "f_{y}" with the subscript marker intact.
             EquationImage.ToolTip = new SimpleToolTip(model.Section6_2_3.Eq6_6.EquationNo,
-                $"f_{{y}} = {_unitService.StressConverter.GetDisplayString(model.Section6_2_3.Eq6_6.Fy, decimals: true)}\n" +
+                $"f_{{y}} = {_unitService.StressConverter.GetDisplayString(model.Section6_2_3.Eq6_6.Fy, showUnits: true)}\n" +
                 $"ϒ_{{M0}} = {model.Section6_2_3.Eq6_6.GammaM0.ToString("N3")}\n" +
-                $"A = {_unitService.AreaConverter.GetDisplayString(model.Section6_2_3.Eq6_6.A, decimals: true)}");
+                $"A = {_unitService.AreaConverter.GetDisplayString(model.Section6_2_3.Eq6_6.A, showUnits: true)}");
 
             UtilizationImage.ToolTip = new SimpleToolTip(model.Section6_2_3.Eq6_5.EquationNo,
-                $"N_{{Ed}} = {_unitService.ForceConverter.GetDisplayString(model.Section6_2_3.NEd, decimals: true)}\n" +
-                $"N_{{pl,Rd}} = {_unitService.ForceConverter.GetDisplayString(model.Section6_2_3.Eq6_5.NplRd, decimals: true)}");
+                $"N_{{Ed}} = {_unitService.ForceConverter.GetDisplayString(model.Section6_2_3.NEd, showUnits: true)}\n" +
+                $"N_{{pl,Rd}} = {_unitService.ForceConverter.GetDisplayString(model.Section6_2_3.Eq6_5.NplRd, showUnits: true)}");
         }
     }
 }

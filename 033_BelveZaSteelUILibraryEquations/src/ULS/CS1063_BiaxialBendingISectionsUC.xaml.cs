@@ -2,8 +2,8 @@ namespace BelveZa.Steel.UI.Library.Equations.ULS {
     using BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Checker.BendingAndAxialForce;
     using BelveZa.Steel.Library.Models;
     using BelveZa.Steel.UI.Library.Equations.ToolTip;
-    using BelveZa.Steel.UI.Library.Services;
-    using BelveZa.Steel.UI.Services;
+    using BelveZa.Steel.DesktopUI.Library.Services;
+    using BelveZa.Library.Services;
     using System.Windows.Controls;
     using System.Windows.Media;
 
@@ -20,7 +20,7 @@ namespace BelveZa.Steel.UI.Library.Equations.ULS {
         public CS1063_BiaxialBendingISectionsUC(CS1063_BiaxialBendingISections model, LoadCombination LoadCombination) {
             InitializeComponent();
 
-            _unitService = UnitService.Instance;
+            _unitService = UnitService.Default;
 
             Title.Text = model.Description;
             // The model has no axial force term here, so only the two moments precede the

@@ -2,8 +2,8 @@ namespace BelveZa.Steel.UI.Library.Equations.ULS {
     using BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Checker.BendingShearAndAxialForce;
     using BelveZa.Steel.Library.Models;
     using BelveZa.Steel.UI.Library.Equations.ToolTip;
-    using BelveZa.Steel.UI.Library.Services;
-    using BelveZa.Steel.UI.Services;
+    using BelveZa.Steel.DesktopUI.Library.Services;
+    using BelveZa.Library.Services;
     using System.Windows.Controls;
     using System.Windows.Media;
 
@@ -20,7 +20,7 @@ namespace BelveZa.Steel.UI.Library.Equations.ULS {
         public CS1070_BendingShearAndAxialForceUC(CS1070_BendingShearAndAxialForce model, LoadCombination LoadCombination) {
             InitializeComponent();
 
-            _unitService = UnitService.Instance;
+            _unitService = UnitService.Default;
 
             Title.Text = model.Description;
             // V_Ed comes from the shear reduction equation rather than the sectional forces, so it

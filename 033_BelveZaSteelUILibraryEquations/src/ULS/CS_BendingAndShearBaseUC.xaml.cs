@@ -2,8 +2,8 @@ using BelveZa.Steel.Library.Models.Interfaces;
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using BelveZa.Steel.UI.Library.Services;
-using BelveZa.Steel.UI.Services;
+using BelveZa.Steel.DesktopUI.Library.Services;
+using BelveZa.Library.Services;
 using BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Section6_2_8_BendingAndShear;
 using BelveZa.Steel.UI.Library.Equations.ToolTip;
 
@@ -14,13 +14,13 @@ namespace BelveZa.Steel.UI.Library.Equations.ULS
 	/// </summary>
 	public partial class CS_BendingAndShearBaseUC : UserControl
 	{
-		private readonly BelveZa.Steel.UI.Services.UnitService _unitService = BelveZa.Steel.UI.Services.UnitService.Instance;
+		private readonly BelveZa.Library.Services.UnitService _unitService = BelveZa.Library.Services.UnitService.Default;
 		/// <summary>
 		/// Builds the bending-and-shear panel; the calculator type picks which equations and
 		/// tooltips appear, and any type other than Section6_2_8 or Section6_2_8_5 throws once the
 		/// utilization image is set.
 		/// </summary>
-		public CS_BendingAndShearBaseUC(BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Checker.BendingAndShear.CS_BendingAndShearBase model, BelveZa.Steel.Library.Models.LoadCombination LoadCombination)
+		public CS_BendingAndShearBaseUC(BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Checker.BendingAndShear.CS_BendingAndShearBase model, BelveZa.Library.Models.LoadCombination LoadCombination)
 		{
 			InitializeComponent();
 			Title.Text = model.Description;

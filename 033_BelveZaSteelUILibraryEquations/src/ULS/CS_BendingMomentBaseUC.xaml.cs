@@ -2,8 +2,8 @@ using BelveZa.Steel.Library.Models.Interfaces;
 using System.Windows;
 using System.Windows.Controls;
 using BelveZa.Steel.UI.Library.Equations.ToolTip;
-using BelveZa.Steel.UI.Library.Services;
-using BelveZa.Steel.UI.Services;
+using BelveZa.Steel.DesktopUI.Library.Services;
+using BelveZa.Library.Services;
 
 namespace BelveZa.Steel.UI.Library.Equations.ULS
 {
@@ -12,12 +12,12 @@ namespace BelveZa.Steel.UI.Library.Equations.ULS
 	/// </summary>
 	public partial class CS_BendingMomentBaseUC : UserControl
 	{
-		private readonly BelveZa.Steel.UI.Services.UnitService _unitService = BelveZa.Steel.UI.Services.UnitService.Instance;
+		private readonly BelveZa.Library.Services.UnitService _unitService = BelveZa.Library.Services.UnitService.Default;
 		/// <summary>
 		/// Builds the bending panel from Section6_2_5: the resistance equation goes in the first
 		/// row, the utilization in the second.
 		/// </summary>
-		public CS_BendingMomentBaseUC(BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Checker.BendingMoment.CS_BendingMomentBase model, BelveZa.Steel.Library.Models.LoadCombination LoadCombination)
+		public CS_BendingMomentBaseUC(BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Checker.BendingMoment.CS_BendingMomentBase model, BelveZa.Library.Models.LoadCombination LoadCombination)
 		{
 			InitializeComponent();
 			Title.Text = model.Description;

@@ -1,7 +1,7 @@
 using BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Section6_2_4_Compression;
 using BelveZa.Steel.Library.Models.Interfaces;
-using BelveZa.Steel.UI.Library.Services;
-using BelveZa.Steel.UI.Services;
+using BelveZa.Steel.DesktopUI.Library.Services;
+using BelveZa.Library.Services;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -12,12 +12,12 @@ namespace BelveZa.Steel.UI.Library.Equations.ULS
 	/// </summary>
 	public partial class CS_CompressionBaseUC : UserControl
 	{
-		private readonly BelveZa.Steel.UI.Services.UnitService _unitService = BelveZa.Steel.UI.Services.UnitService.Instance;
+		private readonly BelveZa.Library.Services.UnitService _unitService = BelveZa.Library.Services.UnitService.Default;
 		/// <summary>
 		/// Builds the compression panel from Section6_2_4; the tooltip on the resistance row
 		/// depends on which resistance equation the model holds.
 		/// </summary>
-		public CS_CompressionBaseUC(BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Checker.Compression.CS_CompressionBase model, BelveZa.Steel.Library.Models.LoadCombination LoadCombination)
+		public CS_CompressionBaseUC(BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Checker.Compression.CS_CompressionBase model, BelveZa.Library.Models.LoadCombination LoadCombination)
 		{
 			InitializeComponent();
 			Title.Text = model.Description;

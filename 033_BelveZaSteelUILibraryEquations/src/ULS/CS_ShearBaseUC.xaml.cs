@@ -1,7 +1,7 @@
 using BelveZa.Steel.Library.Models.Interfaces;
 using BelveZa.Steel.UI.Library.Equations.ToolTip;
-using BelveZa.Steel.UI.Library.Services;
-using BelveZa.Steel.UI.Services;
+using BelveZa.Steel.DesktopUI.Library.Services;
+using BelveZa.Library.Services;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -12,12 +12,12 @@ namespace BelveZa.Steel.UI.Library.Equations.ULS
 	/// </summary>
 	public partial class CS_ShearBaseUC : UserControl
 	{
-		private readonly BelveZa.Steel.UI.Services.UnitService _unitService = BelveZa.Steel.UI.Services.UnitService.Instance;
+		private readonly BelveZa.Library.Services.UnitService _unitService = BelveZa.Library.Services.UnitService.Default;
 		/// <summary>
 		/// Builds the shear panel from Section6_2_6: the resistance row gets a tooltip built from
 		/// the whole section, the utilization row a two-value tooltip.
 		/// </summary>
-		public CS_ShearBaseUC(BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Checker.Shear.CS_ShearBase model, BelveZa.Steel.Library.Models.LoadCombination LoadCombination)
+		public CS_ShearBaseUC(BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Checker.Shear.CS_ShearBase model, BelveZa.Library.Models.LoadCombination LoadCombination)
 		{
 			InitializeComponent();
 			Title.Text = model.Description;

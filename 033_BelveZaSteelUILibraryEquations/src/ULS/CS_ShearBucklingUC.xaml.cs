@@ -1,10 +1,9 @@
 using BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Checker.Shear;
 using BelveZa.Steel.Library.Models.Interfaces;
-using BelveZa.Steel.UI.Library.Equations.Services;
 using BelveZa.Steel.UI.Library.Equations.ToolTip;
-using BelveZa.Steel.UI.Library.Services;
-using BelveZa.Steel.UI.Library.UIAddons;
-using BelveZa.Steel.UI.Services;
+using BelveZa.Steel.DesktopUI.Library.Services;
+using BelveZa.Steel.DesktopUI.Library.UIAddons;
+using BelveZa.Library.Services;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -19,7 +18,7 @@ namespace BelveZa.Steel.UI.Library.Equations.ULS
 		/// Unlike the other panels there is no location line and no unit service: every value is
 		/// printed as a bare number.
 		/// </summary>
-		public CS_ShearBucklingUC(CS1034_ShearBuckling model, BelveZa.Steel.Library.Models.LoadCombination LoadCombination)
+		public CS_ShearBucklingUC(CS1034_ShearBuckling model, BelveZa.Library.Models.LoadCombination LoadCombination)
 		{
 			InitializeComponent();
 			Title.Text = model.Description;

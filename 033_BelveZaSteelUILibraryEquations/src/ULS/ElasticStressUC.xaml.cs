@@ -1,8 +1,8 @@
 using BelveZa.Steel.Library.Models.Interfaces;
 using System.Windows;
 using System.Windows.Controls;
-using BelveZa.Steel.UI.Library.Services;
-using BelveZa.Steel.UI.Services;
+using BelveZa.Steel.DesktopUI.Library.Services;
+using BelveZa.Library.Services;
 
 namespace BelveZa.Steel.UI.Library.Equations.ULS
 {
@@ -11,12 +11,12 @@ namespace BelveZa.Steel.UI.Library.Equations.ULS
 	/// </summary>
 	public partial class ElasticStressUC : UserControl
 	{
-		private readonly BelveZa.Steel.UI.Services.UnitService _unitService = BelveZa.Steel.UI.Services.UnitService.Instance;
+		private readonly BelveZa.Library.Services.UnitService _unitService = BelveZa.Library.Services.UnitService.Default;
 		/// <summary>
 		/// Builds the elastic stress panel: σ_x,Ed and τ_Ed each get their own row above the
 		/// combined check.
 		/// </summary>
-		public ElasticStressUC(BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Checker.ElasticStress.CS_ElasticStress_Base model, BelveZa.Steel.Library.Models.LoadCombination LoadCombination)
+		public ElasticStressUC(BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Checker.ElasticStress.CS_ElasticStress_Base model, BelveZa.Library.Models.LoadCombination LoadCombination)
 		{
 			InitializeComponent();
 			Title.Text = model.Description;

@@ -1,9 +1,9 @@
-using BelveZa.Steel.Library.EN1993_1_1.Section6_3_Buckling.Checker.Column;
 using BelveZa.Steel.Library.EN1993_1_1.Section6_3_Buckling.Checker.LateralTorsionalBuckling;
 using BelveZa.Steel.Library.Models;
+using BelveZa.Steel.Library.EN1993_1_1.Section6_3_Buckling.Section6_3_4_GeneralMethod;
 using BelveZa.Steel.UI.Library.Equations.ToolTip;
-using BelveZa.Steel.UI.Library.Services;
-using BelveZa.Steel.UI.Services;
+using BelveZa.Steel.DesktopUI.Library.Services;
+using BelveZa.Library.Services;
 using System;
 using System.Windows;
 using System.Windows.Controls;
@@ -19,7 +19,7 @@ namespace BelveZa.Steel.UI.Library.Equations.ULS
         /// One shared unit service supplies the converters, so every panel formats forces, moments
         /// and utilizations in the same units.
         /// </summary>
-        private readonly UnitService _unitService = UnitService.Instance;
+        private readonly UnitService _unitService = UnitService.Default;
         /// <summary>
         /// Builds the general lateral-torsional buckling panel: utilization, χ_op, α_ult,k and
         /// α_cr,op, each rendered as a formula image.
@@ -36,7 +36,7 @@ namespace BelveZa.Steel.UI.Library.Equations.ULS
 
             // Only the utilization formula is given the utilization converter; the χ formula
             // renders with its own default formatting.
-            equation = model.Section6_3_4.Eq6_63.GetEquationLatexStringWithResults(_unitService.UtilizationConverter);
+            equation = model.Section6_3_4.Eq6_3_4_GMUtilization.GetEquationLatexStringWithResults(_unitService.UtilizationConverter);
             UtilizationImage.Source = CalculationDetailsHelper.GetEquationAsImage(equation);
 
             equation = model.Section6_3_4.Eq6_64.GetEquationLatexStringWithResults();
@@ -60,9 +60,10 @@ namespace BelveZa.Steel.UI.Library.Equations.ULS
             chiImage.ToolTip = new SimpleToolTip(model.Section6_3_4.Eq6_64.EquationNo, "α_{ult,k} = " + model.Section6_3_4.Eq6_64.AlphaUltk.ToString("N2") +
                                                           "\nα_{cr,op} = " + model.Section6_3_4.Eq6_64.AlphaCrOp.ToString("N2"));
 
-            UtilizationImage.ToolTip = new SimpleToolTip(model.Section6_3_4.Eq6_63.EquationNo, "α_{ult,k} = " + model.Section6_3_4.Eq6_63.AlphaUltk.ToString("N2") +
-                                                          "\nχ_{op} = " + model.Section6_3_4.Eq6_63.ChiOp.ToString("N2") +
-                                                          "\nϒ_{M1} = " + model.Section6_3_4.Eq6_63.GammaM1.ToString("N2"));
+            if (model.Section6_3_4.Eq6_3_4_GMUtilization is Eq6_63_GMUtilization eq6_63)
+                UtilizationImage.ToolTip = new SimpleToolTip(eq6_63.EquationNo, "α_{ult,k} = " + eq6_63.AlphaUltk.ToString("N2") +
+                                                          "\nχ_{op} = " + eq6_63.ChiOp.ToString("N2") +
+                                                          "\nϒ_{M1} = " + eq6_63.GammaM1.ToString("N2"));
 
         }
 

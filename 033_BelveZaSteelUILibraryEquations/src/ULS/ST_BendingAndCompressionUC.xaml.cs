@@ -1,9 +1,8 @@
 using BelveZa.Steel.Library.EN1993_1_1.Section6_3_Buckling.Checker.BendingAndCompression;
-using BelveZa.Steel.Library.EN1993_1_1.Section6_3_Buckling.Checker.CompressionAndBiaxialBending;
 using BelveZa.Steel.Library.Models;
 using BelveZa.Steel.UI.Library.Equations.ToolTip;
-using BelveZa.Steel.UI.Library.Services;
-using BelveZa.Steel.UI.Services;
+using BelveZa.Steel.DesktopUI.Library.Services;
+using BelveZa.Library.Services;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -19,7 +18,7 @@ namespace BelveZa.Steel.UI.Library.Equations.ULS
         /// Converters come from the shared singleton, so unit changes made elsewhere in the app
         /// apply to these strings.
         /// </summary>
-        private readonly UnitService _unitService = UnitService.Instance;
+        private readonly UnitService _unitService = UnitService.Default;
         /// <summary>
         /// Panel for the y-axis combined bending-and-compression check, which uses the k_yy and
         /// k_yz factors.

@@ -2,9 +2,8 @@ using BelveZa.Steel.Library.EN1993_1_1.Section6_3_Buckling.Checker;
 using BelveZa.Steel.Library.EN1993_1_1.Section6_3_Buckling.Checker.LateralTorsionalBuckling;
 using BelveZa.Steel.Library.Models;
 using BelveZa.Steel.UI.Library.Equations.ToolTip;
-using BelveZa.Steel.UI.Library.Services;
-using BelveZa.Steel.UI.Services;
-using GarveZa.Library.SystemOfUnits;
+using BelveZa.Steel.DesktopUI.Library.Services;
+using BelveZa.Library.Services;
 using GarveZa.Library.Units;
 using System;
 using System.Windows;
@@ -21,7 +20,7 @@ namespace BelveZa.Steel.UI.Library.Equations.ULS
         /// The moment, section modulus and stress converters come from the shared instance, keeping
         /// the units consistent with the other panels.
         /// </summary>
-        private readonly UnitService _unitService = UnitService.Instance;
+        private readonly UnitService _unitService = UnitService.Default;
         /// <summary>
         /// Lateral-torsional buckling panel: utilization against M_b,Rd, the M_b,Rd formula, M_cr
         /// and χ_LT.

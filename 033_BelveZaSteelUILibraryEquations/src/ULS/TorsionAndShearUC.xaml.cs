@@ -2,9 +2,9 @@ using Microsoft.Win32;
 using BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Checker.Torsion;
 using BelveZa.Steel.Library.Models;
 using BelveZa.Steel.UI.Library.Equations.ToolTip;
-using BelveZa.Steel.UI.Library.Services;
-using BelveZa.Steel.UI.Library.UIAddons;
-using BelveZa.Steel.UI.Services;
+using BelveZa.Steel.DesktopUI.Library.Services;
+using BelveZa.Steel.DesktopUI.Library.UIAddons;
+using BelveZa.Library.Services;
 using GarveZa.Library;
 using System.Windows.Controls;
 
@@ -15,7 +15,7 @@ namespace BelveZa.Steel.UI.Library.Equations.ULS
     /// </summary>
     public partial class TorsionAndShearUC : UserControl
     {
-        readonly UnitService _unitService = UnitService.Instance;
+        readonly UnitService _unitService = UnitService.Default;
         /// <summary>
         /// Builds the torsion-and-shear panel for one member and load combination; all text is
         /// fixed at construction, so a changed model needs a new control.

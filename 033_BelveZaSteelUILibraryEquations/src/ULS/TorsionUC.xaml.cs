@@ -2,10 +2,11 @@ using Microsoft.Win32;
 using BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Checker.Torsion;
 using BelveZa.Steel.Library.Models;
 using BelveZa.Steel.UI.Library.Equations.ToolTip;
-using BelveZa.Steel.UI.Library.Services;
-using BelveZa.Steel.UI.Library.UIAddons;
-using BelveZa.Steel.UI.Services;
+using BelveZa.Steel.DesktopUI.Library.Services;
+using BelveZa.Steel.DesktopUI.Library.UIAddons;
+using BelveZa.Library.Services;
 using GarveZa.Library;
+using BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Section6_2_7_Torsion.Torsion;
 using System.Windows.Controls;
 
 namespace BelveZa.Steel.UI.Library.Equations.ULS
@@ -15,7 +16,7 @@ namespace BelveZa.Steel.UI.Library.Equations.ULS
     /// </summary>
     public partial class TorsionUC : UserControl
     {
-        readonly UnitService _unitService = UnitService.Instance;
+        readonly UnitService _unitService = UnitService.Default;
         /// <summary>
         /// Builds the torsion panel; the torsional action is read from MxEd and shown with the
         /// bending-moment converter, so it appears in moment units.
@@ -41,7 +42,7 @@ namespace BelveZa.Steel.UI.Library.Equations.ULS
 
             // t_stVernant and GammaM0 are plain numbers fixed to two decimals with no unit, while
             // It and Fy go through the unit converters and carry units.
-            TRdImage.ToolTip = new SimpleToolTip(null, $"I_{{t}} = {_unitService.MomentOfInertiaConverter.GetDisplayString(model.Section6_2_7.Eq_TRd.It, true)}\nt_{{Max}} = {model.Section6_2_7.Eq_TRd.t_stVernant.ToString("N2")}\nf_{{y}} = {_unitService.StressConverter.GetDisplayString(model.Section6_2_7.Eq_TRd.Fy, true)}\nϒ_{{M0}} = {model.Section6_2_7.Eq_TRd.GammaM0.ToString("N2")}");
+            TRdImage.ToolTip = new SimpleToolTip(null, $"I_{{t}} = {_unitService.MomentOfInertiaConverter.GetDisplayString((model.Section6_2_7.Eq_TRd switch { Eq_TRdOpenSections open => open.It, Eq_TRdHollowSections hollow => hollow.It, _ => double.NaN }), true)}\nt_{{Max}} = {model.Section6_2_7.Eq_TRd.t_stVernant.ToString("N2")}\nf_{{y}} = {_unitService.StressConverter.GetDisplayString(model.Section6_2_7.Eq_TRd.Fy, true)}\nϒ_{{M0}} = {model.Section6_2_7.Eq_TRd.GammaM0.ToString("N2")}");
             UtilizationImage.ToolTip = new SimpleToolTip(null, $"T_{{Ed}} = {_unitService.BendingMomentConverter.GetDisplayString(model.Section6_2_7.BeamSection.SectionalForce.MxEd, true)}\nT_{{Rd}} = {_unitService.BendingMomentConverter.GetDisplayString(model.Section6_2_7.Eq6_23.TRd, true)}");
         }
     }

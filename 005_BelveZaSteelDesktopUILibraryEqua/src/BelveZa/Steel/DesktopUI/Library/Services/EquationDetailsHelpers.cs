@@ -7,7 +7,7 @@ using static BelveZa.Steel.Library.Models.Section;
 namespace BelveZa.Steel.DesktopUI.Library.Services;
 
 
-internal static class EquationDetailsHelpers
+public static class EquationDetailsHelpers
 {
     /// <summary>
     /// Returns "x = position, combination" when a sectional force exists, otherwise just the
@@ -33,5 +33,5 @@ internal static class EquationDetailsHelpers
             return "";
     }
 
-    private static readonly UnitService _unitService = UnitService.Instance;
+    private static readonly UnitService _unitService = UnitService.Default;
 }

@@ -9,7 +9,7 @@ namespace BelveZa.Steel.DesktopUI.Library.UIAddons;
 /// Text marks a subscript with _{...} and a superscript with ^{...}, and each group is shown as a
 /// smaller run shifted down or up.
 /// </summary>
-internal class TextBlockWithSubscript:TextBlock
+public class TextBlockWithSubscript:TextBlock
 {
     public TextBlockWithSubscript()
     {

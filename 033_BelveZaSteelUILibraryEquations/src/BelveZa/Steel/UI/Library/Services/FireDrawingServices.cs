@@ -1,5 +1,4 @@
 using BelveZa.Steel.Library.Models.Settings;
-using GarveZa.Library.Extensions;
 using GarveZa.Library.Units;
 using System.Windows;
 using System.Windows.Controls;
