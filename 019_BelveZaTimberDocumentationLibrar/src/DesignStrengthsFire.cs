@@ -1,7 +1,6 @@
-using MigraDoc.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel;
 using BelveZa.Library.Models;
 using BelveZa.Timber.Documentation.Library.Services;
-using BelveZa.Timber.DesktopUI.Library.UserControls.Equations.Calculations;
 using BelveZa.Timber.DesktopUI.Library.UserControls.Equations.Extensions;
 using BelveZa.Timber.Library.Models;
 using EvmeLia.Migradoc.Library.Extensions;

@@ -1,22 +1,18 @@
-using MigraDoc.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel;
 using BelveZa.Library.Models;
-using BelveZa.Timber.Library.GlobalStability.Buckling;
 using BelveZa.Timber.Library.GlobalStability.Imperfections.EquivalentImperfections;
 using EvmeLia.Migradoc.Library.Extensions;
 using EvmeLia.Migradoc.Library.Models;
 using EvmeLia.Migradoc.Standard.Library.Factories;
 using GarveZa.Library;
 using GarveZa.Library.Units;
-using ValnenexParagraphAlignment = MigraDoc.DocumentObjectModel.ParagraphAlignment;
+using ValnenexParagraphAlignment = MigraDocCore.DocumentObjectModel.ParagraphAlignment;
 using BelveZa.Timber.Library.Models.TimberSection;
 using EvmeLia.Migradoc.Standard.Library.Models;
-using BelveZa.Library.EN1991.Section4;
-using GarveZa.Library.UnitSetup;
-using BelveZa.Timber.Library.Models.Results.DesignStrengthsFi;
+using CustomParagraph = EvmeLia.Migradoc.Standard.Library.Models.CustomParagraph;
 using BelveZa.Timber.Documentation.Library.Settings;
 using BelveZa.Timber.Documentation.Library.Services;
 using BelveZa.Timber.Library.EN1995_1_2.Section4_2_2_ReducedCrossSectionMethod;
-using BelveZa.Timber.Library.Models.Results;
 
 
 namespace BelveZa.Timber.Documentation.Library

@@ -1,4 +1,4 @@
-using MigraDoc.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel;
 using BelveZa.Timber.Library.Enums;
 using BelveZa.Timber.Library.Models.Material;
 using BelveZa.Timber.Library.Models.TimberSection;

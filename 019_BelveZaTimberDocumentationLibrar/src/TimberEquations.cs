@@ -1,4 +1,4 @@
-using MigraDoc.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel;
 using BelveZa.Library.Models;
 using BelveZa.Timber.Documentation.Library.Extensions;
 using BelveZa.Timber.Documentation.Library.Services;

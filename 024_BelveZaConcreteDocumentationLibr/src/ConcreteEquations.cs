@@ -1,4 +1,4 @@
-using MigraDoc.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel;
 using BelveZa.Concrete.Documentation.Library.Extensions;
 using BelveZa.Concrete.Documentation.Library.Settings;
 using BelveZa.Concrete.Documentation.Library.Services;

@@ -1,5 +1,5 @@
-global using BelveZa.Concrete.Library.Extensions;
 global using BelveZa.Concrete.Library.Models;
-global using BelveZa.Concrete.Library.Models.BoundaryConditions;
 global using BelveZa.Library.Models;
 global using BelveZa.Library.Services;
+global using LoadCombination = BelveZa.Concrete.Library.Models.LoadCombination;
+global using UnitService = BelveZa.Concrete.Documentation.Library.Services.UnitService;

@@ -11,5 +11,13 @@ namespace BelveZa.Concrete.Library.Models
         {
             return Name;
         }
+
+        /// <summary>
+        /// The shared views and report strings take BelveZa.Library's load combination; it carries the same name.
+        /// </summary>
+        public static implicit operator BelveZa.Library.Models.LoadCombination?(LoadCombination? loadCombination)
+        {
+            return loadCombination == null ? null : new BelveZa.Library.Models.LoadCombination { Name = loadCombination.Name };
+        }
     }
 }

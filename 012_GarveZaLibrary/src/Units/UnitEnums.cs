@@ -214,6 +214,8 @@ namespace GarveZa.Library.Units
         /// </summary>
         [Unit("", 1)]
         Decimals,
+        [Unit("‰", 0.001)]
+        Permille,
     }
 
     public enum SecondMomentOfArea

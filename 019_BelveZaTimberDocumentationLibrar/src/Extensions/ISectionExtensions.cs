@@ -1,5 +1,5 @@
-using MigraDoc.DocumentObjectModel;
-using MigraDoc.DocumentObjectModel.Tables;
+using MigraDocCore.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel.Tables;
 using BelveZa.Timber.Documentation.Library.Models;
 using BelveZa.Timber.Documentation.Library.Services;
 using BelveZa.Timber.Documentation.Library.Settings;
@@ -9,7 +9,6 @@ using BelveZa.Timber.Library.Models.Material;
 using BelveZa.Timber.Library.Models.TimberSection;
 using EvmeLia.Migradoc.Library.Models;
 using EvmeLia.Migradoc.Standard.Library.Factories;
-using EvmeLia.Migradoc.Standard.Library.Interfaces;
 
 namespace BelveZa.Timber.Documentation.Library.Extensions;
 
@@ -73,7 +72,7 @@ public static class ISectionExtensions
         };
         
 
-        if (material.Type == MaterialType.Glulam)
+        if (material.Type == MaterialType.GluedLaminatedTimber)
         {
             tableValues2.Add(("f_{mk,Edge}", _unitService.StressConverter.GetDisplayString(material.fmkEdge)));
             tableValues2.Add(("f_{mk,Flat}", _unitService.StressConverter.GetDisplayString(material.fmkFlat)));
@@ -86,7 +85,7 @@ public static class ISectionExtensions
         tableValues2.Add(("f_{t,0,k}", _unitService.StressConverter.GetDisplayString(material.ft0k)));
         tableValues2.Add(("f_{c,0,k}", _unitService.StressConverter.GetDisplayString(material.fc0k)));
         
-        if (material.Type == MaterialType.Glulam)
+        if (material.Type == MaterialType.GluedLaminatedTimber)
         {
             tableValues2.Add(("f_{vk,Edge}", _unitService.StressConverter.GetDisplayString(material.fvkEdge)));
             tableValues2.Add(("f_{vk,Flat}", _unitService.StressConverter.GetDisplayString(material.fvkFlat)));
@@ -113,7 +112,7 @@ public static class ISectionExtensions
         
         // This Glulam branch must match the one for tableValues2, or the "20" values no longer sit
         // beside their base values.
-        if (material.Type == MaterialType.Glulam)
+        if (material.Type == MaterialType.GluedLaminatedTimber)
         {
             tableValues3.Add(("f_{mk,Edge,20}", _unitService.StressConverter.GetDisplayString(material.fmkEdge20)));
             tableValues3.Add(("f_{mk,Flat,20}", _unitService.StressConverter.GetDisplayString(material.fmkFlat20)));
@@ -126,7 +125,7 @@ public static class ISectionExtensions
         tableValues3.Add(("f_{t,0,k,20}", _unitService.StressConverter.GetDisplayString(material.ft0k20)));
         tableValues3.Add(("f_{c,0,k,20}", _unitService.StressConverter.GetDisplayString(material.fc0k20)));
         
-        if (material.Type == MaterialType.Glulam)
+        if (material.Type == MaterialType.GluedLaminatedTimber)
         {
             tableValues3.Add(("f_{vk,Edge,20}", _unitService.StressConverter.GetDisplayString(material.fvkEdge20)));
             tableValues3.Add(("f_{vk,Flat,20}", _unitService.StressConverter.GetDisplayString(material.fvkFlat20)));

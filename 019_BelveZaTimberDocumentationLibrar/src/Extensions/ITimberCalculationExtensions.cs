@@ -1,5 +1,5 @@
-using MigraDoc.DocumentObjectModel;
-using MigraDoc.DocumentObjectModel.Tables;
+using MigraDocCore.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel.Tables;
 using BelveZa.Library.Models;
 using BelveZa.Timber.Documentation.Library.Services;
 using BelveZa.Timber.Library.EN1995_1_1.Section6_1_2_Tension;

@@ -1,10 +1,11 @@
-using MigraDoc.DocumentObjectModel;
-using MigraDoc.DocumentObjectModel.Tables;
+using MigraDocCore.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel.Tables;
 using EvmeLia.Migradoc.Library;
 using EvmeLia.Migradoc.Library.Extensions;
 using EvmeLia.Migradoc.Library.Models;
 using EvmeLia.Migradoc.Standard.Library.Factories;
 using EvmeLia.Migradoc.Standard.Library.Models;
+using CustomParagraph = EvmeLia.Migradoc.Standard.Library.Models.CustomParagraph;
 using BelveZa.Timber.Documentation.Library.Services;
 using BelveZa.Timber.Documentation.Library.Settings;
 using BelveZa.Timber.DesktopUI.Library.UserControls.Equations.Extensions;
@@ -22,15 +23,11 @@ using BelveZa.Timber.Library.GlobalStability.GeneralMethod;
 using BelveZa.Timber.Library.Models;
 using BelveZa.Timber.Library.StressCalculators;
 using BelveZa.Timber.Library.EN1995_1_2.Section4_2_2_ReducedCrossSectionMethod.Buckling;
-using BelveZa.Timber.Library.SectionCalculators;
-using BelveZa.Timber.Library.GlobalStability.Imperfections.CompressionMembers;
 using GarveZa.Library;
 using GarveZa.Library.Units;
 using System.Collections.Generic;
 using System;
 using System.Linq;
-using BelveZa.Timber.Library.GlobalStability.GeneralMethod.Checks;
-using BelveZa.Timber.Library.GlobalStability.Imperfections.LTB;
 
 namespace BelveZa.Timber.Documentation.Library.Extensions
 {
@@ -416,7 +413,7 @@ namespace BelveZa.Timber.Documentation.Library.Extensions
             {
                 SelectedUnit = new()
                 {
-                    DefaultUnit = Number.NIL,
+                    DefaultUnit = Number.Decimals,
                     MaximumNumbersOfDecimals = 3,
                     MinimumSignificantFigures = 4
                 }

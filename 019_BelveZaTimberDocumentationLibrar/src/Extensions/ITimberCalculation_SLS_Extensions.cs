@@ -1,5 +1,5 @@
-using MigraDoc.DocumentObjectModel;
-using MigraDoc.DocumentObjectModel.Tables;
+using MigraDocCore.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel.Tables;
 using BelveZa.Library.Models;
 using BelveZa.Timber.DesktopUI.Library.UserControls.Equations.Extensions;
 using BelveZa.Timber.Documentation.Library.Services;
@@ -10,6 +10,7 @@ using EvmeLia.Migradoc.Library.Extensions;
 using EvmeLia.Migradoc.Library.Models;
 using EvmeLia.Migradoc.Standard.Library.Factories;
 using EvmeLia.Migradoc.Standard.Library.Models;
+using CustomParagraph = EvmeLia.Migradoc.Standard.Library.Models.CustomParagraph;
 
 namespace BelveZa.Timber.Documentation.Library.Extensions
 {

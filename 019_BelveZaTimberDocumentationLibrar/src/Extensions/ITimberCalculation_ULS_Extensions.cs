@@ -1,5 +1,5 @@
-using MigraDoc.DocumentObjectModel;
-using MigraDoc.DocumentObjectModel.Tables;
+using MigraDocCore.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel.Tables;
 using BelveZa.Library.Models;
 using BelveZa.Timber.DesktopUI.Library.UserControls.Equations.Extensions;
 using BelveZa.Timber.Documentation.Library.Services;
@@ -15,20 +15,18 @@ using BelveZa.Timber.Library.EN1995_1_1.Section6_3_2_Buckling;
 using BelveZa.Timber.Library.EN1995_1_1.Section6_3_3_LTB;
 using BelveZa.Timber.Library.EN1995_1_1.Section6_4_2_SingleTaperedBeams;
 using BelveZa.Timber.Library.StressCalculators;
-using BelveZa.Timber.Library.UnitServices;
 using BelveZa.Timber.Documentation.Library.Services;
 using BelveZa.Timber.Library.GlobalStability.Imperfections.CombinedBendingCompresison;
 using EvmeLia.Migradoc.Library.Extensions;
 using EvmeLia.Migradoc.Library.Models;
 using EvmeLia.Migradoc.Standard.Library.Models;
+using CustomParagraph = EvmeLia.Migradoc.Standard.Library.Models.CustomParagraph;
 using EvmeLia.Migradoc.Standard.Library.Factories;
 using EvmeLia.Migradoc.Standard.Library.Extensions;
-using EvmeLia.Migradoc.Standard.Library.FontSettings;
 using EvmeLia.Migradoc.Standard.Library.Models;
 using GarveZa.Library;
 using GarveZa.Library.Units;
 using BelveZa.Timber.Library.Models;
-using BelveZa.Timber.Library.UnitServices;
 using BelveZa.Timber.Documentation.Library.Services;
 using BelveZa.Timber.Library.GlobalStability.GeneralMethod;
 
@@ -559,7 +557,7 @@ internal static class ITimberCalculation_ULS_Extensions
         var equationSigma = model.Eq6_31_Sigma_M_Crit.GetEquationLatexStringWithResults(_unitService.StressConverter);
         // A dimensionless converter built only for the relative slenderness. It shows at most 3
         // decimals and at least 4 significant figures, because the shared converters carry units.
-        var equationKCrit= model.Eq6_30_Lambda_Rel_M.GetEquationLatexStringWithResults(new UnitConverter<Number>() { SelectedUnit = new UnitSettings<Number>() { DefaultUnit = Number.one, MaximumNumbersOfDecimals = 3, MinimumSignificantFigures = 4} });
+        var equationKCrit= model.Eq6_30_Lambda_Rel_M.GetEquationLatexStringWithResults(new UnitConverter<Number>() { SelectedUnit = new UnitSettings<Number>() { DefaultUnit = Number.Decimals, MaximumNumbersOfDecimals = 3, MinimumSignificantFigures = 4} });
 
 
         var tableWidths = new double[] { 5, 7, 5 };

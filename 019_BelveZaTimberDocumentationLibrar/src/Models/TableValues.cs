@@ -1,4 +1,4 @@
-using MigraDoc.DocumentObjectModel.Tables;
+using MigraDocCore.DocumentObjectModel.Tables;
 using EvmeLia.Migradoc.Standard.Library.Models;
 
 namespace BelveZa.Timber.Documentation.Library.Models;

@@ -27,7 +27,7 @@ public class UnitService
     {
         SelectedUnit = new()
         {
-            DefaultUnit = Lenght.Centimeter, MaximumNumbersOfDecimals = 2, MinimumSignificantFigures = 3
+            DefaultUnit = Lenght.cm, MaximumNumbersOfDecimals = 2, MinimumSignificantFigures = 3
         }
     };
     /// <summary>
@@ -37,7 +37,7 @@ public class UnitService
     {
         SelectedUnit = new()
         {
-            DefaultUnit = Lenght.Millimeter, MaximumNumbersOfDecimals = 2, MinimumSignificantFigures = 3
+            DefaultUnit = Lenght.mm, MaximumNumbersOfDecimals = 2, MinimumSignificantFigures = 3
         }
     };
     public IUnitConverter<Force> ForceConverter { get; set; } = new UnitConverter<Force>()
@@ -58,7 +58,7 @@ public class UnitService
     {
         SelectedUnit = new()
         {
-            DefaultUnit = Frequency.Hertz, MaximumNumbersOfDecimals = 2, MinimumSignificantFigures = 3
+            DefaultUnit = Frequency.Hz, MaximumNumbersOfDecimals = 2, MinimumSignificantFigures = 3
         }
     };
     /// <summary>
@@ -69,14 +69,14 @@ public class UnitService
     {
         SelectedUnit = new()
         {
-            DefaultUnit = Number.Ratio, MaximumNumbersOfDecimals = 0, MinimumSignificantFigures = 0
+            DefaultUnit = Number.Percentage, MaximumNumbersOfDecimals = 0, MinimumSignificantFigures = 0
         }
     };
     public IUnitConverter<Number> RelativeDeflectionConverter { get; set; } = new UnitConverter<Number>()
     {
         SelectedUnit = new()
         {
-            DefaultUnit = Number.Permille, MaximumNumbersOfDecimals = 0, MinimumSignificantFigures = 0
+            DefaultUnit = Number.Decimals, MaximumNumbersOfDecimals = 0, MinimumSignificantFigures = 0
         }
     };
     public IUnitConverter<Time> TimeConverter { get; set; } = new UnitConverter<Time>()
@@ -100,7 +100,7 @@ public class UnitService
     {
         SelectedUnit = new()
         {
-            DefaultUnit = Area.Square_millimeter, MaximumNumbersOfDecimals = 2, MinimumSignificantFigures = 3
+            DefaultUnit = Area.mm2, MaximumNumbersOfDecimals = 2, MinimumSignificantFigures = 3
         }
     };
     /// <summary>
@@ -118,14 +118,14 @@ public class UnitService
     {
         SelectedUnit = new()
         {
-            DefaultUnit = Volume.Cubic_millimeter, MaximumNumbersOfDecimals = 0, MinimumSignificantFigures = 3
+            DefaultUnit = Volume.mm3, MaximumNumbersOfDecimals = 0, MinimumSignificantFigures = 3
         }
     };
     public IUnitConverter<Density> DensityConverter { get; set; } = new UnitConverter<Density>()
     {
         SelectedUnit = new()
         {
-            DefaultUnit = Density.KilogramPerCubicMeter, MaximumNumbersOfDecimals = 2, MinimumSignificantFigures = 3
+            DefaultUnit = Density.kg_m3, MaximumNumbersOfDecimals = 2, MinimumSignificantFigures = 3
         }
     };
 }

@@ -1,5 +1,5 @@
-using MigraDoc.DocumentObjectModel;
-using MigraDoc.DocumentObjectModel.Tables;
+using MigraDocCore.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel.Tables;
 using BelveZa.Concrete.Documentation.Library.Services;
 using BelveZa.Concrete.DesktopUI.Library.Models.ConcreteViewModels;
 using BelveZa.Concrete.Library.EN1992_1_2.AnnexB_SimplifiedMethods;
@@ -325,7 +325,7 @@ namespace BelveZa.Concrete.Documentation.Library.Extensions
             rowEquation.Cells[1].AddParagraph().Add(equationImage.MigraDocImage);
 
             rowEquation.Cells[1].Format.Alignment = ParagraphAlignment.Right;
-            rowEquation.Cells[1].VerticalAlignment = MigraDoc.DocumentObjectModel.Tables.VerticalAlignment.Center;
+            rowEquation.Cells[1].VerticalAlignment = MigraDocCore.DocumentObjectModel.Tables.VerticalAlignment.Center;
 
             // The description is added before the table, so it appears above it. Both go into the
             // current last section.
@@ -354,7 +354,7 @@ namespace BelveZa.Concrete.Documentation.Library.Extensions
             rowEquation.Cells[1].AddParagraph().Add(rcEquationImage.MigraDocImage);
 
             rowEquation.Cells[1].Format.Alignment = ParagraphAlignment.Right;
-            rowEquation.Cells[1].VerticalAlignment = MigraDoc.DocumentObjectModel.Tables.VerticalAlignment.Center;
+            rowEquation.Cells[1].VerticalAlignment = MigraDocCore.DocumentObjectModel.Tables.VerticalAlignment.Center;
 
             document.LastSection.AddParagraph().AddFormattedText(model.Description, TextFormat.Bold);
 

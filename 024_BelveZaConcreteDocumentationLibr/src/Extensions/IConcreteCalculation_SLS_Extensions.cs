@@ -1,5 +1,5 @@
-using MigraDoc.DocumentObjectModel;
-using MigraDoc.DocumentObjectModel.Tables;
+using MigraDocCore.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel.Tables;
 using BelveZa.Concrete.BendingMomentCapacity.Library;
 using BelveZa.Concrete.BendingMomentCapacity.Library.StressDistributions;
 using BelveZa.Concrete.DesktopUI.Library.Extensions;
@@ -17,6 +17,7 @@ using EvmeLia.Migradoc.Library.Extensions;
 using EvmeLia.Migradoc.Library.Models;
 using EvmeLia.Migradoc.Standard.Library.Factories;
 using EvmeLia.Migradoc.Standard.Library.Models;
+using CustomParagraph = EvmeLia.Migradoc.Standard.Library.Models.CustomParagraph;
 using GarveZa.Library;
 using GarveZa.Library.Units;
 using System.Windows.Controls;
@@ -43,7 +44,7 @@ namespace BelveZa.Concrete.Documentation.Library.Extensions
             Name = "Final creep",
             SelectedUnit = new UnitSettings<Number>()
             {
-                DefaultUnit = Number.unit,
+                DefaultUnit = Number.Decimals,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3,
 
@@ -59,7 +60,7 @@ namespace BelveZa.Concrete.Documentation.Library.Extensions
             Name = "Shrinkage",
             SelectedUnit = new UnitSettings<Number>()
             {
-                DefaultUnit = Number.permil,
+                DefaultUnit = Number.Permille,
                 MaximumNumbersOfDecimals = 3,
                 MinimumSignificantFigures = 4,
             },

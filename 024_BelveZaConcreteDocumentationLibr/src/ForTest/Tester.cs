@@ -1,4 +1,4 @@
-using MigraDoc.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel;
 using BelveZa.Concrete.DesktopUI.Library.Models;
 using BelveZa.Concrete.DesktopUI.Library.Models.ConcreteViewModels;
 using BelveZa.Concrete.Documentation.Library.Settings;
@@ -66,11 +66,11 @@ namespace BelveZa.Concrete.Documentation.Library.ForTest
                 header.AddToDocument(document);
 
                 //Get the concrete section for the fire design
-                ReducedConcreteSectionHelpers fireReducedConcreteSection = belveZaer.GetFireReducedConcreteSection().FirstOrDefault().info;
+                ReducedConcreteSectionHelpers fireReducedConcreteSection = belveZaer.GetFireReducedConcreteSection().FirstOrDefault().Item1;
                 //Get the creep coefficient
-                AnnexB creepCoeffiecientCalc = belveZaer.GetFinalCreepCoefficient().FirstOrDefault().info;
+                AnnexB creepCoeffiecientCalc = belveZaer.GetFinalCreepCoefficient().FirstOrDefault().Item1;
                 //Get the shrinkage strain
-                Section3_1_4_ShrinkageStrain shrinkageStrainCalc = belveZaer.GetShrinkageStrain().FirstOrDefault().info;
+                Section3_1_4_ShrinkageStrain shrinkageStrainCalc = belveZaer.GetShrinkageStrain().FirstOrDefault().Item1;
                 //Set the heading styles of the equation sections
                 HeadingStyleSettings.EquationDescriptionHeadingStyle = "Heading4";
                 // These settings are static, so they apply to every document built after this

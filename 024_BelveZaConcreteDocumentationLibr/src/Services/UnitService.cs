@@ -84,7 +84,7 @@ public class UnitService
     {
         SelectedUnit = new()
         {
-            DefaultUnit = Number.per1,
+            DefaultUnit = Number.Percentage,
             MaximumNumbersOfDecimals = 0,
             MinimumSignificantFigures = 0,
         }
@@ -94,7 +94,7 @@ public class UnitService
     {
         SelectedUnit = new()
         {
-            DefaultUnit = Number.per1000,
+            DefaultUnit = Number.Decimals,
             MaximumNumbersOfDecimals = 0,
             MinimumSignificantFigures = 0,
         }
@@ -106,7 +106,7 @@ public class UnitService
     {
         SelectedUnit = new()
         {
-            DefaultUnit = Time.s,
+            DefaultUnit = Time.Second,
             MaximumNumbersOfDecimals = 0,
             MinimumSignificantFigures = 0,
         }
