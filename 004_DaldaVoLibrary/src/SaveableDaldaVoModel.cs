@@ -1,4 +1,3 @@
-using DaldaVo.Library.Interfaces;
 
 namespace DaldaVo.Library
 {

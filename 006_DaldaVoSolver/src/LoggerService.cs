@@ -1,3 +1,4 @@
+using DaldaVo.Solver.Extensions;
 using DaldaVo.Solver.Enums;
 using DaldaVo.Solver.Models.Imperfections;
 using DaldaVo.Solver.Models.Results;

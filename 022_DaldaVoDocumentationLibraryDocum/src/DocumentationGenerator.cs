@@ -1,5 +1,5 @@
-using MigraDoc.DocumentObjectModel;
-using MigraDoc.DocumentObjectModel.Tables;
+using MigraDocCore.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel.Tables;
 using DaldaVo.Documentation.Library.Documentation.Content.DesignCheck;
 using DaldaVo.Documentation.Library.Documentation.Content.Image;
 using DaldaVo.Documentation.Library.Documentation.Content.InputTables;
@@ -9,6 +9,7 @@ using DaldaVo.Documentation.Library.Documentation.Models;
 using EvmeLia.Migradoc.Standard.Library.Extensions;
 using EvmeLia.Migradoc.Standard.Library.Factories;
 using EvmeLia.Migradoc.Standard.Library.Models;
+using System.IO;
 using System.Windows;
 
 namespace DaldaVo.Documentation.Library.Documentation
@@ -17,7 +18,7 @@ namespace DaldaVo.Documentation.Library.Documentation
     /// Builds the whole report from one DocumentationInput. Header and footer are set before
     /// content is added, so that every section the content creates inherits them.
     /// </summary>
-    public class DocumentationGenerator
+    public partial class DocumentationGenerator
     {
         private readonly InputTablesGenerator _inputTablesGenerator = new InputTablesGenerator();
         private readonly BigTableHelpers _bigTableHelpers = new BigTableHelpers();
@@ -124,7 +125,7 @@ namespace DaldaVo.Documentation.Library.Documentation
         {
             new Footer
             {
-                PolyLogo = input.PolyLogo,
+                PolyLogo = input.ValnenexLogo,
                 LicenseTypeText = input.LicenseTypeText,
                 ProgramNameVersionText = input.ProgramNameVersionText
             }.AddToDocument(document);

@@ -28,6 +28,12 @@ using SLSLoadCombination = DaldaVo.Library.Models.LoadCombinations.SLSLoadCombin
 using SteelGrade = DaldaVo.Library.Models.Materials.Steel.SteelGrade;
 using Support = DaldaVo.Library.Models.Supports.Support;
 using SupportCondition = DaldaVo.Library.Models.Supports.SupportCondition;
+using SteelColumnProperties = DaldaVo.Library.Models.ColumnProperties.SteelColumnProperties;
+using TimberColumnProperties = DaldaVo.Library.Models.ColumnProperties.TimberColumnProperties;
+using RectangularConcreteColumnProperties = DaldaVo.Library.Models.ColumnProperties.RectangularConcreteColumnProperties;
+using RectangularConcreteBeamProperties = DaldaVo.Library.Models.ColumnProperties.RectangularConcreteBeamProperties;
+using RoundConcreteColumnProperties = DaldaVo.Library.Models.ColumnProperties.RoundConcreteColumnProperties;
+using ConcreteWallProperties = DaldaVo.Library.Models.ColumnProperties.ConcreteWallProperties;
 
 namespace DaldaVo.Library.Adapters;
 
@@ -151,11 +157,10 @@ public class DataModelToModelAdapter
         newLoadGroup.CustomPsi0 = loadGroup.CustomPsi0 ?? newLoadGroup.CustomPsi0;
         newLoadGroup.CustomPsi1 = loadGroup.CustomPsi1 ?? newLoadGroup.CustomPsi1;
         newLoadGroup.CustomPsi2 = loadGroup.CustomPsi2 ?? newLoadGroup.CustomPsi2;
-        // An unrecognized or missing group type keeps the LoadGroup default. The saved names
-        // Permanent, Variable and Accidental map to the model's *Load names.
+        // An unrecognized or missing group type keeps the LoadGroup default.
         newLoadGroup.Type = loadGroup.Type switch
         {
-            DaldaVo.DataModels.LoadGroups.LoadGroupType.Permanent => Library.Models.Enums.LoadGroupType.PermanentLoad,
+            DaldaVo.DataModels.LoadGroups.LoadGroupType.PermanentLoad => Library.Models.Enums.LoadGroupType.PermanentLoad,
             DaldaVo.DataModels.LoadGroups.LoadGroupType.DeadLoadVariable => Library.Models.Enums.LoadGroupType.DeadLoadVariable,
             DaldaVo.DataModels.LoadGroups.LoadGroupType.SnowLoad => Library.Models.Enums.LoadGroupType.SnowLoad,
             DaldaVo.DataModels.LoadGroups.LoadGroupType.WindLoad => Library.Models.Enums.LoadGroupType.WindLoad,
@@ -167,8 +172,8 @@ public class DataModelToModelAdapter
             DaldaVo.DataModels.LoadGroups.LoadGroupType.LiveLoadCategoryF => Library.Models.Enums.LoadGroupType.LiveLoadCategoryF,
             DaldaVo.DataModels.LoadGroups.LoadGroupType.LiveLoadCategoryG => Library.Models.Enums.LoadGroupType.LiveLoadCategoryG,
             DaldaVo.DataModels.LoadGroups.LoadGroupType.LiveLoadCategoryH => Library.Models.Enums.LoadGroupType.LiveLoadCategoryH,
-            DaldaVo.DataModels.LoadGroups.LoadGroupType.Variable => Library.Models.Enums.LoadGroupType.VariableLoad,
-            DaldaVo.DataModels.LoadGroups.LoadGroupType.Accidental => Library.Models.Enums.LoadGroupType.AccidentalLoad,
+            DaldaVo.DataModels.LoadGroups.LoadGroupType.VariableLoad => Library.Models.Enums.LoadGroupType.VariableLoad,
+            DaldaVo.DataModels.LoadGroups.LoadGroupType.AccidentalLoad => Library.Models.Enums.LoadGroupType.AccidentalLoad,
             _ => newLoadGroup.Type
         };
         // A missing or unrecognized duration keeps the default of a new LoadGroup.
@@ -325,9 +330,9 @@ public class DataModelToModelAdapter
         // a new Support.
         return supportCondition.Type switch
         {
-            SupportConditionType.Free => new SupportCondition(false),
-            SupportConditionType.Fixed => new SupportCondition(true),
-            SupportConditionType.Spring when supportCondition.SpringStiffness.HasValue => new SpringSupportCondition(supportCondition.SpringStiffness.Value),
+            DaldaVo.DataModels.Supports.SupportConditionType.Free => new SupportCondition(false),
+            DaldaVo.DataModels.Supports.SupportConditionType.Fixed => new SupportCondition(true),
+            DaldaVo.DataModels.Supports.SupportConditionType.Spring when supportCondition.SpringStiffness.HasValue => new SpringSupportCondition(supportCondition.SpringStiffness.Value),
             _ => null
         };
     }
@@ -467,16 +472,16 @@ public class DataModelToModelAdapter
         // properties.
         switch (DataModel.ColumnProperties.ColumnType)
         {
-            case ColumnType.Steel:
+            case ColumnType.SteelColumn:
                 SetSteelColumnProperties();
                 break;
-            case ColumnType.Timber:
+            case ColumnType.TimberColumn:
                 SetTimberColumnProperties();
                 break;
-            case ColumnType.RectangularConcrete:
+            case ColumnType.RectangularConcreteColumn:
                 SetRectangularConcreteColumnProperties();
                 break;
-            case ColumnType.RoundConcrete:
+            case ColumnType.RoundConcreteColumn:
                 SetRoundConcreteColumnProperties();
                 break;
             case ColumnType.ConcreteWall:
@@ -559,7 +564,7 @@ public class DataModelToModelAdapter
             {
                 DaldaVo.DataModels.Timber.TimberType.SolidTimber => DaldaVo.Library.Models.Enums.TimberType.SolidTimber,
                 DaldaVo.DataModels.Timber.TimberType.Glulam => DaldaVo.Library.Models.Enums.TimberType.Glulam,
-                DaldaVo.DataModels.Timber.TimberType.Lvl => DaldaVo.Library.Models.Enums.TimberType.LVL,
+                DaldaVo.DataModels.Timber.TimberType.LVL => DaldaVo.Library.Models.Enums.TimberType.LVL,
                 _ => customTimberGrade.Type
             };
 
@@ -874,9 +879,9 @@ public class DataModelToModelAdapter
         Model.BucklingSettings.WeakAxisRestrained = DataModel.BucklingSettings.YAxisRestrained switch
         {
             BucklingAxisRestraint.Free => WeakAxisRestraint.Free,
-            BucklingAxisRestraint.Restrained => WeakAxisRestraint.Restraint,
-            BucklingAxisRestraint.TopRestrained => WeakAxisRestraint.TopRestraint,
-            BucklingAxisRestraint.BottomRestrained => WeakAxisRestraint.BottomRestraint,
+            BucklingAxisRestraint.Restraint => WeakAxisRestraint.Restraint,
+            BucklingAxisRestraint.TopRestraint => WeakAxisRestraint.TopRestraint,
+            BucklingAxisRestraint.BottomRestraint => WeakAxisRestraint.BottomRestraint,
             _ => Model.BucklingSettings.WeakAxisRestrained
         };
         Model.BucklingSettings.StrongAxisRestrained = DataModel.BucklingSettings.ZAxisRestrained ?? Model.BucklingSettings.StrongAxisRestrained;

@@ -489,7 +489,7 @@ namespace DaldaVo.Library.Adapters
 
             DataModel.ColumnProperties = new DaldaVo.DataModels.ColumnProperties()
             {
-                ColumnType = ColumnType.Steel,
+                ColumnType = ColumnType.SteelColumn,
                 SteelColumnProperties = new DaldaVo.DataModels.Steel.SteelColumnProperties()
                 {
                     SectionName = steelColumnProperties.SectionName,
@@ -539,7 +539,7 @@ namespace DaldaVo.Library.Adapters
 
             DataModel.ColumnProperties = new DaldaVo.DataModels.ColumnProperties()
             {
-                ColumnType = ColumnType.Timber,
+                ColumnType = ColumnType.TimberColumn,
                 TimberColumnProperties = new DaldaVo.DataModels.Timber.TimberColumnProperties()
                 {
                     SectionName = timberColumnProperties.SectionName,
@@ -552,7 +552,7 @@ namespace DaldaVo.Library.Adapters
         {
             DataModel.ColumnProperties = new DaldaVo.DataModels.ColumnProperties()
             {
-                ColumnType = ColumnType.RectangularConcrete,
+                ColumnType = ColumnType.RectangularConcreteColumn,
                 RectangularConcreteColumnProperties = new DaldaVo.DataModels.Concrete.RectangularConcreteColumnProperties()
                 {
                     CornerRebarDiameter = rectangularConcreteColumnProperties.CornerRebarDiameter,
@@ -574,7 +574,7 @@ namespace DaldaVo.Library.Adapters
         {
             DataModel.ColumnProperties = new DaldaVo.DataModels.ColumnProperties()
             {
-                ColumnType = ColumnType.RectangularConcreteBeam,
+                ColumnType = ColumnType.ConcreteBeam,
                 ConcreteBeamProperties = new DaldaVo.DataModels.Concrete.RectangularConcreteBeamProperties()
                 {
                     CoverBottom = rectangularConcreteBeamProperties.CoverBottom,
@@ -696,7 +696,7 @@ namespace DaldaVo.Library.Adapters
         {
             DataModel.ColumnProperties = new DaldaVo.DataModels.ColumnProperties()
             {
-                ColumnType = ColumnType.RoundConcrete,
+                ColumnType = ColumnType.RoundConcreteColumn,
                 RoundConcreteColumnProperties = new DaldaVo.DataModels.Concrete.RoundConcreteColumnProperties()
                 {
                     Diameter = roundConcreteColumnProperties.Diameter,

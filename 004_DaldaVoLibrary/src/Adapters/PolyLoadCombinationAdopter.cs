@@ -7,6 +7,8 @@ using MeltaZo.Library.NationalAnnex.Sweden;
 using MeltaZo.Library.Services.RecommendedLoadDuration;
 using MeltaZo.Library.Services.RecommendedPsiValue;
 using Enums = DaldaVo.Library.Models.Enums;
+using LoadGroup = DaldaVo.Library.Models.LoadCases.LoadGroup;
+using DesignCode = DaldaVo.Library.Models.Enums.DesignCode;
 using LoadCaseType = MeltaZo.Library.Enums.LoadCaseType;
 using LoadDuration = MeltaZo.Library.Enums.LoadDuration;
 using SiteLocation = MeltaZo.Library.Enums.SiteLocation;
@@ -24,7 +26,7 @@ public static class PolyLoadCombinationAdopter
     {
         return loadGroupType switch
         {
-            LoadGroupType.PermanentLoad => LoadCaseType.PermanentLoad,
+            LoadGroupType.PermanentLoad => LoadCaseType.DeadLoadPermanent,
             LoadGroupType.DeadLoadVariable => LoadCaseType.DeadLoadVariable,
             LoadGroupType.SnowLoad => LoadCaseType.SnowLoad,
             LoadGroupType.WindLoad => LoadCaseType.WindLoad,
@@ -156,7 +158,7 @@ public static class PolyLoadCombinationAdopter
     {
         return loadGroupType switch
         {
-            LoadGroupType.PermanentLoad => LoadCaseType.PermanentLoad,
+            LoadGroupType.PermanentLoad => LoadCaseType.DeadLoadPermanent,
             LoadGroupType.DeadLoadVariable => LoadCaseType.DeadLoadVariable,
             LoadGroupType.SnowLoad => LoadCaseType.SnowLoad,
             LoadGroupType.WindLoad => LoadCaseType.WindLoad,
@@ -184,7 +186,7 @@ public static class PolyLoadCombinationAdopter
         return loadDuration switch
         {
             LoadDuration.Permanent => Enums.LoadDuration.Permanent,
-            LoadDuration.LongTerm => Enums.LoadDuration.LongTerm,
+            LoadDuration.LongTerms => Enums.LoadDuration.LongTerm,
             LoadDuration.MediumTerm => Enums.LoadDuration.MediumTerm,
             LoadDuration.ShortTerm => Enums.LoadDuration.ShortTerm,
             LoadDuration.Instantaneous => Enums.LoadDuration.Instantaneous,
@@ -198,7 +200,7 @@ public static class PolyLoadCombinationAdopter
         return loadDuration switch
         {
             Enums.LoadDuration.Permanent => LoadDuration.Permanent,
-            Enums.LoadDuration.LongTerm => LoadDuration.LongTerm,
+            Enums.LoadDuration.LongTerm => LoadDuration.LongTerms,
             Enums.LoadDuration.MediumTerm => LoadDuration.MediumTerm,
             Enums.LoadDuration.ShortTerm => LoadDuration.ShortTerm,
             Enums.LoadDuration.Instantaneous => LoadDuration.Instantaneous,

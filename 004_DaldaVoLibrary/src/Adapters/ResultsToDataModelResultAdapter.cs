@@ -256,10 +256,10 @@ public class ResultsToDataModelResultAdapter
         var concreteCheckMessages =
             concreteResult.GetSectionChecks();
 
-        var sectionsErrors = concreteCheckMessages.SectionChecksErrors;
-        // The utilization errors are appended to the SectionChecksErrors list object itself, so
+        var sectionsErrors = concreteCheckMessages.ErrorMessages;
+        // The critical errors are appended to the ErrorMessages list object itself, so
         // that list ends up holding both kinds.
-        sectionsErrors.AddRange(concreteCheckMessages.SectionUtillizationErrors);
+        sectionsErrors.AddRange(concreteCheckMessages.CriticalErrorMessages);
 
         DataModelResult.ConcreteSectionErrorMessages = sectionsErrors;
 

@@ -11,8 +11,9 @@ public static class LoadCombinationExtensions
     /// <summary>
     /// An explicit duration on the combination always wins. Otherwise the duration comes from the
     /// load groups that take part, meaning they have a non-zero factor. Loaded cases are preferred;
-    /// if none are loaded, all cases with a non-zero factor are used. If no case qualifies, a
-    /// single Undefined entry is passed. Only variable loads contribute their custom duration;
+    /// if none are loaded, all cases with a non-zero factor are used. If no case qualifies, no
+    /// entry is passed and the generator counts the empty set as permanent. Only variable loads
+    /// contribute their custom duration;
     /// other group types pass null.
     /// </summary>
     public static LoadDuration GetLoadDuration(this LoadCombination loadCombination, DesignSettings designSettings)
@@ -37,7 +38,7 @@ public static class LoadCombinationExtensions
                             : lc.LoadCase.LoadGroup.CustomLoadDuration))
                     .ToArray()
             }.FirstOrDefault(t => t.Any())
-            ?? [(LoadGroupType.Undefined, null)];
+            ?? [];
 
 
         return PolyLoadCombinationAdopter.GetRecommendedLoadDuration(designSettings, items);

@@ -1,4 +1,3 @@
-using DaldaVo.Library.Models.Interfaces;
 using DaldaVo.Library.Models.Settings;
 
 namespace DaldaVo.Library.Models;

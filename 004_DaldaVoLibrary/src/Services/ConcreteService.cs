@@ -141,7 +141,7 @@ public class ConcreteService
         }
         else if (reinforcement is CustomReinforcement concreteRebarCustomMaterial)
         {
-            reinforcementMaterial = new ReinforcementMaterial("Custom", concreteRebarCustomMaterial.YieldStrength, concreteRebarCustomMaterial.YoungsModulus, ReinforcingSteelClass.B, ConvertReinforcementType(concreteRebarCustomMaterial.Type), "ϕ");
+            reinforcementMaterial = new ReinforcementMaterial("Custom", concreteRebarCustomMaterial.YieldStrength, concreteRebarCustomMaterial.YoungsModulus, ReinforcingSteelClass.ClassB, ConvertReinforcementType(concreteRebarCustomMaterial.Type), "ϕ");
         }
         else
         {
@@ -154,7 +154,7 @@ public class ConcreteService
     }
 
     /// <summary>
-    /// Unrecognised values map to None instead of throwing.
+    /// Unrecognised values map to Unknown instead of throwing.
     /// </summary>
     private ReinforceingSteelType ConvertReinforcementType(ReinforcementType reinforcementType)
     {
@@ -167,7 +167,7 @@ public class ConcreteService
             case ReinforcementType.Quenched:
                 return ReinforceingSteelType.Quenched;
             default:
-                return ReinforceingSteelType.None;
+                return ReinforceingSteelType.Unknown;
         }
     }
 

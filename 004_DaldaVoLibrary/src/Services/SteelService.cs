@@ -22,10 +22,10 @@ public class SteelService
     private readonly BelveZa.Steel.Material.Library.Services.SteelMaterialServices _steelMaterialServices = new BelveZa.Steel.Material.Library.Services.SteelMaterialServices();
 
     /// <summary>
-    /// Starts as Nordic, so SectionOptions is populated for Nordic until a different catalog is
+    /// Starts as All, so SectionOptions is populated for all catalogs until a different catalog is
     /// set.
     /// </summary>
-    private SectionCatalog _currentSectionCatalog = SectionCatalog.Nordic;
+    private SectionCatalog _currentSectionCatalog = SectionCatalog.All;
 
     public List<string> SectionOptions { get; }
 

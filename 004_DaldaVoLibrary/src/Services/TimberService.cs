@@ -154,13 +154,13 @@ public class TimberService
                 return MaterialType.SolidTimber;
 
             case TimberType.Glulam:
-                return MaterialType.Glulam;
+                return MaterialType.GluedLaminatedTimber;
 
             case TimberType.LVL:
                 return MaterialType.LVL;
 
             default:
-                return MaterialType.None;
+                return MaterialType.Unknown;
 
         }
     }

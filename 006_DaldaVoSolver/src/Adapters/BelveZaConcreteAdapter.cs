@@ -24,20 +24,20 @@ namespace DaldaVo.Solver.Adapters
         {
             var beamSections = GetBeamSections(sectionalForces);
             var designSettings = GetDesignSettings();
-            var designer = new BelveZa.Concrete.Library.BelveZaer(beamSections, designSettings, includeULSCheck: true);
+            var designer = new BelveZa.Concrete.Library.BelveZaer(beamSections, designSettings, checkULS: true);
             designer.Calculate();
             return designer;
         }
 
         /// <summary>
-        /// deflectionLimit is a ratio that reaches both the short and long load SLS limits; the NaN
-        /// defaults elsewhere leave the stress and crack limits unset.
+        /// deflectionLimit is the relative SLS deflection limit; the NaN defaults elsewhere leave the
+        /// stress and crack limits unset.
         /// </summary>
         internal BelveZa.Concrete.Library.BelveZaer CheckSLS(IEnumerable<ConcreteSectionalForce> sectionalForces, double deflectionLimit, bool checkDeflection, bool checkCrackWidth, bool checkReinforcementStress, double relativeStressLimit, double crackWidthLimit)
         {
             var beamSections = GetBeamSections(sectionalForces);
             var designSettings = GetDesignSettings(deflectionLimit, relativeStressLimit, crackWidthLimit);
-            var designer = new BelveZa.Concrete.Library.BelveZaer(beamSections, designSettings, includeSLSDeflectionCheck: checkDeflection, includeSLSReinforcementStressCheck: checkReinforcementStress, includeSLSCrackWidthCheck: checkCrackWidth);
+            var designer = new BelveZa.Concrete.Library.BelveZaer(beamSections, designSettings, checkSLS_U: checkDeflection, checkSLS_SigmaS: checkReinforcementStress, checkSLS_Wk: checkCrackWidth);
             designer.Calculate();
             return designer;
         }
@@ -46,7 +46,7 @@ namespace DaldaVo.Solver.Adapters
         {
             var beamSections = GetBeamSections(sectionalForces);
             var designSettings = GetDesignSettings();
-            var designer = new BelveZa.Concrete.Library.BelveZaer(beamSections, designSettings, includeULSFireCheck: true);
+            var designer = new BelveZa.Concrete.Library.BelveZaer(beamSections, designSettings, checkFire: true);
             designer.Calculate();
             return designer;
         }
@@ -55,7 +55,7 @@ namespace DaldaVo.Solver.Adapters
         {
             var beamSections = GetBeamSections(sectionalForces);
             var designSettings = GetDesignSettings();
-            var designer = new BelveZa.Concrete.Library.BelveZaer(beamSections, designSettings, includeALSCheck: true);
+            var designer = new BelveZa.Concrete.Library.BelveZaer(beamSections, designSettings, checkALS: true);
             designer.Calculate();
             return designer;
         }
@@ -64,7 +64,7 @@ namespace DaldaVo.Solver.Adapters
         {
             var beamSections = GetBeamSections(sectionalForces);
             var designSettings = GetDesignSettings();
-            var designer = new BelveZa.Concrete.Library.BelveZaer(beamSections, designSettings, includeULSCheck: true, includeSLSDeflectionCheck: checkDeflection);
+            var designer = new BelveZa.Concrete.Library.BelveZaer(beamSections, designSettings, checkULS: true, checkSLS_U: checkDeflection);
             designer.Calculate();
             return designer;
         }
@@ -98,7 +98,7 @@ namespace DaldaVo.Solver.Adapters
                 .Concat(fireLoadCombinationResults);
             foreach (var result in concreteLoadCombinationResults)
             {
-                var loadCombination = new LoadCombination()
+                var loadCombination = new BelveZa.Concrete.Library.Models.LoadCombination()
                 {
                     Name = result.Name
                 };
@@ -122,7 +122,7 @@ namespace DaldaVo.Solver.Adapters
 
         /// <summary>
         /// Chooses the wall checker when the column is marked as a wall or its section meets the
-        /// library's wall geometry test; otherwise the frame checker is used.
+        /// library's wall geometry test; otherwise the column checker is used.
         /// </summary>
         internal BelveZa.Concrete.Library.Services.ConcreteSectionChecker.IConcreteSectionChecker GetConcreteSectionChecker(BelveZa.Concrete.Library.Models.BelveZaerWithLoadCombinationsCollection designer)
         {
@@ -130,7 +130,7 @@ namespace DaldaVo.Solver.Adapters
             if (Column.Wall || BelveZa.Concrete.Library.Services.ConcreteSectionChecker.ConcreteSectionCheckerWall.IsColumnWithWallGeometryAcc9_6_1(results))
                 return BelveZa.Concrete.Library.Services.ConcreteSectionChecker.ConcreteSectionCheckerFactory.Create(designer, GetDesignCode(), Column.DesignSettings.GammaS, Column.DesignSettings.GammaC, BelveZa.Concrete.Library.Services.ConcreteSectionChecker.ConcreteSectionType.Wall);
             else
-                return BelveZa.Concrete.Library.Services.ConcreteSectionChecker.ConcreteSectionCheckerFactory.Create(designer, GetDesignCode(), Column.DesignSettings.GammaS, Column.DesignSettings.GammaC, BelveZa.Concrete.Library.Services.ConcreteSectionChecker.ConcreteSectionType.Frame);
+                return BelveZa.Concrete.Library.Services.ConcreteSectionChecker.ConcreteSectionCheckerFactory.Create(designer, GetDesignCode(), Column.DesignSettings.GammaS, Column.DesignSettings.GammaC, BelveZa.Concrete.Library.Services.ConcreteSectionChecker.ConcreteSectionType.Column);
         }
 
         /// <summary>
@@ -143,12 +143,9 @@ namespace DaldaVo.Solver.Adapters
             var designSettings = new BelveZa.Concrete.Library.Models.Settings.SLSSettings(
                 Column.DesignSettings.RelativeHumidity * 100,
                 t0: 28,
-                ageAcc38InMonths: true,
                 relativeStressLimit: relativeStressLimit,
-                crackWidthLimit: crackWidthLimit,
-                crackWidthLimitDeformationLongLoad: double.NaN,
-                deflectionLimit: deflectionLimit.Value,
-                deflectionLimitLongLoad: deflectionLimit.Value
+                wkLimit: crackWidthLimit,
+                relativeDeflectionLimit: deflectionLimit.Value
             );
             return designSettings;
         }
@@ -273,9 +270,8 @@ namespace DaldaVo.Solver.Adapters
             var fireSettings = GetFireSettings();
             var aLSSettings = GetALSSettings();
             var slsSettings = GetSLSSettings(deflectionLimit, relativeStressLimit, crackWidthLimit);
-            // SLS limits reach the designer only through these settings, and torsion is always
-            // included.
-            var designSettings = new BelveZa.Concrete.Library.Models.Settings.DesignSettings(designCode, ulsSettings, slsSettings, aLSSettings, fireSettings, true, GetLoadAttackPoint(Column.WeakAxisLoadAttackPoint), GetLoadAttackPoint(Column.StrongAxisLoadAttackPoint), includeTorsion: true, includeCombinedBendingAcc5_8_9, includeCombinedBendingAcc5_8_9Fire);
+            // SLS limits reach the designer only through these settings.
+            var designSettings = new BelveZa.Concrete.Library.Models.Settings.DesignSettings(designCode, ulsSettings, slsSettings, aLSSettings, fireSettings, true, GetLoadAttackPoint(Column.WeakAxisLoadAttackPoint), GetLoadAttackPoint(Column.StrongAxisLoadAttackPoint), includeCombinedBendingAcc5_8_9: includeCombinedBendingAcc5_8_9, includeCombinedBendingAcc5_8_9Fire: includeCombinedBendingAcc5_8_9Fire);
             return designSettings;
         }
 
@@ -292,13 +288,13 @@ namespace DaldaVo.Solver.Adapters
 
         private BelveZa.Concrete.Library.Models.Settings.ULSSettings GetULSSettings()
         {
-            var uLSSettings = new BelveZa.Concrete.Library.Models.Settings.ULSSettings(Column.DesignSettings.GammaC, Column.DesignSettings.GammaS, Column.DesignSettings.GammaCE, Column.DesignSettings.GammaCTension);
+            var uLSSettings = new BelveZa.Concrete.Library.Models.Settings.ULSSettings(Column.DesignSettings.GammaC, Column.DesignSettings.GammaS, Column.DesignSettings.GammaCE, Column.DesignSettings.GammaCTension, GetDesignCode().AlphaCC, GetDesignCode().AlphaCT);
             return uLSSettings;
         }
 
         private BelveZa.Concrete.Library.Models.Settings.ALSSettings GetALSSettings()
         {
-            var aLSSettings = new BelveZa.Concrete.Library.Models.Settings.ALSSettings(Column.DesignSettings.GammaCALS, Column.DesignSettings.GammaCEFireALS, Column.DesignSettings.GammaSFireALS);
+            var aLSSettings = new BelveZa.Concrete.Library.Models.Settings.ALSSettings(Column.DesignSettings.GammaCALS, Column.DesignSettings.GammaCEFireALS, Column.DesignSettings.GammaSFireALS, GetDesignCode().AlphaCC, GetDesignCode().AlphaCT);
             return aLSSettings;
         }
 
@@ -318,12 +314,12 @@ namespace DaldaVo.Solver.Adapters
         }
 
         /// <summary>
-        /// The az value always uses Annex B method 2; each of the four sides can be exposed to fire
+        /// The az value always uses Annex B equation B.13 for columns; each of the four sides can be exposed to fire
         /// on its own.
         /// </summary>
         private BelveZa.Concrete.Library.Models.Settings.FireSettings GetFireSettings()
         {
-            var fireSettings = new BelveZa.Concrete.Library.Models.Settings.FireSettings(Column.FireSettings.FireTime, BelveZa.Concrete.Library.Enums.AnnexB_azMethod.Method_2,
+            var fireSettings = new BelveZa.Concrete.Library.Models.Settings.FireSettings(Column.FireSettings.FireTime, BelveZa.Concrete.Library.Enums.AnnexB_azMethod.EqB13_Column,
                 Column.DesignSettings.GammaCFire, Column.DesignSettings.GammaCEFireALS, Column.DesignSettings.GammaSFireALS,
                 Column.FireSettings.LeftSideIsFireExposed, Column.FireSettings.BottomIsFireExposed, Column.FireSettings.RightSideIsFireExposed, Column.FireSettings.TopIsFireExposed);
             return fireSettings;

@@ -4,7 +4,6 @@ using System.Linq;
 using BelveZa.Steel.Library;
 using BelveZa.Steel.Library.Models;
 using BelveZa.Steel.Library.Models.Settings;
-using DaldaVo.Solver.Enums.Extensions;
 using DaldaVo.Solver.Models;
 using DaldaVo.Solver.Models.Results;
 using DaldaVo.Solver.Enums;
@@ -13,8 +12,6 @@ using DaldaVo.Solver.Models.Results.Steel;
 using System.ComponentModel;
 using BelveZa.Steel.Library.Services;
 using BelveZa.Steel.Library.Enums;
-using BelveZa.Steel.Library.Models.Steel.DesignChecks;
-using Exceptionless.Extensions;
 using SectionalForce = DaldaVo.Solver.Models.Results.SectionalForce;
 using FireTemperatureSettings = DaldaVo.Solver.Models.Settings.FireTemperatureSettings;
 using FireTimeSettings = DaldaVo.Solver.Models.Settings.FireTimeSettings;
@@ -53,7 +50,7 @@ internal class BelveZaSteelAdapter
         var beamSections = GetBeamSections(sectionalForces);
         var designSettings = GetDesignSettings();
         var beamParameters = GetBeamParameters(criticalBendingMoment: criticalBendingMoment, criticalTwistingForce: criticalTwistingForce, criticalTwistingFlexuralForce: criticalTwistingFlexuralForce, strongAxisCriticalForce: strongAxisCriticalForce, weakAxisCriticalForce: weakAxisCriticalForce, criticalLoadFactor: criticalLoadFactor);
-        var designer = new BelveZaer(beamSections, designSettings, beamParameters, checkSteelUlsParameters: true);
+        var designer = new BelveZaer(beamSections, designSettings, beamParameters, checkULS: true);
         designer.Calculate();
         return designer;
     }
@@ -67,7 +64,7 @@ internal class BelveZaSteelAdapter
         var beamSections = GetBeamSections(sectionalForces);
         var designSettings = GetDesignSettings(deflectionLimit: deflectionLimit);
         var beamParameters = GetBeamParameters();
-        var designer = new BelveZaer(beamSections, designSettings, beamParameters, checkDeflection: checkDeflection);
+        var designer = new BelveZaer(beamSections, designSettings, beamParameters, checkSLS_U: checkDeflection);
         designer.Calculate();
         return designer;
     }
@@ -77,7 +74,7 @@ internal class BelveZaSteelAdapter
         var beamSections = GetBeamSections(sectionalForces);
         var designSettings = GetDesignSettings();
         var beamParameters = GetBeamParameters(criticalBendingMoment: criticalBendingMoment, criticalTwistingForce: criticalTwistingForce, criticalTwistingFlexuralForce: criticalTwistingFlexuralForce, strongAxisCriticalForce: strongAxisCriticalForce, weakAxisCriticalForce: weakAxisCriticalForce, criticalLoadFactor: criticalLoadFactor);
-        var designer = new BelveZaer(beamSections, designSettings, beamParameters, checkSteelAlsParameters: true);
+        var designer = new BelveZaer(beamSections, designSettings, beamParameters, checkALS: true);
         designer.Calculate();
         return designer;
     }
@@ -87,7 +84,7 @@ internal class BelveZaSteelAdapter
         var beamSections = GetBeamSections(sectionalForces);
         var designSettings = GetDesignSettings();
         var beamParameters = GetBeamParameters(criticalBendingMoment: criticalBendingMoment, criticalTwistingForce: criticalTwistingForce, criticalTwistingFlexuralForce: criticalTwistingFlexuralForce, strongAxisCriticalForce: strongAxisCriticalForce, weakAxisCriticalForce: weakAxisCriticalForce, criticalLoadFactor: criticalLoadFactor);
-        var designer = new BelveZaer(beamSections, designSettings, beamParameters, checkSteelFireParameters: true);
+        var designer = new BelveZaer(beamSections, designSettings, beamParameters, checkFire: true);
         designer.Calculate();
         return designer;
     }
@@ -112,8 +109,8 @@ internal class BelveZaSteelAdapter
         var designer = new BelveZaer(beamSections,
                                         designSettings,
                                         beamParameters,
-                                        checkSteelUlsParameters: true,
-                                        checkDeflection: checkDeflection);
+                                        checkULS: true,
+                                        checkSLS_U: checkDeflection);
         designer.Calculate();
         return designer;
     }
@@ -214,26 +211,23 @@ internal class BelveZaSteelAdapter
     {
         // The sides are passed positionally as left, bottom, right, top, which differs from the
         // usual top/right/bottom/left reading order; keep this order if the constructor call is
-        // edited. allSidesAreFireExposed is always false, so exposure comes only from the four
-        // side flags.
-        var fireExposure = new FireExposure(allSidesAreFireExposed: false, fireTemperatureSettings.LeftSideIsFireExposed, fireTemperatureSettings.BottomIsFireExposed, fireTemperatureSettings.RightSideIsFireExposed, fireTemperatureSettings.TopIsFireExposed);
+        // edited. The member is never boxed, so exposure comes only from the four side flags.
+        var fireExposure = new FireExposure(steelMemberBoxed: false, fireTemperatureSettings.LeftSideIsFireExposed, fireTemperatureSettings.BottomIsFireExposed, fireTemperatureSettings.RightSideIsFireExposed, fireTemperatureSettings.TopIsFireExposed);
 
         var fireSettings = new BelveZa.Steel.Library.Models.Settings.FireTemperatureSettings(gammaMFi: Column.DesignSettings.GammaMFireALS,
                                                                                                                           fireTemperature: fireTemperatureSettings.FireTemperature,
-                                                                                                                          fireExposure: fireExposure,
-                                                                                                                          applyFireToWholeRod: true);
+                                                                                                                          fireExposure: fireExposure);
         return fireSettings;
     }
 
     private BelveZa.Steel.Library.Models.Settings.FireSettings GetFireSettingsFromTime(FireTimeSettings fireTimeSettings)
     {
-        var fireExposure = new FireExposure(allSidesAreFireExposed: false, fireTimeSettings.LeftSideIsFireExposed, fireTimeSettings.BottomIsFireExposed, fireTimeSettings.RightSideIsFireExposed, fireTimeSettings.TopIsFireExposed);
+        var fireExposure = new FireExposure(steelMemberBoxed: false, fireTimeSettings.LeftSideIsFireExposed, fireTimeSettings.BottomIsFireExposed, fireTimeSettings.RightSideIsFireExposed, fireTimeSettings.TopIsFireExposed);
 
         var fireSettings = new BelveZa.Steel.Library.Models.Settings.FireTimeSettings(gammaMFi: Column.DesignSettings.GammaMFireALS,
-                                                timeInMinutes: fireTimeSettings.FireTime,
+                                                fireTime: fireTimeSettings.FireTime,
                                                 fireExposure: fireExposure,
-                                                fireType: GetFireType(),
-                                                applyFireToWholeRod: true);
+                                                fireType: GetFireType());
         return fireSettings;
     }
 
@@ -244,8 +238,8 @@ internal class BelveZaSteelAdapter
     {
         return Column.DesignSettings.FireType switch
         {
-            Enums.FireType.StandardFire => BelveZa.Steel.Library.Enums.FireType.StandardFire,
-            Enums.FireType.ExternalFire => BelveZa.Steel.Library.Enums.FireType.ExternalFire,
+            Enums.FireType.StandardFire => BelveZa.Steel.Library.Enums.FireType.StandardTemperatureCurve,
+            Enums.FireType.ExternalFire => BelveZa.Steel.Library.Enums.FireType.ExternalFireCurve,
             _ => throw new Exception("Unable to convert fire type"),
         };
     }
@@ -336,7 +330,7 @@ internal class BelveZaSteelAdapter
     {
         // All three fire partial factors take the same GammaMFireALS value, so the accidental
         // limit state shares its material factor with the fire settings built below.
-        var alsSettings = new BelveZa.Steel.Library.Models.Settings.ALSSettings(gammaM0Fi: Column.DesignSettings.GammaMFireALS, gammaM1Fi: Column.DesignSettings.GammaMFireALS, gammaM2Fi: Column.DesignSettings.GammaMFireALS);
+        var alsSettings = new BelveZa.Steel.Library.Models.Settings.ALSSettings(gammaM0: Column.DesignSettings.GammaMFireALS, gammaM1: Column.DesignSettings.GammaMFireALS, gammaM2: Column.DesignSettings.GammaMFireALS);
         return alsSettings;
     }
 

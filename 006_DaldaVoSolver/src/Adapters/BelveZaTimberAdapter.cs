@@ -170,9 +170,9 @@ namespace DaldaVo.Solver.Adapters
         {
             return Column.DesignSettings.ServiceClass switch
             {
-                Enums.ServiceClass.ServiceClass1 =>  BelveZa.Timber.Library.Enums.ServiceClass.ServiceClass1,
-                Enums.ServiceClass.ServiceClass2 =>  BelveZa.Timber.Library.Enums.ServiceClass.ServiceClass2,
-                Enums.ServiceClass.ServiceClass3 =>  BelveZa.Timber.Library.Enums.ServiceClass.ServiceClass3,
+                Enums.ServiceClass.ServiceClass1 =>  BelveZa.Timber.Library.Enums.ServiceClass.Class1,
+                Enums.ServiceClass.ServiceClass2 =>  BelveZa.Timber.Library.Enums.ServiceClass.Class2,
+                Enums.ServiceClass.ServiceClass3 =>  BelveZa.Timber.Library.Enums.ServiceClass.Class3,
                 _ => throw new Exception("Unable to convert service  class"),
             };
         }
@@ -234,7 +234,7 @@ namespace DaldaVo.Solver.Adapters
             return beamType switch
             {
                 Enums.BeamType.Unknown => BelveZa.Timber.Library.Enums.BeamType.Unknown,
-                Enums.BeamType.Beam => BelveZa.Timber.Library.Enums.BeamType.SimplySupported,
+                Enums.BeamType.Beam => BelveZa.Timber.Library.Enums.BeamType.Beam,
                 Enums.BeamType.Cantilever => BelveZa.Timber.Library.Enums.BeamType.Cantilever,
                 Enums.BeamType.Ignore => BelveZa.Timber.Library.Enums.BeamType.Ignore,
                 _ => throw new Exception("Unable to convert beam type"),

@@ -1,6 +1,5 @@
 using DaldaVo.Solver.Models;
 using DaldaVo.Solver.Models.Results;
-using DaldaVo.Solver.Models.Results.Internal;
 using DaldaVo.Solver.Settings;
 using CrossSection = MelsaBex.Library.Models.CrossSections.CrossSection;
 using ConcreteSection = BelveZa.Concrete.Library.Models.ConcreteSections.IConcreteSection;
@@ -11,6 +10,7 @@ using BelveZa.Concrete.Library.Models;
 using DaldaVo.Solver.Enums;
 using System.Linq;
 using MelsaBex.Library.Models;
+using SectionalForce = DaldaVo.Solver.Models.Results.SectionalForce;
 
 namespace DaldaVo.Solver.Adapters
 {
@@ -429,18 +429,15 @@ namespace DaldaVo.Solver.Adapters
             // Only the two second moments vary. The area is 1 and the torsion constant 1e-6, so
             // axial and torsional stiffness are these fixed values times the fictitious modulus.
             var crossSection = new CrossSection(area: 1,
-                                                IPY: strongAxisMomentOfIntertia,
-                                                IPZ: weakAxisMomentOfIntertia,
-                                                IT: 1e-6,
-                                                eY: 0,
-                                                eZ: 0,
-                                                wPY: 0,
-                                                wPZ: 0,
-                                                AY: 0,
-                                                AZ: 0,
-                                                IPYZ: 0,
-                                                IWPY: 0,
-                                                IWPZ: 0);
+                                                strongAxisMomentOfInertia: strongAxisMomentOfIntertia,
+                                                weakAxisMomentOfInertia: weakAxisMomentOfIntertia,
+                                                torsionalConstant: 1e-6,
+                                                strongAxisShearCenterOffset: 0,
+                                                weakAxisShearCenterOffset: 0,
+                                                strongAxisWagnerCoefficient: 0,
+                                                weakAxisWagnerCoefficient: 0,
+                                                strongAxisShearArea: 0,
+                                                weakAxisShearArea: 0);
 
             return crossSection;
         }
@@ -448,25 +445,22 @@ namespace DaldaVo.Solver.Adapters
         private CrossSection GetCrossSection(ConcreteStiffnessResult concreteStiffnessResult,
                                              double fictitiousYoungsModulus)
         {
-            // One scale factor for every stiffness term keeps EA, EI and EIyz correct under the
+            // One scale factor for every stiffness term keeps EA and EI correct under the
             // fictitious modulus. For example, Ec_eff = 25e9 gives 2.5.
             double stiffnessFactor = concreteStiffnessResult.Ec_eff / fictitiousYoungsModulus;
 
-            // IWPY takes -ZTp and IWPZ takes YTp unscaled. Only the stiffness terms are multiplied
-            // by the factor.
+            // The engine's section holds no product of inertia or bending-centre offset, so Iyz,
+            // YTp and ZTp do not reach it.
             var crossSection = new CrossSection(area: concreteStiffnessResult.A * stiffnessFactor,
-                                                IPY: concreteStiffnessResult.Iy * stiffnessFactor,
-                                                IPZ: concreteStiffnessResult.Iz * stiffnessFactor,
-                                                IT: 1e-6,
-                                                eY: 0,
-                                                eZ: 0,
-                                                wPY: 0,
-                                                wPZ: 0,
-                                                AY: 0,
-                                                AZ: 0,
-                                                IPYZ: concreteStiffnessResult.Iyz * stiffnessFactor,
-                                                IWPY: -concreteStiffnessResult.ZTp,
-                                                IWPZ: concreteStiffnessResult.YTp);
+                                                strongAxisMomentOfInertia: concreteStiffnessResult.Iy * stiffnessFactor,
+                                                weakAxisMomentOfInertia: concreteStiffnessResult.Iz * stiffnessFactor,
+                                                torsionalConstant: 1e-6,
+                                                strongAxisShearCenterOffset: 0,
+                                                weakAxisShearCenterOffset: 0,
+                                                strongAxisWagnerCoefficient: 0,
+                                                weakAxisWagnerCoefficient: 0,
+                                                strongAxisShearArea: 0,
+                                                weakAxisShearArea: 0);
 
             return crossSection;
         }

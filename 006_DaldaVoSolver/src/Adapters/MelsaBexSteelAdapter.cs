@@ -35,34 +35,30 @@ namespace DaldaVo.Solver.Adapters
             {
                 crossSection = new CrossSection(
                                     area: daldaVoCrossSection.A,
-                                    IPY: daldaVoCrossSection.Iy,
-                                    IPZ: daldaVoCrossSection.Iz,
-                                    IT: daldaVoCrossSection.It,
-                                    eY: daldaVoCrossSection.ShearCenter.z,
-                                    eZ: daldaVoCrossSection.ShearCenter.y,
-                                    wPY: daldaVoCrossSection.StrongAxisWagnerCoefficient,
-                                    wPZ: daldaVoCrossSection.WeakAxisWagnerCoefficient,
-                                    AY: 0,
-                                    AZ: 0,
-                                    IPYZ: daldaVoCrossSection.Iyz,
-                                    IWPY: 0,
-                                    IWPZ: 0);
+                                    strongAxisMomentOfInertia: daldaVoCrossSection.Iy,
+                                    weakAxisMomentOfInertia: daldaVoCrossSection.Iz,
+                                    torsionalConstant: daldaVoCrossSection.It,
+                                    strongAxisShearCenterOffset: daldaVoCrossSection.ShearCenter.z,
+                                    weakAxisShearCenterOffset: daldaVoCrossSection.ShearCenter.y,
+                                    strongAxisWagnerCoefficient: daldaVoCrossSection.StrongAxisWagnerCoefficient,
+                                    weakAxisWagnerCoefficient: daldaVoCrossSection.WeakAxisWagnerCoefficient,
+                                    strongAxisShearArea: 0,
+                                    weakAxisShearArea: 0);
             }
             else
             {
                 crossSection = new ThinWalledCrossSection(
                                     area: daldaVoCrossSection.A,
-                                    IPY: daldaVoCrossSection.Iy,
-                                    IPZ: daldaVoCrossSection.Iz,
-                                    IT: daldaVoCrossSection.It,
-                                    eY: daldaVoCrossSection.ShearCenter.z,
-                                    eZ: daldaVoCrossSection.ShearCenter.y,
-                                    wPY: daldaVoCrossSection.StrongAxisWagnerCoefficient,
-                                    wPZ: daldaVoCrossSection.WeakAxisWagnerCoefficient,
-                                    IW: daldaVoCrossSection.Iomega,
-                                    AY: 0,
-                                    AZ: 0,
-                                    IPYZ: daldaVoCrossSection.Iyz);
+                                    strongAxisMomentOfInertia: daldaVoCrossSection.Iy,
+                                    weakAxisMomentOfInertia: daldaVoCrossSection.Iz,
+                                    torsionalConstant: daldaVoCrossSection.It,
+                                    strongAxisShearCenterOffset: daldaVoCrossSection.ShearCenter.z,
+                                    weakAxisShearCenterOffset: daldaVoCrossSection.ShearCenter.y,
+                                    strongAxisWagnerCoefficient: daldaVoCrossSection.StrongAxisWagnerCoefficient,
+                                    weakAxisWagnerCoefficient: daldaVoCrossSection.WeakAxisWagnerCoefficient,
+                                    warpingConstant: daldaVoCrossSection.Iomega,
+                                    strongAxisShearArea: 0,
+                                    weakAxisShearArea: 0);
             }
             
             return crossSection;

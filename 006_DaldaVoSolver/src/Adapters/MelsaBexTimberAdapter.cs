@@ -81,18 +81,15 @@ namespace DaldaVo.Solver.Adapters
         private CrossSection GetCrossSection(TimberSection section)
         {
             var crossSection = new CrossSection(area: section.A,
-                                            IPY: section.Iy,
-                                            IPZ: section.Iz,
-                                            IT: section.It,
-                                            eY: 0,
-                                            eZ: 0,
-                                            wPY: 0,
-                                            wPZ: 0,
-                                            AY: section.AzShear,
-                                            AZ: section.AyShear,
-                                            IPYZ: 0,
-                                            IWPY: 0,
-                                            IWPZ: 0);
+                                            strongAxisMomentOfInertia: section.Iy,
+                                            weakAxisMomentOfInertia: section.Iz,
+                                            torsionalConstant: section.It,
+                                            strongAxisShearCenterOffset: 0,
+                                            weakAxisShearCenterOffset: 0,
+                                            strongAxisWagnerCoefficient: 0,
+                                            weakAxisWagnerCoefficient: 0,
+                                            strongAxisShearArea: section.AzShear,
+                                            weakAxisShearArea: section.AyShear);
 
             return crossSection;
         }

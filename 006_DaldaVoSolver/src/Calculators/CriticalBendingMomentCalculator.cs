@@ -9,6 +9,7 @@ using MelsaBex.Library.Models.CrossSections;
 using MelsaBex.Library.Models.Loads;
 using MelsaBex.Library.Models.Results;
 using System.Threading;
+using Load = DaldaVo.Solver.Models.Loads.Load;
 
 namespace DaldaVo.Solver.Calculators
 {

@@ -8,7 +8,7 @@ using DaldaVo.Solver.Models.Loads;
 using DaldaVo.Solver.Models.Results;
 using DaldaVo.Solver.Models.Settings;
 using DaldaVo.Solver.Models.Supports;
-using Exceptionless.Logging;
+using Load = DaldaVo.Solver.Models.Loads.Load;
 
 namespace DaldaVo.Solver.Calculators
 {

@@ -6,7 +6,7 @@ using DaldaVo.Solver.Models.Imperfections;
 using DaldaVo.Solver.Models.Loads;
 using DaldaVo.Solver.Models.Results;
 using DaldaVo.Solver.Models.Settings;
-using Exceptionless.Logging;
+using Load = DaldaVo.Solver.Models.Loads.Load;
 
 namespace DaldaVo.Solver.Calculators
 {

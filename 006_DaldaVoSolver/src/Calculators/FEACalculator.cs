@@ -1,6 +1,8 @@
 using Exceptionless;
 using DaldaVo.Solver.Models;
+using DaldaVo.Solver.Models.Loads;
 using DaldaVo.Solver.Models.Supports;
+using DaldaVo.Solver.Settings;
 using MelsaBex.Library.Models;
 using MelsaBex.Library.Models.Supports;
 using System;
@@ -62,9 +64,9 @@ namespace DaldaVo.Solver.Calculators
         /// <summary>
         /// Order matters: elements and supports both look up Nodes, so nodes are built first.
         /// </summary>
-        internal virtual void BuildModel(int minNodesBetweenSupports)
+        internal virtual void BuildModel(int numberOfElementsInEachMember)
         {
-            MinNodesBetweenSupports = minNodesBetweenSupports;
+            MinNodesBetweenSupports = numberOfElementsInEachMember;
 
             var melsaBexModelBuilder = FEAModelBuilder.NewBuilder();
             Nodes = GetNodes();
@@ -77,6 +79,11 @@ namespace DaldaVo.Solver.Calculators
                 .WithNodalSupports(Supports)
                 .Buid();
         }
+
+        /// <summary>
+        /// Builds the model with the solver's global number of elements.
+        /// </summary>
+        internal void BuildModel() => BuildModel(SolverSettings.NumberOfElements);
 
         protected List<Node> GetNodes()
         {
@@ -227,34 +234,34 @@ namespace DaldaVo.Solver.Calculators
 
             var builder = newBuilder.Invoke().WithNode(node);
 
-            // Only degrees of freedom whose condition type is not None are restrained; the rest
+            // Only degrees of freedom whose condition type is not Free are restrained; the rest
             // stay free.
-            if (support.XAxisDeformation.Type != Enums.SupportConditionType.None)
+            if (support.XAxisDeformation.Type != Enums.SupportConditionType.Free)
             {
                 (double? springConstant, double max, double min) = GetFEASupportCondition(support.XAxisDeformation);
                 builder.WithXDisplacementRestrained(springConstant, max, min);
             }
-            if (support.YAxisDeformation.Type != Enums.SupportConditionType.None)
+            if (support.YAxisDeformation.Type != Enums.SupportConditionType.Free)
             {
                 (double? springConstant, double max, double min) = GetFEASupportCondition(support.YAxisDeformation);
                 builder.WithYDisplacementRestrained(springConstant, max, min);
             }
-            if (support.ZAxisDeformation.Type != Enums.SupportConditionType.None)
+            if (support.ZAxisDeformation.Type != Enums.SupportConditionType.Free)
             {
                 (double? springConstant, double max, double min) = GetFEASupportCondition(support.ZAxisDeformation);
                 builder.WithZDisplacementRestrained(springConstant, max, min);
             }
-            if (support.RotationAboutXAxis.Type != Enums.SupportConditionType.None)
+            if (support.RotationAboutXAxis.Type != Enums.SupportConditionType.Free)
             {
                 (double? springConstant, double max, double min) = GetFEASupportCondition(support.RotationAboutXAxis);
                 builder.WithRotationAboutXAxisRestrained(springConstant, max, min);
             }
-            if (support.RotationAboutYAxis.Type != Enums.SupportConditionType.None)
+            if (support.RotationAboutYAxis.Type != Enums.SupportConditionType.Free)
             {
                 (double? springConstant, double max, double min) = GetFEASupportCondition(support.RotationAboutYAxis);
                 builder.WithRotationAboutYAxisRestrained(springConstant, max, min);
             }
-            if (support.RotationAboutZAxis.Type != Enums.SupportConditionType.None)
+            if (support.RotationAboutZAxis.Type != Enums.SupportConditionType.Free)
             {
                 (double? springConstant, double max, double min) = GetFEASupportCondition(support.RotationAboutZAxis);
                 builder.WithRotationAboutZAxisRestrained(springConstant, max, min);

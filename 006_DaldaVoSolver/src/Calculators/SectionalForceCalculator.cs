@@ -8,6 +8,7 @@ using MelsaBex.Library.Models.Loads;
 using MelsaBex.Library.Models.Results;
 using MelsaBex.Library.Models.Supports;
 using ImperfectionBuilder = MelsaBex.Library.Models.Imperfections.ImperfectionBuilder;
+using Load = DaldaVo.Solver.Models.Loads.Load;
 
 namespace DaldaVo.Solver.Calculators;
 
@@ -197,12 +198,13 @@ internal abstract class SectionalForceCalculator : FEACalculator
                 => item.Node.X == Math.Round(support.Location, _numberOfsignificantDecimals)) ?? throw new Exception("No nodal support found");
             var melsaBexResult = feaResult.GetReaction(melsaBexLiveLoadReaction) ?? throw new Exception("No reaction found");
             // Each reaction component is null when the FEA result has no entry of that load type.
-            // It is not zero.
-            var reaction = melsaBexResult.ReactionResults.FirstOrDefault((item) => item.Type == MelsaBex.Library.Enums.LoadType.Gravity)?.Reaction;
-            var shearX = melsaBexResult.ReactionResults.FirstOrDefault((item) => item.Type == MelsaBex.Library.Enums.LoadType.ShearX)?.Reaction;
-            var shearY = melsaBexResult.ReactionResults.FirstOrDefault((item) => item.Type == MelsaBex.Library.Enums.LoadType.ShearY)?.Reaction;
-            var normalForce = melsaBexResult.ReactionResults.FirstOrDefault((item) => item.Type == MelsaBex.Library.Enums.LoadType.NormalForce)?.Reaction;
-            var bendingMoment = melsaBexResult.ReactionResults.FirstOrDefault((item) => item.Type == MelsaBex.Library.Enums.LoadType.PointMoment)?.Reaction;
+            // It is not zero. The components are taken in the order Reaction expects: Fx (normal
+            // force), Fy and Mz (weak axis), Fz and My (strong axis).
+            var reaction = melsaBexResult.ReactionResults.FirstOrDefault((item) => item.Type == MelsaBex.Library.Enums.LoadType.Fx)?.Reaction;
+            var shearX = melsaBexResult.ReactionResults.FirstOrDefault((item) => item.Type == MelsaBex.Library.Enums.LoadType.Fy)?.Reaction;
+            var shearY = melsaBexResult.ReactionResults.FirstOrDefault((item) => item.Type == MelsaBex.Library.Enums.LoadType.Mz)?.Reaction;
+            var normalForce = melsaBexResult.ReactionResults.FirstOrDefault((item) => item.Type == MelsaBex.Library.Enums.LoadType.Fz)?.Reaction;
+            var bendingMoment = melsaBexResult.ReactionResults.FirstOrDefault((item) => item.Type == MelsaBex.Library.Enums.LoadType.My)?.Reaction;
             reactions.Add(new Reaction(support, reaction, shearX, shearY, normalForce, bendingMoment));
 
         }
@@ -340,9 +342,9 @@ internal abstract class SectionalForceCalculator : FEACalculator
         foreach (var node in this.Nodes)
         {
             // All imperfections are summed per node, and each summed value is negated. Strong-axis
-            // values go to local Y deformation and local Z rotation. Weak-axis values go to local
-            // Z deformation and local Y rotation.
-            imperfectionBuilder.WithNodeImperfection(node, deformationLocalY: -imperfections.Sum(item => item.GetStrongAxisDeformationAt(node.X)), rotationLocalZ: -imperfections.Sum(item => item.GetStrongAxisRotationAt(node.X)), deformationLocalZ: -imperfections.Sum(item => item.GetWeakAxisDeformationAt(node.X)), rotationLocalY: -imperfections.Sum(item => item.GetWeakAxisRotationAt(node.X)));
+            // values go to Z displacement and Y rotation. Weak-axis values go to Y displacement
+            // and Z rotation, as in the engine's element results.
+            imperfectionBuilder.WithNodeImperfection(node, zDisplacement: -imperfections.Sum(item => item.GetStrongAxisDeformationAt(node.X)), yRotation: -imperfections.Sum(item => item.GetStrongAxisRotationAt(node.X)), yDisplacement: -imperfections.Sum(item => item.GetWeakAxisDeformationAt(node.X)), zRotation: -imperfections.Sum(item => item.GetWeakAxisRotationAt(node.X)));
         }
 
         MelsaBex.Library.Models.Imperfections.Imperfection melsaBeximperfection = imperfectionBuilder.Build();

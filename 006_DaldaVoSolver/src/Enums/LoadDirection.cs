@@ -2,7 +2,15 @@ using MelsaBex.Library.Enums;
 
 namespace DaldaVo.Solver.Enums
 {
-    public enum LoadDirection { LocalXAxis, LocalYAxis, LocalZAxis }
+    /// <summary>
+    /// LocalXAxis is 0 and therefore the default value.
+    /// </summary>
+    public enum LoadDirection
+    {
+        LocalXAxis,
+        LocalYAxis,
+        LocalZAxis
+    }
 
     internal static class LoadDirectionExtensions
     {
@@ -13,9 +21,9 @@ namespace DaldaVo.Solver.Enums
         {
             return loadDirection switch
             {
-                LoadDirection.LocalXAxis => LoadType.X,
-                LoadDirection.LocalYAxis => LoadType.Y,
-                LoadDirection.LocalZAxis => LoadType.Z,
+                LoadDirection.LocalXAxis => LoadType.Fx,
+                LoadDirection.LocalYAxis => LoadType.Fy,
+                LoadDirection.LocalZAxis => LoadType.Fz,
                 _ => throw new ArgumentException($"{nameof(loadDirection)} {loadDirection} is not included"),
             };
         }

@@ -2,7 +2,14 @@ using MelsaBex.Library.Enums;
 
 namespace DaldaVo.Solver.Enums
 {
-    public enum MomentDirection { LocalZAxis, LocalYAxis }
+    /// <summary>
+    /// LocalYAxis is 0 and therefore the default value.
+    /// </summary>
+    public enum MomentDirection
+    {
+        LocalYAxis,
+        LocalZAxis
+    }
 
     internal static class MomentDirectionExtensions
     {
@@ -13,8 +20,8 @@ namespace DaldaVo.Solver.Enums
         {
             return momentDirection switch
             {
-                MomentDirection.LocalZAxis => LoadType.Mzz,
-                MomentDirection.LocalYAxis => LoadType.Myy,
+                MomentDirection.LocalZAxis => LoadType.Mz,
+                MomentDirection.LocalYAxis => LoadType.My,
                 _ => throw new ArgumentException($"{nameof(momentDirection)} {momentDirection} is not included"),
             };
         }

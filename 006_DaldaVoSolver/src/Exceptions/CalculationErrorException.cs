@@ -2,6 +2,10 @@ namespace DaldaVo.Solver.Exceptions
 {
     public class CalculationErrorException : Exception
     {
+        internal CalculationErrorException()
+        {
+        }
+
         internal CalculationErrorException(string message) : base(message)
         {
         }

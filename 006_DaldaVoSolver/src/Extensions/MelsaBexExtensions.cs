@@ -2,10 +2,7 @@ using System.Linq;
 using MelsaBex.Library.Models;
 using MelsaBex.Library.Models.CrossSections;
 using MelsaBex.Library.Models.Loads;
-using MelsaBex.Library.Models.Nodes;
 using MelsaBex.Library.Models.Results;
-using MelsaBex.Library.Models.Results.Summaries;
-using MelsaBex.Library.Models.Stiffnesses;
 
 namespace DaldaVo.Solver.Extensions
 {
@@ -41,7 +38,7 @@ namespace DaldaVo.Solver.Extensions
             // The minimum is taken over absolute values, so the sign of the product of inertia is
             // lost.
             var centrifugalMomentOfInertia = crossSections.Min(item => Math.Abs(item.CentrifugalMomentOfInertia));
-            var output = new CrossSection(area, newStrongAxisMomentOfInertia, newWeakAxisMomentOfInertia, torsionalConstant, strongAxisShearCenterOffset, weakAxisShearCenterOffset, strongAxisWagnerCoefficient, weakAxisWagnerCoefficient, strongAxisShearArea, weakAxisShearArea, centrifugalMomentOfInertia, strongAxisBendingCenterOffset, weakAxisBendingCenterOffset);
+            var output = new CrossSection(area, newStrongAxisMomentOfInertia, newWeakAxisMomentOfInertia, torsionalConstant, strongAxisShearCenterOffset, weakAxisShearCenterOffset, strongAxisWagnerCoefficient, weakAxisWagnerCoefficient, strongAxisShearArea, weakAxisShearArea);
 
             // Offsets and Wagner coefficients cannot be combined conservatively, so every section
             // must share them; the comparison is exact floating-point equality.
@@ -83,10 +80,7 @@ namespace DaldaVo.Solver.Extensions
                 strongestByStrongAxis.StrongAxisWagnerCoefficient,
                 strongestByWeakAxis.WeakAxisWagnerCoefficient,
                 strongestByStrongAxis.StrongAxisShearArea,
-                strongestByWeakAxis.WeakAxisShearArea,
-                strongestByStrongAxis.CentrifugalMomentOfInertia,
-                strongestByStrongAxis.StrongAxisBendingCenterOffset,
-                strongestByWeakAxis.WeakAxisBendingCenterOffset);
+                strongestByWeakAxis.WeakAxisShearArea);
 
             var valuesAreConsistent = !crossSections.Any(item => item.StrongAxisShearCenterOffset != output.StrongAxisShearCenterOffset) &&
                                       !crossSections.Any(item => item.WeakAxisShearCenterOffset != output.WeakAxisShearCenterOffset) &&
@@ -123,10 +117,7 @@ namespace DaldaVo.Solver.Extensions
                 strongest.StrongAxisWagnerCoefficient,
                 strongest.WeakAxisWagnerCoefficient,
                 strongest.StrongAxisShearArea,
-                strongest.WeakAxisShearArea,
-                strongest.CentrifugalMomentOfInertia,
-                strongest.StrongAxisBendingCenterOffset,
-                strongest.WeakAxisBendingCenterOffset);
+                strongest.WeakAxisShearArea);
 
             var valuesAreConsistent = !crossSections.Any(item => item.StrongAxisShearCenterOffset != output.StrongAxisShearCenterOffset) &&
                                       !crossSections.Any(item => item.WeakAxisShearCenterOffset != output.WeakAxisShearCenterOffset) &&
@@ -148,6 +139,18 @@ namespace DaldaVo.Solver.Extensions
             var @new = GetWeakest_new(crossSections, strongAxisMomentOfIntertia: strongAxisMomentOfIntertia, weakAxisMomentOfInertia: weakAxisMomentOfInertia);
 
             return old;
+        }
+
+        /// <summary>
+        /// The engine's sections are given in their principal axes (PrincipalAxisAngle is 0) with the
+        /// element axis through the bending centre, so the product of inertia and the bending-centre
+        /// offsets about those axes are zero.
+        /// </summary>
+        extension(CrossSection crossSection)
+        {
+            internal double CentrifugalMomentOfInertia => 0;
+            internal double StrongAxisBendingCenterOffset => 0;
+            internal double WeakAxisBendingCenterOffset => 0;
         }
 
         /// <summary>

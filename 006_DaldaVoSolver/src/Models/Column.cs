@@ -6,9 +6,6 @@ using DaldaVo.Solver.Models.Loads;
 using DaldaVo.Solver.Models.Results;
 using DaldaVo.Solver.Models.Settings;
 using DaldaVo.Solver.Models.Supports;
-using BelveZa.Concrete.Library.Models;
-using BelveZa.Timber.Library.Models;
-using MiviZo.Steel.Library.Models;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -164,8 +161,8 @@ namespace DaldaVo.Solver.Models
             // The counts run across both axes' names: Z translation and rotation about Y make up
             // the strong axis. A stable axis with more than two restraints in total is
             // indeterminate, e.g. a fixed end plus a pinned end gives three.
-            var restrainedXTranslations = Supports.Count(item => item.ZAxisDeformation.Type != SupportConditionType.None);
-            var restrainedXRotations = Supports.Count(item => item.RotationAboutYAxis.Type != SupportConditionType.None);
+            var restrainedXTranslations = Supports.Count(item => item.ZAxisDeformation.Type != SupportConditionType.Free);
+            var restrainedXRotations = Supports.Count(item => item.RotationAboutYAxis.Type != SupportConditionType.Free);
 
             if (restrainedXTranslations + restrainedXRotations > 2)
             {
@@ -186,8 +183,8 @@ namespace DaldaVo.Solver.Models
                 throw new Exception("Y-Axis is not stable");
             }
 
-            int restrainedYTranslations = Supports.Count(item => item.YAxisDeformation.Type != SupportConditionType.None);
-            int restrainedZRotations = Supports.Count(item => item.RotationAboutZAxis.Type != SupportConditionType.None);
+            int restrainedYTranslations = Supports.Count(item => item.YAxisDeformation.Type != SupportConditionType.Free);
+            int restrainedZRotations = Supports.Count(item => item.RotationAboutZAxis.Type != SupportConditionType.Free);
 
             if (restrainedYTranslations + restrainedZRotations > 2)
             {
@@ -230,30 +227,30 @@ namespace DaldaVo.Solver.Models
         /// </summary>
         protected bool StrongAxisIsStable()
         {
-            var restraintForTranslationExist = Supports.Any(item => item.ZAxisDeformation.Type != SupportConditionType.None);
-            var restraintForRotationExist = Supports.Any(item => item.RotationAboutYAxis.Type != SupportConditionType.None) ||
-            Supports.Count(item => item.ZAxisDeformation.Type != SupportConditionType.None) > 1;
+            var restraintForTranslationExist = Supports.Any(item => item.ZAxisDeformation.Type != SupportConditionType.Free);
+            var restraintForRotationExist = Supports.Any(item => item.RotationAboutYAxis.Type != SupportConditionType.Free) ||
+            Supports.Count(item => item.ZAxisDeformation.Type != SupportConditionType.Free) > 1;
             var isSolvable = restraintForTranslationExist && restraintForRotationExist;
             return isSolvable;
         }
 
         protected bool WeakAxisIsStable()
         {
-            var restraintForTranslationExist = Supports.Any(item => item.YAxisDeformation.Type != SupportConditionType.None);
-            var restraintForRotationExist = Supports.Any(item => item.RotationAboutZAxis.Type != SupportConditionType.None) ||
-                Supports.Count(item => item.YAxisDeformation.Type != SupportConditionType.None) > 1;
+            var restraintForTranslationExist = Supports.Any(item => item.YAxisDeformation.Type != SupportConditionType.Free);
+            var restraintForRotationExist = Supports.Any(item => item.RotationAboutZAxis.Type != SupportConditionType.Free) ||
+                Supports.Count(item => item.YAxisDeformation.Type != SupportConditionType.Free) > 1;
             var isSolvable = restraintForTranslationExist && restraintForRotationExist;
             return isSolvable;
         }
         protected bool ElongationIsStable()
         {
-            var restraintForElongationExist = Supports.Any(item => item.XAxisDeformation.Type != SupportConditionType.None);
+            var restraintForElongationExist = Supports.Any(item => item.XAxisDeformation.Type != SupportConditionType.Free);
             return restraintForElongationExist;
         }
 
         protected bool TorsionIsStable()
         {
-            var restraintForTorsionExist = Supports.Any(item => item.RotationAboutXAxis.Type != SupportConditionType.None);
+            var restraintForTorsionExist = Supports.Any(item => item.RotationAboutXAxis.Type != SupportConditionType.Free);
             return restraintForTorsionExist;
         }
         protected bool CheckULSForAllLoads()

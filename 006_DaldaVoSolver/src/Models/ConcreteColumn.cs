@@ -5,8 +5,6 @@ using DaldaVo.Solver.Exceptions;
 using DaldaVo.Solver.Models.Loads;
 using DaldaVo.Solver.Models.LoadCases;
 using DaldaVo.Solver.Models.LoadCombinations.Concrete;
-using DaldaVo.Solver.Models.Eldezo.API.Request;
-using DaldaVo.Solver.Models.Eldezo.API.Response;
 using DaldaVo.Solver.Models.Results;
 using DaldaVo.Solver.Models.Results.Concrete;
 using DaldaVo.Solver.Models.Settings;
@@ -16,16 +14,13 @@ using BelveZa.Concrete.Library.Models.ConcreteSections;
 using BelveZa.Concrete.Library.Services.ConcreteSectionChecker;
 using System.Text.Json;
 using DaldaVo.Solver.Models.Imperfections;
-using DaldaVo.Solver.Services.Exporters.ConcreteExporter;
 using DaldaVo.Solver.Settings;
-using BelveZa.Steel.Services.SectionChecker;
 using BelveZa.Steel.Library;
 using BelveZa.Steel.Library.Models;
 using MiviZo.Steel.Library.Models;
 using BelveZa.Steel.Library.Enums;
 using System.Linq;
 using Exceptionless;
-using BelveZa.Concrete.Library.Utils;
 
 namespace DaldaVo.Solver.Models
 {
@@ -198,7 +193,7 @@ namespace DaldaVo.Solver.Models
             var loads = loadCombination.GetLoads();
             var strongAxisResults = _sectionalForceCalculator.CalculateConcreteSectionalSecondOrderForces(loads,
                 longTermRatio, imperfectionModel,
-            stiffness: ConcreteStiffness.ULS, cancellationToken);
+            stiffnessType: ConcreteStiffness.ULS, cancellationToken);
             // Only the governing section along the member is passed to the ULS check, so
             // non-governing sections are never design-checked here.
             var strongAxisDesigner = _designAdapter.CheckULS(strongAxisResults.GetGoverningSectionalForcesResults().SectionalForces);
@@ -286,7 +281,7 @@ namespace DaldaVo.Solver.Models
                 loads,
                 longTermRatio,
                 imperfectionModel,
-                stiffness: ConcreteStiffness.ALS,
+                stiffnessType: ConcreteStiffness.ALS,
                 cancellationToken
             );
             var strongAxisDesigner = _designAdapter.CheckALS(strongAxisResults.GetGoverningSectionalForcesResults().SectionalForces);

@@ -17,6 +17,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using DaldaVo.Solver.Enums;
+using SectionalForce = DaldaVo.Solver.Models.Results.SectionalForce;
 
 namespace DaldaVo.Solver.Models
 {

@@ -1,12 +1,12 @@
 using DaldaVo.Documentation.Library.Documentation.Models;
 using DaldaVo.Documentation.Library.Documentation.Service;
-using MigraDoc.DocumentObjectModel;
-using MigraDoc.DocumentObjectModel.Shapes;
-using MigraDoc.DocumentObjectModel.Tables;
+using MigraDocCore.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel.Shapes;
+using MigraDocCore.DocumentObjectModel.Tables;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Unit = MigraDoc.DocumentObjectModel.Unit;
+using Unit = MigraDocCore.DocumentObjectModel.Unit;
 
 namespace DaldaVo.Documentation.Library.Documentation.Helpers
 {

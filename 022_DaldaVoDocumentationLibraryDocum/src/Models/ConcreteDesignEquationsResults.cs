@@ -1,5 +1,6 @@
 using BelveZa.Concrete.Library.EN1992_1_2.AnnexB_SimplifiedMethods;
 using BelveZa.Library.Models;
+using LoadCombination = BelveZa.Concrete.Library.Models.LoadCombination;
 using BelveZa.Concrete.Library.Models;
 
 namespace DaldaVo.Documentation.Library.Documentation.Models

@@ -28,7 +28,7 @@ namespace DaldaVo.Documentation.Library.Documentation.Models
         {
             // Keeps the folder and base name but drops the extension, so each output can add its
             // own. Example: "C:\\r\\col.pdf" gives "C:\\r\\col".
-            FileNameFullPath = System.IO.Path.GetDirectoryName(fileNamePath) + "\\" + Path.GetFileNameWithoutExtension(fileNamePath);
+            FileNameFullPath = System.IO.Path.GetDirectoryName(fileNamePath) + "\\" + System.IO.Path.GetFileNameWithoutExtension(fileNamePath);
             // The license word is appended here, so callers pass only the type, such as "Basic"
             // for "Basic License".
             LicenseTypeText = licensType + " License";
@@ -100,7 +100,7 @@ namespace DaldaVo.Documentation.Library.Documentation.Models
         public string WeakLAPText { get; set; }
         public EvmeLia.Migradoc.Library.Models.ImageData StrongLAPImage { get; set; }
         public EvmeLia.Migradoc.Library.Models.ImageData WeakLAPImage { get; set; }
-        public List<(string, string)> RestraintText { get; set; }
+        public List<(string Restraint, string Status)> RestraintText { get; set; }
         public EvmeLia.Migradoc.Library.Models.ImageData RestraintImage { get; set; }
         public bool IsStableDueToSecondOrderEffects { get; set; }
     }

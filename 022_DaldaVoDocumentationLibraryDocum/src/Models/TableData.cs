@@ -1,4 +1,4 @@
-using MigraDoc.DocumentObjectModel.Tables;
+using MigraDocCore.DocumentObjectModel.Tables;
 
 namespace DaldaVo.Documentation.Library.Documentation.Models
 {

@@ -16,33 +16,33 @@ namespace DaldaVo.Documentation.Library.Documentation.Service
             Name = "X-axes",
             SelectedUnit = new UnitSettings<Lenght>()
             {
-                DefaultUnit = Lenght.M,
+                DefaultUnit = Lenght.m,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3,
             },
 
             DefaultImperialUnit = new UnitSettings<Lenght>()
             {
-                DefaultUnit = Lenght.FT,
+                DefaultUnit = Lenght.feet,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3
             },
 
             DefaultMetricUnit = new UnitSettings<Lenght>()
             {
-                DefaultUnit = Lenght.M,
+                DefaultUnit = Lenght.m,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3,
             },
 
             DefaultUnit = new UnitSettings<Lenght>()
             {
-                DefaultUnit = Lenght.M,
+                DefaultUnit = Lenght.m,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3,
             },
 
-            RecomendedUnits = new List<Lenght> { Lenght.MM, Lenght.CM, Lenght.M, Lenght.IN, Lenght.FT },
+            RecomendedUnits = new List<Lenght> { Lenght.mm, Lenght.cm, Lenght.m, Lenght.inch, Lenght.feet },
         };
 
         public IUnitConverter<Lenght> GeometryConverter { get; init; } = new UnitConverter<Lenght>()
@@ -50,33 +50,33 @@ namespace DaldaVo.Documentation.Library.Documentation.Service
             Name = "Geometry",
             SelectedUnit = new UnitSettings<Lenght>()
             {
-                DefaultUnit = Lenght.MM,
+                DefaultUnit = Lenght.mm,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3,
             },
 
             DefaultImperialUnit = new UnitSettings<Lenght>()
             {
-                DefaultUnit = Lenght.IN,
+                DefaultUnit = Lenght.inch,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3
             },
 
             DefaultMetricUnit = new UnitSettings<Lenght>()
             {
-                DefaultUnit = Lenght.MM,
+                DefaultUnit = Lenght.mm,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3,
             },
 
             DefaultUnit = new UnitSettings<Lenght>()
             {
-                DefaultUnit = Lenght.MM,
+                DefaultUnit = Lenght.mm,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3
             },
 
-            RecomendedUnits = new List<Lenght> { Lenght.MM, Lenght.CM, Lenght.M, Lenght.IN, Lenght.FT },
+            RecomendedUnits = new List<Lenght> { Lenght.mm, Lenght.cm, Lenght.m, Lenght.inch, Lenght.feet },
         };
 
         public IUnitConverter<Force> ForceConverter { get; init; } = new UnitConverter<Force>()
@@ -84,33 +84,33 @@ namespace DaldaVo.Documentation.Library.Documentation.Service
             Name = "Force",
             SelectedUnit = new UnitSettings<Force>()
             {
-                DefaultUnit = Force.KN,
+                DefaultUnit = Force.kN,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3,
             },
 
             DefaultImperialUnit = new UnitSettings<Force>()
             {
-                DefaultUnit = Force.KIPS,
+                DefaultUnit = Force.kip,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3
             },
 
             DefaultMetricUnit = new UnitSettings<Force>()
             {
-                DefaultUnit = Force.KN,
+                DefaultUnit = Force.kN,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3
             },
 
             DefaultUnit = new UnitSettings<Force>()
             {
-                DefaultUnit = Force.KN,
+                DefaultUnit = Force.kN,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3,
             },
 
-            RecomendedUnits = new List<Force> { Force.N, Force.KN, Force.LBS, Force.KIPS }
+            RecomendedUnits = new List<Force> { Force.N, Force.kN, Force.lbf, Force.kip }
         };
 
         public IUnitConverter<ForcePerUnitLength> DistributedForceConverter { get; init; } = new UnitConverter<ForcePerUnitLength>()
@@ -118,33 +118,33 @@ namespace DaldaVo.Documentation.Library.Documentation.Service
             Name = "Distributed force",
             SelectedUnit = new UnitSettings<ForcePerUnitLength>()
             {
-                DefaultUnit = ForcePerUnitLength.KNm,
+                DefaultUnit = ForcePerUnitLength.kN_m,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3
             },
 
             DefaultImperialUnit = new UnitSettings<ForcePerUnitLength>()
             {
-                DefaultUnit = ForcePerUnitLength.KipsFt,
+                DefaultUnit = ForcePerUnitLength.kip_ft,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3
             },
 
             DefaultMetricUnit = new UnitSettings<ForcePerUnitLength>()
             {
-                DefaultUnit = ForcePerUnitLength.KNm,
+                DefaultUnit = ForcePerUnitLength.kN_m,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3
             },
 
             DefaultUnit = new UnitSettings<ForcePerUnitLength>()
             {
-                DefaultUnit = ForcePerUnitLength.KNm,
+                DefaultUnit = ForcePerUnitLength.kN_m,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3
             },
 
-            RecomendedUnits = new List<ForcePerUnitLength> { ForcePerUnitLength.NMM, ForcePerUnitLength.KIPSIn, ForcePerUnitLength.NM, ForcePerUnitLength.KNm, ForcePerUnitLength.LbsIn, ForcePerUnitLength.KipsIn, ForcePerUnitLength.LbsFt, ForcePerUnitLength.KipsFt }
+            RecomendedUnits = new List<ForcePerUnitLength> { ForcePerUnitLength.N_mm, ForcePerUnitLength.kip_in, ForcePerUnitLength.N_m, ForcePerUnitLength.kN_m, ForcePerUnitLength.lbf_in, ForcePerUnitLength.kip_in, ForcePerUnitLength.lbf_ft, ForcePerUnitLength.kip_ft }
         };
 
         public IUnitConverter<BendingMoment> BendingMomentConverter { get; init; } = new UnitConverter<BendingMoment>()
@@ -152,33 +152,33 @@ namespace DaldaVo.Documentation.Library.Documentation.Service
             Name = "Bending moment",
             SelectedUnit = new UnitSettings<BendingMoment>()
             {
-                DefaultUnit = BendingMoment.KNm,
+                DefaultUnit = BendingMoment.kNm,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3
             },
 
             DefaultImperialUnit = new UnitSettings<BendingMoment>()
             {
-                DefaultUnit = BendingMoment.KIPSFT,
+                DefaultUnit = BendingMoment.kipft,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3
             },
 
             DefaultMetricUnit = new UnitSettings<BendingMoment>()
             {
-                DefaultUnit = BendingMoment.KNm,
+                DefaultUnit = BendingMoment.kNm,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3
             },
 
             DefaultUnit = new UnitSettings<BendingMoment>()
             {
-                DefaultUnit = BendingMoment.KNm,
+                DefaultUnit = BendingMoment.kNm,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3
             },
 
-            RecomendedUnits = new List<BendingMoment> { BendingMoment.KNm, BendingMoment.NM, BendingMoment.KIPSFT, BendingMoment.LBSFT }
+            RecomendedUnits = new List<BendingMoment> { BendingMoment.kNm, BendingMoment.Nm, BendingMoment.kipft, BendingMoment.lbfft }
         };
 
         /// <summary>
@@ -212,7 +212,7 @@ namespace DaldaVo.Documentation.Library.Documentation.Service
                 MaximumNumbersOfDecimals = 0,
                 MinimumSignificantFigures = 0
             },
-            RecomendedUnits = new List<Number> { Number.Percentage, Number.RelativeDeflection }
+            RecomendedUnits = new List<Number> { Number.Percentage, Number.Decimals }
         };
 
         public IUnitConverter<Stress> StressConverter { get; init; } = new UnitConverter<Stress>()
@@ -227,7 +227,7 @@ namespace DaldaVo.Documentation.Library.Documentation.Service
 
             DefaultImperialUnit = new UnitSettings<Stress>()
             {
-                DefaultUnit = Stress.KIPPerIn2,
+                DefaultUnit = Stress.ksi,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3
             },
@@ -246,7 +246,7 @@ namespace DaldaVo.Documentation.Library.Documentation.Service
                 MinimumSignificantFigures = 3
             },
 
-            RecomendedUnits = new List<Stress> { Stress.GPa, Stress.MPa, Stress.PSI, Stress.KIPPerIn2 }
+            RecomendedUnits = new List<Stress> { Stress.MPa, Stress.psi, Stress.ksi }
         };
 
         public IUnitConverter<Number> SlopeConverter { get; init; } = new UnitConverter<Number>()
@@ -284,8 +284,8 @@ namespace DaldaVo.Documentation.Library.Documentation.Service
         };
 
         /// <summary>
-        /// The selected and metric default for moment of inertia is CM4, shown with no decimals.
-        /// The imperial default is CM6 with two decimals, so imperial reports do not switch this
+        /// The selected and metric default for moment of inertia is cm4, shown with no decimals.
+        /// The imperial default is cm4 too, with two decimals, so imperial reports do not switch this
         /// quantity to an inch-based unit.
         /// </summary>
         public IUnitConverter<SecondMomentOfArea> MomentOfInertiaConverter { get; init; } = new UnitConverter<SecondMomentOfArea>()
@@ -293,33 +293,33 @@ namespace DaldaVo.Documentation.Library.Documentation.Service
             Name = "Moment of inertia",
             SelectedUnit = new UnitSettings<SecondMomentOfArea>()
             {
-                DefaultUnit = SecondMomentOfArea.CM4,
+                DefaultUnit = SecondMomentOfArea.cm4,
                 MaximumNumbersOfDecimals = 0,
                 MinimumSignificantFigures = 3
             },
 
             DefaultImperialUnit = new UnitSettings<SecondMomentOfArea>()
             {
-                DefaultUnit = SecondMomentOfArea.CM6,
+                DefaultUnit = SecondMomentOfArea.cm4,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3
             },
 
             DefaultMetricUnit = new UnitSettings<SecondMomentOfArea>()
             {
-                DefaultUnit = SecondMomentOfArea.CM4,
+                DefaultUnit = SecondMomentOfArea.cm4,
                 MaximumNumbersOfDecimals = 0,
                 MinimumSignificantFigures = 3
             },
 
             DefaultUnit = new UnitSettings<SecondMomentOfArea>()
             {
-                DefaultUnit = SecondMomentOfArea.CM4,
+                DefaultUnit = SecondMomentOfArea.cm4,
                 MaximumNumbersOfDecimals = 0,
                 MinimumSignificantFigures = 3
             },
 
-            RecomendedUnits = new List<SecondMomentOfArea> { SecondMomentOfArea.CM4, SecondMomentOfArea.CM6, SecondMomentOfArea.M4 },
+            RecomendedUnits = new List<SecondMomentOfArea> { SecondMomentOfArea.cm4 },
         };
 
         public IUnitConverter<Area> AreaConverter { get; init; } = new UnitConverter<Area>()
@@ -327,33 +327,33 @@ namespace DaldaVo.Documentation.Library.Documentation.Service
             Name = "Area",
             SelectedUnit = new UnitSettings<Area>()
             {
-                DefaultUnit = Area.MM2,
+                DefaultUnit = Area.mm2,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3
             },
 
             DefaultImperialUnit = new UnitSettings<Area>()
             {
-                DefaultUnit = Area.IN2,
+                DefaultUnit = Area.inch2,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3
             },
 
             DefaultMetricUnit = new UnitSettings<Area>()
             {
-                DefaultUnit = Area.MM2,
+                DefaultUnit = Area.mm2,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3
             },
 
             DefaultUnit = new UnitSettings<Area>()
             {
-                DefaultUnit = Area.MM2,
+                DefaultUnit = Area.mm2,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3
             },
 
-            RecomendedUnits = new List<Area> { Area.MM2, Area.CM2, Area.IN2, Area.FT2 },
+            RecomendedUnits = new List<Area> { Area.mm2, Area.cm2, Area.inch2, Area.feet2 },
         };
 
         /// <summary>
@@ -365,33 +365,33 @@ namespace DaldaVo.Documentation.Library.Documentation.Service
             Name = "Section modulus",
             SelectedUnit = new UnitSettings<Volume>()
             {
-                DefaultUnit = Volume.MM3,
+                DefaultUnit = Volume.mm3,
                 MaximumNumbersOfDecimals = 0,
                 MinimumSignificantFigures = 3
             },
 
             DefaultImperialUnit = new UnitSettings<Volume>()
             {
-                DefaultUnit = Volume.IN3,
+                DefaultUnit = Volume.inch3,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3
             },
 
             DefaultMetricUnit = new UnitSettings<Volume>()
             {
-                DefaultUnit = Volume.MM3,
+                DefaultUnit = Volume.mm3,
                 MaximumNumbersOfDecimals = 0,
                 MinimumSignificantFigures = 3
             },
 
             DefaultUnit = new UnitSettings<Volume>()
             {
-                DefaultUnit = Volume.MM3,
+                DefaultUnit = Volume.mm3,
                 MaximumNumbersOfDecimals = 0,
                 MinimumSignificantFigures = 3
             },
 
-            RecomendedUnits = new List<Volume> { Volume.MM3, Volume.IN3, Volume.CM3 },
+            RecomendedUnits = new List<Volume> { Volume.mm3, Volume.inch3, Volume.cm3 },
         };
 
         public IUnitConverter<WeightPerUnitLenght> SelfWeightConverter { get; init; } = new UnitConverter<WeightPerUnitLenght>()
@@ -399,33 +399,33 @@ namespace DaldaVo.Documentation.Library.Documentation.Service
             Name = "Self Weight",
             SelectedUnit = new UnitSettings<WeightPerUnitLenght>()
             {
-                DefaultUnit = WeightPerUnitLenght.KNPerM,
+                DefaultUnit = WeightPerUnitLenght.kN_m,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3
             },
 
             DefaultImperialUnit = new UnitSettings<WeightPerUnitLenght>()
             {
-                DefaultUnit = WeightPerUnitLenght.LBSPerFT,
+                DefaultUnit = WeightPerUnitLenght.lb_ft,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3
             },
 
             DefaultMetricUnit = new UnitSettings<WeightPerUnitLenght>()
             {
-                DefaultUnit = WeightPerUnitLenght.KNPerM,
+                DefaultUnit = WeightPerUnitLenght.kN_m,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3
             },
 
             DefaultUnit = new UnitSettings<WeightPerUnitLenght>()
             {
-                DefaultUnit = WeightPerUnitLenght.KNPerM,
+                DefaultUnit = WeightPerUnitLenght.kN_m,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3
             },
 
-            RecomendedUnits = new List<WeightPerUnitLenght> { WeightPerUnitLenght.KNPerM, WeightPerUnitLenght.LBSPerFT },
+            RecomendedUnits = new List<WeightPerUnitLenght> { WeightPerUnitLenght.kN_m, WeightPerUnitLenght.lb_ft },
         };
 
         /// <summary>
@@ -437,33 +437,33 @@ namespace DaldaVo.Documentation.Library.Documentation.Service
             Name = "Relative deflection",
             SelectedUnit = new UnitSettings<Number>()
             {
-                DefaultUnit = Number.RelativeDeflection,
+                DefaultUnit = Number.Decimals,
                 MaximumNumbersOfDecimals = 0,
                 MinimumSignificantFigures = 0
             },
 
             DefaultImperialUnit = new UnitSettings<Number>()
             {
-                DefaultUnit = Number.RelativeDeflection,
+                DefaultUnit = Number.Decimals,
                 MaximumNumbersOfDecimals = 0,
                 MinimumSignificantFigures = 0
             },
 
             DefaultMetricUnit = new UnitSettings<Number>()
             {
-                DefaultUnit = Number.RelativeDeflection,
+                DefaultUnit = Number.Decimals,
                 MaximumNumbersOfDecimals = 0,
                 MinimumSignificantFigures = 0
             },
 
             DefaultUnit = new UnitSettings<Number>()
             {
-                DefaultUnit = Number.RelativeDeflection,
+                DefaultUnit = Number.Decimals,
                 MaximumNumbersOfDecimals = 0,
                 MinimumSignificantFigures = 0
             },
 
-            RecomendedUnits = new List<Number> { Number.RelativeDeflection }
+            RecomendedUnits = new List<Number> { Number.Decimals }
         };
 
         /// <summary>
@@ -485,7 +485,7 @@ namespace DaldaVo.Documentation.Library.Documentation.Service
         {
             SelectedUnit = new UnitSettings<Density>()
             {
-                DefaultUnit = Density.KNPerM3,
+                DefaultUnit = Density.kg_m3,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3,
             }
@@ -495,7 +495,7 @@ namespace DaldaVo.Documentation.Library.Documentation.Service
         {
             SelectedUnit = new UnitSettings<Frequency>()
             {
-                DefaultUnit = Frequency.CyclesPerSecond,
+                DefaultUnit = Frequency.Hz,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3
             }

@@ -1,4 +1,4 @@
-using Colors = MigraDoc.DocumentObjectModel.Colors;
+using Colors = MigraDocCore.DocumentObjectModel.Colors;
 using EvmeLia.Migradoc.Standard.Library.Models;
 
 namespace DaldaVo.Documentation.Library.Documentation.Service

@@ -64,6 +64,28 @@ namespace MelsaBex.Library.Models
         /// The critical load factor is relative to the given loads and section forces, since the
         /// geometric stiffness is built from them.
         /// </summary>
+        /// <summary>
+        /// First-order solve in which the imperfection acts through its equivalent load -Kg·d0,
+        /// with Kg from the first-order forces; the second-order solve uses the same load.
+        /// </summary>
+        public FEAResult SolveFirstOrder(LoadCollection loads, CancellationToken cancellationToken, Imperfection? imperfection)
+        {
+            if (imperfection is null) return SolveFirstOrder(loads, cancellationToken);
+
+            var firstOrderResult = SolveFirstOrder(loads, cancellationToken);
+            var loadVector = loads.GetLoadVector() - GetGeometricStiffnessMatrix(firstOrderResult.ElementResults, loads) * imperfection.DeformationVector;
+
+            var (deformationVector, reactionVector) = PlasticFEASolver.FindLinearFEAResults(loadVector, GetBoundryConditions(), GetFlexuralStiffnessMatrix(), cancellationToken);
+
+            return FEAResultBuilder.NewBuilder()
+                .WithFirstOrderDeformationVector(deformationVector)
+                .WithReactionVector(reactionVector)
+                .WithLoads(loads)
+                .WithSupports(NodalSupports)
+                .WithElements(Elements)
+                .Build();
+        }
+
         public CriticalLoadResult SolveEgenvalues(IEnumerable<IElementNonLinearSettings> elementNonLinearSettings, LoadCollection loads, CancellationToken cancellationToken = default)
         {
             cancellationToken.ThrowIfCancellationRequested();

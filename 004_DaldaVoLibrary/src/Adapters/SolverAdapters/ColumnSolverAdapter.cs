@@ -162,11 +162,11 @@ internal abstract class ColumnSolverAdapter
     /// </summary>
     protected ISupportCondition GetSupportCondition(SupportCondition supportCondition)
     {
-        if (supportCondition.Type == SupportConditionType.Fixed)
+        if (supportCondition.Type == Library.Models.Enums.SupportConditionType.Fixed)
             return new SimpleSupportCondition(true);
-        if (supportCondition.Type == SupportConditionType.Free)
+        if (supportCondition.Type == Library.Models.Enums.SupportConditionType.Free)
             return new SimpleSupportCondition(false);
-        if (supportCondition.Type == SupportConditionType.Spring && supportCondition is Library.Models.Supports.SpringSupportCondition springSupportCondition)
+        if (supportCondition.Type == Library.Models.Enums.SupportConditionType.Spring && supportCondition is Library.Models.Supports.SpringSupportCondition springSupportCondition)
             return new DaldaVo.Solver.Models.Supports.SpringSupportCondition(springSupportCondition.SpringStiffness);
         throw new NotImplementedException();
     }
@@ -174,11 +174,11 @@ internal abstract class ColumnSolverAdapter
     protected DaldaVo.Solver.Enums.DesignCode GetDesignCode(Library.Models.Enums.DesignCode designCode)
     {
         if (designCode == Library.Models.Enums.DesignCode.Eurocode)
-            return DaldaVo.Solver.Enums.DesignCode.Eurocode;
+            return DaldaVo.Solver.Enums.DesignCode.EuroCode;
         if (designCode == Library.Models.Enums.DesignCode.EurocodeDKNA)
-            return DaldaVo.Solver.Enums.DesignCode.EurocodeDKNA;
+            return DaldaVo.Solver.Enums.DesignCode.EuroCodeWithDanishNationalAnnex;
         if (designCode == Library.Models.Enums.DesignCode.EurocodeSSNA)
-            return DaldaVo.Solver.Enums.DesignCode.EurocodeSSNA;
+            return DaldaVo.Solver.Enums.DesignCode.EuroCodeWithSwedishNationalAnnex;
         throw new Exception(designCode.Name + " not found in converter");
     }
 
@@ -500,13 +500,13 @@ internal abstract class ColumnSolverAdapter
         // Only nonzero components become solver loads, so an all-zero point load yields an empty
         // list.
         if (pointLoad.WeakAxisLoad != 0)
-            loads.Add(new DaldaVo.Solver.Models.Loads.PointLoad(pointLoad.Location, pointLoad.WeakAxisLoad, LoadDirection.WeakAxis));
+            loads.Add(new DaldaVo.Solver.Models.Loads.PointLoad(pointLoad.Location, pointLoad.WeakAxisLoad, LoadDirection.LocalYAxis));
         if (pointLoad.WeakAxisMoment != 0)
-            loads.Add(new DaldaVo.Solver.Models.Loads.PointMoment(pointLoad.Location, pointLoad.WeakAxisMoment, MomentDirection.WeakAxis));
+            loads.Add(new DaldaVo.Solver.Models.Loads.PointMoment(pointLoad.Location, pointLoad.WeakAxisMoment, MomentDirection.LocalZAxis));
         if (pointLoad.StrongAxisLoad != 0)
-            loads.Add(new DaldaVo.Solver.Models.Loads.PointLoad(pointLoad.Location, pointLoad.StrongAxisLoad, LoadDirection.StrongAxis));
+            loads.Add(new DaldaVo.Solver.Models.Loads.PointLoad(pointLoad.Location, pointLoad.StrongAxisLoad, LoadDirection.LocalZAxis));
         if (pointLoad.StrongAxisMoment != 0)
-            loads.Add(new DaldaVo.Solver.Models.Loads.PointMoment(pointLoad.Location, pointLoad.StrongAxisMoment, MomentDirection.StrongAxis));
+            loads.Add(new DaldaVo.Solver.Models.Loads.PointMoment(pointLoad.Location, pointLoad.StrongAxisMoment, MomentDirection.LocalYAxis));
         return loads;
     }
     private IEnumerable<Solver.Models.Loads.Load> GetPointLoad(Library.Models.Loads.NormalPointLoad normalPointLoad)
@@ -516,16 +516,16 @@ internal abstract class ColumnSolverAdapter
         // adds no loads at all.
         if (normalPointLoad.NormalLoad != 0)
         {
-            loads.Add(new DaldaVo.Solver.Models.Loads.PointLoad(normalPointLoad.Location, normalPointLoad.NormalLoad, LoadDirection.Normal));
+            loads.Add(new DaldaVo.Solver.Models.Loads.PointLoad(normalPointLoad.Location, normalPointLoad.NormalLoad, LoadDirection.LocalXAxis));
             var strongAxisMoment = normalPointLoad.GetStrongAxisBendingMoment();
             if (strongAxisMoment != 0)
             {
-                loads.Add(new PointMoment(normalPointLoad.Location, strongAxisMoment, MomentDirection.StrongAxis));
+                loads.Add(new PointMoment(normalPointLoad.Location, strongAxisMoment, MomentDirection.LocalYAxis));
             }
             var weakAxisMoment = normalPointLoad.GetWeakAxisBendingMoment();
             if (weakAxisMoment != 0)
             {
-                loads.Add(new PointMoment(normalPointLoad.Location, weakAxisMoment, MomentDirection.WeakAxis));
+                loads.Add(new PointMoment(normalPointLoad.Location, weakAxisMoment, MomentDirection.LocalZAxis));
             }
         }
         return loads;
@@ -559,7 +559,7 @@ internal abstract class ColumnSolverAdapter
         // needs no swap when the span is flipped.
         if (distributedLoad.DistributedNormalLoad != 0)
         {
-            loads.Add(new DaldaVo.Solver.Models.Loads.DistributedLoad(start, end, distributedLoad.DistributedNormalLoad, distributedLoad.DistributedNormalLoad, LoadDirection.Normal));
+            loads.Add(new DaldaVo.Solver.Models.Loads.DistributedLoad(start, end, distributedLoad.DistributedNormalLoad, distributedLoad.DistributedNormalLoad, LoadDirection.LocalXAxis));
             if (distributedLoad.NormalloadStrongAxisEccentricity != 0)
             {
                 // An eccentric normal load gives a uniform distributed moment equal to load times
@@ -567,22 +567,22 @@ internal abstract class ColumnSolverAdapter
                 // length.
                 var strongAxisDistributedMoment = distributedLoad.DistributedNormalLoad * distributedLoad.NormalloadStrongAxisEccentricity;
                 // The moment from the strong axis eccentricity is passed with
-                // LoadDirection.WeakAxis, and the weak axis one below with StrongAxis; changing
+                // LoadDirection.LocalYAxis, and the weak axis one below with LocalZAxis; changing
                 // either direction changes which axis the solver bends.
-                loads.Add(new DistributedBending(start, end, strongAxisDistributedMoment, LoadDirection.WeakAxis));
+                loads.Add(new DistributedBending(start, end, strongAxisDistributedMoment, LoadDirection.LocalYAxis));
             }
             if (distributedLoad.NormalloadWeakAxisEccentricity != 0)
             {
                 var weakAxisDistributedMoment = distributedLoad.DistributedNormalLoad * distributedLoad.NormalloadWeakAxisEccentricity;
-                loads.Add(new DistributedBending(start, end, weakAxisDistributedMoment, LoadDirection.StrongAxis));
+                loads.Add(new DistributedBending(start, end, weakAxisDistributedMoment, LoadDirection.LocalZAxis));
             }
         }
         // The test uses the original start and end values, so it holds whether or not the span was
         // flipped.
         if (distributedLoad.DistributedWeakAxisLoad.Start != 0 || distributedLoad.DistributedWeakAxisLoad.End != 0)
-            loads.Add(new DaldaVo.Solver.Models.Loads.DistributedLoad(start, end, weakStart, weakEnd, LoadDirection.WeakAxis));
+            loads.Add(new DaldaVo.Solver.Models.Loads.DistributedLoad(start, end, weakStart, weakEnd, LoadDirection.LocalYAxis));
         if (distributedLoad.DistributedStrongAxisLoad.Start != 0 || distributedLoad.DistributedStrongAxisLoad.End != 0)
-            loads.Add(new DaldaVo.Solver.Models.Loads.DistributedLoad(start, end, strongStart, strongEnd, LoadDirection.StrongAxis));
+            loads.Add(new DaldaVo.Solver.Models.Loads.DistributedLoad(start, end, strongStart, strongEnd, LoadDirection.LocalZAxis));
         return loads;
     }
 

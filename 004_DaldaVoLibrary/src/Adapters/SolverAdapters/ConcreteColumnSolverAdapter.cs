@@ -20,6 +20,10 @@ using BelveZa.Concrete.Library.Models.Drawings;
 using BelveZa.Concrete.Library.Models.Material;
 using BelveZa.Concrete.Library.Models.Reinforcement;
 using BelveZa.Concrete.Library.Services;
+using LoadCombination = DaldaVo.Library.Models.LoadCombinations.LoadCombination;
+using LoadCase = DaldaVo.Library.Models.LoadCases.LoadCase;
+using SectionalForce = DaldaVo.Solver.Models.Results.SectionalForce;
+using CementClass = BelveZa.Concrete.Library.Enums.CementClass;
 
 namespace DaldaVo.Library.Adapters.SolverAdapters
 {
@@ -597,7 +601,7 @@ namespace DaldaVo.Library.Adapters.SolverAdapters
                     ConcreteColumnProperties.CornerRebarDiameter);
             // Corner bars are added first; the top/bottom and side helpers also receive the corner
             // diameter so their bars sit inside the corners.
-            foreach (var cornerRebar in cornerRebars) rebarList.Add((cornerRebar.y, cornerRebar.z, ConcreteColumnProperties.CornerRebarDiameter));
+            foreach (var cornerRebar in cornerRebars) rebarList.Add((cornerRebar.X, cornerRebar.Y, ConcreteColumnProperties.CornerRebarDiameter));
 
             //Add top and bottom rebars
             var horisontalRebars = _concreteSectionServices.GetTopBottomLongitudinalReinforcementForColumnCrossSection(
@@ -608,7 +612,7 @@ namespace DaldaVo.Library.Adapters.SolverAdapters
                  ConcreteColumnProperties.CornerRebarDiameter,
                  ConcreteColumnProperties.NumberOfTopAndBottomRebars,
                  ConcreteColumnProperties.TopAndBottomRebarDiameter);
-            foreach (var horisontalRebar in horisontalRebars) rebarList.Add((horisontalRebar.y, horisontalRebar.z, ConcreteColumnProperties.TopAndBottomRebarDiameter));
+            foreach (var horisontalRebar in horisontalRebars) rebarList.Add((horisontalRebar.X, horisontalRebar.Y, ConcreteColumnProperties.TopAndBottomRebarDiameter));
 
             //Add side rebars
             var veritcalRebars = _concreteSectionServices.GetSidesLongitudinalReinforcementForColumnCrossSection(
@@ -619,7 +623,7 @@ namespace DaldaVo.Library.Adapters.SolverAdapters
                  ConcreteColumnProperties.CornerRebarDiameter,
                  ConcreteColumnProperties.NumberOfSideRebars,
                  ConcreteColumnProperties.SideRebarDiameter);
-            foreach (var veritcalRebar in veritcalRebars) rebarList.Add((veritcalRebar.y, veritcalRebar.z, ConcreteColumnProperties.SideRebarDiameter));
+            foreach (var veritcalRebar in veritcalRebars) rebarList.Add((veritcalRebar.X, veritcalRebar.Y, ConcreteColumnProperties.SideRebarDiameter));
 
             // The rebar tuples are only turned into material-bound reinforcement once all
             // positions are collected, with the compression option applied to the whole set.
@@ -649,7 +653,7 @@ namespace DaldaVo.Library.Adapters.SolverAdapters
                 round.Cover,
                 stirrupDiameter);
             var rebarList = new List<(double yPosition, double zPosition, double rebarDiameter)>();
-            foreach (var rebar in rebars) rebarList.Add((rebar.y, rebar.z, round.RebarDiameter));
+            foreach (var rebar in rebars) rebarList.Add((rebar.Y, rebar.Z, round.RebarDiameter));
             var reinforcementMaterial = GetReinforcementMaterial(ConcreteColumnProperties.LongitudinalReinforcement);
             var finalRebars = _concreteSectionServices.GetLongitudinalReinforcement(reinforcementMaterial, rebarList, GetConfinedReinforcementForCompression());
             var stirrup = GetCircularShearReinforcement(round);
@@ -675,7 +679,7 @@ namespace DaldaVo.Library.Adapters.SolverAdapters
             var primaryrebars = _concreteSectionServices.GetLongitudinalReinforcementForWall(wall.Thickness, 1,
                 wall.PrimaryRebarNet.Spacing, wall.PrimaryRebarNet.Diameter,
                 wall.PrimaryRebarNet.DistanceFromEdge);
-            foreach (var rebar in primaryrebars) rebarList.Add((rebar.y, rebar.z, rebar.diameter));
+            foreach (var rebar in primaryrebars) rebarList.Add((rebar.X, rebar.Y, rebar.diameter));
 
 
             if (wall.SecondaryRebarNet is not null)
@@ -683,7 +687,7 @@ namespace DaldaVo.Library.Adapters.SolverAdapters
                 var secondaryRebars = _concreteSectionServices.GetLongitudinalReinforcementForWall(wall.Thickness, 1,
                    wall.SecondaryRebarNet.Spacing, wall.SecondaryRebarNet.Diameter,
                    wall.Thickness - wall.SecondaryRebarNet.DistanceFromEdge);
-                foreach (var rebar in secondaryRebars) rebarList.Add((rebar.y, rebar.z, rebar.diameter));
+                foreach (var rebar in secondaryRebars) rebarList.Add((rebar.X, rebar.Y, rebar.diameter));
             }
             var finalRebars = _concreteSectionServices.GetLongitudinalReinforcement(reinforcementMaterial, rebarList, GetConfinedReinforcementForCompression());
             // Walls take no shear reinforcement here, so null is passed for stirrups.
@@ -711,7 +715,7 @@ namespace DaldaVo.Library.Adapters.SolverAdapters
                     rebarLayer.Diameter,
                     rebarLayer.DistanceFromEdge))
                 {
-                    rebarList.Add((rebars.yPosition, rebars.zPosition, rebarLayer.Diameter));
+                    rebarList.Add((rebars.X, rebars.Y, rebarLayer.Diameter));
                 }
             }
 
@@ -726,7 +730,7 @@ namespace DaldaVo.Library.Adapters.SolverAdapters
                     rebarLayer.Diameter,
                     concreteBeam.Depth - rebarLayer.DistanceFromEdge))
                 {
-                    rebarList.Add((rebars.yPosition, rebars.zPosition, rebarLayer.Diameter));
+                    rebarList.Add((rebars.X, rebars.Y, rebarLayer.Diameter));
                 }
             }
 
@@ -781,9 +785,9 @@ namespace DaldaVo.Library.Adapters.SolverAdapters
 
         private CementClass GetCementClass(Library.Models.Enums.CementClass cementClass) => cementClass switch
         {
-            Library.Models.Enums.CementClass.ClassS => CementClass.S,
-            Library.Models.Enums.CementClass.ClassN => CementClass.N,
-            Library.Models.Enums.CementClass.ClassR => CementClass.R,
+            Library.Models.Enums.CementClass.ClassS => CementClass.ClassS,
+            Library.Models.Enums.CementClass.ClassN => CementClass.ClassN,
+            Library.Models.Enums.CementClass.ClassR => CementClass.ClassR,
             _ => throw new Exception("Unable to convert cement class"),
         };
         private ReinforcementMaterial GetReinforcementMaterial(Reinforcement reinforcement)
@@ -799,7 +803,7 @@ namespace DaldaVo.Library.Adapters.SolverAdapters
                     "Custom",
                     customReinforcement.YieldStrength,
                     customReinforcement.YoungsModulus,
-                    ReinforcingSteelClass.C,
+                    ReinforcingSteelClass.ClassC,
                     GetReinforceingType(customReinforcement.Type),
                     "ϕ"
                 );
@@ -934,7 +938,7 @@ namespace DaldaVo.Library.Adapters.SolverAdapters
                  rebarLayer.NumberOfRebars,
                  rebarLayer.Diameter,
                  rebarLayer.DistanceFromEdge);
-                yPositions.AddRange(rebars.Select(item => item.yPosition));
+                yPositions.AddRange(rebars.Select(item => item.X));
             }
             foreach (var rebarLayer in concreteBeam.BottomRebars)
             {
@@ -946,7 +950,7 @@ namespace DaldaVo.Library.Adapters.SolverAdapters
                  rebarLayer.NumberOfRebars,
                  rebarLayer.Diameter,
                  concreteBeam.Depth - rebarLayer.DistanceFromEdge);
-                yPositions.AddRange(rebars.Select(item => item.yPosition));
+                yPositions.AddRange(rebars.Select(item => item.X));
             }
             return yPositions;
         }
@@ -957,8 +961,8 @@ namespace DaldaVo.Library.Adapters.SolverAdapters
             return useRebarsInCompression switch
             {
                 Library.Models.Enums.UseRebarsInCompressionOptions.Auto => ConfinedReinforcementForCompressionMethod.Auto,
-                Library.Models.Enums.UseRebarsInCompressionOptions.Yes => ConfinedReinforcementForCompressionMethod.Yes,
-                Library.Models.Enums.UseRebarsInCompressionOptions.No => ConfinedReinforcementForCompressionMethod.No,
+                Library.Models.Enums.UseRebarsInCompressionOptions.Yes => ConfinedReinforcementForCompressionMethod.True,
+                Library.Models.Enums.UseRebarsInCompressionOptions.No => ConfinedReinforcementForCompressionMethod.False,
                 _ => throw new Exception("Unable to convert useREbarsInCompression")
             };
 
@@ -972,7 +976,7 @@ namespace DaldaVo.Library.Adapters.SolverAdapters
           concreteBucklingMethod switch
           {
               Library.Models.Enums.ConcreteBucklingMethod.GeneralMethod => new ConceteBuckling(),
-              Library.Models.Enums.ConcreteBucklingMethod.GeneralMethodManual => new ConceteBucklingManualStiffness(ConcreteBucklingMethod.GeneralMethodManual, LFactor),
+              Library.Models.Enums.ConcreteBucklingMethod.GeneralMethodManual => new ConceteBucklingManualStiffness(ConcreteBucklingMethod.GeneralMethod, LFactor),
               Library.Models.Enums.ConcreteBucklingMethod.NominalStiffness => new ConceteBucklingManualStiffness(ConcreteBucklingMethod.NominalStiffness, LFactor),
               _ => throw new Exception("Unknown Concrete Buckling method")
           };

@@ -8,7 +8,6 @@ using DaldaVo.Library.Services;
 using DaldaVo.Solver.Models.Settings;
 using BelveZa.Steel.Material.Library.Models;
 using BelveZa.Steel.Material.Library.Services;
-using MiviZo.Steel.Library.Models.Properties;
 using MiviZo.Steel.Library.Models.Sections;
 using SteelColumn = DaldaVo.Solver.Models.SteelColumn;
 using FireType = DaldaVo.Solver.Enums.FireType;

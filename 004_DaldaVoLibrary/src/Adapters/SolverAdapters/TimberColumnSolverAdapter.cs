@@ -18,6 +18,9 @@ using DaldaVo.Solver.Models.Results.Timber;
 using DaldaVo.Solver.Models.Settings;
 using DaldaVo.Solver.Models.Supports;
 using BelveZa.Timber.Library.Services;
+using LoadCase = DaldaVo.Library.Models.LoadCases.LoadCase;
+using ServiceClass = DaldaVo.Solver.Enums.ServiceClass;
+using LoadDuration = DaldaVo.Solver.Enums.LoadDuration;
 
 namespace DaldaVo.Library.Adapters.SolverAdapters
 {
@@ -439,11 +442,11 @@ namespace DaldaVo.Library.Adapters.SolverAdapters
         /// </summary>
         private TimberDesignSettings GetTimberDesignSettings()
         {
-            var timberDesignSettings = new TimberDesignSettings(code: GetDesignCode(Model.DesignSettings.DesignCode),
-                                                                gammaM: Model.DesignSettings.TimberGammaMGlulam,
+            var timberDesignSettings = new TimberDesignSettings(designCode: GetDesignCode(Model.DesignSettings.DesignCode),
+                                                                gammaMGlulam: Model.DesignSettings.TimberGammaMGlulam,
                                                                 gammaMSolid: Model.DesignSettings.TimberGammaMSolid,
                                                                 gammaMLVL: Model.DesignSettings.TimberGammaMLVL,
-                                                                gammaMFireALS: Model.DesignSettings.TimberGammaMFireALS,
+                                                                gammaMFire: Model.DesignSettings.TimberGammaMFireALS,
                                                                 serviceClass: GetServiceClass(Model.DesignSettings.ServiceClass))
             {
                 ExposedToPrecipitationAndSolarRadiation = Model.DesignSettings.ExposedToPrecipitationAndSolarRadiation
@@ -474,7 +477,7 @@ namespace DaldaVo.Library.Adapters.SolverAdapters
         {
             return loadDuration switch
             {
-                Models.Enums.LoadDuration.Permanent => LoadDuration.Permanent,
+                Models.Enums.LoadDuration.Permanent => LoadDuration.Permement,
                 Models.Enums.LoadDuration.LongTerm => LoadDuration.LongTerm,
                 Models.Enums.LoadDuration.MediumTerm => LoadDuration.MediumTerm,
                 Models.Enums.LoadDuration.ShortTerm => LoadDuration.ShortTerm,

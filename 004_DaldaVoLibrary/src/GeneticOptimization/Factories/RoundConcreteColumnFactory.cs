@@ -4,7 +4,6 @@ using DaldaVo.Library.Models.LoadCombinations;
 using DaldaVo.Library.Models.Materials;
 using DaldaVo.Library.Models.Materials.Concrete;
 using PolyOptimization.GeneticOptimization.Models;
-using MiviZo.Models;
 
 namespace DaldaVo.Library.GeneticOptimization.Factories;
 

@@ -7,7 +7,6 @@ using DaldaVo.Library.Models;
 using DaldaVo.Library.Models.ColumnProperties;
 using DaldaVo.Library.Models.Materials.Concrete;
 using PolyOptimization.GeneticOptimization.Models;
-using MiviZo.Models;
 using DaldaVo.Library.GeneticOptimization.Enums;
 
 namespace DaldaVo.Library.GeneticOptimization.Models;

@@ -42,11 +42,11 @@ namespace DaldaVo.Library.Models.Enums
 
             internal override (double GammaGlulam, double GammaLT, double GammaSaw, double GammaMFi) GetTimberPartialFactors()
             {
-                // First throws if the timber library has no entry for the material type. Board
-                // supplies the LT factor and Solid supplies the Saw factor.
-                double gammaGlulam = BelveZa.Timber.Library.Enums.DesignCode.EuroCode.GammaValues.First(item => item.Item1 == BelveZa.Timber.Library.Enums.MaterialType.Glulam).Item2;
-                double gammaLT = BelveZa.Timber.Library.Enums.DesignCode.EuroCode.GammaValues.First(item => item.Item1 == BelveZa.Timber.Library.Enums.MaterialType.Board).Item2;
-                double gammaSaw = BelveZa.Timber.Library.Enums.DesignCode.EuroCode.GammaValues.First(item => item.Item1 == BelveZa.Timber.Library.Enums.MaterialType.Solid).Item2;
+                // First throws if the timber library has no entry for the material type. LVL
+                // supplies the LT factor and SolidTimber supplies the Saw factor.
+                double gammaGlulam = BelveZa.Timber.Library.Enums.DesignCode.EuroCode.GammaValues.First(item => item.Item1 == BelveZa.Timber.Library.Enums.MaterialType.GluedLaminatedTimber).Item2;
+                double gammaLT = BelveZa.Timber.Library.Enums.DesignCode.EuroCode.GammaValues.First(item => item.Item1 == BelveZa.Timber.Library.Enums.MaterialType.LVL).Item2;
+                double gammaSaw = BelveZa.Timber.Library.Enums.DesignCode.EuroCode.GammaValues.First(item => item.Item1 == BelveZa.Timber.Library.Enums.MaterialType.SolidTimber).Item2;
                 double gammaMFi = BelveZa.Timber.Library.Enums.DesignCode.EuroCode.GammaMFi;
 
                 return (gammaGlulam, gammaLT, gammaSaw, gammaMFi);
@@ -104,9 +104,9 @@ namespace DaldaVo.Library.Models.Enums
 
             internal override (double GammaGlulam, double GammaLT, double GammaSaw, double GammaMFi) GetTimberPartialFactors()
             {
-                double gammaGlulam = BelveZa.Timber.Library.Enums.DesignCode.EuroCodeDKNA.GammaValues.First(item => item.Item1 == BelveZa.Timber.Library.Enums.MaterialType.Glulam).Item2;
-                double gammaLT = BelveZa.Timber.Library.Enums.DesignCode.EuroCodeDKNA.GammaValues.First(item => item.Item1 == BelveZa.Timber.Library.Enums.MaterialType.Board).Item2;
-                double gammaSaw = BelveZa.Timber.Library.Enums.DesignCode.EuroCodeDKNA.GammaValues.First(item => item.Item1 == BelveZa.Timber.Library.Enums.MaterialType.Solid).Item2;
+                double gammaGlulam = BelveZa.Timber.Library.Enums.DesignCode.EuroCodeDKNA.GammaValues.First(item => item.Item1 == BelveZa.Timber.Library.Enums.MaterialType.GluedLaminatedTimber).Item2;
+                double gammaLT = BelveZa.Timber.Library.Enums.DesignCode.EuroCodeDKNA.GammaValues.First(item => item.Item1 == BelveZa.Timber.Library.Enums.MaterialType.LVL).Item2;
+                double gammaSaw = BelveZa.Timber.Library.Enums.DesignCode.EuroCodeDKNA.GammaValues.First(item => item.Item1 == BelveZa.Timber.Library.Enums.MaterialType.SolidTimber).Item2;
                 double gammaMFi = BelveZa.Timber.Library.Enums.DesignCode.EuroCodeDKNA.GammaMFi;
 
                 return (gammaGlulam, gammaLT, gammaSaw, gammaMFi);
@@ -160,9 +160,9 @@ namespace DaldaVo.Library.Models.Enums
 
             internal override (double GammaGlulam, double GammaLT, double GammaSaw, double GammaMFi) GetTimberPartialFactors()
             {
-                double gammaGlulam = BelveZa.Timber.Library.Enums.DesignCode.EuroCodeSSNA.GammaValues.First(item => item.Item1 == BelveZa.Timber.Library.Enums.MaterialType.Glulam).Item2;
-                double gammaLT = BelveZa.Timber.Library.Enums.DesignCode.EuroCodeSSNA.GammaValues.First(item => item.Item1 == BelveZa.Timber.Library.Enums.MaterialType.Board).Item2;
-                double gammaSaw = BelveZa.Timber.Library.Enums.DesignCode.EuroCodeSSNA.GammaValues.First(item => item.Item1 == BelveZa.Timber.Library.Enums.MaterialType.Solid).Item2;
+                double gammaGlulam = BelveZa.Timber.Library.Enums.DesignCode.EuroCodeSSNA.GammaValues.First(item => item.Item1 == BelveZa.Timber.Library.Enums.MaterialType.GluedLaminatedTimber).Item2;
+                double gammaLT = BelveZa.Timber.Library.Enums.DesignCode.EuroCodeSSNA.GammaValues.First(item => item.Item1 == BelveZa.Timber.Library.Enums.MaterialType.LVL).Item2;
+                double gammaSaw = BelveZa.Timber.Library.Enums.DesignCode.EuroCodeSSNA.GammaValues.First(item => item.Item1 == BelveZa.Timber.Library.Enums.MaterialType.SolidTimber).Item2;
                 double gammaMFi = BelveZa.Timber.Library.Enums.DesignCode.EuroCodeSSNA.GammaMFi;
 
                 return (gammaGlulam, gammaLT, gammaSaw, gammaMFi);

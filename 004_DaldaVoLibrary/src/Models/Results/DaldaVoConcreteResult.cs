@@ -7,6 +7,7 @@ using BelveZa.Concrete.Library.EN1992_1_2.Helpers;
 using BelveZa.Concrete.Library.Models;
 using BelveZa.Concrete.Library.Services.ConcreteSectionChecker;
 using BelveZa.Library.Models;
+using LoadCombination = BelveZa.Concrete.Library.Models.LoadCombination;
 
 
 namespace DaldaVo.Library.Models.Results;

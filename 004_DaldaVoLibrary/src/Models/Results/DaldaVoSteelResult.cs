@@ -71,13 +71,13 @@ namespace DaldaVo.Library.Models.Results
         {
             var result=_polyDesinger.GetCriticalSteelTemperatures();
             if(result!=null&&result.Any())
-                return result.Min(item=>item.criticalSteelTemperatrue.CriticalSteelTemperatrue);
+                return result.Min(item=>item.CriticalSteelTemperature.CriticalSteelTemperatrue);
             return null;
         }
         public SectionFireProperties GetSectionFireProperties()
         {
             // Uses the first entry only. Throws when the designer returns no fire properties.
-            return _polyDesinger.GetSteelSectionFireProperties().First().fireProperties;
+            return _polyDesinger.GetSteelSectionFireProperties().First().SectionFireProperties;
         }
         public (List<string> okMessages, List<string> errorMessages, List<string> criticalErrorMessages) GetSectionChecks()
         {
@@ -97,8 +97,8 @@ namespace DaldaVo.Library.Models.Results
             var deflectionResult=_polyDesinger.GetSteelSectionFireDeflection();
             if (deflectionResult.Any())
             {
-                var max=deflectionResult.Max(item=>item.seDeflectionBase.U);
-                var min=deflectionResult.Min(item=>item.seDeflectionBase.RelativeDeflection);
+                var max=deflectionResult.Max(item=>item.SE_DeflectionBase.U);
+                var min=deflectionResult.Min(item=>item.SE_DeflectionBase.RelativeDeflection);
                 return (min, max);
             }
             else

@@ -446,7 +446,7 @@ namespace DaldaVo.Library.Models.Settings
             SteelGammaM1 = steelGammaM1;
             SteelGammaMFireALS = steelGammaMFireALS;
 
-            (double timberGammaMGlulam, double timberGammaMSolid, double timberGammaMLVL, double timberGammaMFireALS) = DesignCode.GetTimberPartialFactors();
+            (double timberGammaMGlulam, double timberGammaMLVL, double timberGammaMSolid, double timberGammaMFireALS) = DesignCode.GetTimberPartialFactors();
             TimberGammaMGlulam = timberGammaMGlulam;
             TimberGammaMSolid = timberGammaMSolid;
             TimberGammaMLVL = timberGammaMLVL;

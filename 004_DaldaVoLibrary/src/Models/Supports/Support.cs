@@ -1,7 +1,5 @@
 using DaldaVo.Library.Models.Enums;
-using BelveZa.Steel.Library.Models.Supports;
 using System;
-using Units = BelveZa.Library.Models.Units;
 
 namespace DaldaVo.Library.Models.Supports
 {

@@ -1,10 +1,6 @@
-using BelveZa.Steel.Library.Models;
-using BelveZa.Steel.Library.Models.Supports;
-using BelveZa.Steel.Library.Models.Supports.SupportConditions;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Units = BelveZa.Library.Models.Units;
 
 
 namespace DaldaVo.Library.Models.Supports

@@ -1,5 +1,4 @@
 using System;
-using Units = BelveZa.Library.Models.Units;
 
 namespace DaldaVo.Library.Models.Supports
 {

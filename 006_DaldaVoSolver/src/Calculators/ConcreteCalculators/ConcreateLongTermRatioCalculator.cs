@@ -37,7 +37,7 @@ namespace DaldaVo.Solver.Calculators.ConcreteCalculators
                 loadCaseWithFactors.Add(new ConcreteLoadCaseWithFactor(loadCaseResult.LoadCase, 1.0));
             }
             // The combination name is only a label for this synthetic combination.
-            var loadCombination = new ConcreteLoadCombination(loadCaseWithFactors, "All Loads", Enums.ImperfectionType.PositiveStrongAxis);
+            var loadCombination = new ConcreteLoadCombination(loadCaseWithFactors, "All Loads", Enums.ImperfectionType.PositiveStrongAxis, null);
             return CalculateLongTermRatio(loadCaseResults, loadCombination);
         }
 

@@ -1,6 +1,5 @@
 using DaldaVo.Solver.Adapters;
 using DaldaVo.Solver.Enums;
-using DaldaVo.Solver.Factories;
 using DaldaVo.Solver.Models;
 using DaldaVo.Solver.Models.Imperfections;
 using DaldaVo.Solver.Models.Results;
@@ -233,8 +232,8 @@ namespace DaldaVo.Solver.Calculators.ConcreteCalculators
             // The mode is sampled at 101 points from start to end, stepping by one hundredth of
             // the span. If start equals end the step is zero and the loop never finishes.
             var imperfectionLocations = Column.GetBeamLocation();
-            var start = imperfectionLocations.start;
-            var end = imperfectionLocations.end;
+            var start = imperfectionLocations.beamStartLocation;
+            var end = imperfectionLocations.BeamEndLocation;
             //Calculate min & max imperfection
             double maxResult = double.NegativeInfinity;
             double minResult = double.PositiveInfinity;

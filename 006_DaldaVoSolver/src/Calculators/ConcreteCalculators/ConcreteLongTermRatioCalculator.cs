@@ -1,9 +1,6 @@
 using DaldaVo.Solver.Models;
 using DaldaVo.Solver.Models.LoadCombinations;
 using DaldaVo.Solver.Models.LoadCombinations.Concrete;
-using DaldaVo.Solver.Models.Materials.Concrete;
-using DaldaVo.Solver.Models.Profiles;
-using DaldaVo.Solver.Models.Reinforcements;
 using DaldaVo.Solver.Models.Results;
 using DaldaVo.Solver.Models.Results.Concrete;
 using System.Collections.Generic;

@@ -1,3 +1,4 @@
+using DaldaVo.Solver.Extensions;
 namespace DaldaVo.Solver.Calculators.ConcreteCalculators
 {
     using Enums;

@@ -141,8 +141,8 @@ namespace DaldaVo.Solver.Calculators.ConcreteCalculators
         {
             var (section, material) = _feaAdaptor.GetCrossSectionAndMaterialWithActualStiffnessUniaxial(
                 normalForce: sectionalForce.NormalForce,
-                momentY: sectionalForce.StrongAxisBendingMoment,
-                momentZ: sectionalForce.WeakAxisBendingMoment,
+                strongAxisBendingMoment: sectionalForce.StrongAxisBendingMoment,
+                weakAxisBendingMoment: sectionalForce.WeakAxisBendingMoment,
                 this.LongTermRatio,
                 StiffnessType);
 
@@ -159,8 +159,8 @@ namespace DaldaVo.Solver.Calculators.ConcreteCalculators
         {
             var (section, material) = _feaAdaptor.GetCrossSectionAndMaterialWithActualStiffnessBiaxial(
                 normalForce: sectionalForce.NormalForce,
-                momentY: sectionalForce.StrongAxisBendingMoment,
-                momentZ: sectionalForce.WeakAxisBendingMoment,
+                strongAxisBendingMoment: sectionalForce.StrongAxisBendingMoment,
+                weakAxisBendingMoment: sectionalForce.WeakAxisBendingMoment,
                 this.LongTermRatio,
                 StiffnessType);
 

@@ -40,7 +40,7 @@ namespace DaldaVo.Solver.Calculators.SteelCalculators
         {
             // Skipped only when twist, the strong axis and some weak-axis bracing are all present.
             // Any free component still runs the analysis.
-            if (BucklingSettings.TwistRestrained && BucklingSettings.StrongAxisRestrained && BucklingSettings.WeakAxisRestrained != WeakAxisRestraint.Unrestrained) return null;
+            if (BucklingSettings.TwistRestrained && BucklingSettings.StrongAxisRestrained && BucklingSettings.WeakAxisRestrained != WeakAxisRestraint.Free) return null;
 
             return base.CalculateCriticalLoadResult(sectionalForces, cancellationToken);
         }
@@ -81,6 +81,12 @@ namespace DaldaVo.Solver.Calculators.SteelCalculators
 
             return element;
         }
+
+        /// <summary>
+        /// Twist modes are used through their critical normal force only; they have no Euler buckling length.
+        /// </summary>
+        internal override double GetBucklingLength(CriticalLoadResult criticalLoadResult, IEnumerable<SectionalForce> sectionalForces)
+            => throw new NotSupportedException("Twist buckling has no Euler buckling length");
 
         protected override Material GetMaterialForMelsaBex()
         {

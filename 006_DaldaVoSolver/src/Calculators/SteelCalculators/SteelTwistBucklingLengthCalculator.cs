@@ -77,6 +77,12 @@ namespace DaldaVo.Solver.Calculators.SteelCalculators
             var element = builder.Build();
             return element;
         }
+        /// <summary>
+        /// Twist modes are used through their critical normal force only; they have no Euler buckling length.
+        /// </summary>
+        internal override double GetBucklingLength(CriticalLoadResult criticalLoadResult, IEnumerable<SectionalForce> sectionalForces)
+            => throw new NotSupportedException("Twist buckling has no Euler buckling length");
+
         protected override Material GetMaterialForMelsaBex()
         {
             return _feaAdaptor.GetMaterial();

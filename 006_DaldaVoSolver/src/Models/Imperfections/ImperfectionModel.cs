@@ -6,7 +6,7 @@ internal class ImperfectionModel
     /// <summary>
     /// A null type becomes the enum default; the factor is kept nullable.
     /// </summary>
-    public ImperfectionModel(ImperfectionType? type, double? factor)
+    public ImperfectionModel(ImperfectionType? type, double? factor = null)
     {
         Type = type.GetValueOrDefault();
         Factor = factor;

@@ -1,5 +1,4 @@
 using DaldaVo.Solver.Models.LoadCases;
-using BelveZa.Concrete.Library.LoadCombinations;
 using System.Collections.Generic;
 
 namespace DaldaVo.Solver.Models.LoadCombinations;

@@ -14,7 +14,7 @@ namespace DaldaVo.Solver.Models.Settings
             TwistRestrained = twistRestrained;
             // Any partial weak-axis restraint combined with a restrained twist is promoted to full
             // restraint, so the stored value can differ from the argument.
-            if (WeakAxisRestrained != WeakAxisRestraint.NoRestraint && TwistRestrained == true)
+            if (WeakAxisRestrained != WeakAxisRestraint.Free && TwistRestrained == true)
             {
                 WeakAxisRestrained = WeakAxisRestraint.Restraint;
             }
@@ -34,7 +34,7 @@ namespace DaldaVo.Solver.Models.Settings
         {
             if (WeakAxisRestrained == WeakAxisRestraint.Restraint)
                 return true;
-            if (WeakAxisRestrained != WeakAxisRestraint.NoRestraint && TwistRestrained == true)
+            if (WeakAxisRestrained != WeakAxisRestraint.Free && TwistRestrained == true)
                 return true;
             return false;
         }

@@ -18,19 +18,19 @@ namespace DaldaVo.Solver.Models.Settings
 
 
         /// <summary>
-        /// Chooses the buckling setting by stiffness type: EI34, EI0 and EIeff use General; EIt and
-        /// EItII use Fire.
+        /// Chooses the buckling setting by stiffness type: ULS, SLS and ALS use General; PreFire and
+        /// Fire use Fire.
         /// </summary>
         internal ConceteBuckling GetConcreteBuckling(ConcreteStiffness stiffnessType)
         {
             switch (stiffnessType)
             {
-                case ConcreteStiffness.EI34:
-                case ConcreteStiffness.EI0:
-                case ConcreteStiffness.EIeff:
+                case ConcreteStiffness.ULS:
+                case ConcreteStiffness.SLS:
+                case ConcreteStiffness.ALS:
                     return General;
-                case ConcreteStiffness.EIt:
-                case ConcreteStiffness.EItII:
+                case ConcreteStiffness.PreFire:
+                case ConcreteStiffness.Fire:
                     return Fire;
                 default:
                     // Any stiffness type added to the enum must be mapped here, or it throws.

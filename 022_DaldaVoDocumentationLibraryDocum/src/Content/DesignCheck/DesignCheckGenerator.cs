@@ -1,4 +1,4 @@
-using MigraDoc.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel;
 using DaldaVo.Documentation.Library.Documentation.Content.DesignCheck.ConcreteDesign;
 using DaldaVo.Documentation.Library.Documentation.Content.DesignCheck.SteelDesign;
 using DaldaVo.Documentation.Library.Documentation.Content.DesignCheck.TimberDesign;
@@ -9,6 +9,7 @@ using EvmeLia.Migradoc.Library.Models;
 using EvmeLia.Migradoc.Standard.Library.Extensions;
 using EvmeLia.Migradoc.Standard.Library.Factories;
 using EvmeLia.Migradoc.Standard.Library.Models;
+using CustomParagraph = EvmeLia.Migradoc.Standard.Library.Models.CustomParagraph;
 using System;
 using System.Linq;
 
@@ -124,7 +125,7 @@ namespace DaldaVo.Documentation.Library.Documentation.Content.DesignCheck
             {
                 // The image is locked to 0.20 cm high with its aspect ratio kept, so it lines up
                 // with the text on the same line.
-                var image = DesignCodeString.AddImage(input.DesignCodeSettings.DesignCodeImage.ConvertToBase64());
+                var image = DesignCodeString.AddImage(input.DesignCodeSettings.DesignCodeImage.ConvertToMigraDoc().Source);
                 image.LockAspectRatio = true;
                 image.Height = "0.20cm";
                 DesignCodeString.AddSpace(2);
@@ -148,15 +149,15 @@ namespace DaldaVo.Documentation.Library.Documentation.Content.DesignCheck
                 // and spacer, with the last group having no spacer.
                 double[] columnWidths = { 3.6, 0.85, 0.95, 0.6, 1.45, 0.95, 0.6, 1.45, 0.95, 0.6, 1.45, 0.95 };
                 var table = TableFactory.SetupStandardDesignEquationTable(columnWidths);
-                table.Columns[0].Format.Alignment = MigraDoc.DocumentObjectModel.ParagraphAlignment.Left;
-                table.Columns[1].Format.Alignment = MigraDoc.DocumentObjectModel.ParagraphAlignment.Left;
-                table.Columns[2].Format.Alignment = MigraDoc.DocumentObjectModel.ParagraphAlignment.Right;
-                table.Columns[4].Format.Alignment = MigraDoc.DocumentObjectModel.ParagraphAlignment.Left;
-                table.Columns[5].Format.Alignment = MigraDoc.DocumentObjectModel.ParagraphAlignment.Right;
-                table.Columns[7].Format.Alignment = MigraDoc.DocumentObjectModel.ParagraphAlignment.Left;
-                table.Columns[8].Format.Alignment = MigraDoc.DocumentObjectModel.ParagraphAlignment.Right;
-                table.Columns[10].Format.Alignment = MigraDoc.DocumentObjectModel.ParagraphAlignment.Left;
-                table.Columns[11].Format.Alignment = MigraDoc.DocumentObjectModel.ParagraphAlignment.Right;
+                table.Columns[0].Format.Alignment = MigraDocCore.DocumentObjectModel.ParagraphAlignment.Left;
+                table.Columns[1].Format.Alignment = MigraDocCore.DocumentObjectModel.ParagraphAlignment.Left;
+                table.Columns[2].Format.Alignment = MigraDocCore.DocumentObjectModel.ParagraphAlignment.Right;
+                table.Columns[4].Format.Alignment = MigraDocCore.DocumentObjectModel.ParagraphAlignment.Left;
+                table.Columns[5].Format.Alignment = MigraDocCore.DocumentObjectModel.ParagraphAlignment.Right;
+                table.Columns[7].Format.Alignment = MigraDocCore.DocumentObjectModel.ParagraphAlignment.Left;
+                table.Columns[8].Format.Alignment = MigraDocCore.DocumentObjectModel.ParagraphAlignment.Right;
+                table.Columns[10].Format.Alignment = MigraDocCore.DocumentObjectModel.ParagraphAlignment.Left;
+                table.Columns[11].Format.Alignment = MigraDocCore.DocumentObjectModel.ParagraphAlignment.Right;
 
                 // Starts at the first symbol column because column 0 is the label.
                 int cellPointer = 1; 

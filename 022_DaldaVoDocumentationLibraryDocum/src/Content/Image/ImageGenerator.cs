@@ -1,4 +1,4 @@
-using MigraDoc.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel;
 using DaldaVo.Documentation.Library.Documentation.Models;
 using DaldaVo.Documentation.Library.Documentation.Models.InputModels;
 using BelveZa.Concrete.DesktopUI.Library.Models;

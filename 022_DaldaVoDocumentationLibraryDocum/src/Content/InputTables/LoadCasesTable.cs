@@ -1,14 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using DaldaVo.Documentation.Library.Documentation.Content.InputTables.Base;
 using DaldaVo.Documentation.Library.Documentation.Models;
 using DaldaVo.Documentation.Library.Documentation.Models.InputModels;
 using DaldaVo.Documentation.Library.Documentation.Service;
 using DaldaVo.Documentation.Library.Extensions;
 using EvmeLia.Migradoc.Standard.Library.Factories;
 using EvmeLia.Migradoc.Standard.Library.Models;
-using EvmeLia.Migradoc.Standard.Library.Models.MigraDocWrappers;
 using GarveZa;
 
 #nullable enable
@@ -61,12 +59,12 @@ namespace DaldaVo.Documentation.Library.Documentation.Content.InputTables
 
             foreach (var item in Loads)
             {
-                MigraDoc.DocumentObjectModel.Tables.Row row = table.AddRow();
+                MigraDocCore.DocumentObjectModel.Tables.Row row = table.AddRow();
                 var numberOfLines = _styleService.GetEstimatedNumberOfLinesFromCm(LoadCaseMaxLeftText, item.LoadCase, _styleService.GetNormalStyleFont);
-                row.Cells[0].AddParagraph(item.LoadCase.InsertSoftHyphensSmart(MaxLengthBeforeSoftCut: 8));
-                row.Cells[0].Format.Alignment = MigraDoc.DocumentObjectModel.ParagraphAlignment.Left;
-                row.Cells[1].AddParagraph(unitService.DistributedForceConverter.GetDisplayString(value: item.NormalLoad));
-                row.Cells[1].Format.Alignment = MigraDoc.DocumentObjectModel.ParagraphAlignment.Right;
+                row.Cells[0].AddParagraph(item.LoadCase.InsertSoftHyphensSmart(maxWordSize: 8));
+                row.Cells[0].Format.Alignment = MigraDocCore.DocumentObjectModel.ParagraphAlignment.Left;
+                row.Cells[1].AddParagraph(unitService.DistributedForceConverter.GetDisplayString(siValue: item.NormalLoad));
+                row.Cells[1].Format.Alignment = MigraDocCore.DocumentObjectModel.ParagraphAlignment.Right;
 
                 // A row always counts at least one line, even when the estimate gives zero for an
                 // empty name.

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using DaldaVo.Documentation.Library.Documentation.Content.InputTables.Base;
 using DaldaVo.Documentation.Library.Documentation.Helpers;
 using DaldaVo.Documentation.Library.Documentation.Models;
 using DaldaVo.Documentation.Library.Documentation.Models.InputModels;
@@ -9,7 +8,6 @@ using DaldaVo.Documentation.Library.Documentation.Service;
 using DaldaVo.Documentation.Library.Extensions;
 using EvmeLia.Migradoc.Standard.Library.Factories;
 using EvmeLia.Migradoc.Standard.Library.Models;
-using EvmeLia.Migradoc.Standard.Library.Models.MigraDocWrappers;
 using GarveZa;
 
 #nullable enable
@@ -60,18 +58,18 @@ namespace DaldaVo.Documentation.Library.Documentation.Content.InputTables
             // The factory passes a non-null chunk here, so the null-forgiving operator is used.
             foreach (var item in pointLoads!)
             {
-                MigraDoc.DocumentObjectModel.Tables.Row row = table.AddRow();
+                MigraDocCore.DocumentObjectModel.Tables.Row row = table.AddRow();
                 var numberOfLines = _styleService.GetEstimatedNumberOfLinesFromCm(LoadCaseMaxLeftText, item.LoadCase, _styleService.GetNormalStyleFont);
-                row.Cells[0].AddParagraph(item.LoadCase.InsertSoftHyphensSmart(MaxLengthBeforeSoftCut: 8));
-                row.Cells[0].Format.Alignment = MigraDoc.DocumentObjectModel.ParagraphAlignment.Left;
-                row.Cells[1].AddParagraph(unitService.XAxesConverter.GetDisplayString(value: item.Location));
-                row.Cells[1].Format.Alignment = MigraDoc.DocumentObjectModel.ParagraphAlignment.Right;
-                row.Cells[2].AddParagraph(unitService.ForceConverter.GetDisplayString(value: item.NormalLoad));
-                row.Cells[2].Format.Alignment = MigraDoc.DocumentObjectModel.ParagraphAlignment.Right;
-                row.Cells[3].AddParagraph(unitService.GeometryConverter.GetDisplayString(value: item.StrongAxisEccentricity));
-                row.Cells[3].Format.Alignment = MigraDoc.DocumentObjectModel.ParagraphAlignment.Right;
-                row.Cells[4].AddParagraph(unitService.GeometryConverter.GetDisplayString(value: item.WeakAxisEccentricity));
-                row.Cells[4].Format.Alignment = MigraDoc.DocumentObjectModel.ParagraphAlignment.Right;
+                row.Cells[0].AddParagraph(item.LoadCase.InsertSoftHyphensSmart(maxWordSize: 8));
+                row.Cells[0].Format.Alignment = MigraDocCore.DocumentObjectModel.ParagraphAlignment.Left;
+                row.Cells[1].AddParagraph(unitService.XAxesConverter.GetDisplayString(siValue: item.Location));
+                row.Cells[1].Format.Alignment = MigraDocCore.DocumentObjectModel.ParagraphAlignment.Right;
+                row.Cells[2].AddParagraph(unitService.ForceConverter.GetDisplayString(siValue: item.NormalLoad));
+                row.Cells[2].Format.Alignment = MigraDocCore.DocumentObjectModel.ParagraphAlignment.Right;
+                row.Cells[3].AddParagraph(unitService.GeometryConverter.GetDisplayString(siValue: item.StrongAxisEccentricity));
+                row.Cells[3].Format.Alignment = MigraDocCore.DocumentObjectModel.ParagraphAlignment.Right;
+                row.Cells[4].AddParagraph(unitService.GeometryConverter.GetDisplayString(siValue: item.WeakAxisEccentricity));
+                row.Cells[4].Format.Alignment = MigraDocCore.DocumentObjectModel.ParagraphAlignment.Right;
 
                 // Each row counts at least one line. Only the load case column is measured,
                 // because the numeric cells are taken to fit on one line.

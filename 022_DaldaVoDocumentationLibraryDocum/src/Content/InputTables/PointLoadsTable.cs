@@ -1,15 +1,12 @@
 using System.Collections.Generic;
 using System.Linq;
-using DaldaVo.Documentation.Library.Documentation.Content.InputTables.Base;
 using DaldaVo.Documentation.Library.Documentation.Helpers;
-using DaldaVo.Documentation.Library.Documentation.Generator;
 using DaldaVo.Documentation.Library.Documentation.Models;
 using DaldaVo.Documentation.Library.Documentation.Models.InputModels;
 using DaldaVo.Documentation.Library.Documentation.Service;
 using DaldaVo.Documentation.Library.Extensions;
 using EvmeLia.Migradoc.Standard.Library.Factories;
 using EvmeLia.Migradoc.Standard.Library.Models;
-using EvmeLia.Migradoc.Standard.Library.Models.MigraDocWrappers;
 using System;
 using GarveZa;
 
@@ -61,23 +58,23 @@ namespace DaldaVo.Documentation.Library.Documentation.Content.InputTables
 
             foreach (var item in pointLoads!)
             {
-                MigraDoc.DocumentObjectModel.Tables.Row row = table.AddRow();
+                MigraDocCore.DocumentObjectModel.Tables.Row row = table.AddRow();
                 var numberOfLines = _styleService.GetEstimatedNumberOfLinesFromCm(LoadCaseMaxLeftText, item.LoadCase, _styleService.GetNormalStyleFont);
 
-                row.Cells[0].AddParagraph(item.LoadCase.InsertSoftHyphensSmart(MaxLengthBeforeSoftCut: 8));
-                row.Cells[0].Format.Alignment = MigraDoc.DocumentObjectModel.ParagraphAlignment.Left;
-                row.Cells[1].AddParagraph(unitService.XAxesConverter.GetDisplayString(value: item.Location));
-                row.Cells[1].Format.Alignment = MigraDoc.DocumentObjectModel.ParagraphAlignment.Right;
-                row.Cells[2].AddParagraph(unitService.ForceConverter.GetDisplayString(value: item.StrongAxisLoad));
-                row.Cells[2].Format.Alignment = MigraDoc.DocumentObjectModel.ParagraphAlignment.Right;
-                row.Cells[3].AddParagraph(unitService.ForceConverter.GetDisplayString(value: item.WeakAxisLoad));
-                row.Cells[3].Format.Alignment = MigraDoc.DocumentObjectModel.ParagraphAlignment.Right;
+                row.Cells[0].AddParagraph(item.LoadCase.InsertSoftHyphensSmart(maxWordSize: 8));
+                row.Cells[0].Format.Alignment = MigraDocCore.DocumentObjectModel.ParagraphAlignment.Left;
+                row.Cells[1].AddParagraph(unitService.XAxesConverter.GetDisplayString(siValue: item.Location));
+                row.Cells[1].Format.Alignment = MigraDocCore.DocumentObjectModel.ParagraphAlignment.Right;
+                row.Cells[2].AddParagraph(unitService.ForceConverter.GetDisplayString(siValue: item.StrongAxisLoad));
+                row.Cells[2].Format.Alignment = MigraDocCore.DocumentObjectModel.ParagraphAlignment.Right;
+                row.Cells[3].AddParagraph(unitService.ForceConverter.GetDisplayString(siValue: item.WeakAxisLoad));
+                row.Cells[3].Format.Alignment = MigraDocCore.DocumentObjectModel.ParagraphAlignment.Right;
                 // The M_z column shows WeakAxisMoment and the M_y column shows StrongAxisMoment,
                 // in the same z-then-y order as the forces.
-                row.Cells[4].AddParagraph(unitService.BendingMomentConverter.GetDisplayString(value: item.WeakAxisMoment));
-                row.Cells[4].Format.Alignment = MigraDoc.DocumentObjectModel.ParagraphAlignment.Right;
-                row.Cells[5].AddParagraph(unitService.BendingMomentConverter.GetDisplayString(value: item.StrongAxisMoment));
-                row.Cells[5].Format.Alignment = MigraDoc.DocumentObjectModel.ParagraphAlignment.Right;
+                row.Cells[4].AddParagraph(unitService.BendingMomentConverter.GetDisplayString(siValue: item.WeakAxisMoment));
+                row.Cells[4].Format.Alignment = MigraDocCore.DocumentObjectModel.ParagraphAlignment.Right;
+                row.Cells[5].AddParagraph(unitService.BendingMomentConverter.GetDisplayString(siValue: item.StrongAxisMoment));
+                row.Cells[5].Format.Alignment = MigraDocCore.DocumentObjectModel.ParagraphAlignment.Right;
 
 
                 // At least one line is counted per row; only the load case text is measured.

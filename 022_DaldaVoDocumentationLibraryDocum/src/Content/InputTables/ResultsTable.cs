@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using DaldaVo.Documentation.Library.Documentation.Content.InputTables.Base;
 using DaldaVo.Documentation.Library.Documentation.Helpers;
 using DaldaVo.Documentation.Library.Documentation.Models;
 using DaldaVo.Documentation.Library.Documentation.Models.InputModels.Results;
@@ -9,8 +8,7 @@ using DaldaVo.Documentation.Library.Extensions;
 using EvmeLia.Migradoc.Standard.Library.Factories;
 using EvmeLia.Migradoc.Standard.Library.Models;
 using System;
-using MigraDoc.DocumentObjectModel;
-using EvmeLia.Migradoc.Standard.Library.Models.MigraDocWrappers;
+using MigraDocCore.DocumentObjectModel;
 
 #nullable enable
 
@@ -71,10 +69,10 @@ namespace DaldaVo.Documentation.Library.Documentation.Content.InputTables
             {
                 var row = table.AddRow();
                 row.Cells[0].AddParagraph(item.Type);
-                row.Cells[0].Format.Alignment = MigraDoc.DocumentObjectModel.ParagraphAlignment.Left;
+                row.Cells[0].Format.Alignment = MigraDocCore.DocumentObjectModel.ParagraphAlignment.Left;
                 // The design check is added as formatted text, so that only it takes the colour.
                 row.Cells[1].AddParagraph().AddFormattedText(item.DesignCheck).Color = GetColor(item.DesignCheckColor);
-                row.Cells[1].Format.Alignment = MigraDoc.DocumentObjectModel.ParagraphAlignment.Right;
+                row.Cells[1].Format.Alignment = MigraDocCore.DocumentObjectModel.ParagraphAlignment.Right;
             }
 
             // Every row, the header included, counts as exactly one line here. No wrap estimate is
@@ -111,12 +109,12 @@ namespace DaldaVo.Documentation.Library.Documentation.Content.InputTables
             foreach (var item in results)
             {
                 var row = table.AddRow();
-                row.Cells[0].AddParagraph(item.LoadCombination.InsertSoftHyphensSmart(MaxLengthBeforeSoftCut: 8));                
-                row.Cells[0].Format.Alignment = MigraDoc.DocumentObjectModel.ParagraphAlignment.Left;
+                row.Cells[0].AddParagraph(item.LoadCombination.InsertSoftHyphensSmart(maxWordSize: 8));                
+                row.Cells[0].Format.Alignment = MigraDocCore.DocumentObjectModel.ParagraphAlignment.Left;
                 row.Cells[1].AddParagraph(item.Type);
-                row.Cells[1].Format.Alignment = MigraDoc.DocumentObjectModel.ParagraphAlignment.Left;
+                row.Cells[1].Format.Alignment = MigraDocCore.DocumentObjectModel.ParagraphAlignment.Left;
                 row.Cells[2].AddParagraph().AddFormattedText(item.DesignCheck).Color = GetColor(item.DesignCheckColor);
-                row.Cells[2].Format.Alignment = MigraDoc.DocumentObjectModel.ParagraphAlignment.Right;
+                row.Cells[2].Format.Alignment = MigraDocCore.DocumentObjectModel.ParagraphAlignment.Right;
 
                 // The left and right columns wrap on their own, so each is estimated separately.
                 var numberOfLinesLeft = _styleService.GetEstimatedNumberOfLinesFromCm(LoadCaseMaxLeftText, item.LoadCombination, _styleService.GetNormalStyleFont);
@@ -125,9 +123,9 @@ namespace DaldaVo.Documentation.Library.Documentation.Content.InputTables
                 foreach (var additionalrow in item.AdditionalResultsTableRowModels)
                 {
                     row.Cells[1].Add(new CustomParagraph(additionalrow.Type, null).Paragraph);
-                    row.Cells[1].Format.Alignment = MigraDoc.DocumentObjectModel.ParagraphAlignment.Left;
+                    row.Cells[1].Format.Alignment = MigraDocCore.DocumentObjectModel.ParagraphAlignment.Left;
                     row.Cells[2].AddParagraph().AddFormattedText(additionalrow.DesignCheck).Color = GetColor(additionalrow.DesignCheckColor);
-                    row.Cells[2].Format.Alignment = MigraDoc.DocumentObjectModel.ParagraphAlignment.Right;
+                    row.Cells[2].Format.Alignment = MigraDocCore.DocumentObjectModel.ParagraphAlignment.Right;
                     // Each stacked result adds its wrapped lines to the right column.
                     numberOfLinesRight += _styleService.GetEstimatedNumberOfLinesFromCm(LoadCaseMaxRighttext, additionalrow.DesignCheck, _styleService.GetNormalStyleFont);
 

@@ -1,5 +1,5 @@
-using MigraDoc.DocumentObjectModel;
-using MigraDoc.DocumentObjectModel.Tables;
+using MigraDocCore.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel.Tables;
 using BelveZa.Concrete.DesktopUI.Library.Models;
 using DaldaVo.Documentation.Library.Documentation.Models;
 using DaldaVo.Documentation.Library.Documentation.Models.InputModels.SectionProperties;
@@ -235,7 +235,7 @@ namespace DaldaVo.Documentation.Library.Documentation.Content.InputTables
                     // Only a cell whose first element is a plain text run is measured; formatted
                     // paragraphs, such as subscripts, count as one line.
                     Paragraph? paragraph = row.Cells[i].Elements.First as Paragraph;
-                    if (paragraph != null && paragraph.Elements.First is MigraDoc.DocumentObjectModel.Text text)
+                    if (paragraph != null && paragraph.Elements.First is MigraDocCore.DocumentObjectModel.Text text)
                     {
                         numberOfLinesPerRow.Add(_styleService.GetEstimatedNumberOfLinesFromCm(row.Cells[i].Column.Width.Centimeter, text.Content, _styleService.GetNormalStyleFont));
                     }

@@ -1,4 +1,4 @@
-using MigraDoc.DocumentObjectModel.Tables;
+using MigraDocCore.DocumentObjectModel.Tables;
 using DaldaVo.Documentation.Library.Documentation.Models;
 using DaldaVo.Documentation.Library.Documentation.Service;
 using DaldaVo.Documentation.Library.Extensions;
@@ -108,34 +108,34 @@ internal class DataPointsTable
                 // (-) and the second as the right side (+).
                 var xValue = $"{unitService.XAxesConverter.GetDisplayString(sectionalForce.Location)}{xExtensionString(sectionalForce, sectionalForceResultList)}";
                 row.Cells[0].AddParagraph(xValue);
-                row.Cells[0].Format.Alignment = MigraDoc.DocumentObjectModel.ParagraphAlignment.Right;
+                row.Cells[0].Format.Alignment = MigraDocCore.DocumentObjectModel.ParagraphAlignment.Right;
                 lineList.Add(_styleService.GetEstimatedNumberOfLinesFromCm(
                                                                            row.Cells[0].Column.Width.Centimeter, xValue, _styleService.GetNormalStyleFont));
 
                 var nValue = $"{unitService.ForceConverter.GetDisplayString(sectionalForce.NormalForce)}";
                 row.Cells[1].AddParagraph(nValue);
-                row.Cells[1].Format.Alignment = MigraDoc.DocumentObjectModel.ParagraphAlignment.Right;
+                row.Cells[1].Format.Alignment = MigraDocCore.DocumentObjectModel.ParagraphAlignment.Right;
                 lineList.Add(_styleService.GetEstimatedNumberOfLinesFromCm(
                                                                            row.Cells[1].Column.Width.Centimeter, nValue, _styleService.GetNormalStyleFont));
 
                 var vValue =
                     $"{unitService.BendingMomentConverter.GetDisplayString(sectionalForce.StrongAxisShearForce)}";
                 row.Cells[2].AddParagraph(vValue);
-                row.Cells[2].Format.Alignment = MigraDoc.DocumentObjectModel.ParagraphAlignment.Right;
+                row.Cells[2].Format.Alignment = MigraDocCore.DocumentObjectModel.ParagraphAlignment.Right;
                 lineList.Add(_styleService.GetEstimatedNumberOfLinesFromCm(
                                                                            row.Cells[2].Column.Width.Centimeter, vValue, _styleService.GetNormalStyleFont));
 
                 var mValue =
                     $"{unitService.BendingMomentConverter.GetDisplayString(sectionalForce.StrongAxisBendingMoment)}";
                 row.Cells[3].AddParagraph(mValue);
-                row.Cells[3].Format.Alignment = MigraDoc.DocumentObjectModel.ParagraphAlignment.Right;
+                row.Cells[3].Format.Alignment = MigraDocCore.DocumentObjectModel.ParagraphAlignment.Right;
                 lineList.Add(_styleService.GetEstimatedNumberOfLinesFromCm(
                                                                            row.Cells[3].Column.Width.Centimeter, mValue, _styleService.GetNormalStyleFont));
 
                 var uZValue =
                     $"{unitService.GeometryConverter.GetDisplayString(sectionalForce.StrongAxisDeflection)}";
                 row.Cells[4].AddParagraph(uZValue);
-                row.Cells[4].Format.Alignment = MigraDoc.DocumentObjectModel.ParagraphAlignment.Right;
+                row.Cells[4].Format.Alignment = MigraDocCore.DocumentObjectModel.ParagraphAlignment.Right;
                 lineList.Add(_styleService.GetEstimatedNumberOfLinesFromCm(
                                                                            row.Cells[4].Column.Width.Centimeter, uZValue, _styleService.GetNormalStyleFont));
                 // A row is as tall as its tallest cell, and it counts as at least one line even
@@ -185,34 +185,34 @@ internal class DataPointsTable
                 var row = yTable.AddRow();
                 var xValue = $"{unitService.XAxesConverter.GetDisplayString(sectionalForce.Location)}{xExtensionString(sectionalForce, sectionalForceResultList)}";
                 row.Cells[0].AddParagraph(xValue);
-                row.Cells[0].Format.Alignment = MigraDoc.DocumentObjectModel.ParagraphAlignment.Right;
+                row.Cells[0].Format.Alignment = MigraDocCore.DocumentObjectModel.ParagraphAlignment.Right;
                 lineList.Add(_styleService.GetEstimatedNumberOfLinesFromCm(
                                                                            row.Cells[0].Column.Width.Centimeter, xValue, _styleService.GetNormalStyleFont));
 
                 var nValue = $"{unitService.ForceConverter.GetDisplayString(sectionalForce.NormalForce)}";
                 row.Cells[1].AddParagraph(nValue);
-                row.Cells[1].Format.Alignment = MigraDoc.DocumentObjectModel.ParagraphAlignment.Right;
+                row.Cells[1].Format.Alignment = MigraDocCore.DocumentObjectModel.ParagraphAlignment.Right;
                 lineList.Add(_styleService.GetEstimatedNumberOfLinesFromCm(
                                                                            row.Cells[1].Column.Width.Centimeter, nValue, _styleService.GetNormalStyleFont));
 
                 var vValue =
                     $"{unitService.BendingMomentConverter.GetDisplayString(sectionalForce.WeakAxisShearForce)}";
                 row.Cells[2].AddParagraph(vValue);
-                row.Cells[2].Format.Alignment = MigraDoc.DocumentObjectModel.ParagraphAlignment.Right;
+                row.Cells[2].Format.Alignment = MigraDocCore.DocumentObjectModel.ParagraphAlignment.Right;
                 lineList.Add(_styleService.GetEstimatedNumberOfLinesFromCm(
                                                                            row.Cells[2].Column.Width.Centimeter, vValue, _styleService.GetNormalStyleFont));
 
                 var mValue =
                     $"{unitService.BendingMomentConverter.GetDisplayString(sectionalForce.WeakAxisBendingMoment)}";
                 row.Cells[3].AddParagraph(mValue);
-                row.Cells[3].Format.Alignment = MigraDoc.DocumentObjectModel.ParagraphAlignment.Right;
+                row.Cells[3].Format.Alignment = MigraDocCore.DocumentObjectModel.ParagraphAlignment.Right;
                 lineList.Add(_styleService.GetEstimatedNumberOfLinesFromCm(
                                                                            row.Cells[3].Column.Width.Centimeter, mValue, _styleService.GetNormalStyleFont));
 
                 var uZValue =
                     $"{unitService.GeometryConverter.GetDisplayString(sectionalForce.WeakAxisDeflection)}";
                 row.Cells[4].AddParagraph(uZValue);
-                row.Cells[4].Format.Alignment = MigraDoc.DocumentObjectModel.ParagraphAlignment.Right;
+                row.Cells[4].Format.Alignment = MigraDocCore.DocumentObjectModel.ParagraphAlignment.Right;
                 lineList.Add(_styleService.GetEstimatedNumberOfLinesFromCm(
                                                                            row.Cells[4].Column.Width.Centimeter, uZValue, _styleService.GetNormalStyleFont));
                 lines += Math.Max(lineList.Max(), 1);

@@ -1,4 +1,4 @@
-using MigraDoc.DocumentObjectModel.Tables;
+using MigraDocCore.DocumentObjectModel.Tables;
 using DaldaVo.Documentation.Library.Documentation.Models;
 using DaldaVo.Documentation.Library.Documentation.Service;
 using DaldaVo.Documentation.Library.Extensions;
@@ -23,7 +23,7 @@ internal class LoadCaseFactorsTable
     {
         SelectedUnit = new UnitSettings<Number>
         {
-            DefaultUnit             = Number.pcs, MaximumNumbersOfDecimals = 5,
+            DefaultUnit             = Number.Decimals, MaximumNumbersOfDecimals = 5,
             MinimumSignificantFigures = 5
         }
     };
@@ -80,12 +80,12 @@ internal class LoadCaseFactorsTable
                 var loadCaseLines = _styleService.GetEstimatedNumberOfLinesFromCm(
                                                                                   columnLoadCaseWidth, loadCaseAndFactor.LoadCaseName, _styleService.GetNormalStyleFont);
                 row.Cells[0].AddParagraph(loadCaseAndFactor.LoadCaseName.InsertSoftHyphensSmart());
-                row.Cells[0].Format.Alignment = MigraDoc.DocumentObjectModel.ParagraphAlignment.Left;
+                row.Cells[0].Format.Alignment = MigraDocCore.DocumentObjectModel.ParagraphAlignment.Left;
 
                 // All nonzero factors are passed along so the converter can choose a consistent
                 // number of decimals across the whole column.
                 row.Cells[1].AddParagraph(factorUnitConverter.GetDisplayString(loadCaseAndFactor.Factor, false, loadCaseAndFactors.Select(item=>item.Factor).ToList()));
-                row.Cells[1].Format.Alignment = MigraDoc.DocumentObjectModel.ParagraphAlignment.Right;
+                row.Cells[1].Format.Alignment = MigraDocCore.DocumentObjectModel.ParagraphAlignment.Right;
                 lines                         += Math.Max(loadCaseLines, 1);
             }
             
@@ -95,7 +95,7 @@ internal class LoadCaseFactorsTable
             {
                 var imperfectionRow = table.AddRow();
                 imperfectionRow.Cells[0].AddParagraph($"Imperfection: {imperfectionText}");
-                imperfectionRow.Cells[0].Format.Alignment = MigraDoc.DocumentObjectModel.ParagraphAlignment.Left;
+                imperfectionRow.Cells[0].Format.Alignment = MigraDocCore.DocumentObjectModel.ParagraphAlignment.Left;
                 // MergeRight = 1 lets the note span both columns. It is counted as one line
                 // regardless of its length.
                 imperfectionRow.Cells[0].MergeRight       = 1;

@@ -2,8 +2,8 @@ using System.Collections.Generic;
 using System.Linq;
 using DaldaVo.Documentation.Library.Documentation.Models;
 using DaldaVo.Documentation.Library.Documentation.Service;
-using Row = MigraDoc.DocumentObjectModel.Tables.Row;
-using Table = MigraDoc.DocumentObjectModel.Tables.Table;
+using Row = MigraDocCore.DocumentObjectModel.Tables.Row;
+using Table = MigraDocCore.DocumentObjectModel.Tables.Table;
 
 namespace DaldaVo.Documentation.Library.Documentation.Content.LoadCombinationResultTables;
 

@@ -5,8 +5,8 @@ using DaldaVo.Documentation.Library.Documentation.Models;
 using DaldaVo.Documentation.Library.Documentation.Service;
 using EvmeLia.Migradoc.Standard.Library.Factories;
 using EvmeLia.Migradoc.Standard.Library.Models;
-using Table = MigraDoc.DocumentObjectModel.Tables.Table;
-using Row = MigraDoc.DocumentObjectModel.Tables.Row;
+using Table = MigraDocCore.DocumentObjectModel.Tables.Table;
+using Row = MigraDocCore.DocumentObjectModel.Tables.Row;
 
 namespace DaldaVo.Documentation.Library.Documentation.Content.LoadCombinationResultTables;
 
@@ -247,10 +247,10 @@ internal class SectionalForceResultTable
         var newRow = table.AddRow();
 
         newRow.Cells[0].Add(new CustomParagraph(description).Paragraph);
-        newRow.Cells[0].Format.Alignment = MigraDoc.DocumentObjectModel.ParagraphAlignment.Left;
+        newRow.Cells[0].Format.Alignment = MigraDocCore.DocumentObjectModel.ParagraphAlignment.Left;
         newRow.Cells[1].AddParagraph(valueString);
-        newRow.Cells[1].Format.Alignment = MigraDoc.DocumentObjectModel.ParagraphAlignment.Right;
+        newRow.Cells[1].Format.Alignment = MigraDocCore.DocumentObjectModel.ParagraphAlignment.Right;
         newRow.Cells[2].AddParagraph(xString);
-        newRow.Cells[2].Format.Alignment = MigraDoc.DocumentObjectModel.ParagraphAlignment.Right;
+        newRow.Cells[2].Format.Alignment = MigraDocCore.DocumentObjectModel.ParagraphAlignment.Right;
     }
 }

@@ -75,9 +75,29 @@ public abstract class DistributedTransverseLoad : ElementLoad
         return x * (ForceAtStart + athis) / 2 - GetEquivalentShearForce();
     }
 
+    /// <summary>
+    /// First derivative of GetPartikularDeflection, term by term.
+    /// </summary>
     protected double GetPartikularRotation(double x)
     {
-        throw new NotImplementedException();
+        double l = this.Element.Length;
+        double eModul = this.Element.Material.YoungsModulus;
+        var iy = GetMomentOfInertia();
+
+        double cq0 = (-0.041666666666666664 * ForceAtStart * (Math.Pow(l, 3) - 6 * l * Math.Pow(x, 2) + 4 * Math.Pow(x, 3))) / (eModul * iy);
+        double cq1 = (-0.002777777777777778 * (ForceAtEnd - ForceAtStart) * (7 * Math.Pow(l, 4) - 30 * Math.Pow(l, 2) * Math.Pow(x, 2) + 15 * Math.Pow(x, 4))) / (l * eModul * iy);
+
+        double result = cq0 + cq1;
+
+        if (!this.Element.IgnoreShearDeformation)
+        {
+            var ds0 = -0.5 * ForceAtStart * (l - 2 * x);
+            var ds1 = -0.16666666666666666 * (ForceAtEnd - ForceAtStart) * (l - 3 * Math.Pow(x, 2) / l);
+            result += (ds0 + ds1) / this.Element.Material.ShearModulus / GetMomentOfShearArea();
+        }
+
+        double equivalentRotation = ((-0.16666666666666666 * GetEquivalentStartMoment() * (2 * Math.Pow(l, 2) - 6 * l * x + 3 * Math.Pow(x, 2))) / (l * eModul * iy)) + ((0.16666666666666666 * GetEquivalentEndMoment() * (Math.Pow(l, 2) - 3 * Math.Pow(x, 2))) / (l * eModul * iy));
+        return result - equivalentRotation;
     }
 
     private double GetEquivalentDeflection(double x)

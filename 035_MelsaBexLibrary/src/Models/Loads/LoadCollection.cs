@@ -36,7 +36,9 @@ namespace MelsaBex.Library.Models.Loads
         internal FEA.FEAMatrix GetGeometricStiffnessMatrix()
         {
             var builder = FEA.SystemMatrixBuilder.NewBuilder().WithDegreesOfFreedom(DegreesOfFreedom);
-            foreach (var destabilizingLoad in DestabilizingLoads)
+            // Distributed destabilizing loads reach the system through their elements (local
+            // degrees of freedom, transformed there), so only nodal ones are added here.
+            foreach (var destabilizingLoad in DestabilizingLoads.Where(item => item is not DistributedDestabilizingElementLoad))
             {
                 builder.AddGlobalMatrix(destabilizingLoad.GetGeometricStiffnessMatrix());
             }

@@ -10,6 +10,13 @@ namespace DaldaVo.Solver.Models.Results.Concrete
         {
         }
 
+        internal ConcreteSectionalForce(double location, double normalForce, double strongAxisShearForce, double strongAxisBendingMoment, double strongAxisRotation, double strongAxisDeflection, double weakAxisShearForce, double weakAxisBendingMoment, double weakAxisRotation, double weakAxisDeflection, double strongAxisDesignShearForce, double weakAxisDesignShearForce, double strongAxisDeflectionFromShrinkage, double weakAxisDeflectionFromShrinkage) : base(location, normalForce, strongAxisShearForce, strongAxisBendingMoment, strongAxisRotation, strongAxisDeflection, weakAxisShearForce, weakAxisBendingMoment, weakAxisRotation, weakAxisDeflection)
+        {
+            StrongAxisDesignShearForce = strongAxisDesignShearForce;
+            WeakAxisDesignShearForce = weakAxisDesignShearForce;
+            StrongAxisDeflectionFromShrinkage = strongAxisDeflectionFromShrinkage;
+            WeakAxisDeflectionFromShrinkage = weakAxisDeflectionFromShrinkage;
+        }
 
         public double StrongAxisDeflectionFromShrinkage { get; }
 

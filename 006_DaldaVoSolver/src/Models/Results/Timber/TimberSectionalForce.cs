@@ -10,6 +10,12 @@ namespace DaldaVo.Solver.Models.Results.Timber
         {
         }
 
+        internal TimberSectionalForce(double location, double normalForce, double strongAxisShearForce, double strongAxisBendingMoment, double strongAxisRotation, double strongAxisDeflection, double weakAxisShearForce, double weakAxisBendingMoment, double weakAxisRotation, double weakAxisDeflection, double strongDeflectionFromLongTermEffects, double weakDeflectionFromLongTermEffects) : base(location, normalForce, strongAxisShearForce, strongAxisBendingMoment, strongAxisRotation, strongAxisDeflection, weakAxisShearForce, weakAxisBendingMoment, weakAxisRotation, weakAxisDeflection)
+        {
+            StrongDeflectionFromLongTermEffects = strongDeflectionFromLongTermEffects;
+            WeakDeflectionFromLongTermEffects = weakDeflectionFromLongTermEffects;
+        }
+
         public double StrongDeflectionFromLongTermEffects { get;}
         public double WeakDeflectionFromLongTermEffects { get; }
     }

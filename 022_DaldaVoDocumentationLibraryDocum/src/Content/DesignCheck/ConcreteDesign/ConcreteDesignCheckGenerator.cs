@@ -1,5 +1,5 @@
-using MigraDoc.DocumentObjectModel;
-using MigraDoc.DocumentObjectModel.Tables;
+using MigraDocCore.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel.Tables;
 using DaldaVo.Documentation.Library.Documentation.Models;
 using DaldaVo.Documentation.Library.Documentation.Models.InputModels.Beam;
 using DaldaVo.Documentation.Library.Documentation.Models.InputModels.SectionProperties;
@@ -7,6 +7,7 @@ using BelveZa.Concrete.Documentation.Library.Services;
 using BelveZa.Concrete.Documentation.Library.Settings;
 using BelveZa.Concrete.Library.Models;
 using BelveZa.Library.Models;
+using LoadCombination = BelveZa.Concrete.Library.Models.LoadCombination;
 using EvmeLia.Migradoc.Standard.Library.Extensions;
 using EvmeLia.Migradoc.Standard.Library.Factories;
 using EvmeLia.Migradoc.Standard.Library.Models;

@@ -1,9 +1,8 @@
-using MigraDoc.DocumentObjectModel;
+using MigraDocCore.DocumentObjectModel;
 using DaldaVo.Documentation.Library.Documentation.Models;
 using DaldaVo.Documentation.Library.Documentation.Models.InputModels.Beam;
 using BelveZa.Library.Models;
 using BelveZa.Timber.Documentation.Library;
-using BelveZa.Timber.Library.CalculationServices;
 using BelveZa.Timber.Library.Models;
 using System.Collections.Generic;
 

@@ -54,7 +54,10 @@ namespace MelsaBex.Library.FEA.StiffnessMatrices.GeometricStiffnessMatrices
         {
             var lateralTorsionalStiffnessGeometricMatrix = GaussIntegration.Integrate(x =>
             {
-                return (bendingMoment(x) + normalForce(x) * ShearCenterOffset) * GetG2Matrix(x).Transpose() * GetG1Matrix(x) + shearForce(x) * GetG1Matrix(x).Transpose() * GetN2Matrix(x);
+                // The shear force couples the bending slope with the twist itself (V·v'·φ), taken
+                // symmetrically.
+                var vPhi = GetG1Matrix(x).Row(0).ToRowMatrix().Transpose() * GetN2Matrix(x).Row(0).ToRowMatrix();
+                return (bendingMoment(x) + normalForce(x) * ShearCenterOffset) * GetG2Matrix(x).Transpose() * GetG1Matrix(x) + shearForce(x) * (vPhi + vPhi.Transpose());
             }, 0, ElementLength, 5);
 
             return new FEAMatrix(lateralTorsionalStiffnessGeometricMatrix, GetDegreesOfFreedom());

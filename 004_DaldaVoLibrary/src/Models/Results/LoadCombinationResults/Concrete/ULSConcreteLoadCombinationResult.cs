@@ -1,6 +1,7 @@
 using DaldaVo.Library.Models.LoadCombinations;
 using BelveZa.Concrete.Library;
 using BelveZa.Concrete.Library.Models;
+using LoadCombination = DaldaVo.Library.Models.LoadCombinations.LoadCombination;
 
 namespace DaldaVo.Library.Models.Results.LoadCombinationResults.Concrete;
 

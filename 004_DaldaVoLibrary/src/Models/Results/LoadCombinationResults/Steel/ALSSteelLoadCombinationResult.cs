@@ -13,7 +13,7 @@ public class ALSSteelLoadCombinationResult : ALSLoadCombinationResult
 
     internal ALSSteelLoadCombinationResult(BelveZaer designer, LoadCombination loadCombination,
         FEAResult? firstOrderResult, FEAResult? secondOrderResult)
-        : base(loadCombination, firstOrderResult, secondOrderResult)
+        : base(loadCombination, firstOrderResult, secondOrderResult, true)
     {
         _designer = designer;
         // With no ALS calculations the utilisation keeps whatever default the base class provides.

@@ -14,7 +14,7 @@ public class FireSteelLoadCombinationResult : FireLoadCombinationResult
 
     internal FireSteelLoadCombinationResult(BelveZaer designer, LoadCombination loadCombination,
         FEAResult? firstOrderResult, FEAResult? secondOrderResult)
-        : base(loadCombination, firstOrderResult, secondOrderResult)
+        : base(loadCombination, firstOrderResult, secondOrderResult, true)
     {
         _designer = designer;
         // Utilisation is only taken when fire calculations exist; otherwise the base default

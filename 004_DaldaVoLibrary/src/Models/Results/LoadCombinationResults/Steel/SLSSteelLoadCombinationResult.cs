@@ -13,7 +13,7 @@ public class SLSSteelLoadCombinationResult : SLSLoadCombinationResult
 
     internal SLSSteelLoadCombinationResult(BelveZaer designer, SLSLoadCombination loadCombination,
         FEAResult? firstOrderResult, FEAResult? secondOrderResult)
-        : base(loadCombination, firstOrderResult, secondOrderResult)
+        : base(loadCombination, firstOrderResult, secondOrderResult, true)
     {
         _designer = designer;
         // Without SLS calculations the deflection becomes positive infinity so the check cannot

@@ -13,7 +13,7 @@ public class ULSSteelLoadCombinationResult : ULSLoadCombinationResult
 
     internal ULSSteelLoadCombinationResult(BelveZaer designer, LoadCombination loadCombination,
         FEAResult? firstOrderResult, FEAResult? secondOrderResult)
-        : base(loadCombination, firstOrderResult, secondOrderResult)
+        : base(loadCombination, firstOrderResult, secondOrderResult, true)
     {
         _designer = designer;
         // With no ULS calculations the utilisation keeps the base class default.

@@ -14,7 +14,7 @@ public class SLSTimberLoadCombinationResult : SLSLoadCombinationResult
 
     internal SLSTimberLoadCombinationResult(BelveZaer designer, SLSLoadCombination loadCombination,
         FEAResult? firstOrderResult, FEAResult? secondOrderResult)
-        : base(loadCombination, firstOrderResult, secondOrderResult)
+        : base(loadCombination, firstOrderResult, secondOrderResult, true)
     {
         _designer = designer;
 

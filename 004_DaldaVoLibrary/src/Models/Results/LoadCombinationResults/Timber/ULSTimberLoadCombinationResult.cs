@@ -14,7 +14,7 @@ public class ULSTimberLoadCombinationResult : ULSLoadCombinationResult
 
     internal ULSTimberLoadCombinationResult(BelveZaer designer, LoadCombination loadCombination,
         FEAResult? firstOrderResult, FEAResult? secondOrderResult)
-        : base(loadCombination, firstOrderResult, secondOrderResult)
+        : base(loadCombination, firstOrderResult, secondOrderResult, true)
     {
         _designer = designer;
         // An empty calculation set gives a utilisation of zero rather than calling into the
