@@ -106,11 +106,11 @@ internal class APIServices
         {
             case Command.Calculate:
                 return await Calculate(model, inputMessageModel.ResultsModelType);
-            case Command.Save:
+            case Command.SavePdf:
                 return await SavePDF(model, inputMessageModel.FilePathName);
-            case Command.Open:
+            case Command.OpenModel:
                 return OpenModel(model);
-            case Command.Retrieve:
+            case Command.RetrieveModel:
                 return await RetrieveModel(inputMessageModel.OutputDataModelType);
             default:
                 throw new System.Exception("Unknown command");

@@ -14,13 +14,13 @@ namespace DaldaVo.DesktopUI.API
 
             switch (outputDataModelType)
             {
-                case OutputDataModelType.V8_107:
+                case OutputDataModelType.V10:
                     return DataAccessService.ConvertModelToString(ModelToDataModelAdapter.GetDataModel(model), 10);
-                case OutputDataModelType.V9_lt_122:
+                case OutputDataModelType.V11:
                     return DataAccessService.ConvertModelToString(ModelToDataModelAdapter.GetDataModel(model), 11);
-                case OutputDataModelType.V9_lt_123:
+                case OutputDataModelType.V12:
                     return DataAccessService.ConvertModelToString(ModelToDataModelAdapter.GetDataModel(model), 12);
-                case OutputDataModelType.V9_lt_124:
+                case OutputDataModelType.V13:
                     return DataAccessService.ConvertModelToString(ModelToDataModelAdapter.GetDataModel(model), 13);
                 default:
                     throw new System.Exception($"Unknown OutputDataModelType - {outputDataModelType}");

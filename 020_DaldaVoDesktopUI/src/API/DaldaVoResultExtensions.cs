@@ -14,11 +14,11 @@ namespace DaldaVo.DesktopUI.API
 
             switch (resultsModelType)
             {
-                case ResultsModelType.V1_lt_124:
+                case ResultsModelType.V1:
                     return ConvertToResultsString(result, 1);
-                case ResultsModelType.V1_lt_125:
+                case ResultsModelType.V2:
                     return ConvertToResultsString(result, 2);
-                case ResultsModelType.V1_lt_130:
+                case ResultsModelType.V3:
                     return ConvertToResultsString(result, 3);
                 default:
                     throw new System.Exception($"Unknown ResultsModelType - {resultsModelType}");

@@ -1,6 +1,5 @@
 using DaldaVo.DesktopUI.Exceptions;
 using DaldaVo.Library.Models;
-using DaldaVo.Library.Models.CodeElements.ReinforcedConcrete;
 using DaldaVo.Library.Models.ColumnProperties;
 using System;
 

@@ -22,9 +22,9 @@ internal static class DesignCodeExtension
     /// </summary>
     public static MiviZo.Steel.Library.Enums.SectionCatalog GetSteelSectionCatalog(this Library.Models.Enums.DesignCode designCode)
     {
-        if (designCode == Library.Models.Enums.DesignCode.Eurocode) return MiviZo.Steel.Library.Enums.SectionCatalog.Default;
-        else if (designCode == Library.Models.Enums.DesignCode.EurocodeDKNA) return MiviZo.Steel.Library.Enums.SectionCatalog.Default;
-        else if (designCode == Library.Models.Enums.DesignCode.EurocodeSSNA) return MiviZo.Steel.Library.Enums.SectionCatalog.SSNA;
+        if (designCode == Library.Models.Enums.DesignCode.Eurocode) return MiviZo.Steel.Library.Enums.SectionCatalog.TekniskStaabi;
+        else if (designCode == Library.Models.Enums.DesignCode.EurocodeDKNA) return MiviZo.Steel.Library.Enums.SectionCatalog.TekniskStaabi;
+        else if (designCode == Library.Models.Enums.DesignCode.EurocodeSSNA) return MiviZo.Steel.Library.Enums.SectionCatalog.Tibnor;
         else throw new ArgumentNullException(nameof(designCode));
     }
 

@@ -11,9 +11,9 @@ internal static class ServiceClassExtension
     {
         return serviceClass switch
         {
-            Library.Models.Enums.ServiceClass.ServiceClass1 => ServiceClass.ServiceClass1,
-            Library.Models.Enums.ServiceClass.ServiceClass2 => ServiceClass.ServiceClass2,
-            Library.Models.Enums.ServiceClass.ServiceClass3 => ServiceClass.ServiceClass3,
+            Library.Models.Enums.ServiceClass.ServiceClass1 => ServiceClass.Class1,
+            Library.Models.Enums.ServiceClass.ServiceClass2 => ServiceClass.Class2,
+            Library.Models.Enums.ServiceClass.ServiceClass3 => ServiceClass.Class3,
             _ => throw new NotImplementedException("Not Implemented ServiceClass")
         };
     }

@@ -1,6 +1,5 @@
 using NetSparkleUpdater.Interfaces;
 using NetSparkleUpdater.Downloaders;
-using DaldaVo.UpdateGenerator;
 using System.Net.Http;
 
 namespace DaldaVo.DesktopUI.Services;

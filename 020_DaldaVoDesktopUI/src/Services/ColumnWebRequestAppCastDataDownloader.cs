@@ -1,5 +1,4 @@
 using NetSparkleUpdater.Downloaders;
-using DaldaVo.UpdateGenerator;
 using System.Net.Http;
 
 namespace DaldaVo.DesktopUI.Services;

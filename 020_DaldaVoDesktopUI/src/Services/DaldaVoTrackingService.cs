@@ -92,7 +92,7 @@ namespace DaldaVo.DesktopUI.Services
         public async Task TrackSessionStarted()
         {
             // Set the SessionStarted parameter
-            SessionStarted = new DateTime();
+            SessionStarted = DateTime.Now;
 
             // Create the model
             SessionStartedModel model = new(UpdateService.GetCurrentVersion());
@@ -142,6 +142,14 @@ namespace DaldaVo.DesktopUI.Services
                 );
 
             await base.SetUserProfile(userProfile);
+        }
+
+        /// <summary>
+        /// Tracking of the documentation export
+        /// </summary>
+        public async Task TrackImportEvent()
+        {
+            await _mixPanelClient.TrackAsync("DaldaVo documentation exported", new object());
         }
 
         /// <summary>

@@ -113,6 +113,11 @@ namespace DaldaVo.DesktopUI.Services
 
         internal string? ErrorMessage { get; private set; }
 
+        /// <summary>
+        /// The user's stored choices, such as whether the data policy was declined.
+        /// </summary>
+        internal Properties.Settings RegistryInstance => Properties.Settings.Default;
+
         public void Dispose()
         {
             _cancellationTokenSource?.Cancel();

@@ -4,7 +4,6 @@ using ScottPlot.Plottables;
 using System.Windows;
 using System.Windows.Controls;
 using DaldaVo.Connector;
-using DaldaVo.DataModels.RCBeamColumn.Entities.Enums;
 
 namespace DaldaVo.DesktopUI.UserControls;
 

@@ -40,53 +40,53 @@ namespace DaldaVo.DesktopUI.UserControls
         public event EventHandler<EventArgs> DesignCodeChangedEvent;
 
         /// <summary>
-        /// Each factor editor is created once, is dimensionless (Number.N1) and holds 1 until
+        /// Each factor editor is created once, is dimensionless (Number.Decimals) and holds 1 until
         /// SetModel copies the stored value in. The instances are never replaced, so the ".Value"
         /// bindings stay attached and only the values change, through SetSIValue.
         /// </summary>
-        public GarveZa.Library.ValueWithUnit<Number> GammaM0 { get; } = new UnitConverter<Number>() { SelectedUnit = new UnitSettings<Number>() { DefaultUnit = Number.N1 } }.CreateValueWithUnit(1);
+        public GarveZa.Library.ValueWithUnit<Number> GammaM0 { get; } = new UnitConverter<Number>() { SelectedUnit = new UnitSettings<Number>() { DefaultUnit = Number.Decimals } }.CreateValueWithUnit(1);
 
-        public GarveZa.Library.ValueWithUnit<Number> GammaM1 { get; } = new UnitConverter<Number>() { SelectedUnit = new UnitSettings<Number>() { DefaultUnit = Number.N1 } }.CreateValueWithUnit(1);
+        public GarveZa.Library.ValueWithUnit<Number> GammaM1 { get; } = new UnitConverter<Number>() { SelectedUnit = new UnitSettings<Number>() { DefaultUnit = Number.Decimals } }.CreateValueWithUnit(1);
 
-        public GarveZa.Library.ValueWithUnit<Number> GammaMFi { get; } = new UnitConverter<Number>() { SelectedUnit = new UnitSettings<Number>() { DefaultUnit = Number.N1 } }.CreateValueWithUnit(1);
+        public GarveZa.Library.ValueWithUnit<Number> GammaMFi { get; } = new UnitConverter<Number>() { SelectedUnit = new UnitSettings<Number>() { DefaultUnit = Number.Decimals } }.CreateValueWithUnit(1);
 
-        public GarveZa.Library.ValueWithUnit<Number> GammaMGlued { get; } = new UnitConverter<Number>() { SelectedUnit = new UnitSettings<Number>() { DefaultUnit = Number.N1 } }.CreateValueWithUnit(1);
+        public GarveZa.Library.ValueWithUnit<Number> GammaMGlued { get; } = new UnitConverter<Number>() { SelectedUnit = new UnitSettings<Number>() { DefaultUnit = Number.Decimals } }.CreateValueWithUnit(1);
 
-        public GarveZa.Library.ValueWithUnit<Number> GammaMSolid { get; } = new UnitConverter<Number>() { SelectedUnit = new UnitSettings<Number>() { DefaultUnit = Number.N1 } }.CreateValueWithUnit(1);
+        public GarveZa.Library.ValueWithUnit<Number> GammaMSolid { get; } = new UnitConverter<Number>() { SelectedUnit = new UnitSettings<Number>() { DefaultUnit = Number.Decimals } }.CreateValueWithUnit(1);
 
-        public GarveZa.Library.ValueWithUnit<Number> GammaMLVL { get; } = new UnitConverter<Number>() { SelectedUnit = new UnitSettings<Number>() { DefaultUnit = Number.N1 } }.CreateValueWithUnit(1);
+        public GarveZa.Library.ValueWithUnit<Number> GammaMLVL { get; } = new UnitConverter<Number>() { SelectedUnit = new UnitSettings<Number>() { DefaultUnit = Number.Decimals } }.CreateValueWithUnit(1);
 
 
         /// <summary>
         /// This is the timber fire/ALS factor. It is stored apart from GammaMFi, which holds the
         /// steel one.
         /// </summary>
-        public GarveZa.Library.ValueWithUnit<Number> TimberGammaMFi { get; } =new UnitConverter<Number>() { SelectedUnit = new UnitSettings<Number>() { DefaultUnit = Number.N1 } }.CreateValueWithUnit(1);
+        public GarveZa.Library.ValueWithUnit<Number> TimberGammaMFi { get; } =new UnitConverter<Number>() { SelectedUnit = new UnitSettings<Number>() { DefaultUnit = Number.Decimals } }.CreateValueWithUnit(1);
 
 
-        public GarveZa.Library.ValueWithUnit<Number> GammaC { get; } = new UnitConverter<Number>() { SelectedUnit = new UnitSettings<Number>() { DefaultUnit = Number.N1 } }.CreateValueWithUnit(1);
+        public GarveZa.Library.ValueWithUnit<Number> GammaC { get; } = new UnitConverter<Number>() { SelectedUnit = new UnitSettings<Number>() { DefaultUnit = Number.Decimals } }.CreateValueWithUnit(1);
         
-        public GarveZa.Library.ValueWithUnit<Number> GammaCE { get; } = new UnitConverter<Number>() { SelectedUnit = new UnitSettings<Number>() { DefaultUnit = Number.N1 } }.CreateValueWithUnit(1);
+        public GarveZa.Library.ValueWithUnit<Number> GammaCE { get; } = new UnitConverter<Number>() { SelectedUnit = new UnitSettings<Number>() { DefaultUnit = Number.Decimals } }.CreateValueWithUnit(1);
 
-        public GarveZa.Library.ValueWithUnit<Number> GammaCTension { get; } = new UnitConverter<Number>() { SelectedUnit = new UnitSettings<Number>() { DefaultUnit = Number.N1 } }.CreateValueWithUnit(1);
+        public GarveZa.Library.ValueWithUnit<Number> GammaCTension { get; } = new UnitConverter<Number>() { SelectedUnit = new UnitSettings<Number>() { DefaultUnit = Number.Decimals } }.CreateValueWithUnit(1);
         
-        public GarveZa.Library.ValueWithUnit<Number> GammaS { get; } = new UnitConverter<Number>() { SelectedUnit = new UnitSettings<Number>() { DefaultUnit = Number.N1 } }.CreateValueWithUnit(1);
+        public GarveZa.Library.ValueWithUnit<Number> GammaS { get; } = new UnitConverter<Number>() { SelectedUnit = new UnitSettings<Number>() { DefaultUnit = Number.Decimals } }.CreateValueWithUnit(1);
 
         /// <summary>
         /// GammaCALS and GammaCFi are also written together through GammaCFireALS.
         /// </summary>
-        public GarveZa.Library.ValueWithUnit<Number> GammaCALS { get; } = new UnitConverter<Number>() { SelectedUnit = new UnitSettings<Number>() { DefaultUnit = Number.N1 } }.CreateValueWithUnit(1);
+        public GarveZa.Library.ValueWithUnit<Number> GammaCALS { get; } = new UnitConverter<Number>() { SelectedUnit = new UnitSettings<Number>() { DefaultUnit = Number.Decimals } }.CreateValueWithUnit(1);
 
-        public GarveZa.Library.ValueWithUnit<Number> GammaCFi { get; } = new UnitConverter<Number>() { SelectedUnit = new UnitSettings<Number>() { DefaultUnit = Number.N1 } }.CreateValueWithUnit(1);
+        public GarveZa.Library.ValueWithUnit<Number> GammaCFi { get; } = new UnitConverter<Number>() { SelectedUnit = new UnitSettings<Number>() { DefaultUnit = Number.Decimals } }.CreateValueWithUnit(1);
 
-        public GarveZa.Library.ValueWithUnit<Number> GammaSFi { get; } = new UnitConverter<Number>() { SelectedUnit = new UnitSettings<Number>() { DefaultUnit = Number.N1 } }.CreateValueWithUnit(1);
+        public GarveZa.Library.ValueWithUnit<Number> GammaSFi { get; } = new UnitConverter<Number>() { SelectedUnit = new UnitSettings<Number>() { DefaultUnit = Number.Decimals } }.CreateValueWithUnit(1);
 
-        public GarveZa.Library.ValueWithUnit<Number> GammaCEFi { get; } = new UnitConverter<Number>() { SelectedUnit = new UnitSettings<Number>() { DefaultUnit = Number.N1 } }.CreateValueWithUnit(1);
+        public GarveZa.Library.ValueWithUnit<Number> GammaCEFi { get; } = new UnitConverter<Number>() { SelectedUnit = new UnitSettings<Number>() { DefaultUnit = Number.Decimals } }.CreateValueWithUnit(1);
 
         /// <summary>
         /// Uses the same dimensionless editor and revert-on-error handling as the safety factors.
         /// </summary>
-        public GarveZa.Library.ValueWithUnit<Number> CotTheta { get; } = new UnitConverter<Number>() { SelectedUnit = new UnitSettings<Number>() { DefaultUnit = Number.N1 } }.CreateValueWithUnit(1);
+        public GarveZa.Library.ValueWithUnit<Number> CotTheta { get; } = new UnitConverter<Number>() { SelectedUnit = new UnitSettings<Number>() { DefaultUnit = Number.Decimals } }.CreateValueWithUnit(1);
 
         public DesignSettingsUC()
         {

@@ -1,5 +1,4 @@
 using DaldaVo.DesktopUI.Enums;
-using DaldaVo.Graphics.Library.Models.Enums;
 using DaldaVo.Graphics.Library.Models.InputModels;
 using DaldaVo.Library.Models.Results;
 

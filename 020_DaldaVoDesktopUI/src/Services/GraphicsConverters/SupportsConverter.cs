@@ -103,7 +103,6 @@ namespace DaldaVo.DesktopUI.Services.GraphicsConverters
         {
             return deflectionSupport.Type switch
             {
-                SupportConditionType.None => RestraintType.None,
                 SupportConditionType.Free => RestraintType.Free,
                 SupportConditionType.Fixed => RestraintType.Fixed,
                 _ => throw new Exception("Failed to ConvertToRestraintType: Unknown SupportCondition")

@@ -15,6 +15,7 @@ using DaldaVo.Library.Models.Loads;
 using DaldaVo.Library.Services;
 
 using BelveZa.Timber.Library.Models.Material;
+using BelveZa.Timber.Library.Models.TimberSection;
 
 using MiviZo.Steel.Library.Models.Sections;
 
@@ -117,7 +118,7 @@ public partial class AxisForceDisplay : UserControl, INotifyPropertyChanged
             switch (_model.ColumnProperties)
             {
                 case SteelColumnProperties steelColumnProperties:
-                    SteelIShape steelSection = _steelService.GetSteelSection(steelColumnProperties.SectionName);
+                    ISection? steelSection = _steelService.GetSteelSection(steelColumnProperties.SectionName);
                     _ = SectionCanvas.DrawSteelSection(steelSection);
                     break;
                 case ConcreteColumnProperties concreteColumnProperties:
@@ -127,7 +128,7 @@ public partial class AxisForceDisplay : UserControl, INotifyPropertyChanged
                     TimberMaterial timberMaterial = _timberServices.GetTimberMaterial(timberColumnProperties.TimberGrade);
                     // The timber section is looked up by name and by the timber code derived from
                     // the model's design code.
-                    TimberRectangularSection timberSection = _timberServices.GetTimberSection(timberColumnProperties.SectionName, _model.DesignSettings.DesignCode.GetTimberDesignCode());
+                    ITimberSection? timberSection = _timberServices.GetTimberSection(timberColumnProperties.SectionName, _model.DesignSettings.DesignCode.GetTimberDesignCode());
                     _ = SectionCanvas.DrawTimberSection(timberSection, timberMaterial.Type);
                     break;
                 default:

@@ -13,6 +13,7 @@ using DaldaVo.Library.Models.Loads;
 using DaldaVo.Library.Services;
 
 using BelveZa.Timber.Library.Models.Material;
+using BelveZa.Timber.Library.Models.TimberSection;
 
 using MiviZo.Steel.Library.Models.Sections;
 
@@ -85,7 +86,7 @@ public partial class PointEccentricityDisplay : UserControl, INotifyPropertyChan
             switch (_model.ColumnProperties)
             {
                 case SteelColumnProperties steelColumnProperties:
-                    SteelIShape steelSection = _steelService.GetSteelSection(steelColumnProperties.SectionName);
+                    ISection? steelSection = _steelService.GetSteelSection(steelColumnProperties.SectionName);
                     _ = SectionCanvas.DrawSteelSection(steelSection);
                     break;
                 case ConcreteColumnProperties concreteColumnProperties:
@@ -93,7 +94,7 @@ public partial class PointEccentricityDisplay : UserControl, INotifyPropertyChan
                     break;
                 case TimberColumnProperties timberColumnProperties:
                     TimberMaterial timberMaterial = _timberServices.GetTimberMaterial(timberColumnProperties.TimberGrade);
-                    TimberRectangularSection timberSection = _timberServices.GetTimberSection(timberColumnProperties.SectionName, _model.DesignSettings.DesignCode.GetTimberDesignCode());
+                    ITimberSection? timberSection = _timberServices.GetTimberSection(timberColumnProperties.SectionName, _model.DesignSettings.DesignCode.GetTimberDesignCode());
                     _ = SectionCanvas.DrawTimberSection(timberSection, timberMaterial.Type);
                     break;
                 default:

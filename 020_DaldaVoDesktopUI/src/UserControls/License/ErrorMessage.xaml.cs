@@ -36,7 +36,7 @@ namespace DaldaVo.DesktopUI.UserControls.License
         /// Must be called before any message or reset button is used; the starter-licence check and
         /// the main-window reset throw while no model is set.
         /// </summary>
-        public void SetModel(DaldaVoModel model, DaldaVoResult? result)
+        public void SetModel(DaldaVoModel model, DaldaVoResult? result = null)
         {
             _model = model;
             _result = result;

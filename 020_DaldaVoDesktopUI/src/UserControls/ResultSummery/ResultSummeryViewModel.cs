@@ -1,4 +1,4 @@
-using DaldaVo.DesktopUI.Services.UnitService;
+using static DaldaVo.DesktopUI.Services.UnitService;
 using DaldaVo.Library.Models.Results.Summeries;
 
 namespace DaldaVo.DesktopUI.UserControls.ResultSummery

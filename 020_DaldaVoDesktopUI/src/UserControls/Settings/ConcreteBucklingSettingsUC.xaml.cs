@@ -2,7 +2,6 @@ using DaldaVo.Library.Models;
 using DaldaVo.Library.Models.Enums;
 using DaldaVo.Library.Models.Settings;
 using BelveZa.Concrete.DesktopUI.Library.UserControls.Equations.Tooltip;
-using PolyOptimization.DesktopUI.Library.Converters;
 using GarveZa.Library;
 using GarveZa.Library.Units;
 using System;
@@ -31,7 +30,7 @@ namespace DaldaVo.DesktopUI.UserControls.Settings
         {
             SelectedUnit = new()
             {
-                DefaultUnit = Number.unitvalue
+                DefaultUnit = Number.Decimals
             }
         }.CreateNullableValueWithUnit(1);
 
@@ -42,7 +41,7 @@ namespace DaldaVo.DesktopUI.UserControls.Settings
         {
             SelectedUnit = new()
             {
-                DefaultUnit = Number.unitvalue
+                DefaultUnit = Number.Decimals
             }
         }.CreateNullableValueWithUnit(1);
 
@@ -75,7 +74,7 @@ namespace DaldaVo.DesktopUI.UserControls.Settings
 
                 // Switching to a manual method with no factor set gives a factor of 1, so a
                 // buckling length can be shown at once.
-                if (ConcreteBucklingMethod != DaldaVo.Library.Models.Enums.ConcreteBucklingMethod.Automatic && !LFactor.GetSIValue().HasValue)
+                if (ConcreteBucklingMethod != DaldaVo.Library.Models.Enums.ConcreteBucklingMethod.GeneralMethod && !LFactor.GetSIValue().HasValue)
                     LFactor.SetSIValue(1);
 
                 OnPropertyChanged(nameof(DisplayLFactor));
@@ -88,8 +87,8 @@ namespace DaldaVo.DesktopUI.UserControls.Settings
         {
             get
             {
-                // Warren is offered only while a debugger is attached; otherwise it is filtered
-                // from the list.
+                // Nominal stiffness is offered only while a debugger is attached; otherwise it is
+                // filtered from the list.
                 if (Debugger.IsAttached)
                 {
                     return Enum.GetValues(typeof(DaldaVo.Library.Models.Enums.ConcreteBucklingMethod))
@@ -98,7 +97,7 @@ namespace DaldaVo.DesktopUI.UserControls.Settings
 
                 return Enum.GetValues(typeof(DaldaVo.Library.Models.Enums.ConcreteBucklingMethod))
                         .Cast<DaldaVo.Library.Models.Enums.ConcreteBucklingMethod>()
-                        .Where(item => item != DaldaVo.Library.Models.Enums.ConcreteBucklingMethod.Warren)
+                        .Where(item => item != DaldaVo.Library.Models.Enums.ConcreteBucklingMethod.NominalStiffness)
                         .ToList();
             }
         }
@@ -113,11 +112,11 @@ namespace DaldaVo.DesktopUI.UserControls.Settings
         }
 
         /// <summary>
-        /// The factor row is hidden for Automatic and shown for every other method.
+        /// The factor row is hidden for the general method and shown for every other method.
         /// </summary>
         public Visibility DisplayLFactor => ConcreteBucklingMethod switch
         {
-            DaldaVo.Library.Models.Enums.ConcreteBucklingMethod.Automatic => Visibility.Collapsed,
+            DaldaVo.Library.Models.Enums.ConcreteBucklingMethod.GeneralMethod => Visibility.Collapsed,
             _ => Visibility.Visible
         };
 
@@ -132,7 +131,7 @@ namespace DaldaVo.DesktopUI.UserControls.Settings
 
                 // Same rule as the general case: a manual fire method with no factor gets a factor
                 // of 1.
-                if (ConcreteBucklingMethodFire != DaldaVo.Library.Models.Enums.ConcreteBucklingMethod.Automatic && !LFactorFire.GetSIValue().HasValue)
+                if (ConcreteBucklingMethodFire != DaldaVo.Library.Models.Enums.ConcreteBucklingMethod.GeneralMethod && !LFactorFire.GetSIValue().HasValue)
                     LFactorFire.SetSIValue(1);
 
                 OnPropertyChanged(nameof(DisplayLFactorFire));
@@ -152,7 +151,7 @@ namespace DaldaVo.DesktopUI.UserControls.Settings
 
         public Visibility DisplayLFactorFire => ConcreteBucklingMethodFire switch
         {
-            DaldaVo.Library.Models.Enums.ConcreteBucklingMethod.Automatic => Visibility.Collapsed,
+            DaldaVo.Library.Models.Enums.ConcreteBucklingMethod.GeneralMethod => Visibility.Collapsed,
             _ => Visibility.Visible
         };
 

@@ -20,7 +20,7 @@ namespace DaldaVo.DesktopUI.UserControls.Settings
         {
             SelectedUnit = new UnitSettings<Number>()
             {
-                DefaultUnit = Number.unitless
+                DefaultUnit = Number.Decimals
             }
         }.CreateValueWithUnit(0.55);
         

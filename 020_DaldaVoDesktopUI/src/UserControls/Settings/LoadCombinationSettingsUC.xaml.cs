@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using DaldaVo.Library.Models;
 using System.Windows.Controls;
-using DaldaVo.Library.Exceptions;
 using DaldaVo.Library.Models.Enums;
 using DaldaVo.Library.Models.Settings;
 using System.ComponentModel;
@@ -12,6 +11,8 @@ using MeltaZo.Library.Models;
 using MeltaZo.Library.Enums;
 using MeltaZo.Library.NationalAnnex.Sweden;
 using SiteLocation = DaldaVo.Library.Models.Enums.SiteLocation;
+using LoadDuration = DaldaVo.Library.Models.Enums.LoadDuration;
+using DesignCode = DaldaVo.Library.Models.Enums.DesignCode;
 
 namespace DaldaVo.DesktopUI.UserControls.Settings
 {
@@ -26,7 +27,7 @@ namespace DaldaVo.DesktopUI.UserControls.Settings
         /// </summary>
         private DaldaVoModel _model;
         public List<LoadDuration> DurationOptions { get; } = new List<LoadDuration>()
-            { LoadDuration.Instantaneous, LoadDuration.short_term, LoadDuration.Medium_term, LoadDuration.Long_term, LoadDuration.Permanent };
+            { LoadDuration.Instantaneous, LoadDuration.ShortTerm, LoadDuration.MediumTerm, LoadDuration.LongTerm, LoadDuration.Permanent };
 
         public event PropertyChangedEventHandler? PropertyChanged;
 
@@ -37,15 +38,15 @@ namespace DaldaVo.DesktopUI.UserControls.Settings
             // Both consequence class combo boxes bind to the same ConsequencesClass property, so a
             // choice carries over when switching between Eurocode and the Danish annex.
             ConsequencesClassComboBoxEU.ItemsSource = new List<ConsequenceClass>() { ConsequenceClass.CC1, ConsequenceClass.CC2, ConsequenceClass.CC3 };
-            SiteLocationComboBox.ItemsSource = new List<SiteLocation>() { SiteLocation.Persistent, SiteLocation.Uncommon, SiteLocation.Temporary };
+            SiteLocationComboBox.ItemsSource = new List<SiteLocation>() { SiteLocation.CENMemberStateBelow1000m, SiteLocation.CENMemberStateAbove1000m, SiteLocation.FinlandIcelandNorwaySweden };
 
             ConsequencesClassComboBoxDK.ItemsSource = new List<ConsequenceClass>() { ConsequenceClass.CC1, ConsequenceClass.CC2, ConsequenceClass.CC3 };
-            SiteLocationComboBox.ItemsSource = new List<SiteLocation>() { SiteLocation.Persistent, SiteLocation.Uncommon, SiteLocation.Temporary };
+            SiteLocationComboBox.ItemsSource = new List<SiteLocation>() { SiteLocation.CENMemberStateBelow1000m, SiteLocation.CENMemberStateAbove1000m, SiteLocation.FinlandIcelandNorwaySweden };
 
-            SiteLocationComboBox.ItemsSource = new List<SiteLocation>() { SiteLocation.Persistent, SiteLocation.Uncommon, SiteLocation.Temporary };
+            SiteLocationComboBox.ItemsSource = new List<SiteLocation>() { SiteLocation.CENMemberStateBelow1000m, SiteLocation.CENMemberStateAbove1000m, SiteLocation.FinlandIcelandNorwaySweden };
 
             SafetyClassTypeComboBox.ItemsSource = new List<SafetyClass>() { SafetyClass.Class1, SafetyClass.Class2, SafetyClass.Class3 };
-            CharacteristicSnowLoadOptionComboBox.ItemsSource = new List<CharacteristicSnowLoadOptions>() { CharacteristicSnowLoadOptions.Low, CharacteristicSnowLoadOptions.Medium, CharacteristicSnowLoadOptions.Heavy };
+            CharacteristicSnowLoadOptionComboBox.ItemsSource = new List<CharacteristicSnowLoadOptions>() { CharacteristicSnowLoadOptions.Between1_2, CharacteristicSnowLoadOptions.Between2_3, CharacteristicSnowLoadOptions.Above3 };
         }
 
         public DesignCode DesignCode
@@ -215,9 +216,9 @@ namespace DaldaVo.DesktopUI.UserControls.Settings
         {
             return siteLocation switch
             {
-                DaldaVo.Library.Models.Enums.SiteLocation.Persistent => MeltaZo.Library.Enums.SiteLocation.Persistent,
-                DaldaVo.Library.Models.Enums.SiteLocation.Uncommon => MeltaZo.Library.Enums.SiteLocation.Uncommon,
-                DaldaVo.Library.Models.Enums.SiteLocation.Temporary => MeltaZo.Library.Enums.SiteLocation.Temporary,
+                DaldaVo.Library.Models.Enums.SiteLocation.CENMemberStateBelow1000m => MeltaZo.Library.Enums.SiteLocation.CENMemberStateBelow1000m,
+                DaldaVo.Library.Models.Enums.SiteLocation.CENMemberStateAbove1000m => MeltaZo.Library.Enums.SiteLocation.CENMemberStateAbove1000m,
+                DaldaVo.Library.Models.Enums.SiteLocation.FinlandIcelandNorwaySweden => MeltaZo.Library.Enums.SiteLocation.FinlandIcelandNorwaySweden,
                 _ => throw new Exception($"Unknown {nameof(SiteLocation)}:{siteLocation.GetType()}"),
             };
         }
@@ -226,9 +227,9 @@ namespace DaldaVo.DesktopUI.UserControls.Settings
         {
             return characteristicSnow switch
             {
-                CharacteristicSnowLoadOptions.Low => MeltaZo.Library.NationalAnnex.Sweden.CharacteristicSnowLoadOption.Low,
-                CharacteristicSnowLoadOptions.Medium => MeltaZo.Library.NationalAnnex.Sweden.CharacteristicSnowLoadOption.Medium,
-                CharacteristicSnowLoadOptions.Heavy => MeltaZo.Library.NationalAnnex.Sweden.CharacteristicSnowLoadOption.Heavy,
+                CharacteristicSnowLoadOptions.Between1_2 => MeltaZo.Library.NationalAnnex.Sweden.CharacteristicSnowLoadOption.Between1_2,
+                CharacteristicSnowLoadOptions.Between2_3 => MeltaZo.Library.NationalAnnex.Sweden.CharacteristicSnowLoadOption.Between2_3,
+                CharacteristicSnowLoadOptions.Above3 => MeltaZo.Library.NationalAnnex.Sweden.CharacteristicSnowLoadOption.Above3,
                 _ => throw new Exception($"Unknown {nameof(CharacteristicSnowLoadOption)}:{characteristicSnow.GetType()}"),
             };
         }

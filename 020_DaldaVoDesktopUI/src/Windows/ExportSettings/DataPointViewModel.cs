@@ -1,4 +1,4 @@
-using DaldaVo.DesktopUI.Services.UnitService;
+using static DaldaVo.DesktopUI.Services.UnitService;
 using GarveZa.Library;
 using GarveZa.Library.Units;
 

@@ -3,7 +3,6 @@ using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using DaldaVo.Documentation.Library.Documentation.Models;
 using DaldaVo.DesktopUI.Services;
 using DaldaVo.Library.Models.Settings;
 using DaldaVo.Library.Services;
@@ -181,35 +180,17 @@ public partial class ExportSettingsWindow : Window, INotifyPropertyChanged, IUnd
             };
             if (saveDialog.ShowDialog() == true)
             {
-                // Copies the thermal expansion type into the project before the SI settings are
-                // built, so the report uses the choice made in this window.
-                Model.Model.Project.ThermalExpansionType = Model.ThermalExpansionType;
-                var documentationInput = new DocumentationInput
-                {
-                    DocumentationSettings = Model.GetSIValueDocumentationSettings(),
-                    SaveLocation = saveDialog.FileName
-                        .Replace("\\Column_documentation", ""),
-                    FilePath = saveDialog.FileName,
-                    IsPDF = Model.PDFOutput,
-                    IncludeInput = Model.IsIncludeInput,
-                    IncludeCrossGraph = Model.IsIncludeCrossGraph,
-                    ShowCalculationDetails = Model.ShowCalculationDetailsFire || Model.ShowCalculationDetailsSLS || Model.ShowCalculationDetailsULS ||
-                                             Model.ShowCalculationDetailsALS ,
-                    IncludeResults = Model.IsIncludeResult,
-                    IncludeTemperatureGraph = Model.IsIncludeTemperatureGraph,
-                    IncludeSectionBehaviour = Model.IsIncludeSectionBehaviour,
-                    IncludeMaterialmatrix = Model.IncludeMaterialmatrix,
-                    IncludePreFire = Model.IncludePreFire,
-                };
-                
-                var documentationGenerator = new DaldaVo.Documentation.Library.Documentation.DocumentationGenerator(documentationInput);
-                var documentation = await documentationGenerator.GenerateDocumentationAsync();
+                // The report is made from the model, so the settings shown here are written into
+                // it first.
+                SaveDataPoint();
+                Model.UpdateModel();
+                bool created = await _stateService.PrintPDF_API(saveDialog.FileName, _documentationService);
 
                 // Closes open toggle buttons and popups only after the report has been generated.
                 _cleanUI();
-                if (_stateService!.RegistryInstance!.DataPolicyDeclined == false)
+                if (created && _stateService!.RegistryInstance!.DataPolicyDeclined == false)
                 {
-                    _trackingSerivice.TrackImportEvent(documentationInput);
+                    _ = _trackingSerivice.TrackImportEvent();
                 }
             }
 

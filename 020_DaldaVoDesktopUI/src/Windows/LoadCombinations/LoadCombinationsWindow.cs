@@ -346,20 +346,20 @@ public partial class LoadCombinationsWindow : Window, IUndoRedoable<DaldaVoModel
 
         // The generator's types are grouped onto the four tabs; a type not listed here is dropped.
         var newULSCombinations = loadCombinations
-            .Where(x => x.Type == MeltaZo.Library.Enums.LoadCombinationType.ULS ||
-                        x.Type == MeltaZo.Library.Enums.LoadCombinationType.ULS_Exact);
+            .Where(x => x.Type == MeltaZo.Library.Enums.LoadCombinationType.ULS610a ||
+                        x.Type == MeltaZo.Library.Enums.LoadCombinationType.ULS610b);
 
         var newSLSCombinations = loadCombinations
-            .Where(x => x.Type == MeltaZo.Library.Enums.LoadCombinationType.SLS ||
-                        x.Type == MeltaZo.Library.Enums.LoadCombinationType.SLS_Extraordinary ||
-                        x.Type == MeltaZo.Library.Enums.LoadCombinationType.SLS_ExtraordinaryLowFire);
+            .Where(x => x.Type == MeltaZo.Library.Enums.LoadCombinationType.SLSCharacteristic ||
+                        x.Type == MeltaZo.Library.Enums.LoadCombinationType.SLSFrequent ||
+                        x.Type == MeltaZo.Library.Enums.LoadCombinationType.SLSQuasiPermanent);
 
         var newALSCombinations = loadCombinations
             .Where(x => x.Type == MeltaZo.Library.Enums.LoadCombinationType.ALS ||
-                        x.Type == MeltaZo.Library.Enums.LoadCombinationType.ALS_ExtraSWay);
+                        x.Type == MeltaZo.Library.Enums.LoadCombinationType.ALSSeismic);
 
         var newFIRECombinations = loadCombinations
-            .Where(x => x.Type == MeltaZo.Library.Enums.LoadCombinationType.FIRE_R);
+            .Where(x => x.Type == MeltaZo.Library.Enums.LoadCombinationType.ALSFire);
 
 
         UpdateTabFromGenerate(
@@ -484,12 +484,12 @@ public partial class LoadCombinationsWindow : Window, IUndoRedoable<DaldaVoModel
             // other types null is passed. Only Permanent groups are marked favorable.
             loadGroups.Add(new MeltaZo.Library.Models.LoadGroup(item.Key.Name,
                                                                             newLoadCaseList,
-                                                                               item.Key.LoadGroupType == Library.Models.Enums.LoadGroupType.LiveLoadImposedRoofCategoryH ? item.Key.Psi0.GetSIValue() : null,
-                                                                               item.Key.LoadGroupType == Library.Models.Enums.LoadGroupType.LiveLoadImposedRoofCategoryH ? item.Key.Psi1.GetSIValue() : null,
-                                                                               item.Key.LoadGroupType == Library.Models.Enums.LoadGroupType.LiveLoadImposedRoofCategoryH ? item.Key.Psi2.GetSIValue() : null,
-                                                                               favorable: item.Key.LoadGroupType == Library.Models.Enums.LoadGroupType.Permanent,
+                                                                               item.Key.LoadGroupType == Library.Models.Enums.LoadGroupType.LiveLoadCategoryH ? item.Key.Psi0.GetSIValue() : null,
+                                                                               item.Key.LoadGroupType == Library.Models.Enums.LoadGroupType.LiveLoadCategoryH ? item.Key.Psi1.GetSIValue() : null,
+                                                                               item.Key.LoadGroupType == Library.Models.Enums.LoadGroupType.LiveLoadCategoryH ? item.Key.Psi2.GetSIValue() : null,
+                                                                               combineWithFavorableDeadLoad: item.Key.LoadGroupType == Library.Models.Enums.LoadGroupType.PermanentLoad,
                                                                                DaldaVo.Library.Adapters.PolyLoadCombinationAdopter.GetLoadCaseType(item.Key.LoadGroupType),
-                                                                               item.Key.LoadGroupType == Library.Models.Enums.LoadGroupType.LiveLoadImposedRoofCategoryH ? item.Key.GetLoadDuration() : null
+                                                                               item.Key.LoadGroupType == Library.Models.Enums.LoadGroupType.LiveLoadCategoryH ? item.Key.GetLoadDuration() : null
                                                                             ));
         }
         return loadGroups;
@@ -594,9 +594,9 @@ public partial class LoadCombinationsWindow : Window, IUndoRedoable<DaldaVoModel
         return duration switch
         {
             MeltaZo.Library.Enums.LoadDuration.Permanent => Library.Models.Enums.LoadDuration.Permanent,
-            MeltaZo.Library.Enums.LoadDuration.Long => Library.Models.Enums.LoadDuration.Long,
-            MeltaZo.Library.Enums.LoadDuration.Medium => Library.Models.Enums.LoadDuration.Medium,
-            MeltaZo.Library.Enums.LoadDuration.Short => Library.Models.Enums.LoadDuration.Short,
+            MeltaZo.Library.Enums.LoadDuration.LongTerms => Library.Models.Enums.LoadDuration.LongTerm,
+            MeltaZo.Library.Enums.LoadDuration.MediumTerm => Library.Models.Enums.LoadDuration.MediumTerm,
+            MeltaZo.Library.Enums.LoadDuration.ShortTerm => Library.Models.Enums.LoadDuration.ShortTerm,
             MeltaZo.Library.Enums.LoadDuration.Instantaneous => Library.Models.Enums.LoadDuration.Instantaneous,
             null => null,
             _ => throw new NotImplementedException($"{duration.GetType()} is not implementet"),

@@ -15,7 +15,6 @@ using DaldaVo.Library.GeneticOptimization.Enums;
 using DaldaVo.Library.GeneticOptimization.Models;
 using DaldaVo.Library.Models;
 using DaldaVo.Library.Models.ColumnProperties;
-using BelveZa.Timber.Models;
 using PolyOptimization.DesktopUI.Library.Windows;
 using PolyOptimization.GeneticOptimization;
 using PolyOptimization.GeneticOptimization.Models;
@@ -92,7 +91,7 @@ public partial class OptimizeConcreteSectionWindow : Window
 	private async Task GetEndlessResultAsync(CancellationTokenSource cancellationTokenSource)
 	{
 		ConcreteColumnSectionOptimizer sectionOptimizeParameters = null!;
-		OptimizeMethod optimizeMethod = OptimizeMethod.Visual;
+		OptimizeMethod optimizeMethod = OptimizeMethod.OptimizeForC02;
 		Dictionary<string, double> priceAndGwpDictionary = null!;
 		double currentPrice = 0;
 		Dictionary<string, double> priceAndGwpDictionary2 = null!;
@@ -114,14 +113,14 @@ public partial class OptimizeConcreteSectionWindow : Window
 			{
 				switch (currentOptimizeMethod)
 				{
-					case OptimizeMethod.Price:
+					case OptimizeMethod.OptimizeForCost:
 					{
 						var settingValue = SettingValue.GetSettingValues(OptimizeSettingsDataAccessService.GetPrizeOrDefault(), null, UnitService.RelativeDeflectionConverter);
 						currentPriceAndGwpDictionary = SettingValue.GetPriceDictionary(settingValue);
 						currentPriceNr = OptimizeSettingsDataAccessService.GetReinforcementPrizeOrDefault();
 						break;
 					}
-					case OptimizeMethod.Prefab:
+					case OptimizeMethod.OptimizeForAsPlusLayup:
 					{
 						var settingValue = SettingValue.GetSettingValues(OptimizeSettingsDataAccessService.GetPrizeOrDefault(), null, UnitService.RelativeDeflectionConverter);
 						currentPriceAndGwpDictionary = SettingValue.GetPriceDictionary(settingValue);
@@ -132,7 +131,7 @@ public partial class OptimizeConcreteSectionWindow : Window
 						currentPrice2Nr = OptimizeSettingsDataAccessService.GetReinforcementGWPOrDefault();
 						break;
 					}
-					case OptimizeMethod.Visual:
+					case OptimizeMethod.OptimizeForC02:
 					{
 						var settingValue = SettingValue.GetSettingValues(null, OptimizeSettingsDataAccessService.GetGWPOrDefault(), UnitService.RelativeDeflectionConverter);
 						currentPriceAndGwpDictionary = SettingValue.GetGWPDictionary(settingValue);
@@ -187,36 +186,36 @@ public partial class OptimizeConcreteSectionWindow : Window
 			{
 				switch (optimizeMethod)
 				{
-					case OptimizeMethod.Price:
+					case OptimizeMethod.OptimizeForCost:
 					{
-						sectionOptimizeParameters.pConcretePricingMethod = ConcretePricingMethod.Price;
+						sectionOptimizeParameters.OptimizationMethod = sectionOptimizeParameters.OptimizeForCost;
 						sectionOptimizeParameters.ConcretePrices = priceAndGwpDictionary;
 						sectionOptimizeParameters.ReinforcementPrice = currentPrice;
-						await CalculateNewResultAsync(sectionOptimizeParameters, OptimizeMethod.Price, cancellationTokenSource);
+						await CalculateNewResultAsync(sectionOptimizeParameters, OptimizeMethod.OptimizeForCost, cancellationTokenSource);
 						break;
 					}
-					case OptimizeMethod.Prefab:
+					case OptimizeMethod.OptimizeForAsPlusLayup:
 					{
-						sectionOptimizeParameters.pConcretePricingMethod = ConcretePricingMethod.Price;
+						sectionOptimizeParameters.OptimizationMethod = sectionOptimizeParameters.OptimizeForCost;
 						sectionOptimizeParameters.ConcretePrices = priceAndGwpDictionary;
 						sectionOptimizeParameters.ReinforcementPrice = currentPrice;
-						// Prefab runs two searches in turn on the same optimizer, first by price
+						// The combined method runs two searches in turn on the same optimizer, first by price
 						// and then by GWP. Each result is stored under a different method key so
 						// their bests stay apart.
-						await CalculateNewResultAsync(sectionOptimizeParameters, OptimizeMethod.PrefabPrize, cancellationTokenSource);
+						await CalculateNewResultAsync(sectionOptimizeParameters, OptimizeMethod.OptimizeForCost, cancellationTokenSource);
 
-						sectionOptimizeParameters.pConcretePricingMethod = ConcretePricingMethod.GWP;
+						sectionOptimizeParameters.OptimizationMethod = sectionOptimizeParameters.OptimizeForC02;
 						sectionOptimizeParameters.ConcreteGWP = priceAndGwpDictionary2!;
 						sectionOptimizeParameters.ReinforcementGWP = currentPrice2;
-						await CalculateNewResultAsync(sectionOptimizeParameters, OptimizeMethod.Prefab, cancellationTokenSource);
+						await CalculateNewResultAsync(sectionOptimizeParameters, OptimizeMethod.OptimizeForAsPlusLayup, cancellationTokenSource);
 						break;
 					}
 					default:
 					{
-						sectionOptimizeParameters.pConcretePricingMethod = ConcretePricingMethod.GWP;
+						sectionOptimizeParameters.OptimizationMethod = sectionOptimizeParameters.OptimizeForC02;
 						sectionOptimizeParameters.ConcreteGWP = priceAndGwpDictionary;
 						sectionOptimizeParameters.ReinforcementGWP = currentPrice;
-						await CalculateNewResultAsync(sectionOptimizeParameters, OptimizeMethod.Visual, cancellationTokenSource);
+						await CalculateNewResultAsync(sectionOptimizeParameters, OptimizeMethod.OptimizeForC02, cancellationTokenSource);
 						break;
 					}
 				}
@@ -301,12 +300,12 @@ public partial class OptimizeConcreteSectionWindow : Window
 
 	private void UpdateGraphWithNewPoint(ResultsModel newResult, OptimizeMethod optimizeMethod)
 	{
-		// Only Visual and Price have a series; any other method, such as the Prefab ones, throws
+		// Only the GWP and cost methods have a series; any other method, such as the combined one, throws
 		// here, inside the progress handler.
 		var (cPlotPoints, cLabel) = optimizeMethod switch
 		{
-			OptimizeMethod.Visual => (SolutionPointForC02, "kg CO₂e"),
-			OptimizeMethod.Price => (SolutionPointForCost, "Cost"),
+			OptimizeMethod.OptimizeForC02 => (SolutionPointForC02, "kg CO₂e"),
+			OptimizeMethod.OptimizeForCost => (SolutionPointForCost, "Cost"),
 			_ => throw new ArgumentException($"Unknown OptimizeMethod: {optimizeMethod}")
 		};
 
@@ -359,8 +358,8 @@ public partial class OptimizeConcreteSectionWindow : Window
 			// Select wich price list to check on
 			var cPriceDictionary = optimizeMethod switch
 			{
-				OptimizeMethod.Visual => optimizer.ConcreteGWP,
-				OptimizeMethod.Price => optimizer.ConcretePrices,
+				OptimizeMethod.OptimizeForC02 => optimizer.ConcreteGWP,
+				OptimizeMethod.OptimizeForCost => optimizer.ConcretePrices,
 				_ => throw new NotImplementedException($"Unknown OptimizeMethod:{optimizeMethod}")
 			};
 

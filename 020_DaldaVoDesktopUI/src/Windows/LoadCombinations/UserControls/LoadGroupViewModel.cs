@@ -1,4 +1,4 @@
-using Accord;
+using DaldaVo.DesktopUI.Extensions;
 using DaldaVo.DesktopUI.Services;
 using DaldaVo.Library.Extensions;
 using DaldaVo.Library.Models.LoadCases;
@@ -21,7 +21,7 @@ namespace DaldaVo.DesktopUI.Windows.LoadCombinations.UserControls
 
             // Only custom groups write edits back to the load group; the others get their factors
             // from the design settings.
-            if (loadGroup.Type == Library.Models.Enums.LoadGroupType.GCustom)
+            if (loadGroup.Type == Library.Models.Enums.LoadGroupType.VariableLoad)
             {
                 Psi0.PropertiesChangedEvent += _PropertiesChangedEvent;
                 Psi1.PropertiesChangedEvent += _PropertiesChangedEvent;
@@ -45,14 +45,14 @@ namespace DaldaVo.DesktopUI.Windows.LoadCombinations.UserControls
         public Library.Models.Enums.LoadDuration LoadDuration { get; set; }
 
         /// <summary>
-        /// G and GK keep empty factors and GCustom keeps the user's values. Only the remaining
+        /// Permanent and variable dead loads keep empty factors and variable loads keep the user's values. Only the remaining
         /// types are refilled from the design settings.
         /// </summary>
         public void UpdatePSIValues(DesignSettings designSettings)
         {
-            if (LoadGroupType == Library.Models.Enums.LoadGroupType.G
-                || LoadGroupType == Library.Models.Enums.LoadGroupType.GK
-                || LoadGroupType == Library.Models.Enums.LoadGroupType.GCustom)
+            if (LoadGroupType == Library.Models.Enums.LoadGroupType.PermanentLoad
+                || LoadGroupType == Library.Models.Enums.LoadGroupType.DeadLoadVariable
+                || LoadGroupType == Library.Models.Enums.LoadGroupType.VariableLoad)
                 return;
 
             Psi0.SetSIValue(LoadGroup.GetPsi0(designSettings));
@@ -69,10 +69,10 @@ namespace DaldaVo.DesktopUI.Windows.LoadCombinations.UserControls
             return LoadDuration switch
             {
                 Library.Models.Enums.LoadDuration.Permanent => MeltaZo.Library.Enums.LoadDuration.Permanent,
-                Library.Models.Enums.LoadDuration.Medium => MeltaZo.Library.Enums.LoadDuration.Medium,
-                Library.Models.Enums.LoadDuration.Short => MeltaZo.Library.Enums.LoadDuration.Short,
-                Library.Models.Enums.LoadDuration.Long => MeltaZo.Library.Enums.LoadDuration.Long,
-                Library.Models.Enums.LoadDuration.None => MeltaZo.Library.Enums.LoadDuration.None,
+                Library.Models.Enums.LoadDuration.MediumTerm => MeltaZo.Library.Enums.LoadDuration.MediumTerm,
+                Library.Models.Enums.LoadDuration.ShortTerm => MeltaZo.Library.Enums.LoadDuration.ShortTerm,
+                Library.Models.Enums.LoadDuration.LongTerm => MeltaZo.Library.Enums.LoadDuration.LongTerms,
+                Library.Models.Enums.LoadDuration.Instantaneous => MeltaZo.Library.Enums.LoadDuration.Instantaneous,
                 _ => throw new NotImplementedException($"{LoadDuration.GetType()} is not implementet"),
             };
         }
@@ -121,7 +121,7 @@ namespace DaldaVo.DesktopUI.Windows.LoadCombinations.UserControls
             List<LoadGroupViewModel> loadGroupViewModels = new();
             foreach (var item in loadCases.GetLoadGroupOptions())
             {
-                if(item.Type == Library.Models.Enums.LoadGroupType.GCustom)
+                if(item.Type == Library.Models.Enums.LoadGroupType.VariableLoad)
                 {
                     // Custom groups start from their stored factors. All other groups start empty
                     // and are filled by UpdatePSIValues below.
@@ -209,7 +209,7 @@ namespace DaldaVo.DesktopUI.Windows.LoadCombinations.UserControls
         /// </summary>
         private static string GetLoadGroupViewModelName(LoadGroup loadGroup, List<LoadGroupViewModel> oldLoadGroups)
         {
-            var name = loadGroup.Type.GetDescription();
+            var name = loadGroup.Type.DescriptionString();
             var count = oldLoadGroups.Where(item => item.LoadGroup.Type == loadGroup.Type).Count();
 
             if (count > 0)

@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using DaldaVo.DesktopUI.Services;
-using DaldaVo.Library.Models.Loadings;
 using ZenraTor.WPF.Library.UserControls;
 using GarveZa.Library;
 using GarveZa.Library.Units;

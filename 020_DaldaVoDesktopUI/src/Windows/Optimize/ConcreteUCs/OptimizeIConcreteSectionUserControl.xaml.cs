@@ -1,5 +1,4 @@
 using DaldaVo.DesktopUI.UserControls;
-using DaldaVo.DesktopUI.Windows.OptimizeFireResistance;
 using DaldaVo.DesktopUI.Windows.Optimize.ConcreteUCs.OptimizeSectionsUCs;
 using DaldaVo.Library.GeneticOptimization.Enums;
 using DaldaVo.Library.Models;
@@ -27,7 +26,9 @@ namespace DaldaVo.DesktopUI.Windows.Optimize.ConcreteUCs
     public partial class OptimizeIConcreteSectionUserControl : UserControl
     {
         private ConcreteColumnProperties _section;
-        private OptimizeMethod _selectedOptimizeMethod = OptimizeMethod.Standard;
+        private OptimizeMethod _selectedOptimizeMethod = OptimizeMethod.OptimizeForAsPlusLayup;
+        private DaldaVo.Library.GeneticOptimization.Models.ConcreteColumnSectionOptimizer? _optimizer;
+        private object? _optimizerKey;
 
         public OptimizeIConcreteSectionUserControl()
         {
@@ -136,6 +137,37 @@ namespace DaldaVo.DesktopUI.Windows.Optimize.ConcreteUCs
 
         public OptimizeMethod GetOptimizeMethod() => _selectedOptimizeMethod;
 
+        /// <summary>
+        /// The optimizer for the current input, method and stored prices and GWP values; the same
+        /// instance is handed out until one of them changes. Null when the input is not valid.
+        /// </summary>
+        internal DaldaVo.Library.GeneticOptimization.Models.ConcreteColumnSectionOptimizer? GetSectionOptimizeParameters(DaldaVoModel model)
+        {
+            var prices = OptimizeSettingsDataAccessService.GetPrizeOrDefault();
+            var gwp = OptimizeSettingsDataAccessService.GetGWPOrDefault();
+            double reinforcementPrice = OptimizeSettingsDataAccessService.GetReinforcementPrizeOrDefault();
+            double reinforcementGWP = OptimizeSettingsDataAccessService.GetReinforcementGWPOrDefault();
+            var key = (UserControl, model, _selectedOptimizeMethod, prices, gwp, reinforcementPrice, reinforcementGWP);
+
+            if (_optimizer == null || !_optimizerKey.Equals(key))
+            {
+                _optimizer = UserControl != null && UserControl.TryCreateConcreteSectionOptimizer(out var optimizer, model, _selectedOptimizeMethod, prices, reinforcementPrice, gwp, reinforcementGWP)
+                    ? optimizer : null;
+                _optimizerKey = key;
+            }
+            return _optimizer;
+        }
+
+        /// <summary>
+        /// Clears the graph for a new search.
+        /// </summary>
+        internal void ResetGraf()
+        {
+            WpfPlot1.Plot.Clear();
+            SetUpGraph();
+            WpfPlot1.Refresh();
+        }
+
         internal void SetSummery(OptimizeResultModel? model)
         {
             // A null result clears the summary text.
@@ -203,20 +235,22 @@ namespace DaldaVo.DesktopUI.Windows.Optimize.ConcreteUCs
             // button is pressed the method is Standard. Format n0 adds group separators, e.g.
             // 1234567 shows as 1,234,567.
             SectionCountTextBlock.Text = $"Total options: {e.Count(GetOptimizeMethod()):n0}";
+            // A new input needs a new optimizer.
+            _optimizer = null;
         }
 
         private void CO2OptimiseButton_Click(object sender, RoutedEventArgs e)
         {
             // The method must be stored before raising OptimiseEvent, because handlers read it
             // back through GetOptimizeMethod.
-            _selectedOptimizeMethod = OptimizeMethod.CO2;
+            _selectedOptimizeMethod = OptimizeMethod.OptimizeForC02;
             SetButtonsAsCancel();
             OptimiseEvent?.Invoke(this, EventArgs.Empty);
         }
 
         private void CostOptimiseButton_Click(object sender, RoutedEventArgs e)
         {
-            _selectedOptimizeMethod = OptimizeMethod.Cost;
+            _selectedOptimizeMethod = OptimizeMethod.OptimizeForCost;
             SetButtonsAsCancel();
             OptimiseEvent?.Invoke(this, EventArgs.Empty);
         }

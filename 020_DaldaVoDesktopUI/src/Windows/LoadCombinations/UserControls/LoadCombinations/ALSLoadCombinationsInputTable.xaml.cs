@@ -7,12 +7,10 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using MeltaZo.Library;
-using DaldaVo.DesktopUI.LoadCombinations;
 using DaldaVo.Library.Models;
 using DaldaVo.Library.Models.LoadCases;
 using DaldaVo.Library.Models.LoadCombinations;
 using DaldaVo.Library.Models.Materials;
-using DaldaVo.Library.Models.Materials.TimberMaterials;
 using ZenraTor.WPF.Library.UserControls.DataGrid;
 
 namespace DaldaVo.DesktopUI.Windows.LoadCombinations.UserControls.LoadCombinations
@@ -33,11 +31,11 @@ namespace DaldaVo.DesktopUI.Windows.LoadCombinations.UserControls.LoadCombinatio
             InitializeComponent();
         }
 
-        public List<DaldaVo.Library.Models.LoadCombinations.LoadDurationForView> LoadDurationOptions
+        public List<LoadDurationForView> LoadDurationOptions
         {
             get
             {
-                return new List<DaldaVo.Library.Models.LoadCombinations.LoadDurationForView> { LoadDurationForView.Auto, LoadDurationForView.Instantaneous, LoadDurationForView.ShortTerm, LoadDurationForView.MediumTerm, LoadDurationForView.LongTerm, LoadDurationForView.Permanent };
+                return new List<LoadDurationForView> { LoadDurationForView.Auto, LoadDurationForView.Instantaneous, LoadDurationForView.ShortTerm, LoadDurationForView.MediumTerm, LoadDurationForView.LongTerm, LoadDurationForView.Permanent };
             }
         }
 

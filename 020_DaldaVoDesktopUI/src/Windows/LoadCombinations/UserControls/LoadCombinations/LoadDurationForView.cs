@@ -1,5 +1,4 @@
 using DaldaVo.Library.GeneticOptimization.Enums;
-using DaldaVo.Library.ReinforcementOptimization.Enums;
 using System.ComponentModel;
 
 namespace DaldaVo.DesktopUI.Windows.LoadCombinations.UserControls.LoadCombinations

@@ -1,5 +1,5 @@
 using DaldaVo.DesktopUI.EventArguments;
-using DaldaVo.DesktopUI.Services.UnitService;
+using static DaldaVo.DesktopUI.Services.UnitService;
 using DaldaVo.Library.GeneticOptimization.Enums;
 using DaldaVo.Library.GeneticOptimization.Models;
 using DaldaVo.Library.Models;

@@ -1,6 +1,6 @@
 using DaldaVo.DesktopUI.Enums;
 using DaldaVo.DesktopUI.EventArguments;
-using DaldaVo.DesktopUI.Services.UnitService;
+using static DaldaVo.DesktopUI.Services.UnitService;
 using DaldaVo.Library.GeneticOptimization.Enums;
 using DaldaVo.Library.GeneticOptimization.Models;
 using DaldaVo.Library.Models;

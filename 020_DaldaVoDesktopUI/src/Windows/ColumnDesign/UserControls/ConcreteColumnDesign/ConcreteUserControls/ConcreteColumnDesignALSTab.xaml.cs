@@ -11,6 +11,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
+using LoadCombination = BelveZa.Concrete.Library.Models.LoadCombination;
 
 namespace DaldaVo.DesktopUI.Windows.ColumnDesign.UserControls.ConcreteColumnDesign.ConcreteUserControls
 {
@@ -135,7 +136,7 @@ namespace DaldaVo.DesktopUI.Windows.ColumnDesign.UserControls.ConcreteColumnDesi
 
             SetErrorLoadCombinationsVisibility();
 
-            CalsculationStack.SetModel(designEquations);
+            CalsculationStack.SetModel(designEquations.Select(d => (d.Item1, (BelveZa.Library.Models.LoadCombination)d.Item2!)));
 
             CalsculationStack.UpdateLayout();
         }

@@ -17,7 +17,7 @@ namespace DaldaVo.DesktopUI.Windows.ColumnDesign.UserControls.SteelColumnDesign.
 
             // Set once here, before any model arrives, so the child controls start with these
             // sections and steel temperature on.
-            DesignSettingUserControl.SetVisibilitySettings(design: true, lcClassification: false, deflectionSettings: false);
+            DesignSettingUserControl.SetVisibilitySettings(showSteel: true, showTimber: false, showConcrete: false);
             FireSettingsUserControl.UseSteelTemperature(true, true);
         }
 
