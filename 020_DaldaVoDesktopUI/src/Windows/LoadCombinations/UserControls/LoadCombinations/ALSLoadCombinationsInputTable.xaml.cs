@@ -31,6 +31,13 @@ namespace DaldaVo.DesktopUI.Windows.LoadCombinations.UserControls.LoadCombinatio
             InitializeComponent();
         }
 
+        /// <summary>
+        /// The ULS and fire tables are this table on their own type and model list.
+        /// </summary>
+        private protected virtual Enums.LoadCombinationType CombinationType => Enums.LoadCombinationType.ALS;
+
+        private protected virtual IEnumerable<LoadCombination> GetModelLoadCombinations(DaldaVoModel model) => model.ALSLoadCombinations;
+
         public List<LoadDurationForView> LoadDurationOptions
         {
             get
@@ -48,9 +55,9 @@ namespace DaldaVo.DesktopUI.Windows.LoadCombinations.UserControls.LoadCombinatio
             LoadCombinations = new ObservableCollection<LoadCombinationRowViewModel>();
             _loadCases = loadCases;
             _model = model;
-            foreach (var loadCombination in model.ALSLoadCombinations)
+            foreach (var loadCombination in GetModelLoadCombinations(model))
             {
-                LoadCombinations.Add(new LoadCombinationRowViewModel(loadCombination, _loadCases, _model.DesignSettings) { Type = Enums.LoadCombinationType.ALS });
+                LoadCombinations.Add(new LoadCombinationRowViewModel(loadCombination, _loadCases, _model.DesignSettings) { Type = CombinationType });
             }
             ResetBinding(); 
             // Hooked up only after the initial rows are added, so the Add handler runs just for
@@ -61,9 +68,9 @@ namespace DaldaVo.DesktopUI.Windows.LoadCombinations.UserControls.LoadCombinatio
         internal void UpdateALSLoadCombinationsForLoadCases(List<LoadCaseRowViewModel> loadCases)
         {
             _loadCases = loadCases;
-            // Every row in this collection is created as ALS, so the filter keeps all of them;
+            // Every row in this collection is created with this table's type, so the filter keeps all of them;
             // each row is refitted to the new load-case list.
-            foreach (var combination in LoadCombinations.Where(item => item.Type == Enums.LoadCombinationType.ALS))
+            foreach (var combination in LoadCombinations.Where(item => item.Type == CombinationType))
             {
                 combination.UpdateLoadCaseAndFactors(loadCases);
             }
@@ -81,7 +88,7 @@ namespace DaldaVo.DesktopUI.Windows.LoadCombinations.UserControls.LoadCombinatio
             LoadCombinations.CollectionChanged -= ALSLoadCombinations_CollectionChanged;
             foreach (var loadCombination in newLoadCombinations)
             {
-                LoadCombinations.Add(new LoadCombinationRowViewModel(loadCombination, _loadCases, _model.DesignSettings) { Type = Enums.LoadCombinationType.ALS });
+                LoadCombinations.Add(new LoadCombinationRowViewModel(loadCombination, _loadCases, _model.DesignSettings) { Type = CombinationType });
             }
             ResetBinding();
             LoadCombinations.CollectionChanged += ALSLoadCombinations_CollectionChanged;
@@ -133,14 +140,14 @@ namespace DaldaVo.DesktopUI.Windows.LoadCombinations.UserControls.LoadCombinatio
 
         private void ALSLoadCombinations_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
-            // Rows added through the grid get the design settings, the ALS type and one factor per
+            // Rows added through the grid get the design settings, this table's type and one factor per
             // current load case.
             if (e.Action == NotifyCollectionChangedAction.Add)
             {
                 foreach (LoadCombinationRowViewModel rowViewModel in e.NewItems)
                 {
                     rowViewModel.DesignSettings = _model.DesignSettings;
-                    rowViewModel.Type = Enums.LoadCombinationType.ALS;
+                    rowViewModel.Type = CombinationType;
                     rowViewModel.UpdateLoadCaseAndFactors(_loadCases);
                 }
             }
