@@ -21,8 +21,6 @@ namespace MelsaBex.Library.FEA
             var deegreeOfFreedom = GetExistingDegreeOfFreedom(node, type, released);
             if (deegreeOfFreedom is null)
             {
-                if (assertDofsExist) throw new Exception($"No {type} degree of freedom exists at the node");
-
                 deegreeOfFreedom = CreateNewDegreeOfFreedom(node, type, released);
             }
 
