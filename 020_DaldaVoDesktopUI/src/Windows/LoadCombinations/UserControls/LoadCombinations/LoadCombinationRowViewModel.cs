@@ -22,7 +22,10 @@ namespace DaldaVo.DesktopUI.Windows.LoadCombinations.UserControls.LoadCombinatio
         {
             Model = loadCombination;
             Name = loadCombination.Name;
-            LoadDuration = loadCombination.LoadDuration;
+            // The view's durations have the model's names, and Auto for none.
+            LoadDuration = loadCombination.LoadDuration is { } loadDuration ? Enum.Parse<LoadDurationForView>(loadDuration.ToString()) : LoadDurationForView.Auto;
+            Imperfection = loadCombination.Imperfection;
+            ImperfectionFactor = loadCombination.ImperfectionFactor;
             DesignSettings = designSettings;
             LoadCasesAndFactors = loadCases.Select(loadCase => new LoadCaseAndFactorViewModel(loadCase,
                 loadCombination.LoadCasesAndFactors.Where(item => item.LoadCase.Name == loadCase.Name).Sum(item => item.Factor))).ToList();
@@ -38,7 +41,16 @@ namespace DaldaVo.DesktopUI.Windows.LoadCombinations.UserControls.LoadCombinatio
 
         public string Name { get; set; }
 
-        public Library.Models.Enums.LoadDuration? LoadDuration { get; set; }
+        public LoadDurationForView LoadDuration { get; set; }
+
+        public Library.Models.Enums.ImperfectionType Imperfection { get; set; }
+
+        /// <summary>
+        /// The imperfection is the buckling length divided by this factor.
+        /// </summary>
+        public double ImperfectionFactor { get; set; }
+
+        public Library.Models.Enums.ImperfectionType[] ImperfectionOptions => Enum.GetValues<Library.Models.Enums.ImperfectionType>();
 
         public List<LoadCaseAndFactorViewModel> LoadCasesAndFactors { get; private set; }
 
@@ -55,7 +67,9 @@ namespace DaldaVo.DesktopUI.Windows.LoadCombinations.UserControls.LoadCombinatio
         internal LoadCombination GetUpdatedLoadCombination()
         {
             Model.Name = Name;
-            Model.LoadDuration = LoadDuration;
+            Model.LoadDuration = LoadDuration == LoadDurationForView.Auto ? null : Enum.Parse<Library.Models.Enums.LoadDuration>(LoadDuration.ToString());
+            Model.Imperfection = Imperfection;
+            Model.ImperfectionFactor = ImperfectionFactor;
             Model.LoadCasesAndFactors = new(LoadCasesAndFactors.Where(item => item.FactorValue != 0)
                 .Select(item => new LoadCaseAndFactor(item.LoadCase.GetUpdatedLoadCase(), item.FactorValue)));
             return Model;

@@ -228,6 +228,14 @@ namespace DaldaVo.DesktopUI.Windows.MainWindow.UserControls.BeamProperties
         public string Category { get; set; }
         public TimberGrade Base { get; set; }
 
+        /// <summary>
+        /// The options are new wrappers on each read, so the grid's combo box finds the row's
+        /// material among them by its grade.
+        /// </summary>
+        public override bool Equals(object? obj) => obj is TimberMaterialViewModel other && other.Base == Base;
+
+        public override int GetHashCode() => Base.GetHashCode();
+
         public override string ToString()
         {
             return Name;

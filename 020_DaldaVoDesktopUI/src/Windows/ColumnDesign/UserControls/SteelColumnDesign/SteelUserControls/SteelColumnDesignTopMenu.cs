@@ -3,12 +3,14 @@ using System.Windows.Controls;
 using DaldaVo.DesktopUI.Services;
 using DaldaVo.Library.Models.ColumnProperties;
 using DaldaVo.Library.Models.Results;
+using MiviZo.Steel.DesktopUI.Library.Windows;
+using MiviZo.Steel.Library.Services;
 
 namespace DaldaVo.DesktopUI.Windows.ColumnDesign.UserControls.SteelColumnDesign.SteelUserControls
 {
     /// <summary>
     /// The steel column design's headline: the section, the steel grade and the governing ULS
-    /// utilization of the latest result.
+    /// utilization of the latest result, with a button that shows the section's details.
     /// </summary>
     public class SteelColumnDesignTopMenu : UserControl
     {
@@ -18,7 +20,12 @@ namespace DaldaVo.DesktopUI.Windows.ColumnDesign.UserControls.SteelColumnDesign.
 
         public SteelColumnDesignTopMenu()
         {
-            Content = _text;
+            Button detailsButton = new() { Content = "Section details", Margin = new Thickness(5) };
+            detailsButton.Click += SectionDetails_Click;
+            StackPanel panel = new() { Orientation = Orientation.Horizontal };
+            panel.Children.Add(_text);
+            panel.Children.Add(detailsButton);
+            Content = panel;
         }
 
         internal void SetSteelBeamProperties(SteelColumnProperties steelColumnProperties)
@@ -40,6 +47,18 @@ namespace DaldaVo.DesktopUI.Windows.ColumnDesign.UserControls.SteelColumnDesign.
             if (utilization.HasValue)
                 text += $"    ULS utilization: {UnitService.UtilizationConverter.GetDisplayString(utilization.Value)}";
             _text.Text = text;
+        }
+
+        private void SectionDetails_Click(object sender, RoutedEventArgs e)
+        {
+            // Nothing opens before a section is set, or for a name the catalogue does not know.
+            if (_steelColumnProperties == null || new SectionService().GetSection(_steelColumnProperties.SectionName) is not { } section)
+                return;
+
+            new SectionDetailsWindow(section, UnitService.GetUnitServiceForSection())
+            {
+                Owner = Window.GetWindow(this)
+            }.ShowDialog();
         }
     }
 }
