@@ -1,5 +1,3 @@
-using System.Globalization;
-using System.Text.RegularExpressions;
 using DaldaVo.Library.Extensions;
 using DaldaVo.Library.GeneticOptimization.Enums;
 using DaldaVo.Library.GeneticOptimization.Models;
@@ -45,8 +43,7 @@ public class SectionOptimizerTests
         return best;
     }
 
-    private static double Read(string resultString, string name) =>
-        double.Parse(Regex.Match(resultString, name + @": ([\d,.]+)").Groups[1].Value, NumberStyles.Number, CultureInfo.CurrentCulture);
+    private static double Area(double diameter) => Math.PI / 4 * diameter * diameter;
 
     [Fact]
     public void Rectangular_OptimizeForCost_FindsCheaperPassingSectionPricedWithPriceData()
@@ -69,11 +66,21 @@ public class SectionOptimizerTests
 
         var best = Optimize(optimizer);
 
-        // Cost = concrete volume × class price + reinforcement tons × price per ton.
+        // Cost = concrete volume × class price + reinforcement tons × price per ton. The steel is
+        // counted and weighed by hand as the solver places it: four corner bars and, per side and
+        // top/bottom count, a bar on each of two faces, over the column less the cover at both
+        // ends; stirrups at the spacing plus one at each end, each round the inside of the cover
+        // plus 50 mm of lap.
         var section = (RectangularConcreteColumnProperties)optimizer.ConvertToConcreteColumn(best.Parameters);
         double concrete = section.Width * section.Depth * 3.0 * PriceData.ConcretePrices[section.ConcreteStrengthClass.Name];
-        double reinforcement = Read(best.OptimizeResultModel.ResultString, "Reinforcement") * PriceData.ReinforcementPrice / 1000;
-        Assert.Equal(concrete + reinforcement, best.OptimizeResultModel.ActualValue, 0.5 * PriceData.ReinforcementPrice / 1000);
+        double bars = (3.0 - 2 * section.Cover) * (4 * Area(section.CornerRebarDiameter)
+            + 2 * section.NumberOfTopAndBottomRebars * Area(section.TopAndBottomRebarDiameter) + 2 * section.NumberOfSideRebars * Area(section.SideRebarDiameter));
+        double stirrups = (Math.Ceiling(3.0 / section.Stirrups.Spacing) + 2) * Area(section.Stirrups.Diameter)
+            * (2 * (section.Width - 2 * section.Cover) + 2 * (section.Depth - 2 * section.Cover) + 0.050);
+        double reinforcement = (bars + stirrups) * ReinforcementData.ReinforcementDensity * PriceData.ReinforcementPrice / 1000;
+        Assert.Equal(concrete + reinforcement, best.OptimizeResultModel.ActualValue, 1e-6);
+        int count = 4 + 2 * section.NumberOfTopAndBottomRebars + 2 * section.NumberOfSideRebars;
+        Assert.Contains($"Number of longitudinal reinforcement: {count}\n", optimizer.OptimizeForAsPlusLayup(best.Parameters).ResultString);
         Assert.Contains(best.OptimizeResultModel.ResultString, best.ToString());
     }
 
@@ -92,10 +99,14 @@ public class SectionOptimizerTests
 
         var best = Optimize(optimizer);
 
+        // The bars over the column less the cover at both ends; stirrups round the circle inside
+        // the cover plus 50 mm of lap.
         var section = (RoundConcreteColumnProperties)optimizer.ConvertToConcreteColumn(best.Parameters);
-        double concrete = Math.PI / 4 * section.Diameter * section.Diameter * 3.0 * GWPData.ConcreteGWP[section.ConcreteStrengthClass.Name];
-        double reinforcement = Read(best.OptimizeResultModel.ResultString, "Reinforcement") * optimizer.ReinforcementGWP / 1000;
-        Assert.Equal(concrete + reinforcement, best.OptimizeResultModel.ActualValue, 0.5 * optimizer.ReinforcementGWP / 1000);
+        double concrete = Area(section.Diameter) * 3.0 * GWPData.ConcreteGWP[section.ConcreteStrengthClass.Name];
+        double bars = (3.0 - 2 * section.Cover) * section.NumberRebars * Area(section.RebarDiameter);
+        double stirrups = (Math.Ceiling(3.0 / section.Stirrups.Spacing) + 2) * Area(section.Stirrups.Diameter) * (Math.PI * (section.Diameter - 2 * section.Cover) + 0.05);
+        double reinforcement = (bars + stirrups) * ReinforcementData.ReinforcementDensity * optimizer.ReinforcementGWP / 1000;
+        Assert.Equal(concrete + reinforcement, best.OptimizeResultModel.ActualValue, 1e-6);
     }
 
     [Fact]

@@ -61,9 +61,9 @@ namespace DaldaVo.Library.GeneticOptimization.Models
         protected override int GetNumberOfRebars(ConcreteColumnProperties concreteColumn)
         {
             RectangularConcreteColumnProperties? concreteColumn1 = concreteColumn as RectangularConcreteColumnProperties;
-            // Side bars on two faces plus four corners; the fallbacks apply only when the cast
-            // fails, giving 0 for a non-rectangular section.
-            int NumberOfRebars = concreteColumn1?.NumberOfSideRebars * 2 + 4 ?? concreteColumn1?.NumberOfTopAndBottomRebars * 2 ?? 0;
+            // Side and top/bottom bars on two faces each plus four corners; 0 when the cast fails,
+            // for a non-rectangular section.
+            int NumberOfRebars = (concreteColumn1?.NumberOfSideRebars + concreteColumn1?.NumberOfTopAndBottomRebars) * 2 + 4 ?? 0;
             return NumberOfRebars;
         }
 
@@ -111,13 +111,14 @@ namespace DaldaVo.Library.GeneticOptimization.Models
         private double GetAsFromLongitudinalRebars(double lengthRebars, RectangularConcreteColumnProperties concreteColumn)
         {
             // Despite the name this accumulates steel volume in m³; kg comes later by density.
+            // Each side and top/bottom count stands for one bar on each of two faces.
             double reinforcementMassInKgFromSides = 
             lengthRebars *
-            (concreteColumn.NumberOfSideRebars *
+            (2 * concreteColumn.NumberOfSideRebars *
             GetAs(concreteColumn.SideRebarDiameter));
             reinforcementMassInKgFromSides += 
             lengthRebars *
-            (concreteColumn.NumberOfTopAndBottomRebars *
+            (2 * concreteColumn.NumberOfTopAndBottomRebars *
             GetAs(concreteColumn.TopAndBottomRebarDiameter));
             reinforcementMassInKgFromSides += 
             lengthRebars *
