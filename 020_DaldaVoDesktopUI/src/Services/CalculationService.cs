@@ -49,7 +49,7 @@ internal class CalculationService
         return output;
     }
 
-    private void CheckLicense(DaldaVoModel model)
+    internal void CheckLicense(DaldaVoModel model)
     {
         // A service error message takes precedence over a missing licence. After that, the licence
         // must allow this model. Every failure throws LicenseMissingException.

@@ -1,7 +1,8 @@
 // Stand-in for the optimisation UI library's price/GWP setting rows (see
 // OptimizeConcreteSettingsWindow.cs). It is not the real library: one row per concrete strength
 // class with its price and its GWP, built from and read back into the dictionaries the optimiser
-// uses. Only the members that this repository calls are here.
+// uses; the same dictionary comes back until the values change. Only the members that this
+// repository calls are here.
 using GarveZa.Library;
 using GarveZa.Library.Units;
 
@@ -39,19 +40,29 @@ public class SettingValue
             .ToList();
     }
 
+    private static Dictionary<string, double>? _priceDictionary;
+    private static Dictionary<string, double>? _gwpDictionary;
+
     /// <summary>
-    /// Rows with an empty price are left out.
+    /// Rows with an empty price are left out. Like a settings store, it hands back the same
+    /// dictionary until the prices change.
     /// </summary>
     public static Dictionary<string, double> GetPriceDictionary(List<SettingValue> settingValues)
     {
-        return settingValues.Where(item => item.Price.GetSIValue().HasValue).ToDictionary(item => item.Name, item => item.Price.GetSIValue()!.Value);
+        return _priceDictionary = SameUnlessChanged(_priceDictionary, settingValues.Where(item => item.Price.GetSIValue().HasValue).ToDictionary(item => item.Name, item => item.Price.GetSIValue()!.Value));
     }
 
     /// <summary>
-    /// Rows with an empty GWP are left out.
+    /// Rows with an empty GWP are left out; the same dictionary comes back until the values change.
     /// </summary>
     public static Dictionary<string, double> GetGWPDictionary(List<SettingValue> settingValues)
     {
-        return settingValues.Where(item => item.GWP.GetSIValue().HasValue).ToDictionary(item => item.Name, item => item.GWP.GetSIValue()!.Value);
+        return _gwpDictionary = SameUnlessChanged(_gwpDictionary, settingValues.Where(item => item.GWP.GetSIValue().HasValue).ToDictionary(item => item.Name, item => item.GWP.GetSIValue()!.Value));
+    }
+
+    private static Dictionary<string, double> SameUnlessChanged(Dictionary<string, double>? last, Dictionary<string, double> values)
+    {
+        bool same = last != null && last.Count == values.Count && values.All(item => last.TryGetValue(item.Key, out double value) && value == item.Value);
+        return same ? last! : values;
     }
 }

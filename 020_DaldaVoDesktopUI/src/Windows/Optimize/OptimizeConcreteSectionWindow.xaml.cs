@@ -8,6 +8,7 @@ using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media;
 using Exceptionless;
+using DaldaVo.DesktopUI.Exceptions;
 using DaldaVo.DesktopUI.Services;
 using DaldaVo.DesktopUI.Windows.Optimize.ConcreteUCs;
 using DaldaVo.DesktopUI.Windows.Optimize.ConcreteUCs.Settings;
@@ -75,6 +76,18 @@ public partial class OptimizeConcreteSectionWindow : Window
 		// starts; both loops check their own source.
 		NumberOfOldCalculations = 0; //Reset old calcs
 		_cancellationTokenSource?.Cancel();
+		// The search solves the model, so it needs the licence a calculation needs; a refusal
+		// shows the calculation's licence message and starts no search.
+		try
+		{
+			CalculationService.GetInsance().CheckLicense(Model);
+		}
+		catch (LicenseMissingException ex)
+		{
+			ParametricOptimizeUC.SetSolutionMessageText(ex.Message, Brushes.Red);
+			ParametricOptimizeUC.SetOptimizeAsDone();
+			return;
+		}
 		_cancellationTokenSource = new CancellationTokenSource();
 		try
 		{
