@@ -5,27 +5,22 @@ using CyveVik.Tool.Wall.DataModels.Services;
 namespace CyveVik.Tool.Wall.Connector.Tests;
 
 /// <summary>
-/// Runs the connector against the stand-in wall application, laid out as an installation folder
-/// whose CyveVik.Tool.Wall.DesktopUI.exe is a script that starts it and notes its process id.
+/// Runs the connector against the stand-in wall application, which the build puts beside the tests
+/// as CyveVik.Tool.Wall.DesktopUI.exe, the name the connector starts.
 /// </summary>
 public class CyveVikWallConnectionTests : IDisposable
 {
     private static readonly TimeSpan Timeout = TimeSpan.FromSeconds(30);
     private readonly string folder = Directory.CreateTempSubdirectory("CyveVikWall").FullName;
 
-    public CyveVikWallConnectionTests()
-    {
-        string exe = Path.Combine(folder, "CyveVik.Tool.Wall.DesktopUI.exe");
-        string standIn = Path.Combine(AppContext.BaseDirectory, "CyveVikWallApplication.dll");
-        File.WriteAllText(exe, $"#!/bin/sh\necho $$ > \"$(dirname \"$0\")/pid\"\nexec dotnet \"{standIn}\" \"$@\"\n");
-        File.SetUnixFileMode(exe, UnixFileMode.UserRead | UnixFileMode.UserWrite | UnixFileMode.UserExecute);
-    }
-
     public void Dispose() => Directory.Delete(folder, true);
 
     private static T Bounded<T>(Func<T> job) => Task.Run(job).WaitAsync(Timeout).GetAwaiter().GetResult();
 
-    private CyveVikWallConnection Connect() => Bounded(() => new CyveVikWallConnection(folder));
+    private static CyveVikWallConnection Connect() => Bounded(() => new CyveVikWallConnection(AppContext.BaseDirectory));
+
+    // On Linux a process is named after the file it runs.
+    private static int[] StandIns() => Process.GetProcessesByName("CyveVik.Tool.Wall.DesktopUI.exe").Select(p => p.Id).ToArray();
 
     private static CyveVikWallDataModel Wall() => new CyveVikWallDataModel
     {
@@ -95,8 +90,9 @@ public class CyveVikWallConnectionTests : IDisposable
     [Fact]
     public void CloseApplication_EndsProcess()
     {
+        var before = StandIns();
         var connection = Connect();
-        var process = Process.GetProcessById(int.Parse(File.ReadAllText(Path.Combine(folder, "pid"))));
+        var process = Process.GetProcessById(StandIns().Except(before).Single());
 
         connection.CloseApplication();
 
