@@ -23,8 +23,8 @@ internal class EnumBooleanConverter : IValueConverter
 
     public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
     {
-        // Only a true value writes the parameter back. Unchecking does nothing, so the newly
-        // checked control sets the value.
-        return (bool)value ? parameter : Binding.DoNothing;
+        // Only a true value writes back the member the parameter names. Unchecking does nothing,
+        // so the newly checked control sets the value.
+        return (bool)value ? Enum.Parse(targetType, (string)parameter) : Binding.DoNothing;
     }
 }
