@@ -4,16 +4,21 @@ using DaldaVo.DesktopUI.API;
 using DaldaVo.DesktopUI.Models;
 using DaldaVo.DesktopUI.Services;
 using Exceptionless;
+using NetSparkleUpdater;
+using NetSparkleUpdater.Enums;
+using NetSparkleUpdater.SignatureVerifiers;
 
 namespace DaldaVo.DesktopUI;
 
 /// <summary>
-/// Starts the program: the usage tracking and error reporting first, then the main window, and
-/// with "/pipe NAME" in the arguments also the listener through which the connector drives it.
+/// Starts the program: the usage tracking and error reporting first, then the main window and the
+/// update check, and with "/pipe NAME" in the arguments also the listener through which the
+/// connector drives it.
 /// </summary>
 public partial class App : Application
 {
     private APIServices? _apiServices;
+    private SparkleUpdater? _updater;
 
     protected override void OnStartup(StartupEventArgs e)
     {
@@ -36,6 +41,15 @@ public partial class App : Application
         Windows.MainWindow.MainWindow mainWindow = new();
         MainWindow = mainWindow;
         mainWindow.Show();
+
+        // The updater checks in the background; its feed and download requests carry the
+        // program's version.
+        _updater = new SparkleUpdater("https://update.example/appcast.xml", new Ed25519Checker(SecurityMode.Strict, "YOUR_UPDATE_PUBLIC_KEY"))
+        {
+            AppCastDataDownloader = new ColumnWebRequestAppCastDataDownloader(),
+            UpdateDownloader = new ColumnWebClientFileDownloader(new LogWriter()),
+        };
+        _updater.StartLoop(true);
 
         _apiServices = new APIServices();
         string? pipeName = _apiServices.GetPipeNameFromArgs(e.Args);
