@@ -1,6 +1,7 @@
 using GarveZa.Library.Units.Extensions;
 using System;
 using System.ComponentModel;
+using System.Globalization;
 
 namespace GarveZa.Library
 {
@@ -56,8 +57,9 @@ namespace GarveZa.Library
                     return string.Empty;
                 }
 
-                // Commas are stripped so TryParseToDouble, which reads ',' as a decimal point, can
-                // parse this text back. Otherwise "1,234.5" would come back as 1.2345.
+                // The culture's group separator is stripped so TryParseToDouble, which reads both ','
+                // and '.' as a decimal point, can parse this text back. Otherwise "1,234" would
+                // come back as 1.234.
                 return RemoveThousandSeparators(_unitConverter.GetDisplayString(_siValue.Value, false));
             }
             set
@@ -138,7 +140,7 @@ namespace GarveZa.Library
 
         private string RemoveThousandSeparators(string value)
         {
-            return value.Replace(",", "");
+            return value.Replace(CultureInfo.CurrentCulture.NumberFormat.NumberGroupSeparator, "");
         }
 
         /// <summary>

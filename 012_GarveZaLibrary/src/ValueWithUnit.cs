@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Globalization;
 using GarveZa.Library.Units.Extensions;
 
 namespace GarveZa.Library
@@ -50,8 +51,9 @@ namespace GarveZa.Library
         {
             get
             {
-                // Commas are stripped so TryParseToDouble, which reads ',' as a decimal point, can
-                // parse this text back. Otherwise "1,234.5" would become 1.2345.
+                // The culture's group separator is stripped so TryParseToDouble, which reads both ','
+                // and '.' as a decimal point, can parse this text back. Otherwise "1,234" would
+                // come back as 1.234.
                 return RemoveThousandSeparators(_unitConverter.GetDisplayString(_siValue, false));
             }
             set
@@ -112,7 +114,7 @@ namespace GarveZa.Library
 
         private string RemoveThousandSeparators(string value)
         {
-            return value.Replace(",", "");
+            return value.Replace(CultureInfo.CurrentCulture.NumberFormat.NumberGroupSeparator, "");
         }
 
         /// <summary>

@@ -30,4 +30,32 @@ public class UnitConverterTests
         converter.SelectedUnit.DefaultUnit = Force.N;
         Assert.Equal("12000N", value.GetDisplayString(true).Replace(" ", "").Replace(",", "").Replace("\u00a0", ""));
     }
+
+    [Theory]
+    [InlineData("da-DK")]
+    [InlineData("sv-SE")]
+    public void Value_ReadsAndWritesDecimalCommaText_InCommaDecimalCultures(string cultureName)
+    {
+        var previous = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo(cultureName);
+        try
+        {
+            var converter = new UnitConverter<Force> { SelectedUnit = new UnitSettings<Force> { DefaultUnit = Force.kN } };
+            var value = converter.CreateValueWithUnit(12500);
+            var nullable = converter.CreateNullableValueWithUnit(12500);
+
+            Assert.Equal("12,5", value.Value);
+            Assert.Equal("12,5", nullable.Value);
+            Assert.Equal("1234", converter.CreateValueWithUnit(1234000).Value);
+
+            value.Value = "7,25";
+            nullable.Value = "7,25";
+            Assert.Equal(7250, value.GetSIValue(), 9);
+            Assert.Equal(7250, nullable.GetSIValue()!.Value, 9);
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = previous;
+        }
+    }
 }

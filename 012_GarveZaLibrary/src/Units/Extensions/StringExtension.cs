@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 
 namespace GarveZa.Library.Units.Extensions
@@ -13,8 +14,9 @@ namespace GarveZa.Library.Units.Extensions
         public static bool TryParseToDouble(this string value, out double result)
         {
             // Commas become dots, then only the last dot is kept as the decimal point, so "1,0,2"
-            // becomes "10.2". Parsing uses the current culture.
-            return double.TryParse(RemoveAllButFirstDecimalPoint(GetValueWithDotAsDecimalPoint(value)), out result);
+            // becomes "10.2". The dot-decimal text is parsed in the invariant culture, whatever the
+            // current one.
+            return double.TryParse(RemoveAllButFirstDecimalPoint(GetValueWithDotAsDecimalPoint(value)), CultureInfo.InvariantCulture, out result);
         }
 
         private static string GetValueWithDotAsDecimalPoint(string value)
