@@ -39,4 +39,19 @@ public class ConcreteSectionCalculatorTests
         Assert.Equal(capacity, graph.Last().Moment, capacity * 0.01);
         Assert.True(graph.First().Curvature < graph.Last().Curvature);
     }
+
+    [Fact]
+    public void MNPoints_StopAtTheSquashLoad()
+    {
+        // C30 (fcd 17 MPa) with four bars of 16 mm at 50 mm from the bottom.
+        var bars = Enumerable.Range(0, 4).Select(i => new LongitudinalReinforcement(new Coordinate(0.05 + i * 0.2 / 3, 0.05), 0.016, 200e9, 434.8e6, 0.5, true)).ToList();
+        var block = new RectangularStressBlockStressStrainRelations(17e6, 1.0, 0.8, 0.0035);
+        var service = new MomentCurvatureService_StrainNeutralAxisDepth(Section(), bars, new Loads(0, 100e3, 0), block, 0, new TrapezoidalDecomposition());
+
+        var points = service.GetMNPoints();
+
+        double squashLoad = 17e6 * 0.3 * 0.5 + bars.Sum(bar => bar.Area) * 434.8e6;
+        Assert.NotEmpty(points);
+        Assert.All(points, point => Assert.True(point.NormalForce <= squashLoad, $"{point.NormalForce} > {squashLoad}"));
+    }
 }

@@ -65,9 +65,8 @@ public class MomentCurvatureService_StrainNeutralAxisDepth : IMomentCurvatureSer
             var findResult = CalculateDifferenceInMomentCapacityToMomentLoad(epsilonC, loads ?? Loads) as DifferenceInMomentCapacityToMomentLoad;
             if (findResult == null) continue;
 
-            // Points whose force imbalance rounds to 100 or more are dropped. Only positive
-            // imbalance is filtered.
-            if (Math.Round(findResult.ForceDifference, 0) >= 100) continue;
+            // Points whose force imbalance rounds to 100 or more in size, either sign, are dropped.
+            if (Math.Abs(Math.Round(findResult.ForceDifference, 0)) >= 100) continue;
             var moment = findResult.ConcreteSectionCalculator.GetReactions().MTotal;
             // Moments of 100 or less are dropped as negligible.
             if (moment <= 100) continue;
