@@ -34,6 +34,15 @@ public class LoadCombinationGeneratorTests
     }
 
     [Fact]
+    public void EN_CC3_ULS610a_AppliesKFIToTheAccompanyingLoads()
+    {
+        var generator = LoadCombinationGenerator.CreateEN(ConsequencesClass.CC3, SiteLocation.CENMemberStateBelow1000m, Groups(), false, false);
+
+        var withLive = generator.GenerateULS610aLoadCombinations().First(item => FactorOf(item, Live) > 0);
+        Assert.Equal(1.1 * 1.5 * 0.7, FactorOf(withLive, Live), 6); // psi0 of category B
+    }
+
+    [Fact]
     public void DKNA_ULS610b_UsesTheDanishFactors()
     {
         var generator = LoadCombinationGenerator.CreateDKNA(ConsequencesClass.CC3, Groups(), false, false);

@@ -157,13 +157,13 @@ public class LoadCombinationGenerator_EN : LoadCombinationGenerator
         else
         {
             // In 6.10a every variable action in the combination is treated as accompanying,
-            // reduced by psi0 with 1.5 and without kfi. No action leads, so there is one
-            // combination per variable combination.
+            // reduced by psi0 with 1.5 × kfi. No action leads, so there is one combination per
+            // variable combination.
             foreach (var variableLoadgroups in variableLoadGroups)
             {
 
                 List<LoadGroupFactor> loadGroupfactors = GetLoadGroupFactors(deadLoadgroups, 1.35 * kfi);
-                loadGroupfactors.AddRange(GetLoadGroupFactors(variableLoadgroups, PsiValueType.Psi0, 1.5));
+                loadGroupfactors.AddRange(GetLoadGroupFactors(variableLoadgroups, PsiValueType.Psi0, 1.5 * kfi));
                 output.Add(LoadCombination.Create_EN(GetUniqueLoadCombinationDescription("6.10a", output), LoadCombinationType.ULS610a, loadGroupfactors, LoadCaseType.DeadLoadPermanent, LoadDuration.Permanent));
             }
         }
