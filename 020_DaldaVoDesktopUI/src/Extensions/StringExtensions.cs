@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 
 namespace DaldaVo.DesktopUI.Extensions;
@@ -28,7 +29,8 @@ internal static class StringExtensions
             }
         }
 
-        // Null or empty input leaves the number empty, so parsing fails and returns false.
-        return double.TryParse(number, out result);
+        // Null or empty input leaves the number empty, so parsing fails and returns false. The
+        // point-decimal text is parsed in the invariant culture, whatever the current one.
+        return double.TryParse(number, CultureInfo.InvariantCulture, out result);
     }
 }
