@@ -50,12 +50,12 @@ namespace DaldaVo.DesktopUI.Services.GraphicsConverters
             RestraintType deflectionSupport = ConvertToRestraintType(support.StrongAxisDeflectionSupport);
             RestraintType rotationSupport = ConvertToRestraintType(support.StrongAxisRotationSupport);
 
-            // A support whose three conditions all map to None has nothing to draw on this axis,
-            // so null is returned and the caller drops it. A support with any Free or Fixed
-            // condition is kept.
-            if (elongationSupport == RestraintType.None &&
-                deflectionSupport == RestraintType.None &&
-                rotationSupport == RestraintType.None)
+            // A support whose three conditions are all free restrains nothing on this axis and has
+            // no symbol, so null is returned and the caller drops it. A support with any Fixed or
+            // Spring condition is kept.
+            if (elongationSupport == RestraintType.Free &&
+                deflectionSupport == RestraintType.Free &&
+                rotationSupport == RestraintType.Free)
             {
                 return null;
             }
@@ -79,9 +79,9 @@ namespace DaldaVo.DesktopUI.Services.GraphicsConverters
             RestraintType deflectionSupport = ConvertToRestraintType(support.WeakAxisDeflectionSupport);
             RestraintType rotationSupport = ConvertToRestraintType(support.WeakAxisRotationSupport);
 
-            if (elongationSupport == RestraintType.None &&
-                deflectionSupport == RestraintType.None &&
-                rotationSupport == RestraintType.None)
+            if (elongationSupport == RestraintType.Free &&
+                deflectionSupport == RestraintType.Free &&
+                rotationSupport == RestraintType.Free)
             {
                 return null;
             }
@@ -105,6 +105,7 @@ namespace DaldaVo.DesktopUI.Services.GraphicsConverters
             {
                 SupportConditionType.Free => RestraintType.Free,
                 SupportConditionType.Fixed => RestraintType.Fixed,
+                SupportConditionType.Spring => RestraintType.Spring,
                 _ => throw new Exception("Failed to ConvertToRestraintType: Unknown SupportCondition")
             };
         }

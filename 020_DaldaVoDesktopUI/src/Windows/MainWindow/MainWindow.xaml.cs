@@ -9,9 +9,14 @@ using DaldaVo.DesktopUI.Windows.ColumnDesign;
 using DaldaVo.DesktopUI.Windows.ExportSettings;
 using DaldaVo.DesktopUI.Windows.LoadCombinations;
 using DaldaVo.DesktopUI.Windows.Optimize;
+using DaldaVo.Graphics.Library.Models;
 using DaldaVo.Graphics.Library.Models.InputModels;
 using DaldaVo.Library.Models;
+using DaldaVo.Library.Models.LoadCases;
+using DaldaVo.Library.Models.LoadCombinations;
 using DaldaVo.Library.Services;
+using GarveZa.Library;
+using GarveZa.Library.Units;
 using Microsoft.Win32;
 
 namespace DaldaVo.DesktopUI.Windows.MainWindow;
@@ -46,7 +51,7 @@ public partial class MainWindow : Window
         };
         DisplayMenu.SelectedLoadChanged += (s, e) => UpdateView();
         DisplayMenu.PropertyChanged += (s, e) => UpdateView();
-        ColumnCanvas.SizeChanged += (s, e) => UpdateGraphics();
+        StrongAxisCanvas.SizeChanged += (s, e) => UpdateGraphics();
         SectionDisplay.SizeChanged += (s, e) => SectionDisplay.Update();
 
         UpdateView();
@@ -63,21 +68,45 @@ public partial class MainWindow : Window
 
     private void UpdateGraphics()
     {
+        DrawColumn(StrongAxisCanvas, ColumnAxisType.StrongAxis, "Strong axis");
+        DrawColumn(WeakAxisCanvas, ColumnAxisType.WeakAxis, "Weak axis");
+    }
+
+    /// <summary>
+    /// Draws the column about one axis: its supports, the loads of the load case shown (of the
+    /// load cases in the combination shown, or of every load case), the self-weight, and, once
+    /// there is a result, the reactions or the sectional force chosen in the display menu.
+    /// </summary>
+    private void DrawColumn(DaldaVoCanvas canvas, ColumnAxisType axis, string title)
+    {
         DaldaVoModel model = _stateService.Model;
         object? selectedLoad = DisplayMenu.SelectedLoadCaseOrCombination?.Base;
-        List<SupportInput> supports = SupportsConverter.ConvertToGraphicsSupports(model.Supports, ColumnAxisType.StrongAxis);
-        List<ReactionInput> reactions = [];
-        SectionalForceInput? sectionalForces = null;
+        List<LoadCase> loadCases = selectedLoad switch
+        {
+            LoadCase loadCase => [loadCase],
+            LoadCombination loadCombination => loadCombination.LoadCasesAndFactors.Select(item => item.LoadCase).ToList(),
+            _ => model.LoadCases.ToList(),
+        };
+
+        canvas.Add(new ColumnElementInput(model.GetMinLocation(), model.GetMaxLocation()));
+        SupportsConverter.ConvertToGraphicsSupports(model.Supports, axis).ForEach(canvas.Add);
+        PointLoadConverter.ConvertToGraphicsPointLoads(loadCases.SelectMany(item => item.PointLoads), loadCases.SelectMany(item => item.NormalPointLoads), axis).ForEach(canvas.Add);
+        MomentLoadConverter.ConvertToGraphicsPointMomentLoads(loadCases.SelectMany(item => item.PointLoads), axis).ForEach(canvas.Add);
+        DistributedLoadConverter.ConvertToGraphicsDistributedLoads(loadCases.SelectMany(item => item.DistributedLoads), axis).ForEach(canvas.Add);
 
         if (_stateService.Result != null)
         {
             if (DisplayMenu.SelectedCanvasDisplayOption == CanvasDisplayOptions.Reactions)
-                reactions = ReactionsConverter.ConvertToGraphicsReactions(_stateService.Result, selectedLoad!, DisplayMenu.SelectedResultType, DisplayMenu.SelectedCanvasDisplayOption, ColumnAxisType.StrongAxis);
+                ReactionsConverter.ConvertToGraphicsReactions(_stateService.Result, selectedLoad!, DisplayMenu.SelectedResultType, DisplayMenu.SelectedCanvasDisplayOption, axis).ForEach(canvas.Add);
             else
-                sectionalForces = SectionalForcesConverter.ConvertToGraphicsSectionalForces(_stateService.Result, selectedLoad!, DisplayMenu.SelectedResultType, DisplayMenu.SelectedCanvasDisplayOption, ColumnAxisType.StrongAxis);
+                canvas.Add(SectionalForcesConverter.ConvertToGraphicsSectionalForces(_stateService.Result, selectedLoad!, DisplayMenu.SelectedResultType, DisplayMenu.SelectedCanvasDisplayOption, axis));
         }
 
-        ColumnCanvas.Draw(model.GetMinLocation(), model.GetMaxLocation(), supports, reactions, sectionalForces);
+        canvas.UpdateCanvas(drawSelfWeightLine: SelfWeightConverter.ShowSelfWeight(selectedLoad!, model.LoadCases),
+            distributedForceConverter: (UnitConverter<ForcePerUnitLength>)UnitService.DistributedForceConverter,
+            forceConverter: (UnitConverter<Force>)UnitService.ForceConverter,
+            bendingMomentConverter: (UnitConverter<BendingMoment>)UnitService.BendingMomentConverter);
+        canvas.AddTitle(title);
     }
 
     #region File commands
@@ -94,7 +123,10 @@ public partial class MainWindow : Window
     private void New_Executed(object sender, ExecutedRoutedEventArgs e)
     {
         if (ConfirmDiscardChanges())
+        {
             _stateService.NewModel();
+            UpdateView();
+        }
     }
 
     private void Open_Executed(object sender, ExecutedRoutedEventArgs e)

@@ -6,29 +6,48 @@ using GarveZa.Library.Units;
 namespace DaldaVo.DesktopUI.Windows.MainWindow.UserControls
 {
     /// <summary>
-    /// One distributed load as a table row; a change to an eccentricity is written straight into
-    /// the load.
+    /// One distributed load as a table row; a change to a value, the eccentricities of the normal
+    /// load included, is written straight into the load.
     /// </summary>
-    public class DistributedLoadRowViewModel
+    public class DistributedLoadRowViewModel : IModelRow<DistributedLoad>
     {
-        public DistributedLoadRowViewModel(DistributedLoad distributedLoad, string loadCaseName)
+        /// <summary>
+        /// A row the user adds to the grid gets a new load.
+        /// </summary>
+        public DistributedLoadRowViewModel() : this(new DistributedLoad()) { }
+
+        public DistributedLoadRowViewModel(DistributedLoad distributedLoad)
         {
             Base = distributedLoad;
-            LoadCaseName = loadCaseName;
-            NormalloadStrongAxisEccentricity = UnitService.GeometryConverter.CreateValueWithUnit(distributedLoad.NormalloadStrongAxisEccentricity);
-            NormalloadWeakAxisEccentricity = UnitService.GeometryConverter.CreateValueWithUnit(distributedLoad.NormalloadWeakAxisEccentricity);
-            NormalloadStrongAxisEccentricity.PropertiesChangedEvent += (s, e) => Base.NormalloadStrongAxisEccentricity = NormalloadStrongAxisEccentricity.GetSIValue();
-            NormalloadWeakAxisEccentricity.PropertiesChangedEvent += (s, e) => Base.NormalloadWeakAxisEccentricity = NormalloadWeakAxisEccentricity.GetSIValue();
+            Start = ModelRowValue.Create(UnitService.XAxesConverter, distributedLoad.Location.Start, value => Base.Location.Start = value);
+            End = ModelRowValue.Create(UnitService.XAxesConverter, distributedLoad.Location.End, value => Base.Location.End = value);
+            DistributedNormalLoad = ModelRowValue.Create(UnitService.DistributedForceConverter, distributedLoad.DistributedNormalLoad, value => Base.DistributedNormalLoad = value);
+            NormalloadStrongAxisEccentricity = ModelRowValue.Create(UnitService.GeometryConverter, distributedLoad.NormalloadStrongAxisEccentricity, value => Base.NormalloadStrongAxisEccentricity = value);
+            NormalloadWeakAxisEccentricity = ModelRowValue.Create(UnitService.GeometryConverter, distributedLoad.NormalloadWeakAxisEccentricity, value => Base.NormalloadWeakAxisEccentricity = value);
+            StrongAxisLoadStart = ModelRowValue.Create(UnitService.DistributedForceConverter, distributedLoad.DistributedStrongAxisLoad.Start, value => Base.DistributedStrongAxisLoad.Start = value);
+            StrongAxisLoadEnd = ModelRowValue.Create(UnitService.DistributedForceConverter, distributedLoad.DistributedStrongAxisLoad.End, value => Base.DistributedStrongAxisLoad.End = value);
+            WeakAxisLoadStart = ModelRowValue.Create(UnitService.DistributedForceConverter, distributedLoad.DistributedWeakAxisLoad.Start, value => Base.DistributedWeakAxisLoad.Start = value);
+            WeakAxisLoadEnd = ModelRowValue.Create(UnitService.DistributedForceConverter, distributedLoad.DistributedWeakAxisLoad.End, value => Base.DistributedWeakAxisLoad.End = value);
         }
 
         public DistributedLoad Base { get; }
 
-        public string LoadCaseName { get; }
+        public ValueWithUnit<Lenght> Start { get; }
 
-        public string NormalLoadText => UnitService.DistributedForceConverter.GetDisplayString(Base.DistributedNormalLoad);
+        public ValueWithUnit<Lenght> End { get; }
+
+        public ValueWithUnit<ForcePerUnitLength> DistributedNormalLoad { get; }
 
         public ValueWithUnit<Lenght> NormalloadStrongAxisEccentricity { get; }
 
         public ValueWithUnit<Lenght> NormalloadWeakAxisEccentricity { get; }
+
+        public ValueWithUnit<ForcePerUnitLength> StrongAxisLoadStart { get; }
+
+        public ValueWithUnit<ForcePerUnitLength> StrongAxisLoadEnd { get; }
+
+        public ValueWithUnit<ForcePerUnitLength> WeakAxisLoadStart { get; }
+
+        public ValueWithUnit<ForcePerUnitLength> WeakAxisLoadEnd { get; }
     }
 }
