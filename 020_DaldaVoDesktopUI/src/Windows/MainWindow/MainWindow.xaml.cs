@@ -106,7 +106,9 @@ public partial class MainWindow : Window
             distributedForceConverter: (UnitConverter<ForcePerUnitLength>)UnitService.DistributedForceConverter,
             forceConverter: (UnitConverter<Force>)UnitService.ForceConverter,
             bendingMomentConverter: (UnitConverter<BendingMoment>)UnitService.BendingMomentConverter);
-        canvas.AddTitle(title);
+        // The title's size follows the canvas height, and a font size of 0 is refused.
+        if (canvas.ActualHeight > 0)
+            canvas.AddTitle(title);
     }
 
     #region File commands
