@@ -6,8 +6,7 @@ namespace DaldaVo.Graphics.Library.Enums
     {
         Free = 0,
         Fixed = 1,
-        Spring = 2,
-        None = 3
+        Spring = 2
     }
 
     internal static class RestraintTypeExtensions
@@ -20,8 +19,7 @@ namespace DaldaVo.Graphics.Library.Enums
         {
             return restraintType switch
             {
-                // None restrains nothing, so it is drawn as free.
-                RestraintType.Free or RestraintType.None => "F",
+                RestraintType.Free => "F",
                 RestraintType.Fixed => "X",
                 RestraintType.Spring => "S",
                 _ => throw new Exception($"Unknown RestraintType - {restraintType}")
