@@ -2,18 +2,16 @@ using BelveZa.Concrete.DesktopUI.Library.Enums;
 using BelveZa.Concrete.DesktopUI.Library.Helpers;
 using BelveZa.Concrete.DesktopUI.Library.Models;
 using BelveZa.Concrete.DesktopUI.Library.Models.ConcreteViewModels;
+using ReinforcingSteelClass = BelveZa.Concrete.Library.Enums.ReinforcingSteelClass;
 using BelveZa.Concrete.Library.Models.ConcreteSections;
+using BelveZa.Concrete.Library.Models.Material;
 using DaldaVo.Library.Models;
 using DaldaVo.Library.Models.ColumnProperties;
 using DaldaVo.Library.Models.Enums;
 using DaldaVo.Library.Models.Materials.Concrete;
 using DaldaVo.Library.Services;
-using DaldaVo.Library.Services.MaterialServices;
 using System;
 using System.Collections.Generic;
-
-using static BelveZa.Concrete.DesktopUI.Library.Services.ConcreteAssetHelper;
-using CollectionExtensions = DaldaVo.Library.Extensions.CollectionExtensions;
 using System.Collections.ObjectModel;
 
 namespace DaldaVo.DesktopUI.Extensions;
@@ -105,6 +103,77 @@ internal static class ConcreteBeamPropertiesExtension
     }
 
     /// <summary>
+    /// The reverse of GetConcreteViewModel: new column properties from an edited section, with the
+    /// concrete, the longitudinal reinforcement and the stirrups' material of the current ones.
+    /// </summary>
+    internal static ConcreteColumnProperties GetConcreteColumnProperties(this IConcreteViewModel viewModel, ConcreteColumnProperties current)
+    {
+        ConcreteColumnProperties properties = viewModel switch
+        {
+            ColumnConcreteViewModel column => new RectangularConcreteColumnProperties
+            {
+                Depth = column.Height,
+                Width = column.Width,
+                Cover = column.Cover,
+                NumberOfTopAndBottomRebars = column.ReinforcementTopBottom.n,
+                TopAndBottomRebarDiameter = column.ReinforcementTopBottom.Size,
+                NumberOfSideRebars = column.ReinforcementSides.n,
+                SideRebarDiameter = column.ReinforcementSides.Size,
+                CornerRebarDiameter = column.ReinforcementCorners.Size,
+                Stirrups = GetStirrups(column.UseStirrups, column.StirrupSize, column.StirrupSpacing, current),
+            },
+            CircularConcreteViewModel circular => new RoundConcreteColumnProperties
+            {
+                Diameter = circular.Diameter,
+                Cover = circular.Cover,
+                NumberRebars = circular.LongReinforcement.n,
+                RebarDiameter = circular.LongReinforcement.Size,
+                Stirrups = GetStirrups(circular.UseStirrups, circular.StirrupSize, circular.StirrupSpacing, current),
+            },
+            RectangularConcreteViewModel rectangular => new RectangularConcreteBeamProperties
+            {
+                Depth = rectangular.Height,
+                Width = rectangular.Width,
+                CoverTop = rectangular.TopCover,
+                CoverBottom = rectangular.BotCover,
+                CoverSides = rectangular.SidesCover,
+                TopRebars = GetRebarLayers(rectangular.ReinforcementTopList),
+                BottomRebars = GetRebarLayers(rectangular.ReinforcementBottomList),
+                FourLeggedStirrups = rectangular.UseStirrups == StirrupsType.FourLegged,
+                Stirrups = GetStirrups(rectangular.UseStirrups != StirrupsType.None, rectangular.StirrupSize, rectangular.StirrupSpacing, current),
+            },
+            WallConcreteViewModel wall => new ConcreteWallProperties
+            {
+                Thickness = wall.Thickness,
+                Cover = wall.ConcreteCover,
+                PrimaryRebarNet = GetRebarNet(wall.Reinforcement1),
+                SecondaryRebarNet = wall.Reinforcement2 is null ? null : GetRebarNet(wall.Reinforcement2),
+            },
+            _ => throw new NotSupportedException(),
+        };
+        properties.ConcreteStrengthClass = current.ConcreteStrengthClass;
+        properties.LongitudinalReinforcement = current.LongitudinalReinforcement;
+        return properties;
+    }
+
+    /// <summary>
+    /// Null when the section has no stirrups, as GetConcreteViewModel reads it.
+    /// </summary>
+    private static Stirrups GetStirrups(bool useStirrups, double diameter, double spacing, ConcreteColumnProperties current)
+    {
+        if (!useStirrups) return null!;
+        var stirrups = new Stirrups { Diameter = diameter, Spacing = spacing };
+        if (current.Stirrups is not null) stirrups.Material = current.Stirrups.Material;
+        return stirrups;
+    }
+
+    private static PropertyChangedCollection<RebarLayer> GetRebarLayers(IEnumerable<ReinforcementViewModel> viewModels)
+        => new(viewModels.Select(item => new RebarLayer { NumberOfRebars = item.n, Diameter = item.Size, DistanceFromEdge = item.c, AutoSpacing = item.cAuto }));
+
+    private static RebarNet GetRebarNet(ReinforcementLayerViewModel viewModel)
+        => new() { Diameter = viewModel.Size, Spacing = viewModel.Spacing, DistanceFromEdge = viewModel.c, AutoSpacing = viewModel.cAuto };
+
+    /// <summary>
     /// Gets the concrete view model based on type.
     /// </summary>
     private static CircularConcreteViewModel GetConcreteViewModel(this RoundConcreteColumnProperties beamProperties)
@@ -114,14 +183,14 @@ internal static class ConcreteBeamPropertiesExtension
         return new CircularConcreteViewModel(
             beamProperties.Diameter,
             beamProperties.Cover,
-            stirrupsDiameter: beamProperties.Stirrups?.Diameter ?? 0.008,
-            stirrupsSpacing: beamProperties.Stirrups?.Spacing ?? 0.2,
-            showStirrups: beamProperties.Stirrups is not null,
+            stirrupSize: beamProperties.Stirrups?.Diameter ?? 0.008,
+            stirrupSpacing: beamProperties.Stirrups?.Spacing ?? 0.2,
+            useStirrups: beamProperties.Stirrups is not null,
             new ReinforcementViewModel(
-            amount: beamProperties.NumberRebars,
-            diameter: beamProperties.RebarDiameter,
-            distanceFromEdge: 0,
-            spacing: true),
+            n: beamProperties.NumberRebars,
+            size: beamProperties.RebarDiameter,
+            c: 0,
+            cAuto: true),
             _concreteServices.GetStirrupsMaterialCanvasName(beamProperties),
             beamProperties.ConcreteStrengthClass.AggregateSize,
             _concreteServices.GetReinforcementMaterial(beamProperties.LongitudinalReinforcement).CanvasName == "Custom"
@@ -137,16 +206,18 @@ internal static class ConcreteBeamPropertiesExtension
             beamProperties.Depth,
             beamProperties.Width,
             beamProperties.Cover,
-            stirrupsDiameter: beamProperties.Stirrups?.Diameter ?? 0.008,
-            stirrupsSpacing: beamProperties.Stirrups?.Spacing ?? 0.2,
-            new ReinforcementGroupViewModel(amount: beamProperties.NumberOfTopAndBottomRebars, diameter: beamProperties.TopAndBottomRebarDiameter),
+            stirrupSize: beamProperties.Stirrups?.Diameter ?? 0.008,
+            stirrupSpacing: beamProperties.Stirrups?.Spacing ?? 0.2,
+            new ReinforcementGroupViewModel(n: beamProperties.NumberOfTopAndBottomRebars, size: beamProperties.TopAndBottomRebarDiameter),
              new ReinforcementGroupViewModel(beamProperties.NumberOfSideRebars, beamProperties.SideRebarDiameter),
              new ReinforcementGroupViewModel(4, beamProperties.CornerRebarDiameter),
               beamProperties.Stirrups is not null,
               _concreteServices.GetStirrupsMaterialCanvasName(beamProperties),
             beamProperties.ConcreteStrengthClass.AggregateSize,
             _concreteServices.GetReinforcementMaterial(beamProperties.LongitudinalReinforcement).CanvasName == "Custom"
-            ? "ϕ" : _concreteServices.GetReinforcementMaterial(beamProperties.LongitudinalReinforcement).CanvasName);
+            ? "ϕ" : _concreteServices.GetReinforcementMaterial(beamProperties.LongitudinalReinforcement).CanvasName,
+            GetStirrupsMaterial(beamProperties)?.Standard ?? default,
+            GetStirrupsMaterial(beamProperties)?.Class ?? ReinforcingSteelClass.Unknown);
     }
 
     private static RectangularConcreteViewModel GetConcreteViewModel(this RectangularConcreteBeamProperties beamProperties)
@@ -169,7 +240,10 @@ internal static class ConcreteBeamPropertiesExtension
             _concreteServices.GetStirrupsMaterialCanvasName(beamProperties),
             beamProperties.ConcreteStrengthClass.AggregateSize,
             _concreteServices.GetReinforcementMaterial(beamProperties.LongitudinalReinforcement).CanvasName == "Custom"
-            ? "ϕ" : _concreteServices.GetReinforcementMaterial(beamProperties.LongitudinalReinforcement).CanvasName);
+            ? "ϕ" : _concreteServices.GetReinforcementMaterial(beamProperties.LongitudinalReinforcement).CanvasName,
+            BelveZa.Concrete.Library.Enums.DesignCode.EuroCode,
+            GetStirrupsMaterial(beamProperties)?.Standard ?? default,
+            GetStirrupsMaterial(beamProperties)?.Class ?? ReinforcingSteelClass.Unknown);
     }
 
     /// <summary>
@@ -178,16 +252,16 @@ internal static class ConcreteBeamPropertiesExtension
     private static WallConcreteViewModel GetConcreteViewModel(this ConcreteWallProperties beamProperties)
         => new(beamProperties.Thickness,
             beamProperties.Cover,
-            primaryReinforcement: new ReinforcementLayerViewModel(
-            diameter: beamProperties.PrimaryRebarNet.Diameter,
+            reinforcement1: new ReinforcementLayerViewModel(
+            size: beamProperties.PrimaryRebarNet.Diameter,
              spacing: beamProperties.PrimaryRebarNet.Spacing,
-             distanceFromEdge: beamProperties.PrimaryRebarNet.DistanceFromEdge,
-             autoSpacing: beamProperties.PrimaryRebarNet.AutoSpacing),
-            secondaryReinforcement: beamProperties.SecondaryRebarNet is null ? null : new ReinforcementLayerViewModel(
-            diameter: beamProperties.SecondaryRebarNet.Diameter,
+             c: beamProperties.PrimaryRebarNet.DistanceFromEdge,
+             cAuto: beamProperties.PrimaryRebarNet.AutoSpacing),
+            reinforcement2: beamProperties.SecondaryRebarNet is null ? null : new ReinforcementLayerViewModel(
+            size: beamProperties.SecondaryRebarNet.Diameter,
              spacing: beamProperties.SecondaryRebarNet.Spacing,
-             distanceFromEdge: beamProperties.SecondaryRebarNet.DistanceFromEdge,
-             autoSpacing: beamProperties.SecondaryRebarNet.AutoSpacing),
+             c: beamProperties.SecondaryRebarNet.DistanceFromEdge,
+             cAuto: beamProperties.SecondaryRebarNet.AutoSpacing),
             _concreteServices.GetReinforcementMaterial(beamProperties.LongitudinalReinforcement).CanvasName == "Custom"
             ? "ϕ" : _concreteServices.GetReinforcementMaterial(beamProperties.LongitudinalReinforcement).CanvasName);
 
@@ -202,15 +276,21 @@ internal static class ConcreteBeamPropertiesExtension
         foreach (var reinforcement in longitudinalReinforcements)
         {
             viewModels.Add(new ReinforcementViewModel(
-                amount: reinforcement.NumberOfRebars,
-                diameter: reinforcement.Diameter,
-                distanceFromEdge: reinforcement.DistanceFromEdge,
-                spacing: reinforcement.AutoSpacing
+                n: reinforcement.NumberOfRebars,
+                size: reinforcement.Diameter,
+                c: reinforcement.DistanceFromEdge,
+                cAuto: reinforcement.AutoSpacing
                 ));
         }
 
         return viewModels;
     }
+
+    /// <summary>
+    /// The stirrups' standard and steel class for the drawing; null without stirrups.
+    /// </summary>
+    private static ReinforcementMaterial? GetStirrupsMaterial(ConcreteColumnProperties beamProperties)
+        => beamProperties.Stirrups is null ? null : _concreteServices.GetReinforcementMaterial(beamProperties.Stirrups.Material);
 
     /// <summary>
     /// Without stirrups the four-legged flag is ignored and the result is None.
@@ -220,9 +300,8 @@ internal static class ConcreteBeamPropertiesExtension
         return (useStirrups, isFourLegged) switch
         {
             (useStirrups: true, isFourLegged: true) => StirrupsType.FourLegged,
-            (useStirrups: true, isFourLegged: false) => StirrupsType.DoubleLegged,
+            (useStirrups: true, isFourLegged: false) => StirrupsType.TwoLegged,
             (useStirrups: false, _) => StirrupsType.None,
-            _ => throw new ArgumentOutOfRangeException("Unknown useStirrups setting."),
         };
     }
 }

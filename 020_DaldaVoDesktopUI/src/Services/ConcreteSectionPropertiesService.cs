@@ -211,12 +211,12 @@ namespace DaldaVo.DesktopUI.Services
 
                 var cRW_value = crackingMomentServices.GetMcr_Biaxial_IncludingCreep
                 (
-                    normalForce: f.NormalForce,
-                    strongAxisBendingMoment: f.StrongAxisBendingMoment,
-                    weakAxisBendingMoment: f.WeakAxisBendingMoment,
-                    relativeHumidity: relativeHumidity,
-                    ageInDays: ageInDays,
-                    longTermRatio: longTermRatio
+                    NEd: f.NormalForce,
+                    MyEd: f.StrongAxisBendingMoment,
+                    MzEd: f.WeakAxisBendingMoment,
+                    RH: relativeHumidity,
+                    t0: ageInDays,
+                    M0Eqp_M0Ed_Ratio: longTermRatio
                 );
                 // The cracking moment is stored as returned, but the cracked test below compares
                 // against its absolute value.
@@ -233,17 +233,17 @@ namespace DaldaVo.DesktopUI.Services
                 else if (!biaxialStiffnessIsUsed)
                 {
                     var (Iy_gadI, Ec_eff_gadI) = concreteBeamStiffnessServices.GetIyUncracked_IncludingCreep(
-                        relativeHumidity: relativeHumidity,
-                        ageInDays: ageInDays,
-                        normalForce: f.NormalForce,
-                        longTermRatio: longTermRatio
+                        RH: relativeHumidity,
+                        t0: ageInDays,
+                        NEd: f.NormalForce,
+                        M0Eqp_M0Ed_Ratio: longTermRatio
                     );
 
                     var (Iz_gadI, Ec_eff_gadI2) = concreteBeamStiffnessServices.GetIzUncracked_IncludingCreep(
-                        relativeHumidity: relativeHumidity,
-                        ageInDays: ageInDays,
-                        normalForce: f.NormalForce,
-                        longTermRatio: longTermRatio);
+                        RH: relativeHumidity,
+                        t0: ageInDays,
+                        NEd: f.NormalForce,
+                        M0Eqp_M0Ed_Ratio: longTermRatio);
 
                     gadI_y.Add(new StiffnessCoordinateDrawModel(f.Location, Iy_gadI * Ec_eff_gadI));
                     gadI_z.Add(new StiffnessCoordinateDrawModel(f.Location, Iz_gadI * Ec_eff_gadI2));
@@ -285,7 +285,7 @@ namespace DaldaVo.DesktopUI.Services
                 }
 
                 //Buckling
-                if (concreteBucklingMethod == ConcreteBucklingMethod.MethodB)
+                if (concreteBucklingMethod == ConcreteBucklingMethod.NominalStiffness)
                 {
                     // The buckling length is the full column length times the L factor. When no
                     // factor is given, 1 is used. For example, a column from 0 to 4 with factor
@@ -360,7 +360,7 @@ namespace DaldaVo.DesktopUI.Services
             var fireSettings = new FireSettings
             (
                 Model.FireSettings.FireTime,
-                AnnexB_azMethod.LDM,
+                AnnexB_azMethod.EqB13_Column,
                 Model.DesignSettings.ConcreteGammaCFire,
                 Model.DesignSettings.ConcreteGammaCEFireALS,
                 Model.DesignSettings.ConcreteGammaSFireALS,

@@ -4,6 +4,10 @@ using DaldaVo.DesktopUI.Services;
 using DaldaVo.Library.Models;
 using DaldaVo.Library.Models.ColumnProperties;
 using DaldaVo.Library.Models.Results;
+using DaldaVo.DesktopUI.Extensions;
+using BelveZa.Timber.Library.Models.TimberSection;
+using ZenraTor.WPF.Library.EventArguments;
+using TimberService = DaldaVo.Library.Services.TimberService;
 
 namespace DaldaVo.DesktopUI.Windows.ColumnDesign;
 
@@ -15,6 +19,7 @@ namespace DaldaVo.DesktopUI.Windows.ColumnDesign;
 public partial class ColumnDesignWindow : Window
 {
     private readonly CalculationService _calculationService = CalculationService.GetInsance();
+    private readonly TimberService _timberService = TimberService.GetInstance();
 
     internal ColumnDesignWindow(DaldaVoModel model, ColumnDesignTabOptions tab)
     {
@@ -24,11 +29,17 @@ public partial class ColumnDesignWindow : Window
         SelectTab(tab);
 
         SteelColumnDesignUserControl.DaldaVoModelChangedEvent += LoadCombinationsChanged;
-        ConcreteColumnDesignUserControl.LoadCombinationsEvent += LoadCombinationsChanged;
+        ConcreteColumnDesignUserControl.DaldaVoModelChangedEvent += LoadCombinationsChanged;
         TimberULSUserControl.LoadCombinationsEvent += LoadCombinationsChanged;
         TimberSLSUserControl.LoadCombinationsEvent += LoadCombinationsChanged;
         TimberALSUserControl.LoadCombinationsEvent += LoadCombinationsChanged;
-        TimberLeftMenuUserControl.MaterialChangedEvent += (s, e) => _ = CalculateAsync();
+        TimberFireUserControl.LoadCombinationsEvent += LoadCombinationsChanged;
+        TimberSectionUserControl.SectionChangedEvent += TimberSectionUserControl_SectionChangedEvent;
+        TimberLeftMenuUserControl.MaterialChangedEvent += (s, e) =>
+        {
+            SetTimberSection();
+            _ = CalculateAsync();
+        };
     }
 
     internal DaldaVoModel Model { get; private set; }
@@ -42,6 +53,8 @@ public partial class ColumnDesignWindow : Window
         TimberULSUserControl.SetModel(Model);
         TimberSLSUserControl.SetModel(Model);
         TimberALSUserControl.SetModel(Model);
+        TimberFireUserControl.SetModel(Model);
+        SetTimberSection();
 
         switch (Model.ColumnProperties)
         {
@@ -49,7 +62,8 @@ public partial class ColumnDesignWindow : Window
                 SteelColumnDesignUserControl.SetSteelBeamProperties(steelColumn);
                 SteelTab.IsSelected = true;
                 break;
-            case ConcreteColumnProperties:
+            case ConcreteColumnProperties concreteColumn:
+                ConcreteColumnDesignUserControl.SetConcreteColumnProperties(concreteColumn);
                 ConcreteTab.IsSelected = true;
                 break;
             case TimberColumnProperties timberColumn:
@@ -63,8 +77,12 @@ public partial class ColumnDesignWindow : Window
     private void SelectTab(ColumnDesignTabOptions tab)
     {
         SteelColumnDesignUserControl.SetTab(tab);
+        ConcreteColumnDesignUserControl.SetTab(tab);
         switch (tab)
         {
+            case ColumnDesignTabOptions.SectionTab:
+                TimberSectionTab.IsSelected = true;
+                break;
             case ColumnDesignTabOptions.SLSTab:
                 TimberSLSTab.IsSelected = true;
                 break;
@@ -99,7 +117,32 @@ public partial class ColumnDesignWindow : Window
             TimberULSUserControl.SetResult(timberResult);
             TimberSLSUserControl.SetResult(timberResult);
             TimberALSUserControl.SetResult(timberResult);
+            TimberFireUserControl.SetResult(timberResult);
         }
+    }
+
+    /// <summary>
+    /// The timber section tab shows the timber column's section (a default one for a column of
+    /// another material) with the grade's material type and density.
+    /// </summary>
+    private void SetTimberSection()
+    {
+        var timberColumn = Model.ColumnProperties as TimberColumnProperties ?? new TimberColumnProperties();
+        var designCode = Model.DesignSettings.DesignCode.GetTimberDesignCode();
+        var timberMaterial = _timberService.GetTimberMaterial(timberColumn.TimberGrade);
+        var timberSection = _timberService.GetTimberSection(timberColumn.SectionName, designCode);
+        if (timberSection is not null)
+            TimberSectionUserControl.SetModel(timberSection, timberMaterial.Type, timberMaterial.rho_Mean, designCode);
+    }
+
+    /// <summary>
+    /// A chosen section becomes the timber column's section by its name, which recalculates the
+    /// model.
+    /// </summary>
+    private void TimberSectionUserControl_SectionChangedEvent(object? sender, SectionChangedEventArgs e)
+    {
+        if (Model.ColumnProperties is TimberColumnProperties timberColumn && e.SelectedSection is ITimberSection timberSection)
+            timberColumn.SectionName = timberSection.Name;
     }
 
     private void Model_PropertiesChangedEvent(object? sender, EventArgs e)

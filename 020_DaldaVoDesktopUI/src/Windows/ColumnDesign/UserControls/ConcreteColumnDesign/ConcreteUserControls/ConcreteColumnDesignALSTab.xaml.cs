@@ -27,6 +27,40 @@ namespace DaldaVo.DesktopUI.Windows.ColumnDesign.UserControls.ConcreteColumnDesi
 
         public event EventHandler<EventArgs>? LoadCombinationsEvent;
 
+        /// <summary>
+        /// The ULS, SLS and fire tabs are this tab on their own load combinations, results and
+        /// 008 result tab.
+        /// </summary>
+        private protected virtual LoadCombinationType CombinationType => LoadCombinationType.ALS;
+
+        private protected virtual IEnumerable<DaldaVo.Library.Models.LoadCombinations.LoadCombination> GetModelLoadCombinations(DaldaVoModel model) => model.ALSLoadCombinations;
+
+        private protected virtual bool ShowLoadCombinationsWarning(DaldaVoModel model) => model.ShowALSLoadCombinationsWarning();
+
+        private protected virtual IEnumerable<(IConcreteCalculation, LoadCombination)> GetGoverningEquations(DaldaVoConcreteResult result) => result.GetALSDesignEquations();
+
+        private protected virtual IEnumerable<IConcreteCalculation>? GetLoadCombinationEquations(DaldaVoConcreteResult result, string name)
+            => result.ALSLoadCombinationResults.FirstOrDefault(item => item.LoadCombination.Name == name)?.GetDesignEquations();
+
+        private protected virtual void ShowEquations(IEnumerable<(IConcreteCalculation, BelveZa.Library.Models.LoadCombination)> designEquations)
+        {
+            CalsculationStack.SetModel(designEquations);
+
+            CalsculationStack.UpdateLayout();
+        }
+
+        /// <summary>
+        /// Puts a tab's own result view where the ALS one stands, with its own warning text.
+        /// </summary>
+        private protected void SetResultView(UIElement resultView, string loadCombinationsErrorText)
+        {
+            var grid = (Grid)CalsculationStack.Parent;
+            grid.Children.Remove(CalsculationStack);
+            Grid.SetRow(resultView, 3);
+            grid.Children.Add(resultView);
+            LoadCombinationsError.Text = loadCombinationsErrorText;
+        }
+
         #region Dropdown properties
 
         public List<string> LoadCombinationOptions
@@ -37,7 +71,7 @@ namespace DaldaVo.DesktopUI.Windows.ColumnDesign.UserControls.ConcreteColumnDesi
 
                 if (_model != null)
                 {
-                    var loadcombinations = _model.ALSLoadCombinations.ToList();
+                    var loadcombinations = GetModelLoadCombinations(_model).ToList();
                     if (loadcombinations.Count() > 1)
                     {
                         upwardLoadCombinations.Add("Governing Load Combinations");
@@ -66,10 +100,10 @@ namespace DaldaVo.DesktopUI.Windows.ColumnDesign.UserControls.ConcreteColumnDesi
             {
                 if (LoadCombinationBox.SelectedIndex != 0 && value != null)
                 {
-                    // First() throws if no ALS combination has this name, so the name must come
+                    // First() throws if no combination of this tab has this name, so the name must come
                     // from the current model. When _model is null the selection is cleared
                     // instead.
-                    _SelectedLoadCombination = _model?.ALSLoadCombinations.Where(item => item.Name == value).First();
+                    _SelectedLoadCombination = _model == null ? null : GetModelLoadCombinations(_model).Where(item => item.Name == value).First();
                 }
                 else
                 {
@@ -84,8 +118,8 @@ namespace DaldaVo.DesktopUI.Windows.ColumnDesign.UserControls.ConcreteColumnDesi
 
         #region Model - Result
 
-        DaldaVoModel? _model;
-        DaldaVoConcreteResult? _result;
+        private protected DaldaVoModel? _model;
+        private protected DaldaVoConcreteResult? _result;
 
         internal void SetModel(DaldaVoModel model)
         {
@@ -136,14 +170,12 @@ namespace DaldaVo.DesktopUI.Windows.ColumnDesign.UserControls.ConcreteColumnDesi
 
             SetErrorLoadCombinationsVisibility();
 
-            CalsculationStack.SetModel(designEquations.Select(d => (d.Item1, (BelveZa.Library.Models.LoadCombination)d.Item2!)));
-
-            CalsculationStack.UpdateLayout();
+            ShowEquations(designEquations.Select(d => (d.Item1, (BelveZa.Library.Models.LoadCombination)d.Item2!)));
         }
         private void SetErrorLoadCombinationsVisibility()
         {
             // The warning also shows while no model is set.
-            if (this._model == null || _model.ShowALSLoadCombinationsWarning())
+            if (this._model == null || ShowLoadCombinationsWarning(_model))
             {
                 LoadCombinationsError.Visibility = Visibility.Visible;
             }
@@ -157,21 +189,19 @@ namespace DaldaVo.DesktopUI.Windows.ColumnDesign.UserControls.ConcreteColumnDesi
         {
             if (_result == null) return new List<(IConcreteCalculation, LoadCombination)>();
 
-            // A null selection means the governing equations across all ALS combinations.
+            // A null selection means the governing equations across all combinations of this tab.
             if (SelectedLoadCombination == null)
             {
-                return _result.GetALSDesignEquations().ToList();
+                return GetGoverningEquations(_result).ToList();
             }
-
-            var resultItem = _result.ALSLoadCombinationResults
-                .FirstOrDefault(item => item.LoadCombination.Name == SelectedLoadCombination);
 
             // A selected name with no matching result means the result is out of step with the
             // model, and this is treated as an error.
-            if (resultItem == null) throw new Exception("Could not find ALSConcreteLoadCombinationResult");
+            var resultItem = GetLoadCombinationEquations(_result, SelectedLoadCombination)
+                ?? throw new Exception($"Could not find the {CombinationType} concrete load combination result");
 
             var output = new List<(IConcreteCalculation, LoadCombination)>();
-            foreach (var x in resultItem.GetDesignEquations())
+            foreach (var x in resultItem)
             {
                 // Each equation is paired with a new LoadCombination that carries only the
                 // selected name.
@@ -186,7 +216,7 @@ namespace DaldaVo.DesktopUI.Windows.ColumnDesign.UserControls.ConcreteColumnDesi
             // handler needs SetModel to have been called first.
             var modelClone = (DaldaVoModel)_model!.Clone();
 
-            var dlg = new LoadCombinationsWindow(modelClone, LoadCombinationType.ALS)
+            var dlg = new LoadCombinationsWindow(modelClone, CombinationType)
             {
                 Owner = Window.GetWindow(this),
                 WindowStartupLocation = WindowStartupLocation.CenterOwner

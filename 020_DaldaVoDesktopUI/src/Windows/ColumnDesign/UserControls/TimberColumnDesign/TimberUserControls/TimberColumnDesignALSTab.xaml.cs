@@ -18,6 +18,35 @@ namespace DaldaVo.DesktopUI.Windows.ColumnDesign.UserControls.TimberColumnDesign
     public partial class TimberColumnDesignALSTab : UserControl
     {
         public event EventHandler<EventArgs> LoadCombinationsEvent;
+
+        /// <summary>
+        /// The fire tab is this tab on its own load combinations, results and 011 result tab.
+        /// </summary>
+        private protected virtual LoadCombinationType CombinationType => LoadCombinationType.ALS;
+
+        private protected virtual IEnumerable<ColumnLoadCombination> GetModelLoadCombinations(DaldaVoModel model) => model.ALSLoadCombinations;
+
+        private protected virtual bool ShowLoadCombinationsWarning(DaldaVoModel model) => model.ShowALSLoadCombinationsWarning();
+
+        private protected virtual IEnumerable<(ITimberCalculation, LoadCombination)> GetGoverningEquations(DaldaVoTimberResult result) => result.GetALSDesignEquations();
+
+        private protected virtual IEnumerable<ITimberCalculation>? GetLoadCombinationEquations(DaldaVoTimberResult result, string name)
+            => result.ALSLoadCombinationResults.FirstOrDefault(item => item.LoadCombination.Name == name)?.GetDesignEquations();
+
+        private protected virtual void ShowEquations(List<(ITimberCalculation, LoadCombination)> equations) => TimberBeamDesignALSTabUC.SetModel(equations);
+
+        /// <summary>
+        /// Puts a tab's own result view where the ALS one stands, with its own warning text.
+        /// </summary>
+        private protected void SetResultView(UIElement resultView, string loadCombinationsErrorText)
+        {
+            var grid = (Grid)TimberBeamDesignALSTabUC.Parent;
+            grid.Children.Remove(TimberBeamDesignALSTabUC);
+            Grid.SetRow(resultView, 3);
+            grid.Children.Add(resultView);
+            LoadCombinationsError.Text = loadCombinationsErrorText;
+        }
+
         public List<string> LoadCombinationOptions
         {
             get
@@ -26,7 +55,7 @@ namespace DaldaVo.DesktopUI.Windows.ColumnDesign.UserControls.TimberColumnDesign
                 List<string> optionList = new List<string>();
                 if (_model != null)
                 {
-                    List<ColumnLoadCombination> loadCombinations = _model.ALSLoadCombinations.ToList();
+                    List<ColumnLoadCombination> loadCombinations = GetModelLoadCombinations(_model).ToList();
                     if (loadCombinations.Count() > 1)
                         optionList.Add("Governing Load Combinations");
                     foreach (ColumnLoadCombination item in loadCombinations)
@@ -44,10 +73,10 @@ namespace DaldaVo.DesktopUI.Windows.ColumnDesign.UserControls.TimberColumnDesign
             // so shows governing results.
             get => _SelectedLoadCombination?.Name; set
             {
-                // First throws when no ALS combination carries the chosen name, so the option list
+                // First throws when no combination of this tab carries the chosen name, so the option list
                 // must stay in step with the model.
                 if (LoadCombinationBox.SelectedIndex != 0 && value != null)
-                    _SelectedLoadCombination = _model?.ALSLoadCombinations.Where(item => item.Name == value).First();
+                    _SelectedLoadCombination = _model == null ? null : GetModelLoadCombinations(_model).Where(item => item.Name == value).First();
                 else
                 {
                     _SelectedLoadCombination = null;
@@ -57,8 +86,8 @@ namespace DaldaVo.DesktopUI.Windows.ColumnDesign.UserControls.TimberColumnDesign
         }
 
         ColumnLoadCombination? _SelectedLoadCombination;
-        DaldaVoModel? _model;
-        DaldaVoTimberResult? _result;
+        private protected DaldaVoModel? _model;
+        private protected DaldaVoTimberResult? _result;
 
         public TimberColumnDesignALSTab()
         {
@@ -109,14 +138,14 @@ namespace DaldaVo.DesktopUI.Windows.ColumnDesign.UserControls.TimberColumnDesign
             // returned them in.
             equations = equations.OrderBy(d => d.Item1.EquationNo).ToList();
             SetErrorLoadCombinationsVisibility();
-            TimberBeamDesignALSTabUC.SetModel(equations);
+            ShowEquations(equations);
         }
 
         private void SetErrorLoadCombinationsVisibility()
         {
 
             // With no model, the warning stays visible.
-            if (_model == null || _model.ShowALSLoadCombinationsWarning())
+            if (_model == null || ShowLoadCombinationsWarning(_model))
             {
                 LoadCombinationsError.Visibility = Visibility.Visible;
             }
@@ -132,14 +161,14 @@ namespace DaldaVo.DesktopUI.Windows.ColumnDesign.UserControls.TimberColumnDesign
             if (_result == null)
                 return new List<(ITimberCalculation, LoadCombination)>();
             else if (SelectedLoadCombination == null)
-                return _result.GetALSDesignEquations().ToList();
+                return GetGoverningEquations(_result).ToList();
             else
             {
                 // A selected name with no matching result means the result is out of step with the
                 // model, and this is treated as an error rather than an empty list.
-                var loadCombinationResult = _result.ALSLoadCombinationResults.FirstOrDefault(item => item.LoadCombination.Name == SelectedLoadCombination) ?? throw new Exception("Could not find ALSTimberLoadCombinationResult");
+                var loadCombinationResult = GetLoadCombinationEquations(_result, SelectedLoadCombination) ?? throw new Exception($"Could not find the {CombinationType} timber load combination result");
                 var resultList = new List<(ITimberCalculation, LoadCombination)>();
-                foreach (var equation in loadCombinationResult.GetDesignEquations())
+                foreach (var equation in loadCombinationResult)
                 {
                     // Each equation is paired with a new combination that holds only the selected
                     // name, matching the shape returned for the governing case.
@@ -154,7 +183,7 @@ namespace DaldaVo.DesktopUI.Windows.ColumnDesign.UserControls.TimberColumnDesign
             // The editor works on a clone so that a cancelled dialog leaves the live model
             // untouched; only an accepted model is passed on through the event.
             DaldaVoModel clonedmodel = (DaldaVoModel)_model!.Clone();
-            var loadCombinationsWindow = new LoadCombinationsWindow(clonedmodel, LoadCombinationType.ALS)
+            var loadCombinationsWindow = new LoadCombinationsWindow(clonedmodel, CombinationType)
             {
                 Owner = Window.GetWindow(this),
                 WindowStartupLocation = WindowStartupLocation.CenterOwner
