@@ -67,6 +67,16 @@ namespace BelveZa.Concrete.DesktopUI.Library.Services
 		}
 
 		/// <summary>
+		/// The canvas point that GetDrawing puts a point of the section at, the point given from the
+		/// section's centre (y to the right, z up), so that marks can be laid over the drawing.
+		/// </summary>
+		public System.Windows.Point GetCanvasPoint(Canvas canvas, IConcreteViewModel viewModel, double y, double z)
+		{
+			ConcreteSectionDrawer section = CreateAdapter(viewModel).Adapt(canvas);
+			return section.XYCoordinateToCanvasPoint(section.GetFigureWidth() / 2 + y, section.GetFigureHeight() / 2 + z);
+		}
+
+		/// <summary>
 		/// Takes a section model instead of a view model and only supports rectangular, circular
 		/// and T-shaped sections; other types throw ArgumentException.
 		/// </summary>

@@ -1,25 +1,40 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using System.Windows.Shapes;
+using BelveZa.Concrete.DesktopUI.Library.Services;
+using DrawSectionSettings = BelveZa.Timber.DesktopUI.Library.Drawings.Settings.DrawSectionSettings;
+using BelveZa.Timber.DesktopUI.Library.Extensions;
+using DaldaVo.DesktopUI.Extensions;
 using DaldaVo.Graphics.Library.Models.Display;
+using DaldaVo.Graphics.Library.Models.Section;
 using DaldaVo.Library.Models.ColumnProperties;
 using BelveZa.Timber.Library.Enums;
 using BelveZa.Timber.Library.Models.TimberSection;
+using MiviZo.Steel.DesktopUI.Library.Drawings.Settings;
 using MiviZo.Steel.Library.Models.Sections;
+using SteelCanvasDrawingHelpers = MiviZo.Steel.DesktopUI.Library.Helpers.CanvasDrawingHelpers;
+using SteelDrawingServices = MiviZo.Steel.DesktopUI.Library.Services.DrawingServices;
 
 namespace DaldaVo.DesktopUI.UserControls;
 
 /// <summary>
-/// A plain drawing of the column's cross-section, scaled to fit: the outline of the section, the
-/// axes when ShowAxis is set, and the normal loads at their eccentricities (strong axis
-/// eccentricity to the right, weak axis eccentricity upwards), each as a 016 PointEccentricity
-/// marker with its text when ShowNormalLoadsText is set. The other Show flags are kept for the
-/// callers; this drawing has no shear centre, measurements or axis forces of its own.
+/// The column's cross-section, drawn by the section drawings of the material's own library: 029's
+/// steel drawing (axes, measurements, shear centre), 008's concrete drawing with its reinforcement
+/// (axes, measurements) and 011's timber drawing (axes, measurements). Over it come 016's fire
+/// marks when fire settings are given, and the normal loads at their eccentricities (strong axis
+/// eccentricity to the right, weak axis eccentricity upwards) as 016 PointEccentricity markers,
+/// placed through the drawing's own scale, with their text when ShowNormalLoadsText is set. No
+/// drawing has axis forces or a display axis eccentricity; those flags are kept for the callers.
 /// </summary>
 public class SectionDrawingUC : UserControl
 {
-    private const double _margin = 30;
+    /// <summary>
+    /// The margin 029's steel section drawing leaves around the section.
+    /// </summary>
+    private const double _steelDrawingMargin = 0.155;
+
+    private readonly SteelDrawingServices _steelDrawingServices = new();
+    private readonly DrawingServices _concreteDrawingServices = new();
 
     public SectionDrawingUC()
     {
@@ -41,109 +56,65 @@ public class SectionDrawingUC : UserControl
     public IEnumerable<NormalLoadEccentricity>? PointEccentricitys { get; set; }
 
     /// <summary>
-    /// The outline comes from the section's own geometry, in metres (y across, z up); an unknown
-    /// section draws nothing.
+    /// An unknown section, or a canvas without a size, draws nothing.
     /// </summary>
     public bool DrawSteelSection(ISection? section)
     {
-        if (section == null) return false;
-        var lines = section.Shape.Lines.Concat(section.Shape.SubShapes.SelectMany(item => item.Lines)).ToList();
-        if (lines.Count == 0) return false;
-        double minY = lines.Min(item => Math.Min(item.Start.y, item.End.y));
-        double maxY = lines.Max(item => Math.Max(item.Start.y, item.End.y));
-        double minZ = lines.Min(item => Math.Min(item.Start.z, item.End.z));
-        double maxZ = lines.Max(item => Math.Max(item.Start.z, item.End.z));
-
-        return Draw(maxY - minY, maxZ - minZ, (toCanvas, outline) =>
+        if (section == null || !HasSize()) return false;
+        SteelDrawSectionSettings settings = new(ShowAxis, ShowMeasurements, Services.UnitService.GeometryConverter, Services.UnitService.SlopeConverter)
         {
-            double centerY = (maxY + minY) / 2, centerZ = (maxZ + minZ) / 2;
-            foreach (var line in lines)
-            {
-                Point start = toCanvas(line.Start.y - centerY, line.Start.z - centerZ);
-                Point end = toCanvas(line.End.y - centerY, line.End.z - centerZ);
-                outline.Add(new Line { X1 = start.X, Y1 = start.Y, X2 = end.X, Y2 = end.Y, Stroke = Brushes.Black, StrokeThickness = 1.5 });
-            }
-        });
-    }
-
-    /// <summary>
-    /// A rectangular, round or wall section; the fire exposure is not drawn.
-    /// </summary>
-    public bool DrawConcreteSectionForFire(ConcreteColumnProperties concreteColumnProperties, object? fireSettings = null)
-    {
-        return concreteColumnProperties switch
-        {
-            RectangularConcreteColumnProperties rectangular => DrawRectangle(rectangular.Width, rectangular.Depth, Brushes.LightGray),
-            RoundConcreteColumnProperties round => Draw(round.Diameter, round.Diameter, (toCanvas, outline) =>
-            {
-                Point topLeft = toCanvas(-round.Diameter / 2, round.Diameter / 2);
-                Point bottomRight = toCanvas(round.Diameter / 2, -round.Diameter / 2);
-                Ellipse circle = new() { Width = bottomRight.X - topLeft.X, Height = bottomRight.Y - topLeft.Y, Stroke = Brushes.Black, Fill = Brushes.LightGray };
-                Canvas.SetLeft(circle, topLeft.X);
-                Canvas.SetTop(circle, topLeft.Y);
-                outline.Add(circle);
-            }),
-            ConcreteWallProperties wall => DrawRectangle(1.0, wall.Thickness, Brushes.LightGray),
-            _ => false,
+            ShowShearCenter = ShowShearCenter
         };
+        _steelDrawingServices.GetDrawing(TheDrawing, section, settings);
+
+        var shape = section.Shape;
+        SteelCanvasDrawingHelpers helpers = new(TheDrawing, _steelDrawingMargin, shape.MinY(), shape.MaxY(), shape.MinZ(), shape.MaxZ());
+        DrawNormalLoads((y, z) => new Point(helpers.XCoordinateToCanvasCoordinate(y), helpers.YCoordinateToCanvasCoordinate(z)));
+        return true;
     }
 
     /// <summary>
-    /// The rectangle's width and depth follow from the area and the strong axis second moment of
-    /// area (A = b h, Iy = b h³ / 12).
+    /// A rectangular, round or wall section with its reinforcement, and the fire-exposed sides
+    /// when fire settings are given.
+    /// </summary>
+    public bool DrawConcreteSectionForFire(ConcreteColumnProperties concreteColumnProperties, FireOnSectionSettings? fireSettings = null)
+    {
+        if (!HasSize()) return false;
+        var viewModel = concreteColumnProperties.GetConcreteViewModel();
+        _concreteDrawingServices.GetDrawing(TheDrawing, viewModel, ShowMeasurements, showAxis: ShowAxis);
+        if (fireSettings != null)
+            TheDrawing.Children.Add(new FireOnSectionDrawing(TheDrawing.ActualHeight, TheDrawing.ActualWidth, fireSettings));
+
+        DrawNormalLoads((y, z) => _concreteDrawingServices.GetCanvasPoint(TheDrawing, viewModel, y, z));
+        return true;
+    }
+
+    /// <summary>
+    /// 011's drawing has the section's centre at its origin and its y axis downwards.
     /// </summary>
     public bool DrawTimberSection(ITimberSection? timberSection, MaterialType materialType)
     {
-        if (timberSection == null || timberSection.A <= 0) return false;
-        double depth = Math.Sqrt(12 * timberSection.Iy / timberSection.A);
-        return DrawRectangle(timberSection.A / depth, depth, Brushes.BurlyWood);
+        if (timberSection == null || !HasSize()) return false;
+        DrawSectionSettings settings = new() { ShowAxis = ShowAxis, ShowMeasurements = ShowMeasurements };
+        timberSection.DrawSection(TheDrawing, settings, materialType);
+
+        var helpers = timberSection.GetTimberCanvasDrawingHelpers(TheDrawing, settings, materialType);
+        DrawNormalLoads((y, z) => new Point(helpers.XCoordinateToCanvasCoordinate(y), helpers.YCoordinateToCanvasCoordinate(-z)));
+        return true;
     }
 
-    private bool DrawRectangle(double width, double depth, Brush fill)
-    {
-        return Draw(width, depth, (toCanvas, outline) =>
-        {
-            Point topLeft = toCanvas(-width / 2, depth / 2);
-            Point bottomRight = toCanvas(width / 2, -depth / 2);
-            Rectangle rectangle = new() { Width = bottomRight.X - topLeft.X, Height = bottomRight.Y - topLeft.Y, Stroke = Brushes.Black, Fill = fill };
-            Canvas.SetLeft(rectangle, topLeft.X);
-            Canvas.SetTop(rectangle, topLeft.Y);
-            outline.Add(rectangle);
-        });
-    }
+    private bool HasSize() => TheDrawing.ActualWidth > 0 && TheDrawing.ActualHeight > 0;
 
     /// <summary>
-    /// Clears the canvas, scales a section of the given size to fit it, lets drawOutline add the
-    /// outline through the scale, then adds the axes and the normal loads. Nothing is drawn while
-    /// the canvas has no size.
+    /// toCanvas takes a point from the section's axes (y to the right, z up).
     /// </summary>
-    private bool Draw(double width, double depth, Action<Func<double, double, Point>, List<UIElement>> drawOutline)
+    private void DrawNormalLoads(Func<double, double, Point> toCanvas)
     {
-        TheDrawing.Children.Clear();
-        double canvasWidth = TheDrawing.ActualWidth, canvasHeight = TheDrawing.ActualHeight;
-        if (canvasWidth <= 2 * _margin || canvasHeight <= 2 * _margin || width <= 0 || depth <= 0) return false;
-
-        double scale = Math.Min((canvasWidth - 2 * _margin) / width, (canvasHeight - 2 * _margin) / depth);
-        Point ToCanvas(double y, double z) => new(canvasWidth / 2 + y * scale, canvasHeight / 2 - z * scale);
-
-        List<UIElement> outline = [];
-        drawOutline(ToCanvas, outline);
-        outline.ForEach(item => TheDrawing.Children.Add(item));
-
-        if (ShowAxis)
+        if (!ShowNormalLoadsMarking || PointEccentricitys == null) return;
+        foreach (var eccentricity in PointEccentricitys)
         {
-            TheDrawing.Children.Add(new Line { X1 = _margin / 2, X2 = canvasWidth - _margin / 2, Y1 = canvasHeight / 2, Y2 = canvasHeight / 2, Stroke = Brushes.Gray, StrokeDashArray = [4, 4] });
-            TheDrawing.Children.Add(new Line { X1 = canvasWidth / 2, X2 = canvasWidth / 2, Y1 = _margin / 2, Y2 = canvasHeight - _margin / 2, Stroke = Brushes.Gray, StrokeDashArray = [4, 4] });
+            Point center = toCanvas(eccentricity.StrongAxisEccentricity, eccentricity.WeakAxisEccentricity);
+            TheDrawing.Children.Add(new PointEccentricity(TheDrawing, center, ShowNormalLoadsText ? eccentricity.NormalLoadText : string.Empty, BlockNormalLoadsCanvasOverflow));
         }
-
-        if (ShowNormalLoadsMarking && PointEccentricitys != null)
-        {
-            foreach (var eccentricity in PointEccentricitys)
-            {
-                Point center = ToCanvas(eccentricity.StrongAxisEccentricity, eccentricity.WeakAxisEccentricity);
-                TheDrawing.Children.Add(new PointEccentricity(TheDrawing, center, ShowNormalLoadsText ? eccentricity.NormalLoadText : string.Empty, BlockNormalLoadsCanvasOverflow));
-            }
-        }
-        return true;
     }
 }
