@@ -1,6 +1,7 @@
 using System.Windows;
 using DaldaVo.DesktopUI.Enums;
 using DaldaVo.DesktopUI.Services;
+using DaldaVo.DesktopUI.Windows.ColumnDesign.UserControls.TimberColumnDesign.TimberUserControls;
 using DaldaVo.Library.Models;
 using DaldaVo.Library.Models.ColumnProperties;
 using DaldaVo.Library.Models.Results;
@@ -20,10 +21,12 @@ public partial class ColumnDesignWindow : Window
 {
     private readonly CalculationService _calculationService = CalculationService.GetInsance();
     private readonly TimberService _timberService = TimberService.GetInstance();
+    private readonly TimberColumnDesignALSTab _timberFireUserControl = new(LoadCombinationType.Fire);
 
     internal ColumnDesignWindow(DaldaVoModel model, ColumnDesignTabOptions tab)
     {
         InitializeComponent();
+        TimberFireTab.Content = _timberFireUserControl;
         Model = model;
         SetModel();
         SelectTab(tab);
@@ -33,7 +36,7 @@ public partial class ColumnDesignWindow : Window
         TimberULSUserControl.LoadCombinationsEvent += LoadCombinationsChanged;
         TimberSLSUserControl.LoadCombinationsEvent += LoadCombinationsChanged;
         TimberALSUserControl.LoadCombinationsEvent += LoadCombinationsChanged;
-        TimberFireUserControl.LoadCombinationsEvent += LoadCombinationsChanged;
+        _timberFireUserControl.LoadCombinationsEvent += LoadCombinationsChanged;
         TimberSectionUserControl.SectionChangedEvent += TimberSectionUserControl_SectionChangedEvent;
         TimberLeftMenuUserControl.MaterialChangedEvent += (s, e) =>
         {
@@ -53,7 +56,7 @@ public partial class ColumnDesignWindow : Window
         TimberULSUserControl.SetModel(Model);
         TimberSLSUserControl.SetModel(Model);
         TimberALSUserControl.SetModel(Model);
-        TimberFireUserControl.SetModel(Model);
+        _timberFireUserControl.SetModel(Model);
         SetTimberSection();
 
         switch (Model.ColumnProperties)
@@ -117,7 +120,7 @@ public partial class ColumnDesignWindow : Window
             TimberULSUserControl.SetResult(timberResult);
             TimberSLSUserControl.SetResult(timberResult);
             TimberALSUserControl.SetResult(timberResult);
-            TimberFireUserControl.SetResult(timberResult);
+            _timberFireUserControl.SetResult(timberResult);
         }
     }
 

@@ -2,6 +2,7 @@ using BelveZa.Concrete.DesktopUI.Library.EventArguments;
 using DaldaVo.DesktopUI.Enums;
 using DaldaVo.DesktopUI.Extensions;
 using DaldaVo.DesktopUI.Services;
+using DaldaVo.DesktopUI.Windows.ColumnDesign.UserControls.ConcreteColumnDesign.ConcreteUserControls;
 using DaldaVo.Library.Models;
 using DaldaVo.Library.Models.ColumnProperties;
 using DaldaVo.Library.Models.Results;
@@ -21,10 +22,16 @@ public partial class ConcreteColumnDesignUC : UserControl
     private readonly ConcreteService _concreteService = ConcreteService.GetInstance();
     private DaldaVoModel? _model;
     private DaldaVoConcreteResult? _result;
+    private readonly ConcreteColumnDesignALSTab _calculationsDetailsULS = new(LoadCombinationType.UltimateLimitState);
+    private readonly ConcreteColumnDesignALSTab _calculationsDetailsSLS = new(LoadCombinationType.ServiceabilityLimitState);
+    private readonly ConcreteColumnDesignALSTab _calculationsDetailsFire = new(LoadCombinationType.Fire);
 
     public ConcreteColumnDesignUC()
     {
         InitializeComponent();
+        TabULS.Content = _calculationsDetailsULS;
+        TabSLS.Content = _calculationsDetailsSLS;
+        TabFire.Content = _calculationsDetailsFire;
         SetConcreteColumnProperties(new RectangularConcreteColumnProperties());
         // No column properties stand for a T-shaped section.
         SectionDetails.TShapeSection.Visibility = Visibility.Collapsed;
@@ -41,7 +48,7 @@ public partial class ConcreteColumnDesignUC : UserControl
 
     internal ConcreteColumnProperties ConcreteColumnProperties { get; private set; } = new RectangularConcreteColumnProperties();
 
-    private IEnumerable<ConcreteUserControls.ConcreteColumnDesignALSTab> ResultTabs => [CalculationsDetailsULS, CalculationsDetailsSLS, CalculationsDetailsALS, CalculationsDetailsFire];
+    private IEnumerable<ConcreteColumnDesignALSTab> ResultTabs => [_calculationsDetailsULS, _calculationsDetailsSLS, CalculationsDetailsALS, _calculationsDetailsFire];
 
     internal void SetModel(DaldaVoModel model)
     {
@@ -71,24 +78,10 @@ public partial class ConcreteColumnDesignUC : UserControl
         TopMenuUserControl.SetModel(concreteColumn.GetConcreteBeamSummerieViewModel(_model), concreteColumn.GetConcreteViewModel(), _concreteService.GetConcreteSection(_model), []);
     }
 
-    internal void SetTab(ColumnDesignTabOptions tab)
-    {
-        switch (tab)
-        {
-            case ColumnDesignTabOptions.SectionTab:
-                TabSection.IsSelected = true;
-                break;
-            case ColumnDesignTabOptions.ULSTab:
-                TabULS.IsSelected = true;
-                break;
-            case ColumnDesignTabOptions.SLSTab:
-                TabSLS.IsSelected = true;
-                break;
-            case ColumnDesignTabOptions.ALSTab:
-                TabALS.IsSelected = true;
-                break;
-        }
-    }
+    /// <summary>
+    /// The tabs stand in the order of ColumnDesignTabOptions, the fire tab last.
+    /// </summary>
+    internal void SetTab(ColumnDesignTabOptions tab) => DesignTabs.SelectedIndex = (int)tab;
 
     /// <summary>
     /// The section editor keeps editing its own view model; the model takes new column properties

@@ -2,6 +2,7 @@ using DaldaVo.DesktopUI.Enums;
 using DaldaVo.DesktopUI.Extensions;
 using DaldaVo.DesktopUI.Windows.LoadCombinations;
 using DaldaVo.Library.Models;
+using DaldaVo.Library.Models.ColumnProperties;
 using DaldaVo.Library.Models.Results;
 using BelveZa.Concrete.Library.Models;
 using BelveZa.Library.Models;
@@ -27,38 +28,76 @@ namespace DaldaVo.DesktopUI.Windows.ColumnDesign.UserControls.ConcreteColumnDesi
 
         public event EventHandler<EventArgs>? LoadCombinationsEvent;
 
+        private readonly LoadCombinationType _combinationType = LoadCombinationType.ALS;
+
         /// <summary>
-        /// The ULS, SLS and fire tabs are this tab on their own load combinations, results and
-        /// 008 result tab.
+        /// This tab on the ULS, SLS or fire load combinations, their results and 008's result tab
+        /// of that limit state.
         /// </summary>
-        private protected virtual LoadCombinationType CombinationType => LoadCombinationType.ALS;
-
-        private protected virtual IEnumerable<DaldaVo.Library.Models.LoadCombinations.LoadCombination> GetModelLoadCombinations(DaldaVoModel model) => model.ALSLoadCombinations;
-
-        private protected virtual bool ShowLoadCombinationsWarning(DaldaVoModel model) => model.ShowALSLoadCombinationsWarning();
-
-        private protected virtual IEnumerable<(IConcreteCalculation, LoadCombination)> GetGoverningEquations(DaldaVoConcreteResult result) => result.GetALSDesignEquations();
-
-        private protected virtual IEnumerable<IConcreteCalculation>? GetLoadCombinationEquations(DaldaVoConcreteResult result, string name)
-            => result.ALSLoadCombinationResults.FirstOrDefault(item => item.LoadCombination.Name == name)?.GetDesignEquations();
-
-        private protected virtual void ShowEquations(IEnumerable<(IConcreteCalculation, BelveZa.Library.Models.LoadCombination)> designEquations)
+        internal ConcreteColumnDesignALSTab(LoadCombinationType combinationType) : this()
         {
-            CalsculationStack.SetModel(designEquations);
-
-            CalsculationStack.UpdateLayout();
+            _combinationType = combinationType;
+            (UIElement resultView, string name) = combinationType switch
+            {
+                LoadCombinationType.UltimateLimitState => ((UIElement)ULSResultView, "ULS"),
+                LoadCombinationType.ServiceabilityLimitState => (SLSResultView, "SLS"),
+                LoadCombinationType.Fire => (FireResultView, "fire"),
+                _ => (CalsculationStack, "ALS"),
+            };
+            CalsculationStack.Visibility = Visibility.Collapsed;
+            resultView.Visibility = Visibility.Visible;
+            LoadCombinationsError.Text = $"The {name} load combinations are missing or incomplete.";
         }
 
         /// <summary>
-        /// Puts a tab's own result view where the ALS one stands, with its own warning text.
+        /// The model's load combinations of this tab's limit state, and whether they are wanting.
         /// </summary>
-        private protected void SetResultView(UIElement resultView, string loadCombinationsErrorText)
+        private (IEnumerable<DaldaVo.Library.Models.LoadCombinations.LoadCombination> LoadCombinations, bool ShowWarning) GetModelLoadCombinations(DaldaVoModel model) => _combinationType switch
         {
-            var grid = (Grid)CalsculationStack.Parent;
-            grid.Children.Remove(CalsculationStack);
-            Grid.SetRow(resultView, 3);
-            grid.Children.Add(resultView);
-            LoadCombinationsError.Text = loadCombinationsErrorText;
+            LoadCombinationType.UltimateLimitState => (model.ULSLoadCombinations, model.ShowULSLoadCombinationsWarning()),
+            LoadCombinationType.ServiceabilityLimitState => (model.SLSLoadCombinations, model.ShowSLSLoadCombinationsWarning()),
+            LoadCombinationType.Fire => (model.FireLoadCombinations, model.ShowFireLoadCombinationsWarning()),
+            _ => (model.ALSLoadCombinations, model.ShowALSLoadCombinationsWarning()),
+        };
+
+        private IEnumerable<(IConcreteCalculation, LoadCombination)> GetGoverningEquations(DaldaVoConcreteResult result) => _combinationType switch
+        {
+            LoadCombinationType.UltimateLimitState => result.GetULSDesignEquations(),
+            LoadCombinationType.ServiceabilityLimitState => result.GetSLSDesignEquations(),
+            LoadCombinationType.Fire => result.GetFireDesignEquations(),
+            _ => result.GetALSDesignEquations(),
+        };
+
+        /// <summary>
+        /// Null when the result has no combination of this name.
+        /// </summary>
+        private IEnumerable<IConcreteCalculation>? GetLoadCombinationEquations(DaldaVoConcreteResult result, string name) => _combinationType switch
+        {
+            LoadCombinationType.UltimateLimitState => result.ULSLoadCombinationResults.FirstOrDefault(item => item.LoadCombination.Name == name)?.GetDesignEquations(),
+            LoadCombinationType.ServiceabilityLimitState => result.SLSLoadCombinationResults.FirstOrDefault(item => item.LoadCombination.Name == name)?.GetDesignEquations(),
+            LoadCombinationType.Fire => result.FireLoadCombinationResults.FirstOrDefault(item => item.LoadCombination.Name == name)?.GetDesignEquations(),
+            _ => result.ALSLoadCombinationResults.FirstOrDefault(item => item.LoadCombination.Name == name)?.GetDesignEquations(),
+        };
+
+        private void ShowEquations(IEnumerable<(IConcreteCalculation, BelveZa.Library.Models.LoadCombination)> designEquations)
+        {
+            switch (_combinationType)
+            {
+                case LoadCombinationType.UltimateLimitState:
+                    ULSResultView.SetModel(designEquations);
+                    break;
+                case LoadCombinationType.ServiceabilityLimitState:
+                    SLSResultView.SetModel(designEquations, _result?.GetFinalCreepCoefficient(), _result?.GetShrinkageStrain());
+                    break;
+                case LoadCombinationType.Fire:
+                    // The heat map is drawn on the column's own section.
+                    FireResultView.SetModel(designEquations, _result?.GetReducedConcreteSectionHelpers(), (_model?.ColumnProperties as ConcreteColumnProperties)?.GetConcreteViewModel());
+                    break;
+                default:
+                    CalsculationStack.SetModel(designEquations);
+                    CalsculationStack.UpdateLayout();
+                    break;
+            }
         }
 
         #region Dropdown properties
@@ -71,7 +110,7 @@ namespace DaldaVo.DesktopUI.Windows.ColumnDesign.UserControls.ConcreteColumnDesi
 
                 if (_model != null)
                 {
-                    var loadcombinations = GetModelLoadCombinations(_model).ToList();
+                    var loadcombinations = GetModelLoadCombinations(_model).LoadCombinations.ToList();
                     if (loadcombinations.Count() > 1)
                     {
                         upwardLoadCombinations.Add("Governing Load Combinations");
@@ -100,10 +139,10 @@ namespace DaldaVo.DesktopUI.Windows.ColumnDesign.UserControls.ConcreteColumnDesi
             {
                 if (LoadCombinationBox.SelectedIndex != 0 && value != null)
                 {
-                    // First() throws if no combination of this tab has this name, so the name must come
-                    // from the current model. When _model is null the selection is cleared
+                    // First() throws if no combination of this tab has this name, so the name must
+                    // come from the current model. When _model is null the selection is cleared
                     // instead.
-                    _SelectedLoadCombination = _model == null ? null : GetModelLoadCombinations(_model).Where(item => item.Name == value).First();
+                    _SelectedLoadCombination = _model == null ? null : GetModelLoadCombinations(_model).LoadCombinations.Where(item => item.Name == value).First();
                 }
                 else
                 {
@@ -118,8 +157,8 @@ namespace DaldaVo.DesktopUI.Windows.ColumnDesign.UserControls.ConcreteColumnDesi
 
         #region Model - Result
 
-        private protected DaldaVoModel? _model;
-        private protected DaldaVoConcreteResult? _result;
+        DaldaVoModel? _model;
+        DaldaVoConcreteResult? _result;
 
         internal void SetModel(DaldaVoModel model)
         {
@@ -175,7 +214,7 @@ namespace DaldaVo.DesktopUI.Windows.ColumnDesign.UserControls.ConcreteColumnDesi
         private void SetErrorLoadCombinationsVisibility()
         {
             // The warning also shows while no model is set.
-            if (this._model == null || ShowLoadCombinationsWarning(_model))
+            if (this._model == null || GetModelLoadCombinations(_model).ShowWarning)
             {
                 LoadCombinationsError.Visibility = Visibility.Visible;
             }
@@ -198,7 +237,7 @@ namespace DaldaVo.DesktopUI.Windows.ColumnDesign.UserControls.ConcreteColumnDesi
             // A selected name with no matching result means the result is out of step with the
             // model, and this is treated as an error.
             var resultItem = GetLoadCombinationEquations(_result, SelectedLoadCombination)
-                ?? throw new Exception($"Could not find the {CombinationType} concrete load combination result");
+                ?? throw new Exception($"Could not find the {_combinationType} concrete load combination result");
 
             var output = new List<(IConcreteCalculation, LoadCombination)>();
             foreach (var x in resultItem)
@@ -216,7 +255,7 @@ namespace DaldaVo.DesktopUI.Windows.ColumnDesign.UserControls.ConcreteColumnDesi
             // handler needs SetModel to have been called first.
             var modelClone = (DaldaVoModel)_model!.Clone();
 
-            var dlg = new LoadCombinationsWindow(modelClone, CombinationType)
+            var dlg = new LoadCombinationsWindow(modelClone, _combinationType)
             {
                 Owner = Window.GetWindow(this),
                 WindowStartupLocation = WindowStartupLocation.CenterOwner

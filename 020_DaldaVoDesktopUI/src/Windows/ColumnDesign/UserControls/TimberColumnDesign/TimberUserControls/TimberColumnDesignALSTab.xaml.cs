@@ -19,33 +19,23 @@ namespace DaldaVo.DesktopUI.Windows.ColumnDesign.UserControls.TimberColumnDesign
     {
         public event EventHandler<EventArgs> LoadCombinationsEvent;
 
-        /// <summary>
-        /// The fire tab is this tab on its own load combinations, results and 011 result tab.
-        /// </summary>
-        private protected virtual LoadCombinationType CombinationType => LoadCombinationType.ALS;
-
-        private protected virtual IEnumerable<ColumnLoadCombination> GetModelLoadCombinations(DaldaVoModel model) => model.ALSLoadCombinations;
-
-        private protected virtual bool ShowLoadCombinationsWarning(DaldaVoModel model) => model.ShowALSLoadCombinationsWarning();
-
-        private protected virtual IEnumerable<(ITimberCalculation, LoadCombination)> GetGoverningEquations(DaldaVoTimberResult result) => result.GetALSDesignEquations();
-
-        private protected virtual IEnumerable<ITimberCalculation>? GetLoadCombinationEquations(DaldaVoTimberResult result, string name)
-            => result.ALSLoadCombinationResults.FirstOrDefault(item => item.LoadCombination.Name == name)?.GetDesignEquations();
-
-        private protected virtual void ShowEquations(List<(ITimberCalculation, LoadCombination)> equations) => TimberBeamDesignALSTabUC.SetModel(equations);
+        private readonly bool _fire;
 
         /// <summary>
-        /// Puts a tab's own result view where the ALS one stands, with its own warning text.
+        /// This tab on the fire load combinations (LoadCombinationType.Fire), their results and
+        /// 011's fire result tab with the reduced section.
         /// </summary>
-        private protected void SetResultView(UIElement resultView, string loadCombinationsErrorText)
+        internal TimberColumnDesignALSTab(LoadCombinationType combinationType) : this()
         {
-            var grid = (Grid)TimberBeamDesignALSTabUC.Parent;
-            grid.Children.Remove(TimberBeamDesignALSTabUC);
-            Grid.SetRow(resultView, 3);
-            grid.Children.Add(resultView);
-            LoadCombinationsError.Text = loadCombinationsErrorText;
+            _fire = combinationType == LoadCombinationType.Fire;
+            TimberBeamDesignALSTabUC.Visibility = _fire ? Visibility.Collapsed : Visibility.Visible;
+            TimberBeamDesignFireTabUC.Visibility = _fire ? Visibility.Visible : Visibility.Collapsed;
+            if (_fire) LoadCombinationsError.Text = "Fire load combinations are missing or invalid.";
         }
+
+        private LoadCombinationType CombinationType => _fire ? LoadCombinationType.Fire : LoadCombinationType.ALS;
+
+        private IEnumerable<ColumnLoadCombination> GetModelLoadCombinations(DaldaVoModel model) => _fire ? model.FireLoadCombinations : model.ALSLoadCombinations;
 
         public List<string> LoadCombinationOptions
         {
@@ -73,8 +63,8 @@ namespace DaldaVo.DesktopUI.Windows.ColumnDesign.UserControls.TimberColumnDesign
             // so shows governing results.
             get => _SelectedLoadCombination?.Name; set
             {
-                // First throws when no combination of this tab carries the chosen name, so the option list
-                // must stay in step with the model.
+                // First throws when no combination of this tab carries the chosen name, so the
+                // option list must stay in step with the model.
                 if (LoadCombinationBox.SelectedIndex != 0 && value != null)
                     _SelectedLoadCombination = _model == null ? null : GetModelLoadCombinations(_model).Where(item => item.Name == value).First();
                 else
@@ -86,8 +76,8 @@ namespace DaldaVo.DesktopUI.Windows.ColumnDesign.UserControls.TimberColumnDesign
         }
 
         ColumnLoadCombination? _SelectedLoadCombination;
-        private protected DaldaVoModel? _model;
-        private protected DaldaVoTimberResult? _result;
+        DaldaVoModel? _model;
+        DaldaVoTimberResult? _result;
 
         public TimberColumnDesignALSTab()
         {
@@ -138,14 +128,17 @@ namespace DaldaVo.DesktopUI.Windows.ColumnDesign.UserControls.TimberColumnDesign
             // returned them in.
             equations = equations.OrderBy(d => d.Item1.EquationNo).ToList();
             SetErrorLoadCombinationsVisibility();
-            ShowEquations(equations);
+            if (_fire)
+                TimberBeamDesignFireTabUC.SetModel(equations, _result?.GetSectionFireProperties());
+            else
+                TimberBeamDesignALSTabUC.SetModel(equations);
         }
 
         private void SetErrorLoadCombinationsVisibility()
         {
 
             // With no model, the warning stays visible.
-            if (_model == null || ShowLoadCombinationsWarning(_model))
+            if (_model == null || (_fire ? _model.ShowFireLoadCombinationsWarning() : _model.ShowALSLoadCombinationsWarning()))
             {
                 LoadCombinationsError.Visibility = Visibility.Visible;
             }
@@ -161,12 +154,15 @@ namespace DaldaVo.DesktopUI.Windows.ColumnDesign.UserControls.TimberColumnDesign
             if (_result == null)
                 return new List<(ITimberCalculation, LoadCombination)>();
             else if (SelectedLoadCombination == null)
-                return GetGoverningEquations(_result).ToList();
+                return (_fire ? _result.GetFireDesignEquations() : _result.GetALSDesignEquations()).ToList();
             else
             {
                 // A selected name with no matching result means the result is out of step with the
                 // model, and this is treated as an error rather than an empty list.
-                var loadCombinationResult = GetLoadCombinationEquations(_result, SelectedLoadCombination) ?? throw new Exception($"Could not find the {CombinationType} timber load combination result");
+                var loadCombinationResult = (_fire
+                    ? _result.FireLoadCombinationResults.FirstOrDefault(item => item.LoadCombination.Name == SelectedLoadCombination)?.GetDesignEquations()
+                    : _result.ALSLoadCombinationResults.FirstOrDefault(item => item.LoadCombination.Name == SelectedLoadCombination)?.GetDesignEquations())
+                    ?? throw new Exception($"Could not find the {CombinationType} timber load combination result");
                 var resultList = new List<(ITimberCalculation, LoadCombination)>();
                 foreach (var equation in loadCombinationResult)
                 {
