@@ -355,8 +355,8 @@ namespace DaldaVo.DesktopUI.Services
 
         private FireSettings GetFireSettings()
         {
-            // The fire section always uses the LDM method, with exposure taken per side from the
-            // model's fire settings.
+            // The fire section always uses the column method of Annex B (equation B.13), as the
+            // solver does, with exposure taken per side from the model's fire settings.
             var fireSettings = new FireSettings
             (
                 Model.FireSettings.FireTime,
