@@ -1,9 +1,14 @@
 using System.Windows;
 using DaldaVo.DesktopUI.Enums;
 using DaldaVo.DesktopUI.Services;
+using DaldaVo.DesktopUI.Windows.ColumnDesign.UserControls.TimberColumnDesign.TimberUserControls;
 using DaldaVo.Library.Models;
 using DaldaVo.Library.Models.ColumnProperties;
 using DaldaVo.Library.Models.Results;
+using DaldaVo.DesktopUI.Extensions;
+using BelveZa.Timber.Library.Models.TimberSection;
+using ZenraTor.WPF.Library.EventArguments;
+using TimberService = DaldaVo.Library.Services.TimberService;
 
 namespace DaldaVo.DesktopUI.Windows.ColumnDesign;
 
@@ -15,20 +20,29 @@ namespace DaldaVo.DesktopUI.Windows.ColumnDesign;
 public partial class ColumnDesignWindow : Window
 {
     private readonly CalculationService _calculationService = CalculationService.GetInsance();
+    private readonly TimberService _timberService = TimberService.GetInstance();
+    private readonly TimberColumnDesignALSTab _timberFireUserControl = new(LoadCombinationType.Fire);
 
     internal ColumnDesignWindow(DaldaVoModel model, ColumnDesignTabOptions tab)
     {
         InitializeComponent();
+        TimberFireTab.Content = _timberFireUserControl;
         Model = model;
         SetModel();
         SelectTab(tab);
 
         SteelColumnDesignUserControl.DaldaVoModelChangedEvent += LoadCombinationsChanged;
-        ConcreteColumnDesignUserControl.LoadCombinationsEvent += LoadCombinationsChanged;
+        ConcreteColumnDesignUserControl.DaldaVoModelChangedEvent += LoadCombinationsChanged;
         TimberULSUserControl.LoadCombinationsEvent += LoadCombinationsChanged;
         TimberSLSUserControl.LoadCombinationsEvent += LoadCombinationsChanged;
         TimberALSUserControl.LoadCombinationsEvent += LoadCombinationsChanged;
-        TimberLeftMenuUserControl.MaterialChangedEvent += (s, e) => _ = CalculateAsync();
+        _timberFireUserControl.LoadCombinationsEvent += LoadCombinationsChanged;
+        TimberSectionUserControl.SectionChangedEvent += TimberSectionUserControl_SectionChangedEvent;
+        TimberLeftMenuUserControl.MaterialChangedEvent += (s, e) =>
+        {
+            SetTimberSection();
+            _ = CalculateAsync();
+        };
     }
 
     internal DaldaVoModel Model { get; private set; }
@@ -42,6 +56,8 @@ public partial class ColumnDesignWindow : Window
         TimberULSUserControl.SetModel(Model);
         TimberSLSUserControl.SetModel(Model);
         TimberALSUserControl.SetModel(Model);
+        _timberFireUserControl.SetModel(Model);
+        SetTimberSection();
 
         switch (Model.ColumnProperties)
         {
@@ -49,7 +65,8 @@ public partial class ColumnDesignWindow : Window
                 SteelColumnDesignUserControl.SetSteelBeamProperties(steelColumn);
                 SteelTab.IsSelected = true;
                 break;
-            case ConcreteColumnProperties:
+            case ConcreteColumnProperties concreteColumn:
+                ConcreteColumnDesignUserControl.SetConcreteColumnProperties(concreteColumn);
                 ConcreteTab.IsSelected = true;
                 break;
             case TimberColumnProperties timberColumn:
@@ -63,8 +80,12 @@ public partial class ColumnDesignWindow : Window
     private void SelectTab(ColumnDesignTabOptions tab)
     {
         SteelColumnDesignUserControl.SetTab(tab);
+        ConcreteColumnDesignUserControl.SetTab(tab);
         switch (tab)
         {
+            case ColumnDesignTabOptions.SectionTab:
+                TimberSectionTab.IsSelected = true;
+                break;
             case ColumnDesignTabOptions.SLSTab:
                 TimberSLSTab.IsSelected = true;
                 break;
@@ -99,7 +120,32 @@ public partial class ColumnDesignWindow : Window
             TimberULSUserControl.SetResult(timberResult);
             TimberSLSUserControl.SetResult(timberResult);
             TimberALSUserControl.SetResult(timberResult);
+            _timberFireUserControl.SetResult(timberResult);
         }
+    }
+
+    /// <summary>
+    /// The timber section tab shows the timber column's section (a default one for a column of
+    /// another material) with the grade's material type and density.
+    /// </summary>
+    private void SetTimberSection()
+    {
+        var timberColumn = Model.ColumnProperties as TimberColumnProperties ?? new TimberColumnProperties();
+        var designCode = Model.DesignSettings.DesignCode.GetTimberDesignCode();
+        var timberMaterial = _timberService.GetTimberMaterial(timberColumn.TimberGrade);
+        var timberSection = _timberService.GetTimberSection(timberColumn.SectionName, designCode);
+        if (timberSection is not null)
+            TimberSectionUserControl.SetModel(timberSection, timberMaterial.Type, timberMaterial.rho_Mean, designCode);
+    }
+
+    /// <summary>
+    /// A chosen section becomes the timber column's section by its name, which recalculates the
+    /// model.
+    /// </summary>
+    private void TimberSectionUserControl_SectionChangedEvent(object? sender, SectionChangedEventArgs e)
+    {
+        if (Model.ColumnProperties is TimberColumnProperties timberColumn && e.SelectedSection is ITimberSection timberSection)
+            timberColumn.SectionName = timberSection.Name;
     }
 
     private void Model_PropertiesChangedEvent(object? sender, EventArgs e)

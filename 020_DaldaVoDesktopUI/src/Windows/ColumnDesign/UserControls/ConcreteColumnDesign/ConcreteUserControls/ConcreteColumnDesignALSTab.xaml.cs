@@ -2,6 +2,7 @@ using DaldaVo.DesktopUI.Enums;
 using DaldaVo.DesktopUI.Extensions;
 using DaldaVo.DesktopUI.Windows.LoadCombinations;
 using DaldaVo.Library.Models;
+using DaldaVo.Library.Models.ColumnProperties;
 using DaldaVo.Library.Models.Results;
 using BelveZa.Concrete.Library.Models;
 using BelveZa.Library.Models;
@@ -27,6 +28,78 @@ namespace DaldaVo.DesktopUI.Windows.ColumnDesign.UserControls.ConcreteColumnDesi
 
         public event EventHandler<EventArgs>? LoadCombinationsEvent;
 
+        private readonly LoadCombinationType _combinationType = LoadCombinationType.ALS;
+
+        /// <summary>
+        /// This tab on the ULS, SLS or fire load combinations, their results and 008's result tab
+        /// of that limit state.
+        /// </summary>
+        internal ConcreteColumnDesignALSTab(LoadCombinationType combinationType) : this()
+        {
+            _combinationType = combinationType;
+            (UIElement resultView, string name) = combinationType switch
+            {
+                LoadCombinationType.UltimateLimitState => ((UIElement)ULSResultView, "ULS"),
+                LoadCombinationType.ServiceabilityLimitState => (SLSResultView, "SLS"),
+                LoadCombinationType.Fire => (FireResultView, "fire"),
+                _ => (CalsculationStack, "ALS"),
+            };
+            CalsculationStack.Visibility = Visibility.Collapsed;
+            resultView.Visibility = Visibility.Visible;
+            LoadCombinationsError.Text = $"The {name} load combinations are missing or incomplete.";
+        }
+
+        /// <summary>
+        /// The model's load combinations of this tab's limit state, and whether they are wanting.
+        /// </summary>
+        private (IEnumerable<DaldaVo.Library.Models.LoadCombinations.LoadCombination> LoadCombinations, bool ShowWarning) GetModelLoadCombinations(DaldaVoModel model) => _combinationType switch
+        {
+            LoadCombinationType.UltimateLimitState => (model.ULSLoadCombinations, model.ShowULSLoadCombinationsWarning()),
+            LoadCombinationType.ServiceabilityLimitState => (model.SLSLoadCombinations, model.ShowSLSLoadCombinationsWarning()),
+            LoadCombinationType.Fire => (model.FireLoadCombinations, model.ShowFireLoadCombinationsWarning()),
+            _ => (model.ALSLoadCombinations, model.ShowALSLoadCombinationsWarning()),
+        };
+
+        private IEnumerable<(IConcreteCalculation, LoadCombination)> GetGoverningEquations(DaldaVoConcreteResult result) => _combinationType switch
+        {
+            LoadCombinationType.UltimateLimitState => result.GetULSDesignEquations(),
+            LoadCombinationType.ServiceabilityLimitState => result.GetSLSDesignEquations(),
+            LoadCombinationType.Fire => result.GetFireDesignEquations(),
+            _ => result.GetALSDesignEquations(),
+        };
+
+        /// <summary>
+        /// Null when the result has no combination of this name.
+        /// </summary>
+        private IEnumerable<IConcreteCalculation>? GetLoadCombinationEquations(DaldaVoConcreteResult result, string name) => _combinationType switch
+        {
+            LoadCombinationType.UltimateLimitState => result.ULSLoadCombinationResults.FirstOrDefault(item => item.LoadCombination.Name == name)?.GetDesignEquations(),
+            LoadCombinationType.ServiceabilityLimitState => result.SLSLoadCombinationResults.FirstOrDefault(item => item.LoadCombination.Name == name)?.GetDesignEquations(),
+            LoadCombinationType.Fire => result.FireLoadCombinationResults.FirstOrDefault(item => item.LoadCombination.Name == name)?.GetDesignEquations(),
+            _ => result.ALSLoadCombinationResults.FirstOrDefault(item => item.LoadCombination.Name == name)?.GetDesignEquations(),
+        };
+
+        private void ShowEquations(IEnumerable<(IConcreteCalculation, BelveZa.Library.Models.LoadCombination)> designEquations)
+        {
+            switch (_combinationType)
+            {
+                case LoadCombinationType.UltimateLimitState:
+                    ULSResultView.SetModel(designEquations);
+                    break;
+                case LoadCombinationType.ServiceabilityLimitState:
+                    SLSResultView.SetModel(designEquations, _result?.GetFinalCreepCoefficient(), _result?.GetShrinkageStrain());
+                    break;
+                case LoadCombinationType.Fire:
+                    // The heat map is drawn on the column's own section.
+                    FireResultView.SetModel(designEquations, _result?.GetReducedConcreteSectionHelpers(), (_model?.ColumnProperties as ConcreteColumnProperties)?.GetConcreteViewModel());
+                    break;
+                default:
+                    CalsculationStack.SetModel(designEquations);
+                    CalsculationStack.UpdateLayout();
+                    break;
+            }
+        }
+
         #region Dropdown properties
 
         public List<string> LoadCombinationOptions
@@ -37,7 +110,7 @@ namespace DaldaVo.DesktopUI.Windows.ColumnDesign.UserControls.ConcreteColumnDesi
 
                 if (_model != null)
                 {
-                    var loadcombinations = _model.ALSLoadCombinations.ToList();
+                    var loadcombinations = GetModelLoadCombinations(_model).LoadCombinations.ToList();
                     if (loadcombinations.Count() > 1)
                     {
                         upwardLoadCombinations.Add("Governing Load Combinations");
@@ -66,10 +139,10 @@ namespace DaldaVo.DesktopUI.Windows.ColumnDesign.UserControls.ConcreteColumnDesi
             {
                 if (LoadCombinationBox.SelectedIndex != 0 && value != null)
                 {
-                    // First() throws if no ALS combination has this name, so the name must come
-                    // from the current model. When _model is null the selection is cleared
+                    // First() throws if no combination of this tab has this name, so the name must
+                    // come from the current model. When _model is null the selection is cleared
                     // instead.
-                    _SelectedLoadCombination = _model?.ALSLoadCombinations.Where(item => item.Name == value).First();
+                    _SelectedLoadCombination = _model == null ? null : GetModelLoadCombinations(_model).LoadCombinations.Where(item => item.Name == value).First();
                 }
                 else
                 {
@@ -136,14 +209,12 @@ namespace DaldaVo.DesktopUI.Windows.ColumnDesign.UserControls.ConcreteColumnDesi
 
             SetErrorLoadCombinationsVisibility();
 
-            CalsculationStack.SetModel(designEquations.Select(d => (d.Item1, (BelveZa.Library.Models.LoadCombination)d.Item2!)));
-
-            CalsculationStack.UpdateLayout();
+            ShowEquations(designEquations.Select(d => (d.Item1, (BelveZa.Library.Models.LoadCombination)d.Item2!)));
         }
         private void SetErrorLoadCombinationsVisibility()
         {
             // The warning also shows while no model is set.
-            if (this._model == null || _model.ShowALSLoadCombinationsWarning())
+            if (this._model == null || GetModelLoadCombinations(_model).ShowWarning)
             {
                 LoadCombinationsError.Visibility = Visibility.Visible;
             }
@@ -157,21 +228,19 @@ namespace DaldaVo.DesktopUI.Windows.ColumnDesign.UserControls.ConcreteColumnDesi
         {
             if (_result == null) return new List<(IConcreteCalculation, LoadCombination)>();
 
-            // A null selection means the governing equations across all ALS combinations.
+            // A null selection means the governing equations across all combinations of this tab.
             if (SelectedLoadCombination == null)
             {
-                return _result.GetALSDesignEquations().ToList();
+                return GetGoverningEquations(_result).ToList();
             }
-
-            var resultItem = _result.ALSLoadCombinationResults
-                .FirstOrDefault(item => item.LoadCombination.Name == SelectedLoadCombination);
 
             // A selected name with no matching result means the result is out of step with the
             // model, and this is treated as an error.
-            if (resultItem == null) throw new Exception("Could not find ALSConcreteLoadCombinationResult");
+            var resultItem = GetLoadCombinationEquations(_result, SelectedLoadCombination)
+                ?? throw new Exception($"Could not find the {_combinationType} concrete load combination result");
 
             var output = new List<(IConcreteCalculation, LoadCombination)>();
-            foreach (var x in resultItem.GetDesignEquations())
+            foreach (var x in resultItem)
             {
                 // Each equation is paired with a new LoadCombination that carries only the
                 // selected name.
@@ -186,7 +255,7 @@ namespace DaldaVo.DesktopUI.Windows.ColumnDesign.UserControls.ConcreteColumnDesi
             // handler needs SetModel to have been called first.
             var modelClone = (DaldaVoModel)_model!.Clone();
 
-            var dlg = new LoadCombinationsWindow(modelClone, LoadCombinationType.ALS)
+            var dlg = new LoadCombinationsWindow(modelClone, _combinationType)
             {
                 Owner = Window.GetWindow(this),
                 WindowStartupLocation = WindowStartupLocation.CenterOwner

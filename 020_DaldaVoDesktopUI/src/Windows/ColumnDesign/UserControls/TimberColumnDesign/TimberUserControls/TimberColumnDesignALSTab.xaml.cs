@@ -18,6 +18,25 @@ namespace DaldaVo.DesktopUI.Windows.ColumnDesign.UserControls.TimberColumnDesign
     public partial class TimberColumnDesignALSTab : UserControl
     {
         public event EventHandler<EventArgs> LoadCombinationsEvent;
+
+        private readonly bool _fire;
+
+        /// <summary>
+        /// This tab on the fire load combinations (LoadCombinationType.Fire), their results and
+        /// 011's fire result tab with the reduced section.
+        /// </summary>
+        internal TimberColumnDesignALSTab(LoadCombinationType combinationType) : this()
+        {
+            _fire = combinationType == LoadCombinationType.Fire;
+            TimberBeamDesignALSTabUC.Visibility = _fire ? Visibility.Collapsed : Visibility.Visible;
+            TimberBeamDesignFireTabUC.Visibility = _fire ? Visibility.Visible : Visibility.Collapsed;
+            if (_fire) LoadCombinationsError.Text = "Fire load combinations are missing or invalid.";
+        }
+
+        private LoadCombinationType CombinationType => _fire ? LoadCombinationType.Fire : LoadCombinationType.ALS;
+
+        private IEnumerable<ColumnLoadCombination> GetModelLoadCombinations(DaldaVoModel model) => _fire ? model.FireLoadCombinations : model.ALSLoadCombinations;
+
         public List<string> LoadCombinationOptions
         {
             get
@@ -26,7 +45,7 @@ namespace DaldaVo.DesktopUI.Windows.ColumnDesign.UserControls.TimberColumnDesign
                 List<string> optionList = new List<string>();
                 if (_model != null)
                 {
-                    List<ColumnLoadCombination> loadCombinations = _model.ALSLoadCombinations.ToList();
+                    List<ColumnLoadCombination> loadCombinations = GetModelLoadCombinations(_model).ToList();
                     if (loadCombinations.Count() > 1)
                         optionList.Add("Governing Load Combinations");
                     foreach (ColumnLoadCombination item in loadCombinations)
@@ -44,10 +63,10 @@ namespace DaldaVo.DesktopUI.Windows.ColumnDesign.UserControls.TimberColumnDesign
             // so shows governing results.
             get => _SelectedLoadCombination?.Name; set
             {
-                // First throws when no ALS combination carries the chosen name, so the option list
-                // must stay in step with the model.
+                // First throws when no combination of this tab carries the chosen name, so the
+                // option list must stay in step with the model.
                 if (LoadCombinationBox.SelectedIndex != 0 && value != null)
-                    _SelectedLoadCombination = _model?.ALSLoadCombinations.Where(item => item.Name == value).First();
+                    _SelectedLoadCombination = _model == null ? null : GetModelLoadCombinations(_model).Where(item => item.Name == value).First();
                 else
                 {
                     _SelectedLoadCombination = null;
@@ -109,14 +128,17 @@ namespace DaldaVo.DesktopUI.Windows.ColumnDesign.UserControls.TimberColumnDesign
             // returned them in.
             equations = equations.OrderBy(d => d.Item1.EquationNo).ToList();
             SetErrorLoadCombinationsVisibility();
-            TimberBeamDesignALSTabUC.SetModel(equations);
+            if (_fire)
+                TimberBeamDesignFireTabUC.SetModel(equations, _result?.GetSectionFireProperties());
+            else
+                TimberBeamDesignALSTabUC.SetModel(equations);
         }
 
         private void SetErrorLoadCombinationsVisibility()
         {
 
             // With no model, the warning stays visible.
-            if (_model == null || _model.ShowALSLoadCombinationsWarning())
+            if (_model == null || (_fire ? _model.ShowFireLoadCombinationsWarning() : _model.ShowALSLoadCombinationsWarning()))
             {
                 LoadCombinationsError.Visibility = Visibility.Visible;
             }
@@ -132,14 +154,17 @@ namespace DaldaVo.DesktopUI.Windows.ColumnDesign.UserControls.TimberColumnDesign
             if (_result == null)
                 return new List<(ITimberCalculation, LoadCombination)>();
             else if (SelectedLoadCombination == null)
-                return _result.GetALSDesignEquations().ToList();
+                return (_fire ? _result.GetFireDesignEquations() : _result.GetALSDesignEquations()).ToList();
             else
             {
                 // A selected name with no matching result means the result is out of step with the
                 // model, and this is treated as an error rather than an empty list.
-                var loadCombinationResult = _result.ALSLoadCombinationResults.FirstOrDefault(item => item.LoadCombination.Name == SelectedLoadCombination) ?? throw new Exception("Could not find ALSTimberLoadCombinationResult");
+                var loadCombinationResult = (_fire
+                    ? _result.FireLoadCombinationResults.FirstOrDefault(item => item.LoadCombination.Name == SelectedLoadCombination)?.GetDesignEquations()
+                    : _result.ALSLoadCombinationResults.FirstOrDefault(item => item.LoadCombination.Name == SelectedLoadCombination)?.GetDesignEquations())
+                    ?? throw new Exception($"Could not find the {CombinationType} timber load combination result");
                 var resultList = new List<(ITimberCalculation, LoadCombination)>();
-                foreach (var equation in loadCombinationResult.GetDesignEquations())
+                foreach (var equation in loadCombinationResult)
                 {
                     // Each equation is paired with a new combination that holds only the selected
                     // name, matching the shape returned for the governing case.
@@ -154,7 +179,7 @@ namespace DaldaVo.DesktopUI.Windows.ColumnDesign.UserControls.TimberColumnDesign
             // The editor works on a clone so that a cancelled dialog leaves the live model
             // untouched; only an accepted model is passed on through the event.
             DaldaVoModel clonedmodel = (DaldaVoModel)_model!.Clone();
-            var loadCombinationsWindow = new LoadCombinationsWindow(clonedmodel, LoadCombinationType.ALS)
+            var loadCombinationsWindow = new LoadCombinationsWindow(clonedmodel, CombinationType)
             {
                 Owner = Window.GetWindow(this),
                 WindowStartupLocation = WindowStartupLocation.CenterOwner
