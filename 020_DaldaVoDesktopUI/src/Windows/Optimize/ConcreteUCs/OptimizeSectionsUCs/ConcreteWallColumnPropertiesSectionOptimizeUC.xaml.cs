@@ -29,7 +29,10 @@ namespace DaldaVo.DesktopUI.Windows.Optimize.ConcreteUCs.OptimizeSectionsUCs
         public ValueWithUnit<Lenght> ThicknessMaxSpacingValue { get; }
         public ValueWithUnit<Lenght> ThicknessStepSpacingValue { get; }
         public string ReinforcementSizeValue { get; set; }
-        public int NumberOfRebarNet { get; set; }
+        // A change of the number of nets is an input change like the others, so the optimizer is
+        // built again with it.
+        private int _numberOfRebarNet;
+        public int NumberOfRebarNet { get => _numberOfRebarNet; set { _numberOfRebarNet = value; PropertyChanged(); } }
         public ValueWithUnit<Lenght> ReinforcementMinSpacingValue { get; }
         public ValueWithUnit<Lenght> ReinforcementMaxSpacingValue { get; }
         public ValueWithUnit<Lenght> ReinforcementStepSpacingValue { get; }

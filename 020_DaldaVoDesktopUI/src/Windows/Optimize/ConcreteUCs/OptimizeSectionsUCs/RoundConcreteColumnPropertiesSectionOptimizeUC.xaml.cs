@@ -42,8 +42,12 @@ namespace DaldaVo.DesktopUI.Windows.Optimize.ConcreteUCs.OptimizeSectionsUCs
         public GarveZa.Library.ValueWithUnit<GarveZa.Library.Units.Lenght> DiameterMaxSpacingValue { get; }
         public GarveZa.Library.ValueWithUnit<GarveZa.Library.Units.Lenght> DiameterStepSpacingValue { get; }
         public string ReinforcementSizeValue { get; set; }
-        public int MinRebarsValue { get; set; }
-        public int MaxRebarsValue { get; set; }
+        // The bar counts are typed in plain text boxes; a change is an input change like the
+        // others, so the optimizer is built again with it.
+        private int _minRebarsValue;
+        private int _maxRebarsValue;
+        public int MinRebarsValue { get => _minRebarsValue; set { _minRebarsValue = value; PropertyChanged(); } }
+        public int MaxRebarsValue { get => _maxRebarsValue; set { _maxRebarsValue = value; PropertyChanged(); } }
         public string StirrupsSizeValue { get; set; }
         public GarveZa.Library.ValueWithUnit<GarveZa.Library.Units.Lenght> StirrupsMinSpacingValue { get; }
         public GarveZa.Library.ValueWithUnit<GarveZa.Library.Units.Lenght> StirrupsMaxSpacingValue { get; }
