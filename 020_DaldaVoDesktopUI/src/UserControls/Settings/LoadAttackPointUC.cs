@@ -71,8 +71,7 @@ public partial class LoadAttackPointUC : UserControl
 
     private void ResetBindings()
     {
-        // Pushes the current source values into the radio buttons. A button without an IsChecked
-        // binding is skipped.
+        // Pushes the current source values into the radio buttons.
         radioButtonStrongLoadAttackPointTop.GetBindingExpression(ToggleButton.IsCheckedProperty)?.UpdateTarget();
         radioButtonStrongLoadAttackPointMiddle.GetBindingExpression(ToggleButton.IsCheckedProperty)?.UpdateTarget();
         radioButtonStrongLoadAttackPointBottom.GetBindingExpression(ToggleButton.IsCheckedProperty)?.UpdateTarget();

@@ -111,6 +111,11 @@ namespace DaldaVo.DesktopUI.UserControls.Settings
             _model.DesignSettings.PropertiesChangedEvent += DesignSettings_PropertiesChangedEvent;
 
             OnPropertyChanged(nameof(DesignCode));
+            // The choices are read from the new model's settings, not kept from the old one.
+            OnPropertyChanged(nameof(ConsequencesClass));
+            OnPropertyChanged(nameof(SiteLocation));
+            OnPropertyChanged(nameof(SafetyClassType));
+            OnPropertyChanged(nameof(CharacteristicSnowLoadOption));
             // Apply the new model's design code at once rather than waiting for its next settings
             // change.
             UpdateVisibilitySettings(_model.DesignSettings);

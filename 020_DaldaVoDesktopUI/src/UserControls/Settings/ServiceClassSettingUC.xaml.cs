@@ -45,6 +45,7 @@ namespace DaldaVo.DesktopUI.UserControls.Settings
         {
             DesignSettings = designSettings;
             SetToolTip();
+            ResetBindings();
         }
 
         private void SetToolTip()
