@@ -28,11 +28,6 @@ namespace DaldaVo.DesktopUI.UserControls;
 /// </summary>
 public class SectionDrawingUC : UserControl
 {
-    /// <summary>
-    /// The margin 029's steel section drawing leaves around the section.
-    /// </summary>
-    private const double _steelDrawingMargin = 0.155;
-
     private readonly SteelDrawingServices _steelDrawingServices = new();
     private readonly DrawingServices _concreteDrawingServices = new();
 
@@ -68,7 +63,7 @@ public class SectionDrawingUC : UserControl
         _steelDrawingServices.GetDrawing(TheDrawing, section, settings);
 
         var shape = section.Shape;
-        SteelCanvasDrawingHelpers helpers = new(TheDrawing, _steelDrawingMargin, shape.MinY(), shape.MaxY(), shape.MinZ(), shape.MaxZ());
+        SteelCanvasDrawingHelpers helpers = new(TheDrawing, SteelDrawingServices.SectionMargin, shape.MinY(), shape.MaxY(), shape.MinZ(), shape.MaxZ());
         DrawNormalLoads((y, z) => new Point(helpers.XCoordinateToCanvasCoordinate(y), helpers.YCoordinateToCanvasCoordinate(z)));
         return true;
     }

@@ -15,6 +15,11 @@ namespace MiviZo.Steel.DesktopUI.Library.Services;
 
 public partial class DrawingServices
 {
+    /// <summary>
+    /// The margin the section drawing leaves around the section.
+    /// </summary>
+    public const double SectionMargin = 0.155;
+
     public void GetDrawing(Canvas canvas, ISection steelSection, SteelDrawSectionSettings drawSettings)
     {
         List<StressPoint> stressPoints = [];
@@ -53,7 +58,7 @@ public partial class DrawingServices
 
         // Passed to CanvasDrawingHelpers together with the section's y and z extents. The side
         // view passes 0.18 instead.
-        double dist = 0.155;
+        double dist = SectionMargin;
 
         CanvasDrawingHelpers CanvasDrawingHelpers = new CanvasDrawingHelpers(canvas, dist, MinCoordinate, MaxCoordinate, MinCoordinate2, MaxCoordinate2);
 
