@@ -1,11 +1,15 @@
 using System.Windows;
+using Exceptionless;
 using DaldaVo.DesktopUI.Enums;
+using DaldaVo.DesktopUI.Exceptions;
 using DaldaVo.DesktopUI.Services;
+using DaldaVo.DesktopUI.UserControls.ResultSummery;
 using DaldaVo.DesktopUI.Windows.ColumnDesign.UserControls.TimberColumnDesign.TimberUserControls;
 using DaldaVo.Library.Models;
 using DaldaVo.Library.Models.ColumnProperties;
 using DaldaVo.Library.Models.Results;
 using DaldaVo.DesktopUI.Extensions;
+using DaldaVo.Solver.Exceptions;
 using BelveZa.Timber.Library.Models.TimberSection;
 using ZenraTor.WPF.Library.EventArguments;
 using TimberService = DaldaVo.Library.Services.TimberService;
@@ -22,6 +26,8 @@ public partial class ColumnDesignWindow : Window
     private readonly CalculationService _calculationService = CalculationService.GetInsance();
     private readonly TimberService _timberService = TimberService.GetInstance();
     private readonly TimberColumnDesignALSTab _timberFireUserControl = new(LoadCombinationType.Fire);
+    private bool _setTimberResultHeaders = true;
+    private bool _timberSectionIsChanging = false;
 
     internal ColumnDesignWindow(DaldaVoModel model, ColumnDesignTabOptions tab)
     {
@@ -38,6 +44,7 @@ public partial class ColumnDesignWindow : Window
         TimberALSUserControl.LoadCombinationsEvent += LoadCombinationsChanged;
         _timberFireUserControl.LoadCombinationsEvent += LoadCombinationsChanged;
         TimberSectionUserControl.SectionChangedEvent += TimberSectionUserControl_SectionChangedEvent;
+        TimberSectionUserControl.CalculateResultEvent += TimberSectionUserControl_CalculateResultEvent;
         TimberLeftMenuUserControl.MaterialChangedEvent += (s, e) =>
         {
             SetTimberSection();
@@ -58,6 +65,10 @@ public partial class ColumnDesignWindow : Window
         TimberALSUserControl.SetModel(Model);
         _timberFireUserControl.SetModel(Model);
         SetTimberSection();
+        // A new model may give other summaries, so the timber section list's headers are rebuilt
+        // from its first result and the old section results are cleared.
+        _setTimberResultHeaders = true;
+        TimberSectionUserControl.ClearSectionResults();
 
         switch (Model.ColumnProperties)
         {
@@ -121,6 +132,12 @@ public partial class ColumnDesignWindow : Window
             TimberSLSUserControl.SetResult(timberResult);
             TimberALSUserControl.SetResult(timberResult);
             _timberFireUserControl.SetResult(timberResult);
+            if (_setTimberResultHeaders)
+            {
+                TimberSectionUserControl.SetStandardSectionsResultHeader(
+                    timberResult.ResultSummaries.Select(item => ResultSummeryViewModel.GetResultSummeryViewModel(item).Title).ToList());
+                _setTimberResultHeaders = false;
+            }
         }
     }
 
@@ -140,16 +157,67 @@ public partial class ColumnDesignWindow : Window
 
     /// <summary>
     /// A chosen section becomes the timber column's section by its name, which recalculates the
-    /// model.
+    /// model; the section list keeps its results meanwhile.
     /// </summary>
     private void TimberSectionUserControl_SectionChangedEvent(object? sender, SectionChangedEventArgs e)
     {
+        _timberSectionIsChanging = true;
         if (Model.ColumnProperties is TimberColumnProperties timberColumn && e.SelectedSection is ITimberSection timberSection)
             timberColumn.SectionName = timberSection.Name;
+        _timberSectionIsChanging = false;
     }
 
+    /// <summary>
+    /// Each requested section is calculated on its own clone of the model, with that section and
+    /// the column's current grade, and its summaries fill the row's result cells by title. A refused
+    /// licence leaves the rows without results and its message is shown as the list's warning.
+    /// </summary>
+    private void TimberSectionUserControl_CalculateResultEvent(object? sender, CalculateStandardSectionResultEventArgs e)
+    {
+        var timberGrade = (Model.ColumnProperties as TimberColumnProperties ?? new TimberColumnProperties()).TimberGrade;
+        string? licenseMessage = null;
+        Parallel.ForEach(e.Sections, section =>
+        {
+            var cloneModel = (DaldaVoModel)Model.Clone();
+            cloneModel.ColumnProperties = new TimberColumnProperties() { SectionName = section.Name, TimberGrade = timberGrade };
+            DaldaVoResult? result = null;
+            try
+            {
+                result = _calculationService.Calculate(cloneModel);
+            }
+            catch (LicenseMissingException exception)
+            {
+                licenseMessage = exception.Message;
+            }
+            catch (CalculationErrorException)
+            {
+            }
+            catch (Exception exception)
+            {
+                exception.ToExceptionless().Submit();
+            }
+
+            // A matched summary is removed, so a repeated title fills the next column.
+            var resultSummeries = result?.ResultSummaries.Select(ResultSummeryViewModel.GetResultSummeryViewModel).ToList() ?? [];
+            foreach (var sectionResult in section.Results)
+            {
+                var resultSummery = resultSummeries.FirstOrDefault(item => item.Title == sectionResult.Title);
+                if (resultSummery == null) continue;
+                resultSummeries.Remove(resultSummery);
+                sectionResult.SetResult(resultSummery.Value, resultSummery.Color);
+            }
+        });
+        TimberSectionUserControl.SetCalculationWarnings(licenseMessage == null ? [] : [licenseMessage]);
+    }
+
+    /// <summary>
+    /// Any change but a section pick makes the timber section list's results stale, so they are
+    /// cleared.
+    /// </summary>
     private void Model_PropertiesChangedEvent(object? sender, EventArgs e)
     {
+        if (!_timberSectionIsChanging)
+            TimberSectionUserControl.ClearSectionResults();
         _ = CalculateAsync();
     }
 
