@@ -1,5 +1,7 @@
 using DaldaVo.Library.Adapters;
 using DaldaVo.Library.Models;
+using DaldaVo.Library.Models.ColumnProperties;
+using DaldaVo.Library.Models.Materials.Concrete;
 using DaldaVo.Library.SampleData;
 using DaldaVo.Library.Services;
 
@@ -30,6 +32,28 @@ public class DataAccessServiceTests
                 Assert.Equal(model.LoadCases.Select(lc => lc.Name), loaded.LoadCases.Select(lc => lc.Name));
                 Assert.Equal(model.Supports.Select(s => s.Location), loaded.Supports.Select(s => s.Location));
             }
+        }
+        finally
+        {
+            File.Delete(path);
+        }
+    }
+
+    [Fact]
+    public void SaveAndLoad_ConcreteColumn_KeepsChosenClassAndSteel()
+    {
+        var model = new DaldaVoModel(Models.Enums.DesignCode.Eurocode)
+        {
+            ColumnProperties = new RoundConcreteColumnProperties { ConcreteStrengthClass = new StandardConcreteStrengthClass("C45"), LongitudinalReinforcement = StandardReinforcement.K600B }
+        };
+        var path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + DataAccessService.FileExtension);
+        try
+        {
+            DataAccessService.SaveModelToFile(model, path);
+            var loaded = (ConcreteColumnProperties)DataAccessService.LoadModelFromFile(path).ColumnProperties;
+
+            Assert.Equal("C45", loaded.ConcreteStrengthClass.Name);
+            Assert.Same(StandardReinforcement.K600B, loaded.LongitudinalReinforcement);
         }
         finally
         {
