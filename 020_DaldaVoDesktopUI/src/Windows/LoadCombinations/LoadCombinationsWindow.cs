@@ -164,6 +164,10 @@ public partial class LoadCombinationsWindow : Window, IUndoRedoable<DaldaVoModel
     {
         _disableUndoRedo = true;
 
+        // The model's collection lets go of its load cases before the rows write their names:
+        // it throws when two of its cases share a name on the way, as when one row takes the name
+        // another row leaves or a deleted row had. The rows' names differ, so the new one takes them.
+        Model.LoadCases.Clear();
         var loadCases = new List<LoadCase>();
         foreach (var loadCaseRow in LoadCasesUC.LoadCases.ToList())
         {

@@ -3,6 +3,9 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;
+using GarveZa.Library;
+using GarveZa.Library.Units;
+using GarveZa.Library.Units.Extensions;
 using ZenraTor.WPF.Library.Extension;
 
 namespace ZenraTor.WPF.Library.UserControls.Optimize;
@@ -10,7 +13,7 @@ namespace ZenraTor.WPF.Library.UserControls.Optimize;
 /// <summary>
 /// Input of the values an optimisation tries, typed as a ';'-separated list such as "200; 250; 300",
 /// or filled from a minimum, a maximum and a step. MinValue, MaxValue and StepValue are the same
-/// three values under the names that some views bind.
+/// three values under the names that some views bind; the boxes show and edit their display values.
 /// </summary>
 public partial class OptionalStepInputUC : UserControl
 {
@@ -26,25 +29,25 @@ public partial class OptionalStepInputUC : UserControl
         DependencyProperty.Register(nameof(Unit), typeof(string), typeof(OptionalStepInputUC), new PropertyMetadata(string.Empty));
 
     public static readonly DependencyProperty ValueMinProperty =
-        DependencyProperty.Register(nameof(ValueMin), typeof(double), typeof(OptionalStepInputUC), new PropertyMetadata(0.0));
+        DependencyProperty.Register(nameof(ValueMin), typeof(ValueWithUnit<Lenght>), typeof(OptionalStepInputUC), new PropertyMetadata(null));
 
     public static readonly DependencyProperty ValueMaxProperty =
-        DependencyProperty.Register(nameof(ValueMax), typeof(double), typeof(OptionalStepInputUC), new PropertyMetadata(0.0));
+        DependencyProperty.Register(nameof(ValueMax), typeof(ValueWithUnit<Lenght>), typeof(OptionalStepInputUC), new PropertyMetadata(null));
 
     public static readonly DependencyProperty ValueStepProperty =
-        DependencyProperty.Register(nameof(ValueStep), typeof(double), typeof(OptionalStepInputUC), new PropertyMetadata(0.0));
+        DependencyProperty.Register(nameof(ValueStep), typeof(ValueWithUnit<Lenght>), typeof(OptionalStepInputUC), new PropertyMetadata(null));
 
     public static readonly DependencyProperty MinValueProperty =
-        DependencyProperty.Register(nameof(MinValue), typeof(double), typeof(OptionalStepInputUC),
-            new PropertyMetadata(0.0, (d, e) => d.SetCurrentValue(ValueMinProperty, e.NewValue)));
+        DependencyProperty.Register(nameof(MinValue), typeof(ValueWithUnit<Lenght>), typeof(OptionalStepInputUC),
+            new PropertyMetadata(null, (d, e) => d.SetCurrentValue(ValueMinProperty, e.NewValue)));
 
     public static readonly DependencyProperty MaxValueProperty =
-        DependencyProperty.Register(nameof(MaxValue), typeof(double), typeof(OptionalStepInputUC),
-            new PropertyMetadata(0.0, (d, e) => d.SetCurrentValue(ValueMaxProperty, e.NewValue)));
+        DependencyProperty.Register(nameof(MaxValue), typeof(ValueWithUnit<Lenght>), typeof(OptionalStepInputUC),
+            new PropertyMetadata(null, (d, e) => d.SetCurrentValue(ValueMaxProperty, e.NewValue)));
 
     public static readonly DependencyProperty StepValueProperty =
-        DependencyProperty.Register(nameof(StepValue), typeof(double), typeof(OptionalStepInputUC),
-            new PropertyMetadata(0.0, (d, e) => d.SetCurrentValue(ValueStepProperty, e.NewValue)));
+        DependencyProperty.Register(nameof(StepValue), typeof(ValueWithUnit<Lenght>), typeof(OptionalStepInputUC),
+            new PropertyMetadata(null, (d, e) => d.SetCurrentValue(ValueStepProperty, e.NewValue)));
 
     /// <summary>
     /// Raised with the old and new ValueText whenever it changes.
@@ -74,39 +77,39 @@ public partial class OptionalStepInputUC : UserControl
         set => SetValue(UnitProperty, value);
     }
 
-    public double ValueMin
+    public ValueWithUnit<Lenght> ValueMin
     {
-        get => (double)GetValue(ValueMinProperty);
+        get => (ValueWithUnit<Lenght>)GetValue(ValueMinProperty);
         set => SetValue(ValueMinProperty, value);
     }
 
-    public double ValueMax
+    public ValueWithUnit<Lenght> ValueMax
     {
-        get => (double)GetValue(ValueMaxProperty);
+        get => (ValueWithUnit<Lenght>)GetValue(ValueMaxProperty);
         set => SetValue(ValueMaxProperty, value);
     }
 
-    public double ValueStep
+    public ValueWithUnit<Lenght> ValueStep
     {
-        get => (double)GetValue(ValueStepProperty);
+        get => (ValueWithUnit<Lenght>)GetValue(ValueStepProperty);
         set => SetValue(ValueStepProperty, value);
     }
 
-    public double MinValue
+    public ValueWithUnit<Lenght> MinValue
     {
-        get => (double)GetValue(MinValueProperty);
+        get => (ValueWithUnit<Lenght>)GetValue(MinValueProperty);
         set => SetValue(MinValueProperty, value);
     }
 
-    public double MaxValue
+    public ValueWithUnit<Lenght> MaxValue
     {
-        get => (double)GetValue(MaxValueProperty);
+        get => (ValueWithUnit<Lenght>)GetValue(MaxValueProperty);
         set => SetValue(MaxValueProperty, value);
     }
 
-    public double StepValue
+    public ValueWithUnit<Lenght> StepValue
     {
-        get => (double)GetValue(StepValueProperty);
+        get => (ValueWithUnit<Lenght>)GetValue(StepValueProperty);
         set => SetValue(StepValueProperty, value);
     }
 
@@ -119,17 +122,20 @@ public partial class OptionalStepInputUC : UserControl
     }
 
     /// <summary>
-    /// Writes min, min + step, ... up to max into ValueText; without a positive step, or with max
-    /// below min, only min is written.
+    /// Writes min, min + step, ... up to max into ValueText, in the display unit the boxes show;
+    /// without a positive step, or with max below min, only min is written.
     /// </summary>
     private void FillButton_Click(object sender, RoutedEventArgs e)
     {
-        var values = new List<string> { ValueMin.ToString(CultureInfo.InvariantCulture) };
-        if (ValueStep > 0)
+        ValueMin.Value.TryParseToDouble(out double min);
+        ValueMax.Value.TryParseToDouble(out double max);
+        ValueStep.Value.TryParseToDouble(out double step);
+        var values = new List<string> { min.ToString(CultureInfo.InvariantCulture) };
+        if (step > 0)
         {
-            for (int i = 1; ValueMin + i * ValueStep <= ValueMax + ValueStep * 1e-9; i++)
+            for (int i = 1; min + i * step <= max + step * 1e-9; i++)
             {
-                values.Add((ValueMin + i * ValueStep).ToString(CultureInfo.InvariantCulture));
+                values.Add((min + i * step).ToString(CultureInfo.InvariantCulture));
             }
         }
         SetCurrentValue(ValueTextProperty, string.Join("; ", values));

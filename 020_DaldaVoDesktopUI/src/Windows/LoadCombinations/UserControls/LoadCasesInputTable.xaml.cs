@@ -26,6 +26,8 @@ namespace DaldaVo.DesktopUI.Windows.LoadCombinations.UserControls
             LoadCases.CollectionChanged -= LoadCases_CollectionChanged;
             _loadGroups = LoadGroupViewModel.GetLoadGroupViewModels(model.DesignSettings, model.LoadCases);
             LoadCases = new(model.LoadCases.Select(loadCase => new LoadCaseRowViewModel(loadCase, _loadGroups.FirstOrDefault(item => item.LoadGroup == loadCase.LoadGroup))));
+            foreach (var row in LoadCases)
+                row.Rows = LoadCases;
             LoadCases.CollectionChanged += LoadCases_CollectionChanged;
 
             LoadGroupColumn.ItemsSource = _loadGroups;
@@ -42,10 +44,15 @@ namespace DaldaVo.DesktopUI.Windows.LoadCombinations.UserControls
 
         private void LoadCases_CollectionChanged(object? sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
         {
-            // A new row gets the first load group, so it always belongs to one.
+            // A new row gets the first load group, so it always belongs to one, and the first
+            // "Load case N" that no other row holds.
             if (e.NewItems != null)
                 foreach (LoadCaseRowViewModel row in e.NewItems)
+                {
                     row.LoadGroup ??= _loadGroups.FirstOrDefault();
+                    row.Rows = LoadCases;
+                    row.Name = Enumerable.Range(1, LoadCases.Count).Select(n => $"Load case {n}").First(name => !row.IsNameTaken(name));
+                }
 
             if (e.Action == System.Collections.Specialized.NotifyCollectionChangedAction.Remove)
                 PropertiesChangedEvent?.Invoke(this, EventArgs.Empty);
