@@ -102,13 +102,13 @@ namespace DaldaVo.DesktopUI.Windows.Optimize.ConcreteUCs.OptimizeSectionsUCs
         {
             output = new List<double>();
 
-            // All whitespace is stripped and commas become dots; "1,5; 2" parses as 1.5 and 2 in a
-            // culture that uses a dot.
+            // All whitespace is stripped and commas become dots; "1,5; 2" parses as 1.5 and 2, in
+            // the invariant culture whatever the current one.
             string input = sWhitespace.Replace(valueOptions.Trim(), "").Replace(',', '.');
             string[] values = input.Split(';', StringSplitOptions.RemoveEmptyEntries);
             foreach (string value in values)
             {
-                if (double.TryParse(value, out double result))
+                if (double.TryParse(value, System.Globalization.CultureInfo.InvariantCulture, out double result))
                 {
                     output.Add(result);
                 }
