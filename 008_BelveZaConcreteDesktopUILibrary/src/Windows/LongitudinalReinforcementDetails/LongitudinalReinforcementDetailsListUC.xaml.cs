@@ -84,7 +84,7 @@ public partial class LongitudinalReinforcementDetailsListUC : UserControl
         var row = sender as DataGrid;
         if (row != null)
         {
-            if (row.CurrentCell.Item.ToString() != "{NewItemPlaceholder}")
+            if (row.CurrentCell.Item?.ToString() != "{NewItemPlaceholder}")
             {
                 if (CompressionColumn == row.CurrentColumn)
                 {
