@@ -178,7 +178,7 @@ public class MomentCurvatureService_BruteForce
             double currentForce = Evaluate(epsilonC, depth).Force;
             // A sign change between grid points brackets one force root. Roots that touch zero
             // without a sign change are missed.
-            if (Math.Sign(currentForce) != Math.Sign(previousForce) && !double.IsNaN(currentForce) && !double.IsNaN(previousForce))
+            if (!double.IsNaN(currentForce) && !double.IsNaN(previousForce) && Math.Sign(currentForce) != Math.Sign(previousForce))
                 roots.Add(BisectForceRoot(epsilonC, previousDepth, depth));
             previousDepth = depth;
             previousForce = currentForce;
