@@ -19,8 +19,8 @@ namespace BelveZa.Concrete.BendingMomentCapacity.Library.Services;
 public class TrapezoidalDecomposition
 {
     /// <summary>
-    /// Keyed by a string built from at most the first four coordinates of each polygon, so two
-    /// polygons that share those coordinates share an entry. The cache is never cleared and grows
+    /// Keyed by a string built from all the coordinates of each polygon, so two polygons share an
+    /// entry only when all their coordinates match. The cache is never cleared and grows
     /// with every distinct clip for the life of the instance.
     /// </summary>
     private Dictionary<string, Geometry> memoizationCache = [];
@@ -279,18 +279,17 @@ public class TrapezoidalDecomposition
     }
 
     /// <summary>
-    /// Builds a name for a polygon from its first coordinates, used as part of the memoization key of the clipping function.
+    /// Builds a name for a polygon from its coordinates, used as part of the memoization key of the clipping function.
     /// </summary>
     private string GetPolygonName(Polygon polygon)
     {
-        int count = 4;
+        int count = polygon.Coordinates.Length;
         StringBuilder name = new StringBuilder(80);
 
         foreach (var coordinate in polygon.Coordinates.Take(count))
         {
             // The numbers are appended with the current culture's formatting, so the keys depend
-            // on the culture. With only four coordinates, a clipping box is fully described,
-            // because its closing point repeats the first one.
+            // on the culture.
             name.Append("_X=").Append(coordinate.X).Append("_Y=").Append(coordinate.Y);
         }
 
