@@ -239,11 +239,11 @@ namespace MiviZo.Steel.Library.Models.Geometry
             double y1 = -Math.Sqrt(-Math.Pow(b - z, 2) + Math.Pow(Radius, 2)) + a;
             double y2 = Math.Sqrt(-Math.Pow(b - z, 2) + Math.Pow(Radius, 2)) + a;
 
-            // Only crossings inside the edge's y-range are kept. A crossing on the upper half of
-            // the circle could pass this test.
-            if (!double.IsNaN(y1) && y1 <= MaxY() && y1 >= MinY())
+            // Only crossings inside the edge's y-range and no higher than its end points are
+            // kept.
+            if (!double.IsNaN(y1) && y1 <= MaxY() && y1 >= MinY() && z <= MaxZ())
                 intersections.Add(y1);
-            if (!double.IsNaN(y2) && y2 <= MaxY() && y2 >= MinY())
+            if (!double.IsNaN(y2) && y2 <= MaxY() && y2 >= MinY() && z <= MaxZ())
                 intersections.Add(y2);
 
             return intersections;
@@ -267,9 +267,9 @@ namespace MiviZo.Steel.Library.Models.Geometry
         /// <returns>The local y-coordinate.</returns>
         internal override double GetY(double z)
         {
-            // The branch of the circle is picked by which end is higher. This assumes z increases
-            // toward that end across the whole arc.
-            if (Start.z > End.z)
+            // The branch of the circle is picked by which end is higher and on which side that
+            // end lies. This assumes z increases toward that end across the whole arc.
+            if ((Start.z > End.z) == (Start.y > End.y))
                 return a + Math.Sqrt(Math.Pow(Radius, 2) - Math.Pow(z - b, 2));
             return a - Math.Sqrt(Math.Pow(Radius, 2) - Math.Pow(z - b, 2));
         }
