@@ -45,7 +45,7 @@ public class PositiveArc : Line
 	{
 		// b + Radius takes the top of the circle as the highest point, which holds because GetZ
 		// uses the upper half.
-		if(double.IsNaN(b))
+		if(double.IsNaN(b) || a < MinY() || a > MaxY())
 			return Max(Start.z, End.z);
 
 		return b + Radius;
@@ -207,6 +207,8 @@ public class PositiveArc : Line
 	internal override List<double> GetIntersectionsWithHoizontalLine(double z = 0)
 	{
 		List<double> ret = new List<double>();
+		if (z < b)
+			return ret;
 		// Both circle roots at height z, kept only when they fall within the endpoints' y range.
 		// When the line misses the circle, Sqrt yields NaN and nothing is added.
 		double intersection1 = -Sqrt(-Pow(b - z, 2) + Pow(Radius, 2)) + a;
