@@ -151,8 +151,8 @@ public class Shape
 	{
 		double ret = double.NegativeInfinity;
 
-		// Covers this shape and its direct sub-shapes only, not deeper levels.
-		foreach (Shape shape in SubShapes.Concat([this]))
+		// Covers this shape and its sub-shapes at every level.
+		foreach (Shape shape in AllShapes())
 			foreach (var l in shape.Lines)
 				ret = Max(l.MaxZ(), ret);
 
@@ -162,7 +162,7 @@ public class Shape
 	{
 		double ret = double.PositiveInfinity;
 
-		foreach (Shape shape in SubShapes.Concat([this]))
+		foreach (Shape shape in AllShapes())
 			foreach (var l in shape.Lines)
 				ret = Min(l.MinZ(), ret);
 
@@ -172,7 +172,7 @@ public class Shape
 	{
 		double ret = double.NegativeInfinity;
 
-		foreach (Shape shape in SubShapes.Concat([this]))
+		foreach (Shape shape in AllShapes())
 			foreach (var l in shape.Lines)
 				ret = Max(l.MaxY(), ret);
 
@@ -182,7 +182,7 @@ public class Shape
 	{
 		double ret = double.PositiveInfinity;
 
-		foreach (Shape shape in SubShapes.Concat([this]))
+		foreach (Shape shape in AllShapes())
 			foreach (var l in shape.Lines)
 				ret = Min(l.MinY(), ret);
 
@@ -352,7 +352,7 @@ public class Shape
 		var coordinates = new List<Coordinate>();
 		List<Line> lines = [];
 
-		foreach (var s in SubShapes.Concat([this]))
+		foreach (var s in AllShapes())
 		{
 			foreach (var l in s.Lines)
 			{
@@ -368,5 +368,13 @@ public class Shape
 
 		// The arc centres are cached, so every line must recompute them after its endpoints move.
 		lines.ForEach(item => { item.SetProperties(); return; });
+	}
+
+	private IEnumerable<Shape> AllShapes()
+	{
+		yield return this;
+		foreach (var s in SubShapes)
+			foreach (var d in s.AllShapes())
+				yield return d;
 	}
 }
