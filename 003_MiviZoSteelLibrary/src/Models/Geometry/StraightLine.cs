@@ -144,15 +144,15 @@ namespace MiviZo.Steel.Library.Models.Geometry
         {
             y1 ??= Start.y;
             y2 ??= End.y;
-            // Composite Simpson with 2 intervals in each direction; Simpson's rule is exact for
-            // polynomials up to cubic.
-            var res = SimpsonRule.IntegrateComposite((y) =>
+            // Composite Simpson with 2 intervals in z, exact for polynomials up to cubic; 3-point
+            // Gauss-Legendre in y, exact for polynomials up to degree 5.
+            var res = GaussLegendreRule.Integrate((y) =>
             {
                 return SimpsonRule.IntegrateComposite((z) =>
                 {
                     return functionOfYAndZ(y, z);
                 }, 0, GetZ(y), 2);
-            }, y1.Value, y2.Value, 2);
+            }, y1.Value, y2.Value, 3);
             // A vertical edge makes GetZ divide 0 by 0; its strip has no width, so it contributes
             // 0.
             if(double.IsNaN(res)) return 0;
