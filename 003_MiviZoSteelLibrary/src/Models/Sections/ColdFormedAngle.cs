@@ -195,7 +195,7 @@ namespace MiviZo.Steel.Library.Models.Sections
             Coordinate strongAxisMainBendingRefCoordinate2 = new(strongAxisNegativeYOffset + Math.Cos(Math.PI / 4) * Thickness, strongAxisNegativeZOffset + Math.Cos(Math.PI / 4) * Thickness);
             var strongAxisMainBendingShape = new Shape(new List<Line>()
             {
-                new PositiveArc(strongAxisMainBendingRefCoordinate1,Shape.Lines[0].Start, OuterCornerRadius,LineType.ExternalBottomLeft),
+                new NegativeArc(strongAxisMainBendingRefCoordinate1,Shape.Lines[0].Start, OuterCornerRadius,LineType.ExternalBottomLeft),
                 Shape.Lines[0],
                 Shape.Lines[1],
                 Shape.Lines[2],
@@ -242,7 +242,7 @@ namespace MiviZo.Steel.Library.Models.Sections
             StressPoint p7 = new(strongAxisShearRefY, strongAxisShearRefZ, Thickness, double.NaN, A, Iy, Iz, It, Iomega, strongAxisShearShape, spt);
 
             //torsion positions
-            StressPoint p8 = new(maxY, minZ, Thickness, double.NaN, A, Iy, Iz, It, 0, 0, 0, double.NaN, spt);
+            StressPoint p8 = new(maxY, minZ, Thickness, double.NaN, A, Iy, Iz, It, Iomega, 0, 0, double.NaN, spt);
 
             StressPoint p9 = new(maxY, minZ + Thickness, Thickness, double.NaN, A, Iy, Iz, It, Iomega, 0, 0, 0, spt);
 
