@@ -314,7 +314,7 @@ namespace MiviZo.Steel.Library.Models.Sections
             // while the corner and tip points pass zeros instead.
             var p3 = new StressPoint(yP3, zP2, t, double.NaN, A, Iy, Iz, It, Iomega, shape3, tauMxTCalculator, double.NaN);
 
-            double zP4 = c + r2 + r1;
+            double zP4 = c + t + r1;
             var v4 = new Coordinate(m, zP4);
             double yP4 = m;
             var shape4 = new Shape(new List<Line>
@@ -323,7 +323,8 @@ namespace MiviZo.Steel.Library.Models.Sections
                 Shape.Lines[1],
                 Shape.Lines[2],
                 Shape.Lines[3],
-                new StraightLine(Shape.Lines[3].End, v4, LineType.Internal)
+                Shape.Lines[4],
+                new StraightLine(Shape.Lines[4].End, v4, LineType.Internal)
             }, ShapeType.Filled);
             var p4 = new StressPoint(yP4, zP4, t, double.NaN, A, Iy, Iz, It, Iomega, shape4, tauMxTCalculator, double.NaN);
 
@@ -359,7 +360,7 @@ namespace MiviZo.Steel.Library.Models.Sections
             double yP7 = (m + b) / 2;
             double zP7 = c;
             var v7 = new Coordinate(yP7, zP7);
-            var v8 = new Coordinate(yP7, zP7 + r2);
+            var v8 = new Coordinate(yP7, zP7 + t);
             var shape7 = new Shape(new List<Line>
             {
                 Shape.Lines[0],
@@ -367,7 +368,8 @@ namespace MiviZo.Steel.Library.Models.Sections
                 Shape.Lines[2],
                 Shape.Lines[3],
                 Shape.Lines[4],
-                new StraightLine(Shape.Lines[4].End, v8, LineType.ExternalTop),
+                Shape.Lines[5],
+                new StraightLine(Shape.Lines[5].End, v8, LineType.ExternalTop),
                 new StraightLine(v8, v7, LineType.Internal),
                 new StraightLine(v7, Shape.Lines[0].Start, LineType.ExternalBottom),
             }, ShapeType.Filled);
@@ -378,7 +380,7 @@ namespace MiviZo.Steel.Library.Models.Sections
             var p10 = new StressPoint(yP10, zP10, t, double.NaN, A, Iy, Iz, It, 0, 0, 0, double.NaN, tauMxTCalculator);
             var i13 = r2 - Math.Cos(Math.PI / 4) * r2;
             double yP13 = b - i13;
-            double zP13 = zP10 + r2 - i13;
+            double zP13 = zP10 + t - i13;
             var p13 = new StressPoint(yP13, zP13, t, double.NaN, A, Iy, Iz, It, Iomega, 0, 0, 0, tauMxTCalculator);
             // p14 and p15 mirror p01 and p1 onto the left angle by negating y.
             var p14 = new StressPoint(-m - t + i4, zP18, t, double.NaN, A, Iy, Iz, It, Iomega, 0, 0, double.NaN, tauMxTCalculator);
