@@ -125,11 +125,12 @@ public class DoubleTaperedFlangeChannel : DoubleSection {
 
     internal static DoubleTaperedFlangeChannel? GetSection(string name) {
         var nameParts = name.Split(' ');
-        // Expects exactly two space-separated parts, for example "2XUTF
-        // 150/100/8/10/5/5/30/100/25/H", with all values in millimetres. Any other layout returns
-        // null instead of throwing.
-        if (nameParts.Length == 2 && nameParts[0].ToUpper() == "2XUTF") {
-            var s = nameParts[1].Split('/');
+        // Expects either two space-separated parts, for example "2XUTF
+        // 150/100/8/10/5/5/30/100/25/H", or the three parts of the generated name, for example
+        // "2x UTF 150/100/8/10/5/5/30/100/25/H", with all values in millimetres. Any other layout
+        // returns null instead of throwing.
+        if ((nameParts.Length == 2 && nameParts[0].ToUpper() == "2XUTF") || (nameParts.Length == 3 && nameParts[0].ToUpper() == "2X" && nameParts[1].ToUpper() == "UTF")) {
+            var s = nameParts[nameParts.Length - 1].Split('/');
             // Parsing uses the current culture. Under a culture that uses a comma as the decimal
             // separator, a name such as "7.5" parses to a different value or fails.
             if (s.Length == 10 && double.TryParse(s[0], out var h) && double.TryParse(s[1], out var b) && double.TryParse(s[2], out var tw) && double.TryParse(s[3], out var tf) && double.TryParse(s[4], out var r1) && double.TryParse(s[5], out var r2) && double.TryParse(s[6], out var b1) && double.TryParse(s[7], out var sf) && double.TryParse(s[8], out var sfr) && s[9].ToUpper() == "H") {
@@ -292,7 +293,7 @@ public class DoubleTaperedFlangeChannel : DoubleSection {
                 new StraightLine(p51C, refShape.Lines[9].Start, LineType.ExternalRight),
                 refShape.Lines[9],
                 refShape.Lines[10],
-                new StraightLine(refShape.Lines[10].End, p51C, LineType.ExternalRight),
+                new StraightLine(refShape.Lines[10].End, p51, LineType.ExternalBottom),
                 new StraightLine(p51, p51C, LineType.Internal),
             }, ShapeType.Filled);
         } else {
