@@ -302,7 +302,7 @@ public class DoubleWeldedChannel : DoubleSection
         var shape1 = Shape.SubShapes[2];
 	    var z = subMaxY; 
 	    var n =  subMaxZ;
-	    var swG1 = sCalculator.GetSw(z, n - tf/2);
+	    var swG1 = sCalculator.GetSw(maxY, n - tf/2);
 	    // This is the free flange tip, so it has no cut-off shape and no extra arguments.
 	    var rSomethingG1 = new StressPoint(z,  n, tf, double.NaN, A, Iy, Iz, It, Iomega, 0, 0,  swG1, tauCalculator);
 	    
