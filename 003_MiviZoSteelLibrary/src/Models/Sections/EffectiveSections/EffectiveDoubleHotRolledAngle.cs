@@ -131,11 +131,11 @@ namespace MiviZo.Steel.Library.Models.Sections.EffectiveSections
             if (Math.Round(bHoizontal_Right + bHoizontal_Left, 6) < Math.Round(b - tv - r3, 6))
             {
                 // The hole starts past the vertical leg, the fillet and the kept root width, and
-                // it ends bHoizontal_Right from the axis side. This depends on the orientation of
+                // it ends bHoizontal_Right from the toe. This depends on the orientation of
                 // the rebuilt shape.
                 double z1 = tv + r3 + bHoizontal_Left + rw;
                 double y1 = minZ;
-                double z2 = bHoizontal_Right + rw;
+                double z2 = b - bHoizontal_Right + rw;
                 double y2 = minZ + th;
                 Shape s1 = GetRectangularHole(z1, y1, z2, y2);
                 subShapes.Add(s1);
