@@ -125,10 +125,10 @@ namespace MiviZo.Steel.Library.Models.Sections.EffectiveSections
             if (Math.Round(bHoizontal_Right + bHoizontal_Left, 6) < Math.Round(h - t - r1, 6))
             {
                 // The horizontal hole begins past the vertical leg, the fillet and the kept root
-                // width, and it ends bHoizontal_Right from the axis side.
+                // width, and it ends bHoizontal_Right from the toe.
                 double z1 = t + r1 + bHoizontal_Left + rw;
                 double y1 = minZ;
-                double z2 = bHoizontal_Right + rw;
+                double z2 = h - bHoizontal_Right + rw;
                 double y2 = minZ + t;
                 Shape s1 = GetRectangularHole(z1, y1, z2, y2);
                 subShapes.Add(s1);
