@@ -196,7 +196,7 @@ namespace MiviZo.Steel.Library.Models.Sections.EffectiveSections
             {
                 // The left outstand runs from MinY to the left face of the left web; its free edge
                 // is at MinY.
-                holes.Add(GetRectangularHole(MinY + WidthBottomLeftFlangeLeft, MinZ, (MinY + MaxY) / 2.0 - B1 / 2.0 + WidthBottomLeftFlangeRight, MinZ + T1));
+                holes.Add(GetRectangularHole(MinY + WidthBottomLeftFlangeLeft, MinZ, (MinY + MaxY) / 2.0 - B1 / 2.0 - WidthBottomLeftFlangeRight, MinZ + T1));
             }
             //bottom middle flange
             if (Math.Round(WidthBottomMiddleFlangeLeft + WidthBottomMiddleFlangeRight, 6) < Math.Round(B1 - 2 * t, 6))
