@@ -180,7 +180,7 @@ namespace MiviZo.Steel.Library.Models.Sections.EffectiveSections
             // Both sides are rounded to 6 decimals, so that widths which add up to the full plate
             // width cut no hole. Without this, floating-point error could leave a sliver of zero
             // width.
-            if (Math.Round(bRight_LeftTopFlange + bLeft_LeftTopFlange, 6) < Math.Round(b / 2 + tw / 2 - r1, 6))
+            if (Math.Round(bRight_LeftTopFlange + bLeft_LeftTopFlange, 6) < Math.Round(b / 2 - tw / 2 - r1, 6))
             {
                 double left = minY + bLeft_LeftTopFlange;
                 double top = maxZ - tf;
@@ -192,7 +192,7 @@ namespace MiviZo.Steel.Library.Models.Sections.EffectiveSections
                 subShapes.Add(effectiveLeftTopFlange);
             }
 
-            if (Math.Round(bRight_RightTopFlange + bLeft_RightTopFlange, 6) < Math.Round(b / 2 + tw / 2 - r1, 6))
+            if (Math.Round(bRight_RightTopFlange + bLeft_RightTopFlange, 6) < Math.Round(b / 2 - tw / 2 - r1, 6))
             {
                 // The mirror of the left outstand: measured outward from the root at centre + tw/2
                 // + r1.
@@ -204,7 +204,7 @@ namespace MiviZo.Steel.Library.Models.Sections.EffectiveSections
                 subShapes.Add(effectiveRightTopFlange);
             }
 
-            if (Math.Round(bRight_LeftBottomFlange + bLeft_LeftBottomFlange, 6) < Math.Round(b / 2 + tw / 2 - r1, 6))
+            if (Math.Round(bRight_LeftBottomFlange + bLeft_LeftBottomFlange, 6) < Math.Round(b / 2 - tw / 2 - r1, 6))
             {
                 double left = minY + bLeft_LeftBottomFlange;
                 double top = minZ;
@@ -214,7 +214,7 @@ namespace MiviZo.Steel.Library.Models.Sections.EffectiveSections
                 subShapes.Add(effectiveLeftBottomFlange);
             }
 
-            if (Math.Round(bRight_RightBottomFlange + bLeft_RightBottomFlange, 6) < Math.Round(b / 2 + tw / 2 - r1, 6))
+            if (Math.Round(bRight_RightBottomFlange + bLeft_RightBottomFlange, 6) < Math.Round(b / 2 - tw / 2 - r1, 6))
             {
                 double left = (minY + maxY) / 2 + r1 + tw / 2 + bLeft_RightBottomFlange;
                 double top = minZ;
