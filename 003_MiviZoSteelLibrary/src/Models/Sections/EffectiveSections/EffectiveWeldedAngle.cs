@@ -62,19 +62,19 @@ namespace MiviZo.Steel.Library.Models.Sections.EffectiveSections
 
             // Repeated here because Shape can be read without the validity check. The NaN test is
             // needed because NaN < 0 is false.
-            if (bVertical_Top < 0 || double.IsNaN(bVertical_Top))
+            if (Math.Round(bVertical_Top, 10) < 0 || double.IsNaN(bVertical_Top))
             {
                 throw new ArgumentException($"{bVertical_Top} is not a valid input for {nameof(bVertical_Top)}", nameof(bVertical_Top));
             }
-            if (bVertical_Bottom < 0 || double.IsNaN(bVertical_Bottom))
+            if (Math.Round(bVertical_Bottom, 10) < 0 || double.IsNaN(bVertical_Bottom))
             {
                 throw new ArgumentException($"{bVertical_Bottom} is not a valid input for {nameof(bVertical_Bottom)}", nameof(bVertical_Bottom));
             }
-            if (bHoizontal_Right < 0 || double.IsNaN(bHoizontal_Right))
+            if (Math.Round(bHoizontal_Right, 10) < 0 || double.IsNaN(bHoizontal_Right))
             {
                 throw new ArgumentException($"{bHoizontal_Right} is not a valid input for {nameof(bHoizontal_Right)}", nameof(bHoizontal_Right));
             }
-            if (bHoizontal_Left < 0 || double.IsNaN(bHoizontal_Left))
+            if (Math.Round(bHoizontal_Left, 10) < 0 || double.IsNaN(bHoizontal_Left))
             {
                 throw new ArgumentException($"{bHoizontal_Left} is not a valid input for {nameof(bHoizontal_Left)}", nameof(bHoizontal_Left));
             }
@@ -168,7 +168,8 @@ namespace MiviZo.Steel.Library.Models.Sections.EffectiveSections
             }
 
             // Rounding to 10 places lets values like -1e-12 count as zero.
-            if (Math.Round(bVertical_Top, 10) < 0 || Math.Round(bVertical_Bottom, 10) < 0 || Math.Round(bHoizontal_Right, 10) < 0 || Math.Round(bHoizontal_Left, 10) < 0)
+            if (Math.Round(bVertical_Top, 10) < 0 || Math.Round(bVertical_Bottom, 10) < 0 || Math.Round(bHoizontal_Right, 10) < 0 || Math.Round(bHoizontal_Left, 10) < 0
+                || double.IsNaN(bVertical_Top) || double.IsNaN(bVertical_Bottom) || double.IsNaN(bHoizontal_Right) || double.IsNaN(bHoizontal_Left))
             {
                 return false;
             }
