@@ -136,7 +136,7 @@ namespace MiviZo.Steel.Library.Models.Sections.EffectiveSections
 
             // Both sides are rounded to 6 decimals so float noise in the sum cannot cut a hole of
             // near-zero width. No hole is cut once the widths reach the limit.
-            if (Math.Round(bRight_LeftTopFlange + bLeft_LeftTopFlange, 6) < Math.Round((b + tw) / 2, 6))
+            if (Math.Round(bRight_LeftTopFlange + bLeft_LeftTopFlange, 6) < Math.Round((b - tw) / 2, 6))
             {
                 // Example: b = 200, tw = 10, minY = -100, bLeft = 30, bRight = 20. This gives hy1
                 // = -70 and hy2 = 0 - 5 - 20 = -25. The hole is 45 wide, which is the outstand of
@@ -151,7 +151,7 @@ namespace MiviZo.Steel.Library.Models.Sections.EffectiveSections
                 holes.Add(hole_LeftTopFlange);
             }
 
-            if (Math.Round(bRight_RightTopFlange + bLeft_RightTopFlange, 6) < Math.Round((b + tw) / 2, 6))
+            if (Math.Round(bRight_RightTopFlange + bLeft_RightTopFlange, 6) < Math.Round((b - tw) / 2, 6))
             {
                 double hy1 = (minY + maxY) / 2 + tw / 2 + bLeft_RightTopFlange;
                 double hz1 = maxZ - tf;
@@ -163,7 +163,7 @@ namespace MiviZo.Steel.Library.Models.Sections.EffectiveSections
                 holes.Add(hole_RightTopFlange);
             }
 
-            if (Math.Round(bRight_LeftBottomFlange + bLeft_LeftBottomFlange, 6) < Math.Round((b + tw) / 2, 6))
+            if (Math.Round(bRight_LeftBottomFlange + bLeft_LeftBottomFlange, 6) < Math.Round((b - tw) / 2, 6))
             {
                 double hy1 = minY + bLeft_LeftBottomFlange;
                 double hz1 = minZ;
@@ -175,7 +175,7 @@ namespace MiviZo.Steel.Library.Models.Sections.EffectiveSections
                 holes.Add(hole_LeftBottomFlange);
             }
 
-            if (Math.Round(bRight_RightBottomFlange + bLeft_RightBottomFlange, 6) < Math.Round((b + tw) / 2, 6))
+            if (Math.Round(bRight_RightBottomFlange + bLeft_RightBottomFlange, 6) < Math.Round((b - tw) / 2, 6))
             {
                 double hy1 = (minY + maxY) / 2 + tw / 2 + bLeft_RightBottomFlange;
                 double hz1 = minZ;
@@ -189,7 +189,7 @@ namespace MiviZo.Steel.Library.Models.Sections.EffectiveSections
 
             // Example: minZ = -200, maxZ = 200, tf = 15, bBottom = 100, bTop = 80. This gives hz1
             // = -85 and hz2 = 105, a 190 hole, which is the clear depth of 370 less the 180 kept.
-            if (Math.Round(bTop_web + bBottom_web, 6) < Math.Round(h * 2 - tf * 2, 6))
+            if (Math.Round(bTop_web + bBottom_web, 6) < Math.Round(h - tf * 2, 6))
             {
                 // The web hole spans the full web thickness across Y.
                 double hy1 = (minY + maxY) / 2 - tw / 2;
