@@ -439,7 +439,7 @@ namespace MiviZo.Steel.Library.Models.Sections
 
         protected override double GetWeakAxisShearArea()
         {
-            return SectonPropertiesResult.StrongAxisShearArea;
+            return SectonPropertiesResult.WeakAxisShearArea;
         }
 
 
