@@ -218,7 +218,7 @@ namespace MiviZo.Steel.Library.Models.Sections
             return new Coordinate(y, z);
         }
         protected override double GetStrongAxisShearArea() => SectonPropertiesResult.StrongAxisShearArea;
-        protected override double GetWeakAxisShearArea() => SectonPropertiesResult.StrongAxisShearArea;
+        protected override double GetWeakAxisShearArea() => SectonPropertiesResult.WeakAxisShearArea;
 
 
         private SectonPropertiesResult GetSectionPropertiesResult()
