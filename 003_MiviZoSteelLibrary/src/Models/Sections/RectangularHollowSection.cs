@@ -358,7 +358,7 @@ namespace MiviZo.Steel.Library.Models.Sections
             var s3i2 = new Shape(new List<Line>
             {
                 new PositiveArc(s3e, Shape.Lines[4].Start, ro, LineType.ExternalTopRight),
-                new PositiveArc(Shape.Lines[4].Start,sp2, ro, LineType.ExternalRight),
+                new StraightLine(Shape.Lines[4].Start,sp2, LineType.ExternalRight),
                 new StraightLine(sp2,sp2i, LineType.Internal),
                 new StraightLine(sp2i, Shape.SubShapes[0].Lines[4].Start, LineType.Internal),
                 new PositiveArc(Shape.SubShapes[0].Lines[4].Start, s3i, ri, LineType.Internal),
