@@ -178,7 +178,7 @@ namespace MiviZo.Steel.Library.Models.Sections
 
             //Z coordinates
             List<double> z = new List<double> { 0, tf - sf * (y[3] - c) - r2r, tf - sf * (y[3] - c), tf + sf * (c - y[2]),
-                                                tf + sf * (c - y[2]) + ra2 + r1, h - (tf + sf * (c - y[2]) + ra2 + r1), h - (tf + sf * (c - y[2])),
+                                                tf + sf * (c - y[2]) + Math.Cos(Math.Atan(sf)) * r1, h - (tf + sf * (c - y[2]) + Math.Cos(Math.Atan(sf)) * r1), h - (tf + sf * (c - y[2])),
                                                 h - (tf - sf * (y[3] - c)), h - (tf - sf * (y[3] - c) - r2r), h };
 
             
@@ -253,7 +253,7 @@ namespace MiviZo.Steel.Library.Models.Sections
             // Whether the web-to-flange junction line y = 0 crosses the straight sloping face
             // (Lines[4]) or the root arc (Lines[5]) depends on where the centroid falls, so the
             // cut-off shape is closed against whichever one it hits.
-            if (Shape.Lines[4].End.y >= 0)
+            if (Shape.Lines[4].End.y <= 0)
             {
                 var point3a = new Coordinate(ybis, Shape.Lines[4].GetZ(0));
                 leftTopShape = new Shape
@@ -344,7 +344,7 @@ namespace MiviZo.Steel.Library.Models.Sections
             Shape leftBottomShape;
             // Same choice as for the top junction: y = 0 meets either the lower straight face or
             // the lower root arc.
-            if (Shape.Lines[8].Start.y >= 0)
+            if (Shape.Lines[8].Start.y <= 0)
             {
                 var point5a = new Coordinate(ybis5, Shape.Lines[8].GetZ(0));
                 leftBottomShape = new Shape(new List<Line>
@@ -352,7 +352,7 @@ namespace MiviZo.Steel.Library.Models.Sections
                     new StraightLine(point5a, Shape.Lines[9].Start, LineType.ExternalRight),
                     Shape.Lines[9],
                     Shape.Lines[10],
-                    new StraightLine(Shape.Lines[10].End, point5a, LineType.ExternalRight),
+                    new StraightLine(Shape.Lines[10].End, coordbis5, LineType.ExternalBottom),
                     new StraightLine(coordbis5, point5a, LineType.Internal)
                 },
                 ShapeType.Filled);
@@ -388,7 +388,6 @@ namespace MiviZo.Steel.Library.Models.Sections
             var webTopShape = new Shape(new List<Line>
             {
                 new StraightLine(webTopPoint, Shape.Lines[1].Start, LineType.ExternalBottom),
-                Shape.Lines[0],
                 Shape.Lines[1],
                 Shape.Lines[2],
                 Shape.Lines[3],
