@@ -294,7 +294,7 @@ namespace MiviZo.Steel.Library.Models.Sections
             }, ShapeType.Filled), calculator, double.NaN);
 
             double _point13MidZ = (_minz + _maxz) / 2.0;
-            Coordinate point51 = new(Shape.Lines[4].Start.y, _point13MidZ), point52 = new(Shape.Lines[13].Start.y, _point13MidZ);
+            Coordinate point51 = new(Shape.Lines[4].Start.y, _point13MidZ), point52 = new(Shape.Lines[14].Start.y, _point13MidZ);
             StressPoint p13 = new(_pointMidY, _point13MidZ, tw, double.NaN, A, Iy, Iz, It, Iomega, new Shape(new()
             { new StraightLine(point51,Shape.Lines[5].Start, LineType.ExternalLeft),Shape.Lines[5], Shape.Lines[6], Shape.Lines[7], Shape.Lines[8], Shape.Lines[9],Shape.Lines[10],Shape.Lines[11],Shape.Lines[12],Shape.Lines[13],new StraightLine(Shape.Lines[13].End,point52,LineType.ExternalRight),new StraightLine(point52,point51,LineType.Internal)
             }, ShapeType.Filled), calculator, double.NaN);
@@ -341,7 +341,7 @@ namespace MiviZo.Steel.Library.Models.Sections
             // This interpolates linearly in sf between the root-fillet coefficient at sf = 0 (_y)
             // and the coefficient at sf = 1/6 (_z). It extrapolates when sf is outside that range.
             double _j1 = _y + (_z - _y) / (1.0 / 6.0) * _sf;
-            double _kf = _r1 * _sf * (Math.Sqrt(1 / Math.Pow(_sf, 2) + 1) - 1 - _tw / 2 / _r1);
+            double _kf = _r1 * (Math.Sqrt(1 + Math.Pow(_sf, 2)) - _sf) - _sf * _tw / 2;
             double _ts = (Math.Pow(_kf + _tf, 2) + _tw * (_r1 + _tw / 4)) / (_kf + _r1 + _tf);
             double _j2 = 0.10504 + 0.1000 * _sf + 0.0848 * Math.Pow(_sf, 2) + 0.06746 * Math.Pow(_sf, 3) + 0.05153 * Math.Pow(_sf, 4);
 
