@@ -288,7 +288,7 @@ namespace MiviZo.Steel.Library.Models.Sections
 
             var Web1Z = (zMin + zMax) / 2;
             var Web1Y = 0;
-            var DistanceToPointWeb1Middle = Depth - DistanceToWebThickness - zMax;
+            var DistanceToPointWeb1Middle = Depth - DistanceToWebThickness - yMax;
             var WebThicknessAtPoint = WebThickness + 2 * WebSlope * DistanceToPointWeb1Middle;
             var Web1RightPoint = new Coordinate(Web1Z + WebThicknessAtPoint / 2, Web1Y);
             var Web1LeftPoint = new Coordinate(Web1Z - WebThicknessAtPoint / 2, Web1Y);
@@ -366,7 +366,7 @@ namespace MiviZo.Steel.Library.Models.Sections
 
         protected override double GetStrongAxisShearArea()
         {
-            return A - Width * FlangeThickness + (WebThickness + 2 * FlangeToeRadius) * (0.5) * FlangeThickness;
+            return A - Width * FlangeThickness + (WebThickness + 2 * RootFilletRadius) * (0.5) * FlangeThickness;
         }
 
         /// <summary>
