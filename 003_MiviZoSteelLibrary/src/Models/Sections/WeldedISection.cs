@@ -247,7 +247,7 @@ namespace MiviZo.Steel.Library.Models.Sections
             stressPoints.Add(new StressPoint((ymin + ymax) / 2, zmin, tf, double.NaN, A, Iy, Iz, It, Iomega, new Shape(new List<Line>
             {  Shape.SubShapes[0].Lines[0],
                Shape.SubShapes[0].Lines[1],
-               new StraightLine(Shape.SubShapes[0].Lines[1].End,new Coordinate((ymin + ymax) / 2,zmin + tf),LineType.ExternalLeft),
+               new StraightLine(Shape.SubShapes[0].Lines[1].End,new Coordinate((ymin + ymax) / 2,zmin + tf),LineType.Internal),
                new StraightLine(new Coordinate((ymin + ymax) / 2,zmin + tf) ,new Coordinate((ymin + ymax) / 2,zmin),LineType.Internal),
                new StraightLine(new Coordinate((ymin + ymax) / 2,zmin) , Shape.SubShapes[0].Lines[0].Start,LineType.ExternalBottom)
 
