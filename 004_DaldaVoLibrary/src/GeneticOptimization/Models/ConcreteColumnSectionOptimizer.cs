@@ -124,9 +124,9 @@ namespace DaldaVo.Library.GeneticOptimization.Models
                 // inverse of each utilization, so a section with 3 OK and 1 error messages and ULS
                 // utilization 2.0 scores 0.75 + 0.5 = 1.25. Higher means closer to passing.
                 double RulesFollowingRatio;
-                // Requires the checker lists to exist; a null result reaching this branch
-                // dereferences null lists. With zero messages in total the division gives NaN.
-                RulesFollowingRatio = 1 - ErrorMessages.Count / ((double)OKMessages.Count + ErrorMessages.Count);
+                // Missing checker lists add nothing to the partial score. With zero messages in
+                // total the division gives NaN.
+                RulesFollowingRatio = ErrorMessages != null && OKMessages != null ? 1 - ErrorMessages.Count / ((double)OKMessages.Count + ErrorMessages.Count) : 0;
                 if (ULSSUtilization != null)
                 {
                     RulesFollowingRatio = RulesFollowingRatio + 1 / ULSSUtilization.Value;
