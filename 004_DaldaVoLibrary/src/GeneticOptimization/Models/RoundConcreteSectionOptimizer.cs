@@ -103,11 +103,11 @@ public class RoundConcreteSectionOptimizer : ConcreteColumnSectionOptimizer
     }
 
     /// <summary>
-    /// Returns the largest candidate diameter from pDiameter, not the largest value in pRebarSize.
+    /// Returns the largest value in pRebarSize.
     /// </summary>
     protected override double FindMaxRebarSize()
     {
-        return pDiameter.Max();
+        return pRebarSize.Max();
     }
 
     protected override double GetLengthRebars(ConcreteColumnProperties concreteColumn)
