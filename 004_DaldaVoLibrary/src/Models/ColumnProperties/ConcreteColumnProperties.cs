@@ -16,7 +16,7 @@ namespace DaldaVo.Library.Models.ColumnProperties
         public ConcreteColumnProperties()
         {
             // The stirrups field is set directly instead of through the Stirrups property, so the
-            // constructor does not subscribe to its changes and raises no change event for it.
+            // constructor raises no change event for it; it subscribes to its changes below.
             _stirrups = new Stirrups();
             // Both the stirrup and the longitudinal reinforcement material follow the default
             // design code, so one code always gets one grade for both.
@@ -35,6 +35,8 @@ namespace DaldaVo.Library.Models.ColumnProperties
                 this._stirrups.Material = StandardReinforcement.K;
                 LongitudinalReinforcement = StandardReinforcement.K;
             }
+
+            _stirrups.PropertiesChangedEvent += InvokePropertyChanged;
 
             // Only the longitudinal reinforcement and strength class go through their setters
             // here, so each of them raises a change event while the object is being built.
