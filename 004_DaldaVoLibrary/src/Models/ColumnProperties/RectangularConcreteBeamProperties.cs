@@ -309,9 +309,9 @@ namespace DaldaVo.Library.Models.ColumnProperties
                 throw new ArgumentNullException(nameof(TopRebars));
             }
 
-            // If the top collection is the one already held, the method returns here and the
-            // bottom collection is not touched, even when it differs.
-            if (topRebarsValues == _topRebars)
+            // If both collections are the ones already held, the method returns here and no
+            // event is raised.
+            if (topRebarsValues == _topRebars && bottomRebarsValue == _bottomRebars)
             {
                 return;
             }
@@ -329,10 +329,11 @@ namespace DaldaVo.Library.Models.ColumnProperties
                 throw new ArgumentNullException(nameof(BottomRebars));
             }
 
-            // If the bottom collection is already held, the method returns and no event is raised,
-            // even though the top has just been replaced.
+            // If the bottom collection is already held, only the top has been replaced, so the
+            // event is raised for it before returning.
             if (bottomRebarsValue == _bottomRebars)
             {
+                InvokePropertyChanged(this, EventArgs.Empty);
                 return;
             }
 
