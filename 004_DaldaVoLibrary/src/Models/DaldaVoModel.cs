@@ -247,7 +247,7 @@ public class DaldaVoModel : ICloneable
     }
 
     /// <summary>
-    /// Returns a new read-only list in ULS, SLS, fire order. Later changes to the model's
+    /// Returns a new read-only list in ULS, SLS, fire, ALS order. Later changes to the model's
     /// collections do not alter it. SLS entries are returned through the base LoadCombination type.
     /// </summary>
     public IReadOnlyList<LoadCombinations.LoadCombination> GetAllLoadCombinations()
@@ -256,6 +256,7 @@ public class DaldaVoModel : ICloneable
         list.AddRange(ULSLoadCombinations);
         list.AddRange(SLSLoadCombinations);
         list.AddRange(FireLoadCombinations);
+        list.AddRange(ALSLoadCombinations);
         return list.AsReadOnly();
     }
 
@@ -453,6 +454,30 @@ public class DaldaVoModel : ICloneable
                 {
                     loadCaseAndFactor = new LoadCombinations.LoadCaseAndFactor(loadCase, lcf.Factor);
                     existingSLSLoadCombination.LoadCasesAndFactors.Add(loadCaseAndFactor);
+                }
+                loadCaseAndFactor.LoadCase = loadCase;
+                loadCaseAndFactor.Factor = lcf.Factor;
+            }
+        }
+
+        foreach (var lc in Model.ALSLoadCombinations)
+        {
+            var existingALSLoadCombination = ALSLoadCombinations.FirstOrDefault(item => string.Equals(item.Name, lc.Name, StringComparison.OrdinalIgnoreCase));
+            if (existingALSLoadCombination == null)
+            {
+                existingALSLoadCombination = new LoadCombinations.LoadCombination();
+                ALSLoadCombinations.Add(existingALSLoadCombination);
+            }
+            existingALSLoadCombination.Name = lc.Name;
+
+            foreach (LoadCombinations.LoadCaseAndFactor lcf in lc.LoadCasesAndFactors)
+            {
+                LoadCases.LoadCase loadCase = LoadCases.First(item => string.Equals(item.Name, lcf.LoadCase.Name, StringComparison.OrdinalIgnoreCase));
+                LoadCombinations.LoadCaseAndFactor? loadCaseAndFactor = existingALSLoadCombination.LoadCasesAndFactors.FirstOrDefault(item => item.LoadCase == loadCase);
+                if (loadCaseAndFactor == null)
+                {
+                    loadCaseAndFactor = new LoadCombinations.LoadCaseAndFactor(loadCase, lcf.Factor);
+                    existingALSLoadCombination.LoadCasesAndFactors.Add(loadCaseAndFactor);
                 }
                 loadCaseAndFactor.LoadCase = loadCase;
                 loadCaseAndFactor.Factor = lcf.Factor;
