@@ -34,7 +34,7 @@ namespace DaldaVo.Library.Models
         public T this[int index]
         {
             get => this.collection[index];
-            set => this.collection[index] = value;
+            set => Replace(this.collection[index], value);
         }
         #endregion
 
