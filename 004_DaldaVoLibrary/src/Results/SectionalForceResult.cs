@@ -54,7 +54,7 @@ public static class SectionalForcesExtension
             var valueLower = sectionalForces.Where(item => item.Location < location).OrderByDescending(item => item.Location).First();
             var valueUpper = sectionalForces.Where(item => item.Location > location).OrderBy(item => item.Location).First();
 
-            // The design shear forces are not interpolated and stay at their default of 0.
+            // The design shear forces are interpolated in the same way as the other values.
             var value = new SectionalForceResult(location)
             {
                 NormalForce = LinearInterpolation(valueLower.NormalForce, valueLower.Location, valueUpper.NormalForce, valueUpper.Location, location),
@@ -63,6 +63,8 @@ public static class SectionalForcesExtension
                 StrongAxisBendingMoment = LinearInterpolation(valueLower.StrongAxisBendingMoment, valueLower.Location, valueUpper.StrongAxisBendingMoment, valueUpper.Location, location),
                 StrongAxisShearForce = LinearInterpolation(valueLower.StrongAxisShearForce, valueLower.Location, valueUpper.StrongAxisShearForce, valueUpper.Location, location),
                 WeakAxisShearForce = LinearInterpolation(valueLower.WeakAxisShearForce, valueLower.Location, valueUpper.WeakAxisShearForce, valueUpper.Location, location),
+                StrongAxisDesignShearForce = LinearInterpolation(valueLower.StrongAxisDesignShearForce, valueLower.Location, valueUpper.StrongAxisDesignShearForce, valueUpper.Location, location),
+                WeakAxisDesignShearForce = LinearInterpolation(valueLower.WeakAxisDesignShearForce, valueLower.Location, valueUpper.WeakAxisDesignShearForce, valueUpper.Location, location),
                 WeakAxisDeflection = LinearInterpolation(valueLower.WeakAxisDeflection, valueLower.Location, valueUpper.WeakAxisDeflection, valueUpper.Location, location)
             };
             sectionalForcesAtLocation.Add(value);
