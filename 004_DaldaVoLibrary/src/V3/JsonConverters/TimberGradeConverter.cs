@@ -12,7 +12,8 @@ namespace DaldaVo.Library.V3.JsonConverters;
 /// </summary>
 internal class TimberGradeConverter : JsonConverter<TimberGrade>
 {
-    public override bool CanConvert(System.Type type) => typeof(TimberGrade).IsAssignableFrom(type);
+    public override bool CanConvert(System.Type type) =>
+        typeof(TimberGrade).IsAssignableFrom(type) && !typeof(CustomTimberGrade).IsAssignableFrom(type);
    
     public override TimberGrade Read(
         ref Utf8JsonReader reader, 
