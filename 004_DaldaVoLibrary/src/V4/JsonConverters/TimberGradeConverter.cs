@@ -23,7 +23,7 @@ namespace DaldaVo.Library.V4.JsonConverters
                 return ReadAsStandardTimberGrade(ref reader);
             }
 
-            return JsonSerializer.Deserialize<CustomTimberGrade>(ref reader, options);
+            return JsonSerializer.Deserialize<CustomTimberGrade>(ref reader, WithoutThisConverter(options));
         }
 
         public override void Write(Utf8JsonWriter writer, TimberGrade value, JsonSerializerOptions options)
@@ -32,12 +32,25 @@ namespace DaldaVo.Library.V4.JsonConverters
             // subtype writes nothing.
             if (value is CustomTimberGrade customTimberGrade)
             {
-                JsonSerializer.Serialize(writer, customTimberGrade, options);
+                JsonSerializer.Serialize(writer, customTimberGrade, WithoutThisConverter(options));
             }
             else if(value is StandardTimberGrade)
             {
                 writer.WriteStringValue(value.Name);
             } 
+        }
+
+        private static JsonSerializerOptions WithoutThisConverter(JsonSerializerOptions options)
+        {
+            var copy = new JsonSerializerOptions(options);
+            for (int i = copy.Converters.Count - 1; i >= 0; i--)
+            {
+                if (copy.Converters[i] is TimberGradeConverter)
+                {
+                    copy.Converters.RemoveAt(i);
+                }
+            }
+            return copy;
         }
 
         private StandardTimberGrade ReadAsStandardTimberGrade(ref Utf8JsonReader reader)
