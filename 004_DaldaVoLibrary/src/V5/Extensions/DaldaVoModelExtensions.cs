@@ -440,7 +440,7 @@ namespace DaldaVo.Library.V5.Extensions
                 Cover = concreteColumnProperties.Cover,
                 LongitudinalReinforcement = concreteColumnProperties.LongitudinalReinforcement.ToV6(),
                 NumberOfSideRebars = concreteColumnProperties.NumberOfSideRebars,
-                NumberOfTopAndBottomRebars = concreteColumnProperties.NumberOfSideRebars,
+                NumberOfTopAndBottomRebars = concreteColumnProperties.NumberOfTopAndBottomRebars,
                 Stirrups = concreteColumnProperties.Stirrups.ToV6(),
                 Width = concreteColumnProperties.Width
             };
