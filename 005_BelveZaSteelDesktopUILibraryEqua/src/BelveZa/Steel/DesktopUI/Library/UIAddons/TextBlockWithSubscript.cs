@@ -35,7 +35,7 @@ public class TextBlockWithSubscript:TextBlock
         // Null or whitespace-only text leaves the current Inlines in place.
         if (!string.IsNullOrWhiteSpace(text))
         {
-            Text=string.Empty;
+            base.Text=string.Empty;
             Inlines.Clear();
 
             var allTexts = GetAllTexts(text);
