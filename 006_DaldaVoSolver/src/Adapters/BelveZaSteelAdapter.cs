@@ -320,9 +320,9 @@ internal class BelveZaSteelAdapter
 
     private BelveZa.Steel.Library.Models.Settings.ULSSettings GetULSSettings()
     {
-        // GammaM0 and GammaM1 come from the column's settings, but GammaM2 is always taken from
-        // the plain EuroCode value, even when a national annex code is selected.
-        var ulsSettings = new BelveZa.Steel.Library.Models.Settings.ULSSettings(Column.DesignSettings.GammaM0, Column.DesignSettings.GammaM1, BelveZa.Steel.Library.Enums.DesignCode.EuroCode.GammaM2);
+        // GammaM0 and GammaM1 come from the column's settings, and GammaM2 is taken from the
+        // selected design code, including its national annex.
+        var ulsSettings = new BelveZa.Steel.Library.Models.Settings.ULSSettings(Column.DesignSettings.GammaM0, Column.DesignSettings.GammaM1, GetDesignCode().GammaM2);
         return ulsSettings;
     }
 
