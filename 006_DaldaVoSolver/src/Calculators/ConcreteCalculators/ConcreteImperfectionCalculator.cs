@@ -165,7 +165,7 @@ namespace DaldaVo.Solver.Calculators.ConcreteCalculators
         /// <summary>
         /// Scales the load-case deflected shape so the largest resultant of the two deflections is
         /// 0.01 in model length units. The type argument is not used. A zero maximum deflection
-        /// gives an infinite or NaN factor.
+        /// gives an empty imperfection.
         /// </summary>
         private Imperfection CalculateImperfectionInDirectionOfLoad(ImperfectionType imperfectionType, IEnumerable<SectionalForce> sectionalForces, CancellationToken cancellationToken)
         {
@@ -174,6 +174,8 @@ namespace DaldaVo.Solver.Calculators.ConcreteCalculators
             double maxDeflection = sectionalForces.Max(item => Math.Sqrt(item.WeakAxisDeflection * item.WeakAxisDeflection + item.StrongAxisDeflection * item.StrongAxisDeflection));
             double excentricity = 0.01;
             double amplificationFactor = excentricity / maxDeflection;
+            if (double.IsInfinity(amplificationFactor))
+                return new Imperfection();
             Imperfection imperfection = new(x => sectionalForces.GetSectionalForceAtLocation(x).StrongAxisDeflection,
                 x => sectionalForces.GetSectionalForceAtLocation(x).StrongAxisRotation,
                 x => sectionalForces.GetSectionalForceAtLocation(x).WeakAxisDeflection,
