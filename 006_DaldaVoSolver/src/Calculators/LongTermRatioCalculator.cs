@@ -72,7 +72,7 @@ namespace DaldaVo.Solver.Calculators
                 double xMax = sectionalForces.Max(item => item.Location);
                 // Samples 51 evenly spaced points from xMin to xMax inclusive. Floating-point
                 // accumulation may push the last step just past xMax and drop it. If xMin equals
-                // xMax the step is zero, so the loop never advances.
+                // xMax the step is zero, so a single point is sampled.
                 for (double x = xMin; x <= xMax; x += (xMax - xMin) / 50)
                 {
                     var sectionalForce = sectionalForces.GetSectionalForceAtLocation(x);
@@ -81,6 +81,7 @@ namespace DaldaVo.Solver.Calculators
                     (double CVvalue, double CVlongTermValue) = CalculateLongTermSectionalForcesProjectedOntoShortTerm(sectionalForce, longTermSectionalForce);
                     PDSectionalForces.Add(new BelveZa.Library.Models.SectionalForce(x, CVvalue));
                     PDLongTermSectionalForces.Add(new BelveZa.Library.Models.SectionalForce(x, CVlongTermValue));
+                    if (xMax == xMin) break;
                 }
                 return (PDSectionalForces, PDLongTermSectionalForces);
             }
