@@ -423,7 +423,7 @@ namespace DaldaVo.Solver.Models
             else if (!firstOrderSectionalForces.Any(item => System.Math.Round(item.NormalForce, 5) < 0))
                 return 0;
             else if (!StrongAxisIsStable())
-                return 0;
+                return System.Double.PositiveInfinity;
             else if (!ElongationIsStable())
                 return 0;
             else
