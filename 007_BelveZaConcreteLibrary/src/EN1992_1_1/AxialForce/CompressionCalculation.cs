@@ -23,11 +23,14 @@ namespace BelveZa.Concrete.Library.EN1992_1_1.AxialForce
             AlphaCC = designFactors.AlphaCC;
 
             // The validity result is recorded before the equations run. The equations are still
-            // evaluated on invalid input, so their constructors need a non-null section.
+            // evaluated on invalid input whenever a section is present.
             ValidInput = CheckInput();
 
-            Eq_NRdCompression = new(BeamSection.ConcreteSection, GammaC, GammaS, AlphaCC);
-            NRd = Eq_NRdCompression.NRd;
+            if (BeamSection.ConcreteSection != null)
+            {
+                Eq_NRdCompression = new(BeamSection.ConcreteSection, GammaC, GammaS, AlphaCC);
+                NRd = Eq_NRdCompression.NRd;
+            }
 
             Eq_AxialForceUtilization = new(BeamSection.SectionalForce.NEd, NRd);
             // This value is provisional and is replaced just below by the shared calculation
@@ -170,8 +173,8 @@ namespace BelveZa.Concrete.Library.EN1992_1_1.AxialForce
         {
             StringBuilder sb = new();
             sb.Append(EquationLatexString);
-            // Throws when unitConverter is left at its null default.
-            sb.Append(" = " + unitConverter.GetDisplayString(NRd));
+            // Without a converter, the raw value is shown.
+            sb.Append(" = " + (unitConverter != null ? unitConverter.GetDisplayString(NRd) : NRd.ToString()));
 
             return sb.ToString();
         }
@@ -215,7 +218,7 @@ namespace BelveZa.Concrete.Library.EN1992_1_1.AxialForce
         {
             StringBuilder sb = new();
             sb.Append(EquationLatexString);
-            sb.Append(" = " + unitConverter.GetDisplayString(NRd));
+            sb.Append(" = " + (unitConverter != null ? unitConverter.GetDisplayString(NRd) : NRd.ToString()));
 
             return sb.ToString();
         }
@@ -233,8 +236,11 @@ namespace BelveZa.Concrete.Library.EN1992_1_1.AxialForce
 
             ValidInput = CheckInput();
 
-            Eq_NRdTension = new(BeamSection.ConcreteSection, GammaS);
-            NRd = Eq_NRdTension.NRd;
+            if (BeamSection.ConcreteSection != null)
+            {
+                Eq_NRdTension = new(BeamSection.ConcreteSection, GammaS);
+                NRd = Eq_NRdTension.NRd;
+            }
 
             Eq_AxialForceUtilization = new(BeamSection.SectionalForce.NEd, NRd);
             Utilization = Eq_AxialForceUtilization.Utilization;
