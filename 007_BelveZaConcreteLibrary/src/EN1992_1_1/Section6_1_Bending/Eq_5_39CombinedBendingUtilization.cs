@@ -44,9 +44,9 @@ public class Eq_5_39CombinedBendingUtilization
         // If either capacity is NaN, the result is NaN and no partial sum is reported.
         if (!double.IsNaN(MyRd) && !double.IsNaN(MzRd))
         {
-            var Utilization = double.Pow(MyEd / MyRd, a) + double.Pow(MzEd / MzRd, a);
-            // A negative sum is reported as NaN. Signed moments with an odd or integer exponent
-            // can produce one.
+            var Utilization = double.Pow(double.Abs(MyEd / MyRd), a) + double.Pow(double.Abs(MzEd / MzRd), a);
+            // A negative sum is reported as NaN. Ratios are taken as magnitudes, so
+            // none is expected.
             if (Utilization < 0)
                 return double.NaN;
             return Utilization;
