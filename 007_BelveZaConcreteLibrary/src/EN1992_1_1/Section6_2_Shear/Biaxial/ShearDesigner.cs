@@ -171,7 +171,7 @@ internal class ShearDesigner
     }
 
     /// <summary>
-    /// The stirrup family is chosen if its utilisation is higher, or if it is NaN while the other
+    /// The stirrup family is chosen if its utilisation is higher or equal, or if it is NaN while the other
     /// is not, or if the other family is empty. When both are NaN the stirrup family wins, because
     /// it is tested first in GetRelevantCalculations.
     /// </summary>
@@ -181,7 +181,7 @@ internal class ShearDesigner
         if (!Section6_2_3_WithStirrups_checks.Any()) return false;
         // Any comparison with NaN is false, so NaN cases fall through to the explicit IsNaN checks
         // below.
-        if (maxUtilizationWithStirrups > maxUtilizationWithoutStirrups) return true;
+        if (maxUtilizationWithStirrups >= maxUtilizationWithoutStirrups) return true;
         if (double.IsNaN(maxUtilizationWithStirrups) && !double.IsNaN(maxUtilizationWithoutStirrups)) return true;
         if (Section6_2_2_WithoutStirrups_checks == null || !Section6_2_2_WithoutStirrups_checks.Any()) return true;
         if (double.IsNaN(maxUtilizationWithStirrups) && double.IsNaN(maxUtilizationWithoutStirrups))
@@ -191,8 +191,8 @@ internal class ShearDesigner
         return false;
     }
     /// <summary>
-    /// Mirrors IsWithStirrupsChecksRelevant. On equal, non-NaN utilisations both return false, so
-    /// no checks are reported.
+    /// Mirrors IsWithStirrupsChecksRelevant. On equal, non-NaN utilisations the stirrup family is
+    /// chosen first in GetRelevantCalculations.
     /// </summary>
     private bool IsWithoutStirrupsChecksRelevant(List<IConcreteCalculation>? Section6_2_3_WithStirrups_checks, List<IConcreteCalculation>? Section6_2_2_WithoutStirrups_checks, double maxUtilizationWithStirrups, double maxUtilizationWithoutStirrups)
     {
