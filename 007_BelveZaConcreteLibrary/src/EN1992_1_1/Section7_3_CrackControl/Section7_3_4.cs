@@ -216,9 +216,12 @@ namespace BelveZa.Concrete.Library.EN1992_1_1.Section7_3_CrackControl
         }
         private Eq7_12_Øeq GetEq7_12_Øeq()
         {
-            // Every longitudinal bar counts, including bars in compression.
+            // Only tensioned bars (negative force) count, matching the bars that make up As.
+            // The contributions come in the order of the section's bars.
             List<double> øValues = ConcreteSection.LongitudinalReinforcements
-                .Select(item => item.Rebar.GetActualDiameter())
+                .Zip(ConcreteSectionCalculator.GetReinforcementContribution())
+                .Where(item => item.Second.Force < 0)
+                .Select(item => item.First.Rebar.GetActualDiameter())
                 .ToList();
             return new Eq7_12_Øeq(øValues);
         }
