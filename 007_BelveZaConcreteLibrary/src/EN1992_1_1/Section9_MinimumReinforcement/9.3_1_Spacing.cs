@@ -48,9 +48,8 @@ public class Section9_3_1_1_3_ReinforcementSpacing
 
             foreach (var group in groupedByZ)
             {
-                // Gaps are taken in list order within each exact z value. They are not sorted, so
-                // unordered bars can give negative gaps.
-                var yPositions = group.Select(item2 => item2.yPosition).ToList();
+                // Gaps are taken in ascending y order within each exact z value.
+                var yPositions = group.Select(item2 => item2.yPosition).OrderBy(y => y).ToList();
                 distances.AddRange(yPositions.Zip(yPositions.Skip(1), (x, y) => Math.Round(y - x, 3)).ToList());
             }
 
