@@ -227,10 +227,10 @@ public class Section9_2_3_TorsionReinforcement
             {
                 double angle1 = Math.Atan2(z[i - 1].zPosition, z[i - 1].yPosition);
                 double angle2 = Math.Atan2(z[i].zPosition, z[i].yPosition);
-                double deltaAngle = Math.Abs(angle2 - angle1);
-                // Taking the shorter way round means the wrap-around pair compares as a small
-                // angle, not near 2π.
-                deltaAngle = Math.Min(deltaAngle, 2 * Math.PI - deltaAngle);
+                double deltaAngle = angle2 - angle1;
+                // The bars are sorted by angle, so the wrap-around pair from the last bar back to
+                // the first closes the circle by adding 2π.
+                if (i == z.Count() - 1) deltaAngle += 2 * Math.PI;
                 double arc = moveRadius * deltaAngle;
                 distances.Add(arc);
             }
