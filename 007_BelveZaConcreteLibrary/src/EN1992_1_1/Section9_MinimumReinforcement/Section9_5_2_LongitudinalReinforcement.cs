@@ -167,12 +167,12 @@ namespace BelveZa.Concrete.Library.EN1992_1_1.Section9_MinimumReinforcement
         }
 
         /// <summary>
-        /// Min throws on an empty bar list, so construction fails for a section without
-        /// longitudinal bars.
+        /// With an empty bar list the smallest diameter is taken as zero, so a section without
+        /// longitudinal bars is reported as not acceptable.
         /// </summary>
         private bool GetIsLongitudinalReinforcementAcceptableSize()
         {
-            double phi_min = ConcreteSection.LongitudinalReinforcements.Min(item => item.Rebar.GetActualDiameter());
+            double phi_min = ConcreteSection.LongitudinalReinforcements.Select(item => item.Rebar.GetActualDiameter()).DefaultIfEmpty(0).Min();
             // The smallest bar decides: a single bar under 8 mm fails the whole section.
             if (phi_min < GetPhiMin())
             {
