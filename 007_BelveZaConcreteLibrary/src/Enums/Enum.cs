@@ -97,7 +97,7 @@ public class EnumerationConverter<T> : JsonConverter<T> where T : Enumeration
 {
     public override bool CanConvert(Type type)
     {
-        return typeof(Enumeration).IsAssignableFrom(type);
+        return typeof(T).IsAssignableFrom(type);
     }
 
 
