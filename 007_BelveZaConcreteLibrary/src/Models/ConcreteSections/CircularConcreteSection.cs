@@ -257,8 +257,7 @@ namespace BelveZa.Concrete.Library.Models.ConcreteSections
             var shapesMaxZ = shapes.Max(item => item.GetMaxZ());
             var shapesMinZ = shapes.Max(item => item.GetMinZ());
 
-            // Bars are tested only against the bounding box of the circle, not the circle itself.
-            // A bar just outside the rim near a diagonal therefore passes this check.
+            // Bars are tested against the bounding box of the circle and against the circle itself.
             // IsRebarOutsideConcreteSection tests against the circle.
             foreach (var rebar in LongitudinalReinforcements)
             {
@@ -300,6 +299,13 @@ namespace BelveZa.Concrete.Library.Models.ConcreteSections
 
 
                 if (rebarMinZ <= shapesMinZ)
+                {
+                    InvalidGeometryMessage = $"Rebar is outside concrete section - y = '{rebar.yPosition}' z = {rebar.zPosition}";
+                    IsGeometryValid = false;
+                    return;
+                }
+
+                if (GetDistanceToEdge(rebar.yPosition, rebar.zPosition) <= rebar.Rebar.GetActualRadius())
                 {
                     InvalidGeometryMessage = $"Rebar is outside concrete section - y = '{rebar.yPosition}' z = {rebar.zPosition}";
                     IsGeometryValid = false;
