@@ -176,9 +176,9 @@ namespace BelveZa.Concrete.Library.Services
             else if (myEd_ == 0 && MyEdValueType == MomentValueType.Negative) myEd_ = -1;
 
             var funcName = "GetConcreteSectionCalculatorMyBending";
-            // Key leaves out the moment itself, so all y-moments with the same value type and
+            // Key leaves out the moment size, so all y-moments with the same sign, value type and
             // axial force share a calculator.
-            var input = $"{funcName}_{gammaC}_{gammaS}_{alphaCC}_{NEd}_{MyEdValueType}";
+            var input = $"{funcName}_{gammaC}_{gammaS}_{alphaCC}_{NEd}_{MyEdValueType}_{Math.Sign(myEd_)}";
             if (memoizationCache.ContainsKey(input))
             {
                 return memoizationCache[input];
@@ -205,7 +205,7 @@ namespace BelveZa.Concrete.Library.Services
             else if (mzEd_ == 0 && MzEdValueType == MomentValueType.Negative) mzEd_ = -1;
 
             var funcName = "GetConcreteSectionCalculatorMzBending";
-            var input = $"{funcName}_{gammaC}_{gammaS}_{alphaCC}_{NEd}_{MzEdValueType}";
+            var input = $"{funcName}_{gammaC}_{gammaS}_{alphaCC}_{NEd}_{MzEdValueType}_{Math.Sign(mzEd_)}";
             if (memoizationCache.ContainsKey(input))
             {
                 return memoizationCache[input];
