@@ -233,10 +233,9 @@ namespace BelveZa.Concrete.Library.Services.ConcreteSectionChecker
             var itemBelowMinimum = this.MinimumLongitudinalReinforcement.TrueForAll(item => !item.IsBelowMinimumReinforcement);
             if (itemBelowMinimum) okMessage.Add($@"OK - Concrete section is minimum longitudinal reinforced - A_{{s,min}} < A_{{sl}}");
 
-            // This uses Find, not TrueForAll. The OK message appears if at least one section
-            // exceeds the cracking moment, even when another section fails and produces the
-            // matching error.
-            var itemBelowCrackingMomentCapacity = this.MinimumLongitudinalReinforcement.Find(item => !item.IsMRdBelowCrackingMoment);
+            // The OK message appears only when every section exceeds the cracking moment. The
+            // values shown belong to the first section.
+            var itemBelowCrackingMomentCapacity = this.MinimumLongitudinalReinforcement.TrueForAll(item => !item.IsMRdBelowCrackingMoment) ? this.MinimumLongitudinalReinforcement.Find(item => !item.IsMRdBelowCrackingMoment) : null;
             if (itemBelowCrackingMomentCapacity != null) okMessage.Add($@"OK - Concrete section bending capacity exceed cracking moment - M_{{Rk}} = {(itemBelowCrackingMomentCapacity.MRk / 1e3).ToString("N0")}kNm > M_{{cr,characteristic}} = {(itemBelowCrackingMomentCapacity.McrCharacteristic / 1e3).ToString("N0")}kNm");
 
             var itemAboveMaximum = this.MinimumLongitudinalReinforcement.TrueForAll(item => !item.IsAboveMaximumReinforcement);
