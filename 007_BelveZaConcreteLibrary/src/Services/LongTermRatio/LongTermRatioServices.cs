@@ -48,6 +48,16 @@ namespace BelveZa.Concrete.Library.Services.LongTermRatio
             // Locations must be ascending, otherwise a piece throws on negative distance.
             var totalDistance = sectionalForcesList.Last().Location - sectionalForcesList.First().Location;
 
+            // With no length to weight by, the ratio at the first point is used.
+            if (totalDistance == 0)
+            {
+                var first = sectionalForcesList[0];
+                var firstLongTerm = longTermSectionalForcesList[0];
+                if (first.BendingMoment == 0)
+                    return 0;
+                return Math.Round(Math.Min(Math.Max(firstLongTerm.BendingMoment / first.BendingMoment, 0), 1), 3);
+            }
+
             // Rounded to three decimals, e.g. 3.5 over a length of 5 returns 0.7.
             return Math.Round(ratio / totalDistance, 3);
         }
