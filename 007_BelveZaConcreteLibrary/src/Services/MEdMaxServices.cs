@@ -46,8 +46,9 @@ namespace BelveZa.Concrete.Library.Services {
                         break;
                 }
             }
-            // The backward walk starts from the value the forward walk reached, not from the
-            // starting force.
+            // The backward walk starts again from the starting force.
+            double forwardMoment = moment;
+            moment = Math.Round(getProperty(list[index]), 2);
             for (int i = index - 1; i >= 0; i--) {
                 if (moment >= 0) {
                     if (Math.Round(getProperty(list[i]), 2) >= moment)
@@ -62,7 +63,7 @@ namespace BelveZa.Concrete.Library.Services {
                         break;
                 }
             }
-            return moment;
+            return Math.Abs(moment) > Math.Abs(forwardMoment) ? moment : forwardMoment;
         }
 
     }
