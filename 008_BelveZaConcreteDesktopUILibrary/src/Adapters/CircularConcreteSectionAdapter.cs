@@ -141,7 +141,7 @@ namespace BelveZa.Concrete.DesktopUI.Library.Adapters
                 models.Add(new RebarCrossSectionDrawModel(
                     longitudinal.yPosition + ox,
                     longitudinal.zPosition + oy,
-                    longitudinal.Rebar.NominelDiameter, longitudinal.UseInCompression));
+                    longitudinal.Rebar.NominelDiameter, !longitudinal.UseInCompression));
             }
 
             return models;
