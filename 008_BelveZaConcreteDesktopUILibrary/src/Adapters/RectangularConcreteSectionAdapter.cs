@@ -183,7 +183,7 @@ internal class RectangularConcreteSectionAdapter : IConcreteSectionDrawingAdapte
                     xCoordinate: longitudinalReinforcement.yPosition + xOffset,
                     yCoordinate: Model.Height - (yOffset + longitudinalReinforcement.zPosition),
                     diameter: longitudinalReinforcement.Rebar.GetActualDiameter(),
-                    rebarIsNotInUse: longitudinalReinforcement.UseInCompression));
+                    rebarIsNotInUse: !longitudinalReinforcement.UseInCompression));
         }
         // Mesh sections are cut to the strip so the same bars appear as in the core-sized drawing
         // width.
