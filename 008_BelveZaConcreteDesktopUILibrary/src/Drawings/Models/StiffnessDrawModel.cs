@@ -94,12 +94,12 @@ public class StiffnessDrawModel
     /// Only uncracked, cracked and effective series count here; nominal series are ignored.
     /// </summary>
     internal bool MissingAnAxis()
-        => !(StiffnessZAxisUncracked.Any() ||
-        StiffnessZAxisCracked.Any() ||
-        StiffnessZAxisEff.Any()) ||
-        !(StiffnessYAxisUncracked.Any() ||
-        StiffnessYAxisCracked.Any() ||
-        StiffnessYAxisEff.Any());
+        => !((StiffnessZAxisUncracked?.Any() ?? false) ||
+        (StiffnessZAxisCracked?.Any() ?? false) ||
+        (StiffnessZAxisEff?.Any() ?? false)) ||
+        !((StiffnessYAxisUncracked?.Any() ?? false) ||
+        (StiffnessYAxisCracked?.Any() ?? false) ||
+        (StiffnessYAxisEff?.Any() ?? false));
 
     internal bool ShowYAxis()
         => (StiffnessYAxisUncracked?.Any() ?? false) ||
