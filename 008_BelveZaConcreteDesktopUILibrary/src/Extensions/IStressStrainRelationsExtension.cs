@@ -20,6 +20,8 @@ namespace BelveZa.Concrete.DesktopUI.Library.Extensions
             for (double i = 0; i <= neutralAxisDepth; i += increment)
             {
                 results.Add((i, stressStrain.GetStressDistribution(i)));
+                if (increment == 0)
+                    break;
             }
 
             // At each x where the formula changes, the stress just before, at and after x is
