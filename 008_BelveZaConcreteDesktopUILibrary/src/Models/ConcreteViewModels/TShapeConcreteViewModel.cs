@@ -92,9 +92,9 @@ public class TShapeConcreteViewModel : IConcreteViewModel
 
     public ObservableCollection<DirectionalReinforcementViewModel> WebReinforcementList { get; }
     /// <summary>
-    /// Unlike the other geometry setters, changing dg here does not reposition layers.
+    /// Like the other geometry setters, changing dg here repositions layers.
     /// </summary>
-    public double dg { get => _dg; set { if (double.IsNaN(value) || value <= 0 || value >= double.MaxValue) throw new ArgumentException($"{value} is not a valid input", nameof(dg)); _dg = value; } }
+    public double dg { get => _dg; set { if (double.IsNaN(value) || value <= 0 || value >= double.MaxValue) throw new ArgumentException($"{value} is not a valid input", nameof(dg)); _dg = value; UpdateAutoReinforcementSpacings(); } }
 
 
     public string StirrupName { get => _stirrupName; internal set { if (value is null) throw new ArgumentNullException(nameof(StirrupName)); _stirrupName = value; } }
