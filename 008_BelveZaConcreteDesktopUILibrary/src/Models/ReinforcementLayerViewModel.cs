@@ -18,7 +18,7 @@ namespace BelveZa.Concrete.DesktopUI.Library.Models
     public class ReinforcementLayerViewModel : IReinforcementViewModel
     {
         #region Constructors
-        public ReinforcementLayerViewModel() : this(0.012, 0.024, 50, true)
+        public ReinforcementLayerViewModel() : this(0.012, 0.024, 0.050, true)
         {
         }
         /// <summary>
