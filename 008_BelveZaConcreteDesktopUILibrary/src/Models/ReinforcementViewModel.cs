@@ -24,7 +24,7 @@ namespace BelveZa.Concrete.DesktopUI.Library.Models
         public bool cAuto { get; set; } = true;
 
         #region Constructors
-        public ReinforcementViewModel() : this(2, 0.012, 50, true)
+        public ReinforcementViewModel() : this(2, 0.012, 0.05, true)
         {
         }
         /// <summary>
