@@ -9,13 +9,13 @@ namespace BelveZa.Concrete.DesktopUI.Library.UIAddon
     public class EnumDisplayNameConverter : IValueConverter
     {
         /// <summary>
-        /// Uses the Description of the field's first attribute, or the member name when the field
-        /// has no attributes.
+        /// Uses the Description of the field's description attribute, or the member name when the field
+        /// has no description attribute.
         /// </summary>
         private string GetEnumDescription(Enum enumObj)
         {
             FieldInfo fieldInfo = enumObj.GetType().GetField(enumObj.ToString());
-            object[] attribArray = fieldInfo.GetCustomAttributes(false);
+            object[] attribArray = fieldInfo.GetCustomAttributes(typeof(DescriptionAttribute), false);
             if (attribArray.Length == 0)
             {
                 return enumObj.ToString();
