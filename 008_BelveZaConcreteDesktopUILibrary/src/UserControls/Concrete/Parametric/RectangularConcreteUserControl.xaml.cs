@@ -290,6 +290,9 @@ namespace BelveZa.Concrete.DesktopUI.Library.UserControls.Concrete.Parametric
                 // The grids are pointed at the new model's lists before the boxes re-read.
                 SetReinforcement();
 
+                _isConcreteCoverIndividual = !(_model.TopCover == _model.BotCover && _model.TopCover == _model.SidesCover);
+                OnPropertyChanged(nameof(IsConcreteCoverIndividual));
+
                 OnPropertyChanged(nameof(ConcreteHeight));
                 OnPropertyChanged(nameof(ConcreteWidth));
                 OnPropertyChanged(nameof(CombinedConcreteCover));
@@ -297,6 +300,7 @@ namespace BelveZa.Concrete.DesktopUI.Library.UserControls.Concrete.Parametric
                 OnPropertyChanged(nameof(ConcreteBotCover));
                 OnPropertyChanged(nameof(ConcreteSidesCover));
                 OnPropertyChanged(nameof(Stirrups));
+                OnPropertyChanged(nameof(AnyStirrupsInUse));
                 OnPropertyChanged(nameof(Size));
                 OnPropertyChanged(nameof(Spacing));
             }
