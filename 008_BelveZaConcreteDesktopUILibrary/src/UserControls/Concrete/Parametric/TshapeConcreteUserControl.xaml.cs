@@ -325,7 +325,7 @@ namespace BelveZa.Concrete.DesktopUI.Library.UserControls.Concrete.Parametric
                     // A new second layer starts as a copy of layer 1's size, spacing, c and cAuto.
                     _model.FlangeReinforcement2 = new ReinforcementLayerViewModel(firstReinforcement.Size, firstReinforcement.Spacing, firstReinforcement.c, firstReinforcement.cAuto);
                 }
-                else
+                else if (value == false)
                 {
                     _model.FlangeReinforcement2 = null;
                 }
