@@ -99,7 +99,7 @@ namespace BelveZa.Concrete.DesktopUI.Library.UserControls.Concrete
 
         private void ReinforcementDataGrid_RowEditEnding(object sender, DataGridRowEditEndingEventArgs e)
         {
-            if (sender is DataGrid dataGrid)
+            if (e.EditAction == DataGridEditAction.Commit && sender is DataGrid dataGrid)
             {
                 // Unsubscribe during CommitEdit, which ends the row edit and would otherwise raise
                 // RowEditEnding back into this handler.
