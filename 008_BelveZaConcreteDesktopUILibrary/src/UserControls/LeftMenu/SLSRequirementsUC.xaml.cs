@@ -29,7 +29,7 @@ namespace BelveZa.Concrete.DesktopUI.Library.UserControls.LeftMenu
         public double CrackWidth { get => _CrackWidth; set => _CrackWidth = value; }
         private double _CrackWidth;
 
-        public double Deformation { get => _Deformation; set => _Deformation = value; }
+        public double Deformation { get => _Deformation; set { _Deformation = value; OnPropertyChanged(nameof(DeformationDisplay)); } }
         private double _Deformation;
 
         /// <summary>
@@ -75,6 +75,7 @@ namespace BelveZa.Concrete.DesktopUI.Library.UserControls.LeftMenu
             OnPropertyChanged(nameof(StressDisplay));
             OnPropertyChanged(nameof(CrackWidth));
             OnPropertyChanged(nameof(Deformation));
+            OnPropertyChanged(nameof(DeformationDisplay));
             OnPropertyChanged(nameof(fn));
         }
 
