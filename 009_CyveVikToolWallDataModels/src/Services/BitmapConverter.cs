@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.Drawing.Imaging;
 using System.Text.Json;
 using System.Text.Json.Serialization;
 
@@ -31,8 +32,8 @@ internal class BitmapConverter : JsonConverter<Bitmap>
         {
             return null;
         }
-        using MemoryStream ms = new(bitmapdata, 0, bitmapdata.Length);
-        // The image is returned after the stream is disposed.
+        // Not disposed here: the image reads from this stream for its whole lifetime.
+        MemoryStream ms = new(bitmapdata, 0, bitmapdata.Length);
         return (Bitmap)Image.FromStream(ms, true);
     }
 
@@ -43,8 +44,8 @@ internal class BitmapConverter : JsonConverter<Bitmap>
             using MemoryStream ms = new();
             try
             {
-                // The image is saved in its own format, so it reads back the same way.
-                value?.Save(ms, value.RawFormat);
+                // The image is saved in its own format, or as PNG when that format has no encoder.
+                value?.Save(ms, value.RawFormat.Guid == ImageFormat.MemoryBmp.Guid ? ImageFormat.Png : value.RawFormat);
                 var imageAsBase64 = Convert.ToBase64String(ms.ToArray());
                 JsonSerializer.Serialize(writer, imageAsBase64);
             }
