@@ -51,8 +51,8 @@ public partial class PolyPDFWindow : Window, INotifyPropertyChanged
         OnPropertyChanged(nameof(GetFolderPathDisplay));
 
         // The merge settings are pushed into the new model right after loading because the getters
-        // still return the model's values or the defaults; the same order is repeated when a
-        // folder is picked.
+        // still return the model's values or the defaults; when a folder is picked, the values are
+        // read before the model is replaced.
         _viewModel = new PrintViewModel(folderPath);
         _viewModel.LoadFolder();
         if (_viewModel.PrintModel is not null)
@@ -136,7 +136,13 @@ public partial class PolyPDFWindow : Window, INotifyPropertyChanged
         // reloaded and both lists and warnings are rebuilt from scratch.
         if (settings.SettingsSaved && _viewModel?.PrintModel is not null)
         {
+            var mergedName = MergedFileName;
+            var mergePdfs = IsMergeChecked;
+            var includeToc = IncludeTableOfContents;
             _viewModel.LoadFolder();
+            MergedFileName = mergedName;
+            IsMergeChecked = mergePdfs;
+            IncludeTableOfContents = includeToc;
             ResetDataGrid();
             RefreshWarnings();
             OnPropertyChanged(nameof(IsCreateFileEnabled));
@@ -157,13 +163,16 @@ public partial class PolyPDFWindow : Window, INotifyPropertyChanged
 
             // A new view model replaces the old one, so any manual adds or removes made to the
             // previous folder's lists are discarded.
+            var mergedName = MergedFileName;
+            var mergePdfs = IsMergeChecked;
+            var includeToc = IncludeTableOfContents;
             _viewModel = new PrintViewModel(GetFolderPath);
             _viewModel.LoadFolder();
             if (_viewModel.PrintModel is not null)
             {
-                _viewModel.PrintModel.MergedPdfName = MergedFileName;
-                _viewModel.PrintModel.MergePdfs = IsMergeChecked;
-                _viewModel.PrintModel.IncludeTableOfContents = IncludeTableOfContents;
+                _viewModel.PrintModel.MergedPdfName = mergedName;
+                _viewModel.PrintModel.MergePdfs = mergePdfs;
+                _viewModel.PrintModel.IncludeTableOfContents = includeToc;
             }
 
             ResetDataGrid();
