@@ -66,12 +66,12 @@ public class CanvasDrawingHelpers
 
         double scale = getScale();
 
-        double canvasY = (y + YMin) * scale + Canvas.ActualHeight / 2;
+        double canvasY = y * scale + Canvas.ActualHeight / 2;
         return canvasY;
     }
 
     /// <summary>
-    /// Throws when either range is zero, because that axis has no scale to compare.
+    /// Throws when both ranges are zero; when only one range is zero the other axis's scale is used.
     /// </summary>
     internal double getScale()
     {
@@ -94,9 +94,9 @@ public class CanvasDrawingHelpers
         if (double.IsNaN(xScale) && double.IsNaN(yScale))
             throw new Exception("Unknown x and y scale");
         if (double.IsNaN(xScale))
-            throw new Exception("Unknown x scale");
+            return yScale;
         if (double.IsNaN(yScale))
-            throw new Exception("Unknown y scale");
+            return xScale;
 
         // Taking the smaller scale keeps the drawing inside the margins on both axes and keeps its
         // proportions.
