@@ -90,7 +90,7 @@ namespace BelveZa.Timber.DesktopUI.Library.UserControls.Equations
                 utilization = equationsList.model.Utilization;
 
             //create expander from the stack and the utilization
-            var expander = new EquationTypeExpanderUC(equationsList.model.EquationType,
+            var expander = new EquationTypeExpanderUC(equationsList.model?.EquationType ?? EquationType.StabilityCheck,
                 EvmeLia.Migradoc.Library.Factories.EquationImageFactory.GetEquationsAsImage(new DisplayStringHelpers().GetUtilizationString(utilization, UnitService.UtilizationConverter), 20, "Segoe UI"),
                 stack,
                 true);
