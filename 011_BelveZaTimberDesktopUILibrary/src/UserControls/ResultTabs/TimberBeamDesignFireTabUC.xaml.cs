@@ -144,6 +144,7 @@ namespace BelveZa.Timber.DesktopUI.Library.UserControls.ResultTabs
             };
 
             // Draws the original section together with the reduced section.
+            if (_timberSection == null || _reducedTimberSection == null) return;
             _timberSection.DrawSectionFire(ConcreteSectionDrawingCanvas, _reducedTimberSection, settings, _materialType);
         }
 
