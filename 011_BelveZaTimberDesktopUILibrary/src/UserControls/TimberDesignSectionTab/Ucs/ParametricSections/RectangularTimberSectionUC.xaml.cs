@@ -121,6 +121,7 @@ namespace BelveZa.Timber.DesktopUI.Library.UserControls.TimberDesignSectionTab.U
             if (model != null)
             {
                 _taperedSection = model;
+                section = new RectangularTimberSection(model.Width, model.StartHeight);
             }
 
             // A missing tapered model gives zero width and heights, not the 0.1 defaults of the
@@ -164,9 +165,9 @@ namespace BelveZa.Timber.DesktopUI.Library.UserControls.TimberDesignSectionTab.U
                 SectionHeight1.PropertiesChangedEvent -= Value_PropertiesChangedEvent;
                 SectionWidth.SetSIValue(section.Width);
                 SectionHeight.SetSIValue(section.Height);
-                // Reverting sets h1 to the last h, so a revert enables h1 and leaves an untapered
-                // value.
-                SectionHeight1.SetSIValue(section.Height);
+                // Reverting sets an enabled h1 to the last h, leaving an untapered value; a disabled
+                // h1 stays off.
+                SectionHeight1.SetSIValue(h1Enabled ? section.Height : (double?)null);
                 SectionWidth.PropertiesChangedEvent += Value_PropertiesChangedEvent;
                 SectionHeight.PropertiesChangedEvent += Value_PropertiesChangedEvent;
                 SectionHeight.PropertiesChangedEvent += H_PropertiesChangedEvent;
