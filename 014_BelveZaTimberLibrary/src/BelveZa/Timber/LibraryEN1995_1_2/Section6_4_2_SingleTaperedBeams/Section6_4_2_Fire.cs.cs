@@ -39,7 +39,7 @@ public class Section6_4_2_Fire : ITimberCalculationFire
         // Calculate reads ValidInput, so ValidInput must be set before Calculate runs.
         ValidInput = CheckInput();
         // Eq_km_alpha must be assigned before Calculate, because Calculate takes km_alpha from it.
-        Eq_km_alpha = Eq_km_alpha_Fire.GetEq_km_alpha(TaperingProperties, BeamSection.TimberMaterial, BeamSection.SectionalForce, GammaMFi);
+        if (ValidInput) Eq_km_alpha = Eq_km_alpha_Fire.GetEq_km_alpha(TaperingProperties, BeamSection.TimberMaterial, BeamSection.SectionalForce, GammaMFi);
         Calculate();
     }
 
