@@ -85,8 +85,8 @@ namespace BelveZa.Timber.Library.EN1995_1_1.Section6_1_6_Bending
         km = timberSection.GetKmFactor(materialType);
 
         // Both equation constructors throw if either design strength is not positive. CheckInput
-        // only rules out the case where both characteristic strengths are non-positive, so one
-        // zero strength reaches these constructors.
+        // rules out a non-positive characteristic strength about either axis, so no zero strength
+        // reaches these constructors.
         Eq6_11_BendingUtilization = new Eq6_11_BendingUtilization(sigmaMyd, fmyd, sigmaMzd, fmzd, km);
         Eq6_12_BendingUtilization = new Eq6_12_BendingUtilization(sigmaMyd, fmyd, sigmaMzd, fmzd, km);
 
@@ -116,7 +116,7 @@ namespace BelveZa.Timber.Library.EN1995_1_1.Section6_1_6_Bending
         return false;
       else if (BeamSection.TimberSection == null)
         return false;
-      else if(BeamSection.TimberMaterial.GetBendingStrength(true).Item1 <= 0 && BeamSection.TimberMaterial.GetBendingStrength(false).Item1 <= 0)
+      else if(BeamSection.TimberMaterial.GetBendingStrength(true).Item1 <= 0 || BeamSection.TimberMaterial.GetBendingStrength(false).Item1 <= 0)
         return false;
       else if (BeamSection.SectionalForce.MyEd == 0 && BeamSection.SectionalForce.MzEd == 0)
         return false;
