@@ -40,7 +40,7 @@ public class Eq6_30_Lambda_rel_m
 
     public string GetEquationLatexStringWithResults(GarveZa.Library.IUnitConverter<GarveZa.Library.Units.Number> unitConverter = null)
     {
-        return EquationLatexString + " = " + unitConverter.GetDisplayString(Lambda_m_crit, true);
+        return EquationLatexString + " = " + (unitConverter?.GetDisplayString(Lambda_m_crit, true) ?? Lambda_m_crit.ToString());
     }
 
     /// <summary>
