@@ -40,6 +40,6 @@ public class Eq6_31_Sigma_m_crit
 
     public string GetEquationLatexStringWithResults(GarveZa.Library.IUnitConverter<GarveZa.Library.Units.Stress> unitConverter = null)
     {
-        return EquationLatexString + " = " + unitConverter.GetDisplayString(Sigma_m_crit, true);
+        return EquationLatexString + " = " + (unitConverter?.GetDisplayString(Sigma_m_crit, true) ?? Sigma_m_crit.ToString());
     }
 }
