@@ -18,8 +18,8 @@ public class Eq6_40_km_alpha_Compression : Eq_km_alpha
 
         double taperingAngle = TaperingProperties.TaperingAngle;
 
-        // This is the same form as Eq. 6.39 with fc90d in place of ft90d. An angle of zero gives
-        // 1.
-        km_alpha = 1 / Math.Sqrt(1 + Math.Pow((f_md / (0.75 * f_vd)) * Math.Tan(taperingAngle), 2) + Math.Pow((f_md / f_c90d) * Math.Tan(taperingAngle) * Math.Tan(taperingAngle), 2));
+        // This is the same form as Eq. 6.39 with fc90d in place of ft90d and 1.5 fvd in place of
+        // 0.75 fvd. An angle of zero gives 1.
+        km_alpha = 1 / Math.Sqrt(1 + Math.Pow((f_md / (1.5 * f_vd)) * Math.Tan(taperingAngle), 2) + Math.Pow((f_md / f_c90d) * Math.Tan(taperingAngle) * Math.Tan(taperingAngle), 2));
     }
 }
