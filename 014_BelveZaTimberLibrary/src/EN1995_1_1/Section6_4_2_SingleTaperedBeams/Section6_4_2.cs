@@ -91,7 +91,7 @@ public class Section6_4_2 : Models.ITimberCalculation
             double fmzd = Eq2_17_DesignResistanceFmzd.Rd;
 
             km = Section6_1_6_kmFactor.GetKmFactor(timberSection, materialType);
-            km_alpha = Eq_km_alpha.km_alpha;
+            km_alpha = Eq_km_alpha?.km_alpha ?? 1;
             Eq6_38_BendingUtilization = new Eq6_38_BendingUtilization(sigmaMyd, fmyd, sigmaMzd, fmzd, km, km_alpha);
             Eq6_38_BendingUtilizationWeakAxis = new Eq6_38_BendingUtilizationWeakAxisDominated(sigmaMyd, fmyd, sigmaMzd, fmzd, km, km_alpha);
             // Both dominance forms are evaluated and merged, so whichever axis governs is covered.
