@@ -56,6 +56,15 @@ public class CombinedShear_Fire : ITimberCalculationFire
         Section6_1_7ShearZAxis_Fire = new Section6_1_7ShearZAxis_Fire(BeamSection, GammaMfi, DesignCode, ReducedTimberSectionCalculator, FullyOrPartiallyExposedToPrecipitationAndSolarRadiation);
         Section6_1_7ShearYAxis_Fire = new Section6_1_7ShearYAxis_Fire(BeamSection, GammaMfi, DesignCode, ReducedTimberSectionCalculator, FullyOrPartiallyExposedToPrecipitationAndSolarRadiation);
 
+        if (!ValidInput)
+        {
+            var (notCalculated, fallbackUtilization, inputError) = this.GetCalculationParameters("Combined shear is not checked");
+            Calculated = notCalculated;
+            Utilization = fallbackUtilization;
+            ErrorMessage = inputError;
+            return;
+        }
+
         // The combined formula assumes one modification factor for both axes; a mismatch throws
         // instead of returning a result.
         if (Section6_1_7ShearZAxis_Fire.kModfi != Section6_1_7ShearYAxis_Fire.kModfi)
@@ -63,7 +72,7 @@ public class CombinedShear_Fire : ITimberCalculationFire
         
         kModfi = Section6_1_7ShearZAxis_Fire.kModfi;
 
-        // Nothing here tests ValidInput or the axis checks' results. If an axis check skipped its
+        // Invalid input returns above; the axis checks' results are not tested. If an axis check skipped its
         // calculation, its strength and stress objects are null and these lines throw.
         var fdy = Section6_1_7ShearYAxis_Fire.Eq2_1_DesignStrength.fdfi;
         var fdz = Section6_1_7ShearZAxis_Fire.Eq2_1_DesignStrength.fdfi;
