@@ -127,11 +127,13 @@ public class Section6_1_7ShearYAxis_Fire : Section6_1_7ShearBase_Fire
 
     /// <summary>
     /// Both subclasses call base.Calculate first, then decorate results. When ValidInput is false,
-    /// Eq_TauD and the utilization are null and these calls throw.
+    /// Eq_TauD and the utilization are null and the decoration is skipped.
     /// </summary>
     protected override void Calculate()
     {
         base.Calculate();
+        if (!ValidInput)
+            return;
         Eq_TauD.SetEquationLatexStringWithDelimiter("y");
         Eq6_13_ShearUtilization.SetEquationLatexStringForYDelimiter();
         // The fire label is set again after the axis delimiter, which runs after the base call
@@ -154,6 +156,8 @@ public class Section6_1_7ShearZAxis_Fire : Section6_1_7ShearBase_Fire
     protected override void Calculate()
     {
         base.Calculate();
+        if (!ValidInput)
+            return;
         Eq_TauD.SetEquationLatexStringWithDelimiter("z");
         Eq6_13_ShearUtilization.SetEquationLatexStringForZDelimiter();
         Eq6_13_ShearUtilization.SetEquationLatexStringForFire();
