@@ -22,7 +22,7 @@ namespace BelveZa.Timber.Library.EN1995_1_2.Section6_4_2_SingleTaperedBeams
             double fc90kValue = TimberMaterial.fc90k / GammaMFi;
             double taperingAngleValue = TaperingProperties.TaperingAngle;
             // For example, at zero taper km_alpha = 1. Any nonzero angle gives a value below 1.
-            km_alpha = 1 / (Math.Sqrt(1 + Math.Pow(fmkValue / (0.75 * fvkValue) * Math.Tan(taperingAngleValue), 2) + Math.Pow(fmkValue / fc90kValue * Math.Tan(taperingAngleValue) * Math.Tan(taperingAngleValue), 2)));
+            km_alpha = 1 / (Math.Sqrt(1 + Math.Pow(fmkValue / (1.5 * fvkValue) * Math.Tan(taperingAngleValue), 2) + Math.Pow(fmkValue / fc90kValue * Math.Tan(taperingAngleValue) * Math.Tan(taperingAngleValue), 2)));
         }
     }
 }
