@@ -7,11 +7,11 @@ namespace BelveZa.Timber.Library.Enums
     public class EnumerationConverter<T> : JsonConverter<T> where T : Enumeration
     {
         /// <summary>
-        /// Accepts any Enumeration type, but Read and Write still act as T.
+        /// Accepts only T, the type that Read and Write act as.
         /// </summary>
         public override bool CanConvert(Type type)
         {
-            return typeof(Enumeration).IsAssignableFrom(type);
+            return type == typeof(T);
         }
 
         public override T Read(ref Utf8JsonReader reader, Type typeToConvert, JsonSerializerOptions options)
