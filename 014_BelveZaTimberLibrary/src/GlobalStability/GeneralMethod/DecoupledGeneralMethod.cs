@@ -45,7 +45,7 @@ namespace BelveZa.Timber.Library.GlobalStability.GeneralMethod
         //Calculate stresses
         public Eq_SigmaC0d? Eq_SigmaC0d { get; private set; }
         public Eq_SigmaMyd? Eq_SigmaMyd { get; private set; }
-        public Eq_SigmaMyd? Eq_SigmaMzd { get; private set; }
+        public Eq_SigmaMzd? Eq_SigmaMzd { get; private set; }
 
         // Calculate design resistances
         public Eq2_17_DesignResistance? Eq2_17_DesignResistanceFmyd { get; private set; }
@@ -166,7 +166,7 @@ namespace BelveZa.Timber.Library.GlobalStability.GeneralMethod
                                                             characteristicResistanceName: "f_{c,0,k}");
 
                 Eq_SigmaMyd = BeamSection.TimberSection.GetStrongAxisBendingStressCalculator(BeamSection.SectionalForce.MyEd);
-                Eq_SigmaMzd = BeamSection.TimberSection.GetStrongAxisBendingStressCalculator(BeamSection.SectionalForce.MzEd);
+                Eq_SigmaMzd = BeamSection.TimberSection.GetWeakAxisBendingStressCalculator(BeamSection.SectionalForce.MzEd);
                 Eq_SigmaC0d = BeamSection.TimberSection.GetCompressionStressCalculator(BeamSection.SectionalForce.NEd);
 
                 // All design strengths and stresses are read into locals so the utilization
