@@ -98,8 +98,10 @@ namespace BelveZa.Timber.Library.GlobalStability.Imperfections.EquivalentImperfe
             var results = new List<(BeamSection beamSection, Eq6_2_CompressionUtilization util)>();
             foreach (var item in BeamSections)
             {
-                // Every section is checked, including tensile ones, so a tensile section can still
-                // be ranked here.
+                // Only compressed sections are checked; tensile and zero-force sections are
+                // skipped.
+                if (item.SectionalForce.NEd >= 0)
+                    continue;
                 var act = item.TimberSection.GetCompressionStressCalculator(item.SectionalForce.NEd);
                 results.Add((item, new Eq6_2_CompressionUtilization(act.Sigma, item.TimberMaterial.fc0k)));
             }
@@ -116,6 +118,8 @@ namespace BelveZa.Timber.Library.GlobalStability.Imperfections.EquivalentImperfe
             var results = new List<(BeamSection beamSection, Eq6_2_CompressionUtilization util)>();
             foreach (var item in BeamSections)
             {
+                if (item.SectionalForce.NEd >= 0)
+                    continue;
                 var act = item.TimberSection.GetCompressionStressCalculator(item.SectionalForce.NEd);
                 // Fire checks use the 20 degree characteristic strength fc0k20 rather than fc0k.
                 results.Add((item, new Eq6_2_CompressionUtilization(act.Sigma, item.TimberMaterial.fc0k20)));
