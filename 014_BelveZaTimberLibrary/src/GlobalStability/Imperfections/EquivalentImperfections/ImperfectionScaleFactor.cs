@@ -16,7 +16,9 @@ namespace BelveZa.Timber.Library.GlobalStability.Imperfections.EquivalentImperfe
         public static  ImperfectionScaleFactor GetFireCalculation(List<BeamSection> reducedBeamSections, double bucklingLoadFactor,
             double alpaha_cr, double gammaMfi, bool isSectionRotated)
         {
-            return new ImperfectionScaleFactor(reducedBeamSections, bucklingLoadFactor, alpaha_cr, gammaMfi, isSectionRotated, true);
+            var calculation = new ImperfectionScaleFactor(reducedBeamSections, bucklingLoadFactor, alpaha_cr, gammaMfi, isSectionRotated, true);
+            calculation.CalculateForFire();
+            return calculation;
         }
 
         public static ImperfectionScaleFactor GetCalculation(List<BeamSection> beamSections, double bucklingLoadFactor,
@@ -41,7 +43,7 @@ namespace BelveZa.Timber.Library.GlobalStability.Imperfections.EquivalentImperfe
             if (!checkForFire)
                 Calculate();
             else if (checkForFire)
-                CalculateForFire();
+                isFireCalculation = true;
         }
 
         public List<BeamSection> BeamSections { get; }
@@ -52,7 +54,18 @@ namespace BelveZa.Timber.Library.GlobalStability.Imperfections.EquivalentImperfe
 
         public BeamSection CriticalBeamSection { get; private set; }
         public double CriticalScaleFactor { get; private set; }
-        public Section4_2_2Base ReducedTimberSectionCalculator { get; init; } = null;
+        private readonly bool isFireCalculation;
+        private readonly Section4_2_2Base reducedTimberSectionCalculator;
+        public Section4_2_2Base ReducedTimberSectionCalculator
+        {
+            get => reducedTimberSectionCalculator;
+            init
+            {
+                reducedTimberSectionCalculator = value;
+                if (isFireCalculation)
+                    CalculateForFire();
+            }
+        }
 
         private void Calculate()
         {
