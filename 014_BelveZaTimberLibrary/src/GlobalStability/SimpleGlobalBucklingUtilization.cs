@@ -4,7 +4,7 @@ using BelveZa.Timber.Library.Models;
 namespace BelveZa.Timber.Library.GlobalStability
 {
     /// <summary>
-    /// Buckling utilization gammaM / (chi · alphaUltk); values up to 1 pass.
+    /// Buckling utilization gammaM / (chi · kmod · alphaUltk); values up to 1 pass.
     /// </summary>
     public class SimpleGlobalBucklingUtilization : Eq_UtilizationBase
     {
@@ -40,7 +40,7 @@ namespace BelveZa.Timber.Library.GlobalStability
         public new int EquationNo { get; } = 7000;
         public string Equation { get; } = "Eq. Buckling utilization";
 
-        private string _equationLatexString = @"\frac{\gamma_{M}}{\chi \alpha_{ult,k}}";
+        private string _equationLatexString = @"\frac{\gamma_{M}}{\chi k_{mod} \alpha_{ult,k}}";
         public override string EquationLatexString
         {
             get => _equationLatexString;
@@ -57,9 +57,9 @@ namespace BelveZa.Timber.Library.GlobalStability
             }
             else if (!double.IsNaN(Chi.Chi))
             {
-                // For example, gammaM = 1.25, chi = 0.69 and alphaUltk = 2 give 1.25 / 1.38 ≈
+                // For example, gammaM = 1.25, chi = 0.69, kmod = 1 and alphaUltk = 2 give 1.25 / 1.38 ≈
                 // 0.91.
-                Utilization = GammaM / (Chi.Chi * AlphaUltk);
+                Utilization = GammaM / (Chi.Chi * KMod * AlphaUltk);
             }
             else
             {
