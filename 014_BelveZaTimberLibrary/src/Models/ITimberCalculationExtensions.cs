@@ -58,13 +58,13 @@ public static class ITimberCalculationExtensions
 			}
 			else
 			{
-				// If any utilization is NaN, Max treats it as smallest, so a group like {NaN, 0.8}
-				// yields 0.8 and NaN entries only win when all are NaN.
+				// Max treats NaN as smallest, so a group like {NaN, 0.8} would yield 0.8; a NaN
+				// entry is therefore taken first when present.
 				double maxUtilization = eqNos.Max(item => item.Utilization);
 
-				// Equality against the Max result picks the first item with that value; with all
-				// NaN the comparison fails and the exception below is reached.
-				ITimberCalculation? eqMaxUtilization = eqNos.Find(item => item.Utilization == maxUtilization);
+				// The first NaN item wins; otherwise equality against the Max result picks the
+				// first item with that value.
+				ITimberCalculation? eqMaxUtilization = eqNos.Find(item => Double.IsNaN(item.Utilization)) ?? eqNos.Find(item => item.Utilization == maxUtilization);
 
 				if (eqMaxUtilization != null)
 				{
