@@ -153,8 +153,8 @@ public static class TimberCalculationExtensions
             return double.NaN;
         }
         // Min is used because a smaller relative deflection value is the more governing one;
-        // returns null when the input is null, and Min throws when there are no deflection checks.
-        return relativeDeflectionChecks?.Min(item => item.RelativeDeflection);
+        // returns null when the input is null or when there are no deflection checks.
+        return relativeDeflectionChecks?.Min(item => (double?)item.RelativeDeflection);
     }
     
     /// <summary>
@@ -195,8 +195,14 @@ public static class TimberCalculationExtensions
             return notcalculated;
         }
 
-        // Unlike GetDesignCalculation there is no NaN step here, so a NaN utilization can make
-        // Find fail and throw.
+        // As in GetDesignCalculation, NaN must be caught before Max, because a NaN would not
+        // compare equal to the maximum found below.
+        var wrongcalculated = relevantCalculations.Find(item => double.IsNaN(item.Utilization));
+        if (wrongcalculated != null)
+        {
+            return wrongcalculated;
+        }
+
         var maxu = relevantCalculations.Max(item => item.Utilization);
         var calc = relevantCalculations.Find(item => item.Utilization == maxu);
         if (calc != null)
