@@ -29,7 +29,7 @@ namespace BelveZa.Timber.Library.Models.Material
             this.G0 = G0;
 
 
-            // A G0k given here is always overwritten by Calculate, which sets it to E0k / 16.
+            // A G0k not given here is set by Calculate to E0k / 16.
             if (!double.IsNaN(G0k)) this.G0k = G0k;
             this.ft90k = ft90k;
 
@@ -131,7 +131,7 @@ namespace BelveZa.Timber.Library.Models.Material
 
             if (Type == MaterialType.LVL)
             {
-                // Passing the stored G0k is harmless, because Calculate sets it from E0k again.
+                // Passing the stored G0k keeps the given or derived value.
                 returnValue = new TimberMaterial(Name, Type, fmkEdge, fmkFlat, ft0k, fc0k, fvkEdge, fvkFlat, E0, E0k, G0, rho_Mean, rho_k, G0k, ft90k, fc90k);
             }
             else
@@ -209,9 +209,9 @@ namespace BelveZa.Timber.Library.Models.Material
 
         private void Calculate()
         {
-            // Shear stiffness comes from E0k, e.g. E0k = 8000 gives G0k = 500. It must be set
+            // When not given, shear stiffness comes from E0k, e.g. E0k = 8000 gives G0k = 500. It must be set
             // before G0k20 is computed at the end.
-            G0k = E0k / 16;
+            if (G0k == 0) G0k = E0k / 16;
 
             // LVL fills only the edge and flat 20 % values; other types fill only fmk20 and fvk20.
             // The unused ones stay 0, not NaN.
