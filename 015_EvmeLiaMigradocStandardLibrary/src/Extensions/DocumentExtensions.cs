@@ -28,7 +28,7 @@ public static class DocumentExtensions
     public static PdfFile CreatePdf(this Document document, string fileName, string watermarkText = "")
     {
         fileName = AddPdfExtension(fileName);
-        // A bare file name has an empty directory, and CreateDirectory throws on an empty path.
+        // A bare file name has an empty directory, so no folder is created for it.
         CreateFolderForFile(fileName);
 
         var renderer = RenderDocument(document, watermarkText);
@@ -60,7 +60,9 @@ public static class DocumentExtensions
 
     private static void CreateFolderForFile(string fileName)
     {
-        Directory.CreateDirectory(Path.GetDirectoryName(fileName));
+        string directoryName = Path.GetDirectoryName(fileName);
+        if (!string.IsNullOrEmpty(directoryName))
+            Directory.CreateDirectory(directoryName);
     }
 
     private static string AddPdfExtension(string fileName)
