@@ -201,7 +201,7 @@ public class DaldaVoCanvas : Canvas
 
         // With no TextBlock present, a blank TextBlock is measured instead of null.
         var itemToCheck = Children.OfType<TextBlock>().MaxBy(item => item.Text.Length);
-        var lefts = Canvas.GetLeft(itemToCheck) + (itemToCheck ?? new TextBlock()).MeasureString().Width;
+        var lefts = (itemToCheck == null ? 0 : Canvas.GetLeft(itemToCheck)) + (itemToCheck ?? new TextBlock()).MeasureString().Width;
         if (lefts < GetXCenterLine()) lefts = GetXCenterLine() + 15;
         Width = lefts - xMove + 1;
         UpdateLayout();
@@ -650,7 +650,7 @@ public class DaldaVoCanvas : Canvas
     /// </summary>
     private bool IsCanvasValid()
     {
-        if (DataInputs.Any() && ColumnElement != null)
+        if (DataInputs.Any() && DataInputs.OfType<ColumnElementInput>().Any())
         {
             var y = new List<double>();
             y.AddRange(DataInputs.Select(item => item.GetYMax()));
