@@ -16,12 +16,12 @@ internal class DistributedNormalLoadShape : LoadShape
 
     public DistributedNormalLoadShape(Coordinate firstCanvasCoordinate, Coordinate secondCanvasCoordinate, double firstWeight, double secondWeight, double size) : base(size)
     {
-        // The coordinates are stored swapped, so drawing starts from the end point, while the
-        // weights keep their input order.
+        // The coordinates are stored swapped, so drawing starts from the end point, and the
+        // weights are swapped with them.
         CanvasCoordinate2 = firstCanvasCoordinate;
         CanvasCoordinate1 = secondCanvasCoordinate;
-        RelativeWeight1 = firstWeight;
-        RelativeWeight2 = secondWeight;
+        RelativeWeight1 = secondWeight;
+        RelativeWeight2 = firstWeight;
 
         MinDistance = size * 1.7; // Based on arrow size
     }
