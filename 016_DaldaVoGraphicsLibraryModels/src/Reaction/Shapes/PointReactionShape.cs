@@ -109,9 +109,9 @@ internal class PointReactionShape : LoadShape
             textAheadOffset = 0;
         }
 
-        // The label goes past the arrow along the rotated direction; Abs in GetYRotation makes the
-        // sign of the length irrelevant.
-        Canvas.SetTop(textblock, ReferenceCoordinate!.Y - GetYRotation((GetLineSize() + GetArrowSize()), angle) - textAheadOffset);
+        // The label goes past the arrow along the rotated direction, using the full unsigned
+        // length of the arrow.
+        Canvas.SetTop(textblock, ReferenceCoordinate!.Y - GetYRotation(GetFullLenght(), angle) - textAheadOffset);
 
         double textShift = 0;
 
