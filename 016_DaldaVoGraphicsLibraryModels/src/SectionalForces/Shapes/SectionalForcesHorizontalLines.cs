@@ -50,7 +50,7 @@ namespace DaldaVo.Graphics.Library.Models.SectionalForces.Shapes
 
                     // Force is scaled by the absolute maximum, so the largest value reaches the
                     // full figure height times size from the centre line.
-                    var canvasCoordinateX = (force / AbsMaxValue) * GetFigureHeight() * _Size + GetXCenter();
+                    var canvasCoordinateX = (AbsMaxValue == 0 ? 0 : force / AbsMaxValue) * GetFigureHeight() * _Size + GetXCenter();
 
                     context.BeginFigure(new Point(GetXCenter(), YRef), false, false);
                     context.LineTo(new Point(canvasCoordinateX, YRef), true, true);
