@@ -93,11 +93,12 @@ namespace DaldaVo.Graphics.Library.Models.Supports.Strategy.StrategyImplementati
 
 		internal override XSignReactionQuantities CalculateXSignReactionQuantities(Coordinate support_calling_point, BeamDirection beam_direction)
 		{
-			// These three points are built only with +X offsets, so they do not mirror when the
-			// beam runs right to left.
-			var SymbolCalculationPoint1 = new Coordinate(support_calling_point.X + 2.2 * SupportSizeMultiplyer, support_calling_point.Y);
-			var LengthPosition1 = new Coordinate(support_calling_point.X + 9.2 * SupportSizeMultiplyer, support_calling_point.Y + 3.05 * SupportSizeMultiplyer);
-			var LengthSymbol = new Coordinate(support_calling_point.X + 14.3 * SupportSizeMultiplyer, support_calling_point.Y);
+			// These three points take the sign of their X offsets from the beam direction, so they
+			// mirror when the beam runs right to left.
+			var xSign = beam_direction == BeamDirection.Right_to_Left ? -1 : 1;
+			var SymbolCalculationPoint1 = new Coordinate(support_calling_point.X + xSign * 2.2 * SupportSizeMultiplyer, support_calling_point.Y);
+			var LengthPosition1 = new Coordinate(support_calling_point.X + xSign * 9.2 * SupportSizeMultiplyer, support_calling_point.Y + 3.05 * SupportSizeMultiplyer);
+			var LengthSymbol = new Coordinate(support_calling_point.X + xSign * 14.3 * SupportSizeMultiplyer, support_calling_point.Y);
 
 
 			// first is x reaction position calculatoins and additional lines here 
@@ -128,8 +129,8 @@ namespace DaldaVo.Graphics.Library.Models.Supports.Strategy.StrategyImplementati
 			}
 			else if (beam_direction == BeamDirection.Right_to_Left)
 			{
-				// The mirrored branch negates only the length-dimension and head offsets; the
-				// symbol and text positions still come from the +X points above.
+				// The mirrored branch negates the length-dimension and head offsets; the
+				// symbol and text positions come from the mirrored points above.
 				var QuantityX = new XSignReactionQuantity(
 					headSpot: support_calling_point,
 					lineMemberQuantity: new LineMembersQuantity(
