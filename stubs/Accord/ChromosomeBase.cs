@@ -4,7 +4,8 @@ namespace Accord.Genetic
 {
     public abstract class ChromosomeBase : IChromosome
     {
-        public double Fitness { get; protected set; }
+        protected double fitness;
+        public double Fitness => fitness;
 
         public abstract void Generate();
         public abstract IChromosome CreateNew();
@@ -14,7 +15,7 @@ namespace Accord.Genetic
 
         public void Evaluate(IFitnessFunction function)
         {
-            Fitness = function.Evaluate(this);
+            fitness = function.Evaluate(this);
         }
     }
 }

@@ -35,7 +35,7 @@ namespace PolyOptimization.GeneticOptimization.Genetic
         {
             // The constructor draws fresh parameters first, and they are then replaced by a copy
             // of this chromosome's parameters.
-            return new MyChromosome(SectionOptimizer) { Parameters = Parameters.ShallowCopy() };
+            return new MyChromosome(SectionOptimizer) { Parameters = Parameters.ShallowCopy(), fitness = this.fitness };
         }
 
         public override void Mutate()
