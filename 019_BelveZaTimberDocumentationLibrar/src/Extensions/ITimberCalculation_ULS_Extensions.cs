@@ -181,16 +181,15 @@ internal static class ITimberCalculation_ULS_Extensions
         {
             kmParagraph = (new CustomParagraph($"k_{{m}} = {model.km.ToString("N2")}").Paragraph);
         }
-        // Same condition as the km paragraph above. kmalphaParagraph is built here but never added
-        // to the document.
+        // Same condition as the km paragraph above. kmalphaParagraph is shown in a row of its own.
         if (model.Eq_SigmaMzd.Sigma != 0 && model.Eq_SigmaMyd.Sigma != 0)
         {
-            var kmalphaParagraph = (new CustomParagraph($"k_{{m,\alpha}} = {model.Eq_km_alpha.km_alpha.ToString("N2")}").Paragraph);
+            var kmalphaParagraph = (new CustomParagraph($"k_{{m,α}} = {model.Eq_km_alpha.km_alpha.ToString("N2")}").Paragraph);
             
-            // An extra row is added with km in its first cell. The same kmParagraph object is then
-            // passed again to the row below.
+            // An extra row is added with k_m,alpha in its first cell. kmParagraph is passed to the
+            // row below.
             var secondKmodRow = table.AddRow();
-            secondKmodRow.Cells[0].Add(kmParagraph);
+            secondKmodRow.Cells[0].Add(kmalphaParagraph);
         }
         table.AddTableRowWithTextLeftLeft(kmodParagraph, kmParagraph);
 
