@@ -64,6 +64,8 @@ internal class APIServices
                                 while (pipeServer.IsConnected && !token.IsCancellationRequested)
                                 {
                                     var message = await sr.ReadLineAsync();
+                                    if (message == null)
+                                        break; // Client disconnected
                                     message = message?.Trim();
 
                                     string resultMessage = await ProcessMessage(message);
@@ -80,7 +82,7 @@ internal class APIServices
                     }
                     catch
                     {
-                        throw;
+                        // Drop this connection and keep listening for new ones
                     }
                 }
             }, token);
