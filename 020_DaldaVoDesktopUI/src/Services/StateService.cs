@@ -279,17 +279,22 @@ namespace DaldaVo.DesktopUI.Services
                 // Ignore if the cancellation token source is already disposed
             }
             _cancellationTokenSource?.Dispose();
-            _cancellationTokenSource = new CancellationTokenSource();
+            CancellationTokenSource cancellationTokenSource = new CancellationTokenSource();
+            _cancellationTokenSource = cancellationTokenSource;
             CalculatingStartedEvent?.Invoke(this, EventArgs.Empty);
 
             try
             {
-                DaldaVoResult result = await _calculationService.CalculateAsync(Model, _cancellationTokenSource.Token);
+                DaldaVoResult result = await _calculationService.CalculateAsync(Model, cancellationTokenSource.Token);
 
                 // A calculation cancelled by a newer one drops its result so it cannot overwrite
                 // newer state.
-                if (!(_cancellationTokenSource?.IsCancellationRequested ?? false))
+                if (!cancellationTokenSource.IsCancellationRequested)
                     Result = result;
+            }
+            catch (OperationCanceledException) when (cancellationTokenSource.IsCancellationRequested)
+            {
+                // A calculation superseded by a newer one leaves no error message.
             }
             catch (Exception ex)
             {
