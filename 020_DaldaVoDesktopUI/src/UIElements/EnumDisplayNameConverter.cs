@@ -7,14 +7,14 @@ namespace DaldaVo.DesktopUI.UIElements;
 internal class EnumDisplayNameConverter : IValueConverter
 {
     /// <summary>
-    /// Without custom attributes the member name is returned. Otherwise only the first attribute is
-    /// read, as a DescriptionAttribute.
+    /// Without a DescriptionAttribute the member name is returned. Otherwise its Description is
+    /// read.
     /// </summary>
     private string GetEnumDescription(Enum enumObj)
     {
         System.Reflection.FieldInfo? fieldInfo = enumObj.GetType().GetField(enumObj.ToString());
 
-        object[] attibArray = fieldInfo.GetCustomAttributes(false);
+        object[] attibArray = fieldInfo.GetCustomAttributes(typeof(System.ComponentModel.DescriptionAttribute), false);
 
         if (attibArray.Length == 0)
         {
@@ -24,7 +24,7 @@ internal class EnumDisplayNameConverter : IValueConverter
         {
             System.ComponentModel.DescriptionAttribute? attrib = attibArray[0] as System.ComponentModel.DescriptionAttribute;
 
-            return attrib.Description;
+            return attrib?.Description ?? enumObj.ToString();
         }
     }
 
