@@ -257,8 +257,8 @@ namespace DaldaVo.DesktopUI.UserControls
 
         /// <summary>
         /// Raised for each listed member so WPF re-reads it.
-        /// FullyOrPartiallyExposedToPrecipitationAndSolarRadiation and GammaCFireALS are not in
-        /// this list.
+        /// FullyOrPartiallyExposedToPrecipitationAndSolarRadiation and GammaCFireALS are in this
+        /// list as well.
         /// </summary>
         private void UpdateProperties()
         {
@@ -287,6 +287,8 @@ namespace DaldaVo.DesktopUI.UserControls
             OnPropertyChanged(nameof(GammaCEFi));
             OnPropertyChanged(nameof(CotTheta));
             OnPropertyChanged(nameof(UseRebarsInCompression));
+            OnPropertyChanged(nameof(GammaCFireALS));
+            OnPropertyChanged(nameof(FullyOrPartiallyExposedToPrecipitationAndSolarRadiation));
         }
 
         /// <summary>
