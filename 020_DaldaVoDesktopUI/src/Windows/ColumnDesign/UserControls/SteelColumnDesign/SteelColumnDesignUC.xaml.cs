@@ -239,17 +239,20 @@ public partial class SteelColumnDesignUC : UserControl
                     e.SectionsCalculated(numberCalculated);
                 }
             }
-            // With no passing section, the largest valid section is offered instead. First throws
-            // if no section has valid geometry, which lands in the outer catch and then throws
-            // again from the same call.
-            e.SetOptimalSection(e.Sections.Where(item => item.IsGeometryValid).OrderByDescending(item => item.A).First());
+            // With no passing section, the largest valid section is offered instead, if any
+            // section has valid geometry.
+            var largestSection = e.Sections.Where(item => item.IsGeometryValid).OrderByDescending(item => item.A).FirstOrDefault();
+            if (largestSection != null)
+                e.SetOptimalSection(largestSection);
             e.SetResultText("No solution found.", Brushes.Red);
             this.Cursor = System.Windows.Input.Cursors.Arrow;
         }
         catch (Exception exception)
         {
             exception.ToExceptionless().Submit();
-            e.SetOptimalSection(e.Sections.Where(item => item.IsGeometryValid).OrderByDescending(item => item.A).First());
+            var fallbackSection = e.Sections.Where(item => item.IsGeometryValid).OrderByDescending(item => item.A).FirstOrDefault();
+            if (fallbackSection != null)
+                e.SetOptimalSection(fallbackSection);
             e.SetResultText("No solution found.", Brushes.Red);
             this.Cursor = System.Windows.Input.Cursors.Arrow;
         }
