@@ -84,10 +84,15 @@ public partial class LoadCombinationsWindow : Window, IUndoRedoable<DaldaVoModel
         ALSLoadCombinationsInputTable.SetALSLoadCombinations(Model, loadCases);
         FireLoadCombinationsInputTable.SetFireLoadCombinations(Model, loadCases);
 
-        // SetModel runs again on undo/redo and template load, and each time subscribes these
-        // handlers again.
+        // SetModel runs again on undo/redo and template load, so each handler is removed before
+        // it is added again.
+        Model.PropertiesChangedEvent -= _PropertiesChangedEvent;
         Model.PropertiesChangedEvent += _PropertiesChangedEvent;
 
+        ULSLoadCombinationsInputTable.RowPropertiesChangedEvent -= _PropertiesChangedEvent;
+        SLSLoadCombinationsInputTable.RowPropertiesChangedEvent -= _PropertiesChangedEvent;
+        ALSLoadCombinationsInputTable.RowPropertiesChangedEvent -= _PropertiesChangedEvent;
+        FireLoadCombinationsInputTable.RowPropertiesChangedEvent -= _PropertiesChangedEvent;
         ULSLoadCombinationsInputTable.RowPropertiesChangedEvent += _PropertiesChangedEvent;
         SLSLoadCombinationsInputTable.RowPropertiesChangedEvent += _PropertiesChangedEvent;
         ALSLoadCombinationsInputTable.RowPropertiesChangedEvent += _PropertiesChangedEvent;
@@ -307,6 +312,7 @@ public partial class LoadCombinationsWindow : Window, IUndoRedoable<DaldaVoModel
     {
         _disableUndoRedo = true;
 
+        Model.PropertiesChangedEvent -= _PropertiesChangedEvent;
         Model = model;
 
         SetModel();
