@@ -12,8 +12,8 @@ namespace MeltaZo.Library.Helper
         /// </summary>
         static Dictionary<LoadCaseType, List<string>> _namePatterns = new Dictionary<LoadCaseType, List<string>>
         {
-            { LoadCaseType.DeadLoadPermanent, new List<string> { "Dead", "egen", "DLP", "Gk", "g"} },
-            { LoadCaseType.SnowLoad,          new List<string> { "Snow", "S", "SL", "sk" } },
+            { LoadCaseType.DeadLoadPermanent, new List<string> { "Dead", "egen", "DLP", "Gk", "g", "self", "grav"} },
+            { LoadCaseType.SnowLoad,          new List<string> { "Snow", "S", "SL", "sk", "snø" } },
             { LoadCaseType.WindLoad,          new List<string> { "Wind", "WL", "W", "VL", "V", "vk", "wk", "Wind", "vind" } },
             { LoadCaseType.LiveLoadCategoryA, new List<string> { "Q", "QK", "live", "nytte" } },
             { LoadCaseType.AccidentalLoad,    new List<string> { "Ad", "Ulykke", "Påkørsel" } },
@@ -41,13 +41,14 @@ namespace MeltaZo.Library.Helper
             {
                 foreach (var pattern in namePattern.Value)
                 {
-                    // i is always 0 and every pattern is non-empty, so this condition is always
-                    // true. Single-letter patterns such as "g", "s", "w", "v" and "q" make almost
-                    // any name with that first letter match.
-                    if (i < pattern.Length && lowerCaseName.StartsWith(pattern.ToLower()))
+                    // i is always 0 and every pattern is non-empty, so the first check is always
+                    // true. Single-letter patterns such as "g", "s", "w", "v" and "q" only match
+                    // when no letter follows them in the name, e.g. "S1" or "W".
+                    if (i < pattern.Length && lowerCaseName.StartsWith(pattern.ToLower())
+                        && (pattern.Length > 1 || lowerCaseName.Length == 1 || !char.IsLetter(lowerCaseName[1])))
                     {
                         // There is no break, so the last matching pattern in dictionary order
-                        // wins. For "snow" both "Snow" and "S" match under SnowLoad.
+                        // wins. For "wind" the pattern "Wind" matches twice under WindLoad.
                         foundDefiniteLoadCaseType = true;
                         loadCaseType = namePattern.Key;
                     }
