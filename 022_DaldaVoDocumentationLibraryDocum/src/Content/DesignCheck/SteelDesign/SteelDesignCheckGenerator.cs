@@ -160,7 +160,7 @@ namespace DaldaVo.Documentation.Library.Documentation.Content.DesignCheck.SteelD
             if (input.BeamProperties is SteelBeamPropertiesModel beamProperties && input.SectionProperties is not null && input.DesignEquationsResults is not null
                && input.DesignEquationsResults is SteelDesignEquationsResults designEquationsResults)
             {
-                // The item is unused, so each entry writes the same block again.
+                // The item is unused, so the block is written once when any entry exists.
                 foreach (var item in input.SectionProperties)
                 {
                     SetTitleString(document);
@@ -188,6 +188,7 @@ namespace DaldaVo.Documentation.Library.Documentation.Content.DesignCheck.SteelD
                     beamEquations
                         .AddEquationHeadings()
                         .AddToDocument(document);
+                    break;
                 }
             }
         }            
