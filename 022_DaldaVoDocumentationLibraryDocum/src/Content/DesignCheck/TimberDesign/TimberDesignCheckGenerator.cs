@@ -22,8 +22,8 @@ namespace DaldaVo.Documentation.Library.Documentation.Content.DesignCheck.Timber
             if (input.BeamProperties is TimberBeamPropertiesModel beamProperties && input.SectionProperties is not null && input.DesignEquationsResults is not null
                 && input.DesignEquationsResults is TimberDesignEquationsResults designEquationsResults)
             {
-                // The full block is repeated once per section-property entry, but the loop
-                // variable is not used, so every pass writes the same content.
+                // The full block is written once, on the first section-property entry; the loop
+                // variable is not used, so further passes would only repeat the same content.
                 foreach (var sectionProperty in input.SectionProperties)
                 {
                     SetTitleString(document);
@@ -57,6 +57,8 @@ namespace DaldaVo.Documentation.Library.Documentation.Content.DesignCheck.Timber
                     timberEquations
                         .AddEquationHeadings()
                         .AddToDocument(document, 12);
+
+                    break;
                 }
             }
         }
