@@ -146,11 +146,9 @@ namespace DaldaVo.Documentation.Library.Documentation.Content.InputTables
                 Row stirrupsFykValueRow;
                 {
 
-                    // Index 2 is the first row after the main row, assuming the header is row 0
-                    // and the main row is row 1; this holds only for the first section. A later
-                    // section writes into rows of the earlier one.
-                    if (2 < dataTable.Rows.Count)
-                        stirrupsFykValueRow = dataTable.Rows[2];
+                    // The stirrups value goes into the first row after this section's main row.
+                    if (mainRow.Index + 1 < dataTable.Rows.Count)
+                        stirrupsFykValueRow = dataTable.Rows[mainRow.Index + 1];
                     else
                         stirrupsFykValueRow = dataTable.AddRow();
                 }
@@ -165,10 +163,10 @@ namespace DaldaVo.Documentation.Library.Documentation.Content.InputTables
                     var item = concreteSection.AllRebarsTexts.ToArray()[i];
                     Row reinforcementRow;
                     {
-                        // Reinforcement item i reuses row i + 2 when concrete texts already
-                        // created it, so the two columns sit side by side rather than stacking.
-                        if (i + 2 < dataTable.Rows.Count)
-                            reinforcementRow = dataTable.Rows[i + 2];
+                        // Reinforcement item i reuses row i + 1 after the main row when concrete
+                        // texts already created it, so the two columns sit side by side rather than stacking.
+                        if (mainRow.Index + i + 1 < dataTable.Rows.Count)
+                            reinforcementRow = dataTable.Rows[mainRow.Index + i + 1];
                         else
                             reinforcementRow = dataTable.AddRow();
                     }
