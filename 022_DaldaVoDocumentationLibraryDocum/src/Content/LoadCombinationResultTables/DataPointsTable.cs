@@ -86,7 +86,7 @@ internal class DataPointsTable
         var xTable = TableFactory.SetupStandardInputTable(widths);
         xTable.Rows[0].Cells[0].AddParagraph($"x [{unitService.XAxesConverter.DisplayUnit}]");
         xTable.Rows[0].Cells[1].Add(new CustomParagraph($"N [{unitService.ForceConverter.DisplayUnit}]", null).Paragraph);
-        xTable.Rows[0].Cells[2].Add(new CustomParagraph($"V_{{z}} [{unitService.BendingMomentConverter.DisplayUnit}]", null).Paragraph);
+        xTable.Rows[0].Cells[2].Add(new CustomParagraph($"V_{{z}} [{unitService.ForceConverter.DisplayUnit}]", null).Paragraph);
         xTable.Rows[0].Cells[3].Add(new CustomParagraph($"M_{{y}} [{unitService.BendingMomentConverter.DisplayUnit}]", null).Paragraph);
         xTable.Rows[0].Cells[4].Add(new CustomParagraph($"u_{{z}} [{unitService.GeometryConverter.DisplayUnit}]", null).Paragraph);
         // The header counts as two lines, because labels such as V_{z} with a unit may wrap in the
@@ -119,7 +119,7 @@ internal class DataPointsTable
                                                                            row.Cells[1].Column.Width.Centimeter, nValue, _styleService.GetNormalStyleFont));
 
                 var vValue =
-                    $"{unitService.BendingMomentConverter.GetDisplayString(sectionalForce.StrongAxisShearForce)}";
+                    $"{unitService.ForceConverter.GetDisplayString(sectionalForce.StrongAxisShearForce)}";
                 row.Cells[2].AddParagraph(vValue);
                 row.Cells[2].Format.Alignment = MigraDocCore.DocumentObjectModel.ParagraphAlignment.Right;
                 lineList.Add(_styleService.GetEstimatedNumberOfLinesFromCm(
@@ -169,7 +169,7 @@ internal class DataPointsTable
         var yTable = TableFactory.SetupStandardInputTable(widths);
         yTable.Rows[0].Cells[0].AddParagraph($"x [{unitService.XAxesConverter.DisplayUnit}]");
         yTable.Rows[0].Cells[1].Add(new CustomParagraph($"N [{unitService.ForceConverter.DisplayUnit}]", null).Paragraph);
-        yTable.Rows[0].Cells[2].Add(new CustomParagraph($"V_{{y}} [{unitService.BendingMomentConverter.DisplayUnit}]", null).Paragraph);
+        yTable.Rows[0].Cells[2].Add(new CustomParagraph($"V_{{y}} [{unitService.ForceConverter.DisplayUnit}]", null).Paragraph);
         yTable.Rows[0].Cells[3].Add(new CustomParagraph($"M_{{z}} [{unitService.BendingMomentConverter.DisplayUnit}]", null).Paragraph);
         yTable.Rows[0].Cells[4].Add(new CustomParagraph($"u_{{y}} [{unitService.GeometryConverter.DisplayUnit}]", null).Paragraph);
         lines += 2;
@@ -196,7 +196,7 @@ internal class DataPointsTable
                                                                            row.Cells[1].Column.Width.Centimeter, nValue, _styleService.GetNormalStyleFont));
 
                 var vValue =
-                    $"{unitService.BendingMomentConverter.GetDisplayString(sectionalForce.WeakAxisShearForce)}";
+                    $"{unitService.ForceConverter.GetDisplayString(sectionalForce.WeakAxisShearForce)}";
                 row.Cells[2].AddParagraph(vValue);
                 row.Cells[2].Format.Alignment = MigraDocCore.DocumentObjectModel.ParagraphAlignment.Right;
                 lineList.Add(_styleService.GetEstimatedNumberOfLinesFromCm(
