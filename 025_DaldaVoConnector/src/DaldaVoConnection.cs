@@ -184,14 +184,14 @@ namespace DaldaVo.Connector
             var response = SendAndWaitForResponse(JsonSerializer.Serialize(command));
             var responseModel = JsonSerializer.Deserialize<APIOutputMessageModel>(response);
 
-            // A reply without ResultsAsJson gives null rather than an exception, even though the
-            // public Calculate signature is declared non-nullable.
+            // A reply without ResultsAsJson raises an exception carrying the application's message,
+            // since the public Calculate signature is declared non-nullable.
             if (responseModel?.ResultsAsJson != null)
             {
                 return DataAccessService.ConvertStringToResult(responseModel.ResultsAsJson);
             }
 
-            return null;
+            throw new Exception($"An Error occurred.\n" + responseModel?.Message);
         }
         #endregion
 
