@@ -63,13 +63,14 @@ public static class DataGridExtension
         var firstSelectedCell = grid.SelectedCells.First();
         // Start row and column are taken from the first entry of SelectedCells, which may not be
         // the top-left cell of a multi-cell selection.
-        int startRowIndex = ((CollectionView)grid.Items).IndexOf(firstSelectedCell.Item);
-        int startColumnIndex = grid.Columns.IndexOf(firstSelectedCell.Column);
+        var viewItems = grid.Items.Cast<object>().Where(x => x != CollectionView.NewItemPlaceholder).ToList();
+        int startRowIndex = viewItems.IndexOf(firstSelectedCell.Item);
+        int startColumnIndex = firstSelectedCell.Column.DisplayIndex;
 
         // Handle new row placeholder
         if (firstSelectedCell.Item == CollectionView.NewItemPlaceholder) {
             // Pasting onto the new-row placeholder appends after the last existing item.
-            startRowIndex = itemsSource != null ? itemsSource.Count : ((CollectionView)grid.Items).Count - 1;
+            startRowIndex = viewItems.Count;
         }
         if (startRowIndex < 0) {
             startRowIndex = 0;
@@ -88,19 +89,20 @@ public static class DataGridExtension
             {
                 // Needs a public parameterless constructor on the item type; otherwise
                 // CreateInstance throws and the paste aborts.
-                while (targetRowIndex >= itemsSource.Count)
+                while (targetRowIndex >= viewItems.Count)
                 {
                     var newItem = Activator.CreateInstance(itemType);
                     itemsSource.Add(newItem);
+                    viewItems.Add(newItem);
                 }
             }
-            else if (targetRowIndex >= ((CollectionView)grid.Items).Count)
+            else if (targetRowIndex >= viewItems.Count)
             {
                 // If we can't expand the collection, break out
                 break;
             }
 
-            var targetItem = itemsSource != null ? itemsSource[targetRowIndex] : (targetRowIndex < ((CollectionView)grid.Items).Count ? grid.Items[targetRowIndex] : null);
+            var targetItem = targetRowIndex < viewItems.Count ? viewItems[targetRowIndex] : null;
 
             if (targetItem == null || targetItem == CollectionView.NewItemPlaceholder) {
                 continue;
@@ -110,7 +112,7 @@ public static class DataGridExtension
             for (int j = 0; j < pastedCells.Length && startColumnIndex + j < grid.Columns.Count; j++)
             {
                 var pastedCell = pastedCells[j];
-                var targetColumn = grid.Columns[startColumnIndex + j];
+                var targetColumn = grid.ColumnFromDisplayIndex(startColumnIndex + j);
 
                 // Get the column's binding path
                 string? bindingPath = null;
