@@ -53,8 +53,15 @@ public static class WatermarkService
         var dp = System.ComponentModel.DependencyPropertyDescriptor
             .FromProperty(TextBlock.TextProperty, typeof(TextBlock));
 
-        dp.AddValueChanged(textBlock, (s, e) => UpdateWatermark());
-        textBlock.Loaded += (s, e) => UpdateWatermark();
+        System.EventHandler onTextChanged = (s, e) => UpdateWatermark();
+        dp.AddValueChanged(textBlock, onTextChanged);
+        textBlock.Loaded += (s, e) =>
+        {
+            dp.RemoveValueChanged(textBlock, onTextChanged);
+            dp.AddValueChanged(textBlock, onTextChanged);
+            UpdateWatermark();
+        };
+        textBlock.Unloaded += (s, e) => dp.RemoveValueChanged(textBlock, onTextChanged);
 
         void UpdateWatermark()
         {
