@@ -69,6 +69,8 @@ namespace ZenraTor.WPF.Library.UserControls.Concrete
         private void SetTheSelectedOptions(List<string>? selectedOptions)
         {
 
+            selectedOptions ??= new List<string>();
+
             // Only ticks boxes whose text exactly matches an entry (case-sensitive); boxes already
             // ticked stay ticked. Each tick raises SelectedChangedEvent through the checkbox
             // handler.
