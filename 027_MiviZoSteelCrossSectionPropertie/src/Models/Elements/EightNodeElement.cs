@@ -94,10 +94,10 @@ internal abstract class EightNodeElement : Element
         // takes the largest as thickness.
         return new[]
         {
-            (Xe.Row(0) - Xe.Row(3)).Norm(1),
-            (Xe.Row(1) - Xe.Row(2)).Norm(1),
-            (Xe.Row(4) - Xe.Row(7)).Norm(1),
-            (Xe.Row(5) - Xe.Row(6)).Norm(1),
+            (Xe.Row(0) - Xe.Row(3)).Norm(2),
+            (Xe.Row(1) - Xe.Row(2)).Norm(2),
+            (Xe.Row(4) - Xe.Row(7)).Norm(2),
+            (Xe.Row(5) - Xe.Row(6)).Norm(2),
         }.Max();
     }
 
