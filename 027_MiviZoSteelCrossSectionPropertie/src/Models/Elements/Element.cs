@@ -249,7 +249,7 @@ internal abstract class Element
 
     /// <summary>
     /// Projects the two nodal-field values onto the unit direction of the first Jacobian row,
-    /// normalised by its L1 norm, not its Euclidean length.
+    /// normalised by its Euclidean length.
     /// </summary>
     internal double GetValue(Matrix<double> f1e, Matrix<double> f2e, double eta, double xi)
     {
@@ -258,8 +258,8 @@ internal abstract class Element
         feXieta[0, 0] = (n * f1e)[0, 0];
         feXieta[1, 0] = (n * f2e)[0, 0];
         var tempMatrix = derN * Xe;
-        // With row (3, 4) the divisor is 7, so the "unit" vector is (3/7, 4/7).
-        return (tempMatrix.Row(0) / tempMatrix.Row(0).Norm(1) * feXieta)[0];
+        // With row (3, 4) the divisor is 5, so the unit vector is (3/5, 4/5).
+        return (tempMatrix.Row(0) / tempMatrix.Row(0).Norm(2) * feXieta)[0];
     }
 
     /// <summary>
