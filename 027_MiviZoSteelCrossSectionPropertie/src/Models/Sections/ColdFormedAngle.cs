@@ -96,11 +96,11 @@ internal class ColdFormedAngle : Section
 
     protected override IEnumerable<StressPoint> CreateStressPoints()
     {
-        // Maps Height/2 - Thickness from [0, Height - Thickness] onto [-1, 1], so height 100 and
-        // thickness 5 give s ≈ -0.053. t does the same across the width, and width 80 gives about
-        // -0.067.
-        var s = 2 / (Height - Thickness) * (Height / 2 - Thickness) - 1;
-        var t = 2 / (Width - Thickness) * (Width / 2 - Thickness) - 1;
+        // Maps Height/2 - OuterCornerRadius from [0, Height - OuterCornerRadius] onto [-1, 1], so
+        // height 100 and outer radius 10 give s ≈ -0.111. t does the same across the width, and
+        // width 80 gives about -0.143.
+        var s = 2 / (Height - OuterCornerRadius) * (Height / 2 - OuterCornerRadius) - 1;
+        var t = 2 / (Width - OuterCornerRadius) * (Width / 2 - OuterCornerRadius) - 1;
 
         var result = new List<StressPoint>
         {
