@@ -97,22 +97,31 @@ namespace PolyPDF.Library.Services
                         continue;
                     }
 
+                    // When merging, a file whose PDF name is already taken by an earlier one is
+                    // written to its own subfolder, so neither PDF overwrites the other.
+                    var fileOutputFolder = outputFolder;
+                    if (printModel.MergePdfs && file.FileType != FileType.PdfFile && pdfPaths.ContainsKey(Path.Combine(outputFolder, $"{Path.GetFileNameWithoutExtension(file.FileName)}.pdf")))
+                    {
+                        fileOutputFolder = Path.Combine(outputFolder, $"{pdfPaths.Count}");
+                        Directory.CreateDirectory(fileOutputFolder);
+                    }
+
                     var convertedFile = file.FileType switch
                     {
-                        FileType.PolyBeamFile => ConvertPB2File(file.FileName, inputFolder, outputFolder, polyBeam ??= new PolyBeamConnection(polyBeamInstallPath), output),
-                        FileType.DaldaVoFile => ConvertPCOFile(file.FileName, inputFolder, outputFolder, daldaVo ??= new DaldaVoConnection(daldaVoInstallPath), output),
-                        FileType.PolyFrameFile => ConvertPFRFile(file.FileName, inputFolder, outputFolder, polyFrame ??= new PolyFrameConnection(polyFrameInstallPath), output),
-                        FileType.CyveVikFile => ConvertPSTRFile(file.FileName, inputFolder, outputFolder, polyPdfSettings.CyveVikPath, output),
-                        FileType.CyveVikSWFile => ConvertPSTRSWFile(file.FileName, inputFolder, outputFolder, cyveVikSW ??= new CyveVikWallConnection(cyveVikSWInstallPath), output),
+                        FileType.PolyBeamFile => ConvertPB2File(file.FileName, inputFolder, fileOutputFolder, polyBeam ??= new PolyBeamConnection(polyBeamInstallPath), output),
+                        FileType.DaldaVoFile => ConvertPCOFile(file.FileName, inputFolder, fileOutputFolder, daldaVo ??= new DaldaVoConnection(daldaVoInstallPath), output),
+                        FileType.PolyFrameFile => ConvertPFRFile(file.FileName, inputFolder, fileOutputFolder, polyFrame ??= new PolyFrameConnection(polyFrameInstallPath), output),
+                        FileType.CyveVikFile => ConvertPSTRFile(file.FileName, inputFolder, fileOutputFolder, polyPdfSettings.CyveVikPath, output),
+                        FileType.CyveVikSWFile => ConvertPSTRSWFile(file.FileName, inputFolder, fileOutputFolder, cyveVikSW ??= new CyveVikWallConnection(cyveVikSWInstallPath), output),
                         FileType.PdfFile => ConvertPDFFile(file.FileName, inputFolder, output),
                         _ => null,
                     };
 
                     if (convertedFile != null)
                     {
-                        // Add throws on a duplicate key, for example when two inputs produce the
-                        // same output path.
-                        pdfPaths.Add(convertedFile, file.DisplayName);
+                        // Without merging, inputs of the same name share the PDF beside them, so
+                        // the later one replaces the earlier entry.
+                        pdfPaths[convertedFile] = file.DisplayName;
                     }
                 }
             }
@@ -411,22 +420,25 @@ namespace PolyPDF.Library.Services
 
         /// <summary>
         /// Estimates the number of table of contents pages from a fixed 25-point row height.
-        /// Example: 622/25 gives 24 rows on the first page. Then 60 entries leaves 36 more rows;
-        /// 36/(742/25) = 1.21, rounded up to 2, for 3 pages in total.
+        /// A row fits while its baseline is at or above the bottom margin, so each page holds one
+        /// row more than the usable height divided by the row height. Example: 677/25 gives 27,
+        /// so 28 rows on the first page. Then 60 entries leaves 32 more rows; at 30 rows per
+        /// further page that needs 2, for 3 pages in total.
         /// </summary>
         private int CalculateTocPageCount(int entryCount)
         {
-            double firstPageUsable = 622;
+            double firstPageUsable = 677;
             double subPageUsable = 742;
             double entryHeight = 25;
 
-            int entriesOnFirstPage = (int)(firstPageUsable / entryHeight);
+            int entriesOnFirstPage = (int)(firstPageUsable / entryHeight) + 1;
 
             if (entryCount <= entriesOnFirstPage)
                 return 1;
 
             int remainingEntries = entryCount - entriesOnFirstPage;
-            int additionalPages = (int)Math.Ceiling(remainingEntries / (subPageUsable / entryHeight));
+            int entriesPerSubPage = (int)(subPageUsable / entryHeight) + 1;
+            int additionalPages = (remainingEntries + entriesPerSubPage - 1) / entriesPerSubPage;
             return 1 + additionalPages;
         }
     }
