@@ -123,7 +123,7 @@ namespace MiviZo.Steel.DesktopUI.Library.Services
 
             // flange thickness
 
-            double arrowXOffsetVerticalFlange = canvasDrawingHelpers.XCoordinateToCanvasCoordinate(sectionShape.SubShapes[1].Lines[1].Start.z / 1.3);
+            double arrowXOffsetVerticalFlange = canvasDrawingHelpers.XCoordinateToCanvasCoordinate(sectionShape.SubShapes[2].MinY() - (sectionShape.SubShapes[2].MinY() - sectionShape.SubShapes[2].MaxY()) / 1.3);
             double arrowStartYVerticalFlange = canvasDrawingHelpers.YCoordinateToCanvasCoordinate(sectionShape.SubShapes[2].Lines[2].Start.z);
             double arrowEndXVerticalFlange = arrowXOffsetVerticalFlange;
             double arrowEndYVerticalFlange = canvasDrawingHelpers.YCoordinateToCanvasCoordinate(sectionShape.SubShapes[2].Lines[4].Start.z);
