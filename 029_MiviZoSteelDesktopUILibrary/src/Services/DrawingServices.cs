@@ -286,8 +286,10 @@ public partial class DrawingServices
     /// </summary>
     public void GetDrawing(Canvas canvas, ISection startSteelSection, ISection endSteelSection, SteelDrawSectionSettings drawSettings)
     {
-        double MaxCoordinate = Math.Max(startSteelSection.Shape.MaxY(), endSteelSection.Shape.MaxY());
-        double MinCoordinate = Math.Min(startSteelSection.Shape.MinY(), endSteelSection.Shape.MinY());
+        // The depth range is kept symmetric about z = 0, so the flanges and the dimension lines
+        // stay centred on the centroid as before while the deepest end still fits.
+        double MaxCoordinate = Math.Max(Math.Max(startSteelSection.Shape.MaxZ(), endSteelSection.Shape.MaxZ()), -Math.Min(startSteelSection.Shape.MinZ(), endSteelSection.Shape.MinZ()));
+        double MinCoordinate = -MaxCoordinate;
 
 
         // 0.0 is the middle of the fixed length range. The flange thickness dimensions are drawn
