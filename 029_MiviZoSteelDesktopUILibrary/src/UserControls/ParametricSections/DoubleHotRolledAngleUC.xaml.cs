@@ -45,6 +45,8 @@ namespace MiviZo.Steel.DesktopUI.Library.UserControls.ParametricSections
             // Each panel adds its own handler to the shared spacing object, so one spacing edit
             // rebuilds every panel still subscribed.
             _doubleSectionSpacing.Spacing.PropertiesChangedEvent += Value_PropertiesChangedEvent;
+            // The shared spacing is followed only while the panel is loaded.
+            _doubleSectionSpacing.FollowWhileLoaded(this, Value_PropertiesChangedEvent, UpdateSection);
 
             InitializeComponent();
         }
@@ -90,7 +92,7 @@ namespace MiviZo.Steel.DesktopUI.Library.UserControls.ParametricSections
         public string GeometryUnit => _unitService.GeometryConverter.DisplayUnit;
 
         /// <summary>
-        /// Any exception from the constructor restores the seven dimension fields from section;
+        /// Any exception from the constructor restores the dimension and spacing fields from section;
         /// listeners are notified whether the rebuild succeeded or was reverted.
         /// </summary>
         private void UpdateSection()
@@ -114,8 +116,10 @@ namespace MiviZo.Steel.DesktopUI.Library.UserControls.ParametricSections
                 RootFilletRadius.PropertiesChangedEvent -= Value_PropertiesChangedEvent;
                 VerticalFlangeToeRadius.PropertiesChangedEvent -= Value_PropertiesChangedEvent;
                 HoizontalFlangeToeRadius.PropertiesChangedEvent -= Value_PropertiesChangedEvent;
-                // The spacing field is neither detached nor restored here, so a rejected spacing
-                // stays in the shared box.
+                _doubleSectionSpacing.Spacing.PropertiesChangedEvent -= Value_PropertiesChangedEvent;
+                // The spacing field is restored too, so a rejected spacing does not stay in the
+                // shared box.
+                _doubleSectionSpacing.Spacing.SetSIValue(section.Spacing);
                 Depth.SetSIValue(section.Depth);
                 WidthValue.SetSIValue(section.Width);
                 VerticalFlangeThickness.SetSIValue(section.VerticalFlangeThickness);
@@ -130,6 +134,7 @@ namespace MiviZo.Steel.DesktopUI.Library.UserControls.ParametricSections
                 RootFilletRadius.PropertiesChangedEvent += Value_PropertiesChangedEvent;
                 VerticalFlangeToeRadius.PropertiesChangedEvent += Value_PropertiesChangedEvent;
                 HoizontalFlangeToeRadius.PropertiesChangedEvent += Value_PropertiesChangedEvent;
+                _doubleSectionSpacing.Spacing.PropertiesChangedEvent += Value_PropertiesChangedEvent;
             }
             PropertiesChangedEvent?.Invoke(this, EventArgs.Empty);
         }
