@@ -84,7 +84,7 @@ namespace MiviZo.Steel.DesktopUI.Library.UserControls.ParametricSections
         public string GeometryUnit => _unitService.GeometryConverter.DisplayUnit;
 
         /// <summary>
-        /// On a constructor exception, h, t and r1 to r4 go back to the last valid section; the
+        /// On a constructor exception, h, t, r1 to r4 and spacing go back to the last valid section; the
         /// change event is raised in both cases.
         /// </summary>
         private void UpdateSection()
@@ -104,19 +104,22 @@ namespace MiviZo.Steel.DesktopUI.Library.UserControls.ParametricSections
                 r2.PropertiesChangedEvent -= Value_PropertiesChangedEvent;
                 r3.PropertiesChangedEvent -= Value_PropertiesChangedEvent;
                 r4.PropertiesChangedEvent -= Value_PropertiesChangedEvent;
-                // Spacing is not restored here; only the six dimensions of this panel revert.
+                _doubleSectionSpacing.Spacing.PropertiesChangedEvent -= Value_PropertiesChangedEvent;
+                // Spacing is restored along with the six dimensions of this panel.
                 h.SetSIValue(section.h);
                 t.SetSIValue(section.t);
                 r1.SetSIValue(section.r1);
                 r2.SetSIValue(section.r2);
                 r3.SetSIValue(section.r3);
                 r4.SetSIValue(section.r4);
+                _doubleSectionSpacing.Spacing.SetSIValue(section.Spacing);
                 h.PropertiesChangedEvent += Value_PropertiesChangedEvent;
                 t.PropertiesChangedEvent += Value_PropertiesChangedEvent;
                 r1.PropertiesChangedEvent += Value_PropertiesChangedEvent;
                 r2.PropertiesChangedEvent += Value_PropertiesChangedEvent;
                 r3.PropertiesChangedEvent += Value_PropertiesChangedEvent;
                 r4.PropertiesChangedEvent += Value_PropertiesChangedEvent;
+                _doubleSectionSpacing.Spacing.PropertiesChangedEvent += Value_PropertiesChangedEvent;
             }
             PropertiesChangedEvent?.Invoke(this, EventArgs.Empty);
         }
