@@ -128,6 +128,7 @@ namespace MiviZo.Steel.DesktopUI.Library.UserControls.ParametricSections
                 tf.PropertiesChangedEvent -= Value_PropertiesChangedEvent;
                 r1.PropertiesChangedEvent -= Value_PropertiesChangedEvent;
                 r2.PropertiesChangedEvent -= Value_PropertiesChangedEvent;
+                _doubleSectionSpacing.Spacing.PropertiesChangedEvent -= Value_PropertiesChangedEvent;
 
                 h.SetSIValue(section.h);
                 b.SetSIValue(section.b);
@@ -135,9 +136,11 @@ namespace MiviZo.Steel.DesktopUI.Library.UserControls.ParametricSections
                 tf.SetSIValue(section.tf);
                 r1.SetSIValue(section.r1);
                 r2.SetSIValue(section.r2);
+                _doubleSectionSpacing.Spacing.SetSIValue(section.Spacing);
 
-                // Reattach only after all six values are restored, so the next user edit triggers
+                // Reattach only after all seven values are restored, so the next user edit triggers
                 // a rebuild again.
+                _doubleSectionSpacing.Spacing.PropertiesChangedEvent += Value_PropertiesChangedEvent;
                 h.PropertiesChangedEvent += Value_PropertiesChangedEvent;
                 b.PropertiesChangedEvent += Value_PropertiesChangedEvent;
                 tw.PropertiesChangedEvent += Value_PropertiesChangedEvent;
