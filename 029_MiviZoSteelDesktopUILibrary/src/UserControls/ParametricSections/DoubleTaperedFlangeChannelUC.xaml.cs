@@ -146,6 +146,7 @@ namespace MiviZo.Steel.DesktopUI.Library.UserControls.ParametricSections
                 r2.PropertiesChangedEvent -= Value_PropertiesChangedEvent;
                 b1.PropertiesChangedEvent -= Value_PropertiesChangedEvent;
                 sf.PropertiesChangedEvent -= Value_PropertiesChangedEvent;
+                _doubleSectionSpacing.Spacing.PropertiesChangedEvent -= Value_PropertiesChangedEvent;
 
                 h.SetSIValue(section.h);
                 b.SetSIValue(section.b);
@@ -155,6 +156,7 @@ namespace MiviZo.Steel.DesktopUI.Library.UserControls.ParametricSections
                 r2.SetSIValue(section.r2);
                 b1.SetSIValue(section.b1);
                 sf.SetSIValue(section.sf);
+                _doubleSectionSpacing.Spacing.SetSIValue(section.Spacing);
 
                 // Reattach only after every value is back, so the next user edit rebuilds again.
                 h.PropertiesChangedEvent += Value_PropertiesChangedEvent;
@@ -165,6 +167,7 @@ namespace MiviZo.Steel.DesktopUI.Library.UserControls.ParametricSections
                 r2.PropertiesChangedEvent += Value_PropertiesChangedEvent;
                 b1.PropertiesChangedEvent += Value_PropertiesChangedEvent;
                 sf.PropertiesChangedEvent += Value_PropertiesChangedEvent;
+                _doubleSectionSpacing.Spacing.PropertiesChangedEvent += Value_PropertiesChangedEvent;
             }
             // Raised even after a revert, so listeners re-read Section and get the restored
             // geometry.
