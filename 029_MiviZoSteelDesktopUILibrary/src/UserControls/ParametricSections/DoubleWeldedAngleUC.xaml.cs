@@ -117,17 +117,20 @@ namespace MiviZo.Steel.DesktopUI.Library.UserControls.ParametricSections
                 WidthValue.PropertiesChangedEvent -= Value_PropertiesChangedEvent;
                 VerticalFlangeThickness.PropertiesChangedEvent -= Value_PropertiesChangedEvent;
                 HoizontalFlangeThickness.PropertiesChangedEvent -= Value_PropertiesChangedEvent;
+                _doubleSectionSpacing.Spacing.PropertiesChangedEvent -= Value_PropertiesChangedEvent;
 
                 Depth.SetSIValue(section.Depth);
                 WidthValue.SetSIValue(section.Width);
                 VerticalFlangeThickness.SetSIValue(section.VerticalFlangeThickness);
                 HoizontalFlangeThickness.SetSIValue(section.HoizontalFlangeThickness);
+                _doubleSectionSpacing.Spacing.SetSIValue(section.Spacing);
 
-                // Reattach only after all four values are restored.
+                // Reattach only after all values are restored.
                 Depth.PropertiesChangedEvent += Value_PropertiesChangedEvent;
                 WidthValue.PropertiesChangedEvent += Value_PropertiesChangedEvent;
                 VerticalFlangeThickness.PropertiesChangedEvent += Value_PropertiesChangedEvent;
                 HoizontalFlangeThickness.PropertiesChangedEvent += Value_PropertiesChangedEvent;
+                _doubleSectionSpacing.Spacing.PropertiesChangedEvent += Value_PropertiesChangedEvent;
             }
             // Raised even after a revert, so listeners always re-read Section.
             PropertiesChangedEvent?.Invoke(this, EventArgs.Empty);
