@@ -113,17 +113,20 @@ namespace MiviZo.Steel.DesktopUI.Library.UserControls.ParametricSections
                 b.PropertiesChangedEvent -= Value_PropertiesChangedEvent;
                 tw.PropertiesChangedEvent -= Value_PropertiesChangedEvent;
                 tf.PropertiesChangedEvent -= Value_PropertiesChangedEvent;
+                _doubleSectionSpacing.Spacing.PropertiesChangedEvent -= Value_PropertiesChangedEvent;
 
                 h.SetSIValue(section.h);
                 b.SetSIValue(section.b);
                 tw.SetSIValue(section.tw);
                 tf.SetSIValue(section.tf);
+                _doubleSectionSpacing.Spacing.SetSIValue(section.Spacing);
 
-                // Reattach only after all four values are restored.
+                // Reattach only after all values are restored.
                 h.PropertiesChangedEvent += Value_PropertiesChangedEvent;
                 b.PropertiesChangedEvent += Value_PropertiesChangedEvent;
                 tw.PropertiesChangedEvent += Value_PropertiesChangedEvent;
                 tf.PropertiesChangedEvent += Value_PropertiesChangedEvent;
+                _doubleSectionSpacing.Spacing.PropertiesChangedEvent += Value_PropertiesChangedEvent;
             }
             // Raised even after a revert, so listeners re-read Section and get the restored
             // geometry.
