@@ -56,7 +56,10 @@ namespace MiviZo.Steel.DesktopUI.Library.UserControls.ParametricSections
         {
             _unitService = unitService;
             if (model != null)
+            {
                 _taperedSection = model;
+                section = new WeldedISection(model.h0, model.b, model.tw, model.tf);
+            }
 
             // Here h is seeded from the start depth h0. When model is null, every dimension starts
             // at 0 and h1 stays empty.
