@@ -36,8 +36,9 @@ public partial class WeldedRectangularHollowSectionUC : UserControl, IParametric
 		h.PropertiesChangedEvent += Value_PropertiesChangedEvent;
 		_b.PropertiesChangedEvent += Value_PropertiesChangedEvent;
 		t.PropertiesChangedEvent += Value_PropertiesChangedEvent;
-		// Refreshes the width box when _b changes, because the box shows h while width is tied.
+		// Refreshes the width box when h or _b changes, because the box shows h while width is tied.
 		_b.PropertiesChangedEvent += Enabled_PropertiesChangedEvent;
+		h.PropertiesChangedEvent += Enabled_PropertiesChangedEvent;
 
 		InitializeComponent();
 	}
