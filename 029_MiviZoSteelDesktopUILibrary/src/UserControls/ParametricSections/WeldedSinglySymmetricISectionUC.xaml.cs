@@ -60,6 +60,7 @@ public partial class WeldedSinglySymmetricISectionUC : UserControl, IParametricS
 		if (model is not null)
 		{
 			_taperedSection = model;
+			section = new WeldedSinglySymmetricISection(model.h0, model.bt, model.bb, model.tw, model.tft, model.tfb, "");
 		}
 
 		// Null-conditional comparisons on a null section compare null with null, so both flags end
@@ -255,13 +256,14 @@ public partial class WeldedSinglySymmetricISectionUC : UserControl, IParametricS
 	{
 		try
 		{
-			// The prismatic section is always rebuilt first. If the tapered constructor then
-			// throws, section already holds the new values, and the rollback restores those.
-			Section = new WeldedSinglySymmetricISection(h?.GetSIValue() ?? 0, bt?.GetSIValue() ?? 0, bb?.GetSIValue() ?? 0, tw?.GetSIValue() ?? 0, tft?.GetSIValue() ?? 0, tfb?.GetSIValue() ?? 0, "");
+			// The prismatic section is always rebuilt first, but it is only stored once the tapered
+			// constructor has accepted the values, so the rollback restores the last good values.
+			var newSection = new WeldedSinglySymmetricISection(h?.GetSIValue() ?? 0, bt?.GetSIValue() ?? 0, bb?.GetSIValue() ?? 0, tw?.GetSIValue() ?? 0, tft?.GetSIValue() ?? 0, tfb?.GetSIValue() ?? 0, "");
 			if (h1Enabled)
 				TaperedSection = new TaperedWeldedSinglySymmetricISection(h?.GetSIValue() ?? 0, h1?.GetSIValue() ?? h?.GetSIValue() ?? 0, bt?.GetSIValue() ?? 0, bb?.GetSIValue() ?? 0, tw?.GetSIValue() ?? 0, tft?.GetSIValue() ?? 0, tfb?.GetSIValue() ?? 0, "");
 			else
 				TaperedSection = null;
+			Section = newSection;
 		}
 		catch
 		{
