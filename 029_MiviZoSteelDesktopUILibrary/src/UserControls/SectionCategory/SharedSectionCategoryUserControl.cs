@@ -147,8 +147,7 @@ namespace MiviZo.Steel.DesktopUI.Library.UserControls.SectionCategory
         /// </summary>
         public void SetSelectedSection(ISection section)
         {
-            // A double section turns double mode on, and it is never turned off here when a single
-            // section is passed in later.
+            // A double section turns double mode on, and a single section turns it off.
             if (section is DoubleSection _section)
             {
                 UseDoubleSections = true;
@@ -156,6 +155,10 @@ namespace MiviZo.Steel.DesktopUI.Library.UserControls.SectionCategory
                 // context holds no spacing.
                 Spacing?.SetSIValue(_section.Spacing);
                 UpdateDoubleSectionCanvas(_section.GetType());
+            }
+            else
+            {
+                UseDoubleSections = false;
             }
 
             // The radio button is set before the filter so that _IsSelectedSat is already true if
