@@ -33,12 +33,12 @@ public partial class SectionDrawingUC : UserControl
 
     /// <summary>
     /// Stress points may be unavailable for some sections; the getter's exception is swallowed so
-    /// the drawing still renders, keeping any earlier list.
+    /// the drawing still renders, without stress points.
     /// </summary>
     internal void DrawSteelSection(ISection section)
     {
         SteelSection = section;
-        try { _stressPoints = section.StressPoints; } catch (Exception) { }
+        try { _stressPoints = section.StressPoints; } catch (Exception) { _stressPoints = null; }
         _shape = section.Shape;
         UpdateSteelSectionDrawing();
     }
@@ -49,7 +49,7 @@ public partial class SectionDrawingUC : UserControl
     internal void DrawSteelSection(IEffectiveSection section)
     {
         SteelSection = section.BaseSection;
-        try { _stressPoints = section.StressPoints; } catch (Exception) { }
+        try { _stressPoints = section.StressPoints; } catch (Exception) { _stressPoints = null; }
         _shape = section.Shape;
         UpdateSteelSectionDrawing();
     }
