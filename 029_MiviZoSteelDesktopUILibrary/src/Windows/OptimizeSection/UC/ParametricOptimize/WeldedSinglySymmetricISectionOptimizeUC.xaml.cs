@@ -266,8 +266,8 @@ namespace MiviZo.Steel.DesktopUI.Library.Windows.OptimizeSection.UC.ParametricOp
 
             // Uses the backing field so the setter does not copy bt over bb. A bottom field starts
             // active only when its restored text differs from the top one.
-            _bbEnabled = !(bt == bb);
-            _tfbEnabled = !(tft == tfb);
+            _bbEnabled = !(bt == _bb);
+            _tfbEnabled = !(tft == _tfb);
 
             PropertyChangedEvent += _PropertyChangedEvent;
             // An empty name refreshes every binding, including IsActive on the two bottom fields.
