@@ -35,7 +35,8 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V10.Services.JsonConverters
             if (data is null || data.Length == 0)
                 return null;
 
-            using var ms = new MemoryStream(data, 0, data.Length);
+            // Not disposed here: the bitmap keeps reading from this stream for its whole lifetime.
+            var ms = new MemoryStream(data, 0, data.Length);
 
             // The stream is fixed-size over the same buffer, so this overwrites the data with
             // itself and moves the position to the end.
