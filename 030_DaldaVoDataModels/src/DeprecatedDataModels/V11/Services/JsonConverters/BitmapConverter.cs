@@ -28,7 +28,8 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V11.Services.JsonConverters
 
             if (imageBytes == null || imageBytes.Length == 0) return null;
 
-            using MemoryStream ms = new MemoryStream(imageBytes, 0, imageBytes.Length);
+            // The stream stays open for the lifetime of the returned image, which reads from it.
+            MemoryStream ms = new MemoryStream(imageBytes, 0, imageBytes.Length);
             // The stream is already filled by its constructor, so this write lands beyond the end
             // of that buffer.
             ms.Write(imageBytes, 0, imageBytes.Length);
