@@ -34,7 +34,8 @@ internal class BitmapConverter : JsonConverter<Bitmap>
         if (jpegBytes == null || jpegBytes.Length == 0)
             return null;
 
-        using var ms = new MemoryStream(jpegBytes, 0, jpegBytes.Length);
+        // The stream stays open for the bitmap's lifetime, as GDI+ reads from it on save.
+        var ms = new MemoryStream(jpegBytes, 0, jpegBytes.Length);
 
         ms.Write(jpegBytes, 0, jpegBytes.Length);
 
