@@ -43,7 +43,7 @@ internal class PropertyChangedCollection<T> : ICollection<T> where T : IProperty
         }
         set
         {
-            collection[index] = value;
+            Replace(collection[index], value);
         }
     }
 
