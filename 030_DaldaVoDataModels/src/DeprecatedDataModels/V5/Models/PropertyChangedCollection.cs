@@ -30,7 +30,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V5.Models
         public T this[int index]
         {
             get { return collection[index]; }
-            set { collection[index] = value; }
+            set { Replace(collection[index], value); }
         }
 
         public virtual void Add(T item)
