@@ -306,7 +306,8 @@ namespace MiviZo.Steel.Library.Models.Sections
                 new StraightLine(v2, Shape.Lines[0].End, LineType.ExternalLeft),
                 Shape.Lines[1],
                 Shape.Lines[2],
-                new StraightLine(Shape.Lines[2].End, v3, LineType.ExternalRight),
+                Shape.Lines[3],
+                new StraightLine(Shape.Lines[3].End, v3, LineType.ExternalRight),
                 new StraightLine(v3, v2, LineType.Internal)
             }, ShapeType.Filled);
 
@@ -337,7 +338,8 @@ namespace MiviZo.Steel.Library.Models.Sections
                 Shape.Lines[1],
                 Shape.Lines[2],
                 Shape.Lines[3],
-                new StraightLine(Shape.Lines[3].End, v5, LineType.Internal),
+                Shape.Lines[4],
+                new StraightLine(Shape.Lines[4].End, v5, LineType.Internal),
                 new StraightLine(v5, Shape.Lines[0].Start, LineType.Internal),
             }, ShapeType.Filled);
             var p5 = new StressPoint(yP5, zP5, t, double.NaN, A, Iy, Iz, It, Iomega, shape5, tauMxTCalculator, double.NaN);
@@ -352,7 +354,8 @@ namespace MiviZo.Steel.Library.Models.Sections
                 Shape.Lines[2],
                 Shape.Lines[3],
                 Shape.Lines[4],
-                new StraightLine(Shape.Lines[4].End, v6, LineType.Internal),
+                Shape.Lines[5],
+                new StraightLine(Shape.Lines[5].End, v6, LineType.Internal),
                 new StraightLine(v6, Shape.Lines[0].Start, LineType.ExternalBottom),
             }, ShapeType.Filled);
             var p6 = new StressPoint(yP6, zP6, t, double.NaN, A, Iy, Iz, It, Iomega, shape6, tauMxTCalculator, double.NaN);
