@@ -23,13 +23,11 @@ internal class BitmapConverter : JsonConverter<Bitmap>
         if (byteArrayForBitmap == null || byteArrayForBitmap.Length == 0)
             return null;
 
-        using (var ms = new MemoryStream(byteArrayForBitmap, 0, byteArrayForBitmap.Length))
-        {
-            ms.Write(byteArrayForBitmap, 0, byteArrayForBitmap.Length);
-            // The stream is disposed on return while the bitmap is still in use.
-            var img = (Bitmap)Image.FromStream(ms, true);
-            return img;
-        }
+        // Not disposed here: the bitmap reads from this stream for its whole lifetime.
+        var ms = new MemoryStream(byteArrayForBitmap, 0, byteArrayForBitmap.Length);
+        ms.Write(byteArrayForBitmap, 0, byteArrayForBitmap.Length);
+        var img = (Bitmap)Image.FromStream(ms, true);
+        return img;
     }
 
     private static object bitmapLock = new object();

@@ -23,7 +23,7 @@ internal class BitmapConverter : JsonConverter<Bitmap>
         if (Base64String == null) throw new Exception("Unable to convert image from json");
 
         byte[] bytes = Convert.FromBase64String(Base64String);
-        using var ms = new MemoryStream(bytes, 0, bytes.Length);
+        var ms = new MemoryStream(bytes, 0, bytes.Length);
         ms.Write(bytes, 0, bytes.Length);
         var image = (Bitmap)Image.FromStream(ms, true);
 
