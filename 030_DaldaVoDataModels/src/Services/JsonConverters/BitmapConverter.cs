@@ -40,8 +40,9 @@ internal class BitmapConverter : JsonConverter<Bitmap>
             try
             {
                 using var ms = new MemoryStream();
-                // The image is saved in its own raw format so the bytes match what was loaded.
-                value?.Save(ms, value.RawFormat);
+                // The image is saved in its own raw format so the bytes match what was loaded, or as
+                // PNG when that format has no encoder (an image built in memory).
+                value?.Save(ms, value.RawFormat.Guid == ImageFormat.MemoryBmp.Guid ? ImageFormat.Png : value.RawFormat);
                 var asString = Convert.ToBase64String(ms.ToArray());
                 JsonSerializer.Serialize(writer, asString);
             }
