@@ -28,7 +28,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V2.Models.Materials
         #region Properties
 
         [JsonIgnore]
-        public override string Name => "Standard";
+        public override string Name => "Custom";
 
         public double YoungsModulus
         {
