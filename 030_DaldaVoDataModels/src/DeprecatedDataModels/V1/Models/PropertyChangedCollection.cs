@@ -47,10 +47,6 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V1.Models
             get { return collection.Count; }
         }
 
-        /// <summary>
-        /// The setter writes the slot directly: it neither moves the change subscription from the
-        /// old item to the new one nor raises a notification.
-        /// </summary>
         public T this[int index]
         {
             get
@@ -60,7 +56,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V1.Models
 
             set
             {
-                collection[index] = value;
+                Replace(collection[index], value);
             }
         }
         #endregion

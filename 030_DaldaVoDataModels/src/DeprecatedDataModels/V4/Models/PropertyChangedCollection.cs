@@ -45,7 +45,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V4.Models
             }
             set
             {
-                collection[index] = value;
+                Replace(collection[index], value);
             }
         }
 

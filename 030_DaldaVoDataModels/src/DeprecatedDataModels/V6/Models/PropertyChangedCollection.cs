@@ -24,7 +24,7 @@ internal class PropertyChangedCollection<T> : ICollection<T>, IEnumerable<T> whe
     public T this[int index]
     {
         get => collection[index];
-        set => collection[index] = value;
+        set => Replace(collection[index], value);
     }
 
     public virtual void Add(T item)

@@ -30,9 +30,7 @@ internal class PropertyChangedCollection<T> : ICollection<T>, IEnumerable<T>, IE
     public T this[int index]
     {
         get => collection[index];
-        // The indexer setter swaps the item without moving event subscriptions and without raising
-        // a change event.
-        set => collection[index] = value;
+        set => Replace(collection[index], value);
     }
 
     public virtual void Add(T item)

@@ -37,7 +37,7 @@ internal class PropertyChangedCollection<T> : ICollection<T> where T : IProperty
     public T this[int index]
     {
         get => collection[index];
-        set => collection[index] = value;
+        set => Replace(collection[index], value);
     }
 
     public virtual void Add(T item)

@@ -33,7 +33,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V9.Models
 		public T this[int index]
 		{
 			get => collection[index];
-			set => collection[index] = value;
+			set => Replace(collection[index], value);
 		}
 
 		public virtual void Add(T item)
