@@ -11,7 +11,7 @@ namespace DaldaVo.Library.V6.JsonConverters
     {
         public override bool CanConvert(Type type)
         {
-            return typeof(TimberGrade).IsAssignableFrom(type);
+            return typeof(TimberGrade).IsAssignableFrom(type) && !typeof(CustomTimberGrade).IsAssignableFrom(type);
         }
 
         public override TimberGrade? Read(ref Utf8JsonReader reader, Type typeToConvert, JsonSerializerOptions options)
