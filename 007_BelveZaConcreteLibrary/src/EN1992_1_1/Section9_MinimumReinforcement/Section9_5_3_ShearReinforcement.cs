@@ -101,7 +101,7 @@ namespace BelveZa.Concrete.Library.EN1992_1_1.Section9_MinimumReinforcement
             }
 
             double phiMax = ConcreteSection.LongitudinalReinforcements
-                .Max(item => item.Rebar.GetActualDiameter());
+                .Select(item => item.Rebar.GetActualDiameter()).DefaultIfEmpty(0).Max();
 
             // Stirrup diameter must be at least 6 mm and at least a quarter of the largest
             // longitudinal bar, e.g. a 32 mm bar needs 8 mm or more.
@@ -123,7 +123,7 @@ namespace BelveZa.Concrete.Library.EN1992_1_1.Section9_MinimumReinforcement
         protected virtual double GetScl_tMax()
         {
             double phi_l_min = ConcreteSection.LongitudinalReinforcements
-                .Min(item => item.Rebar.GetActualDiameter());
+                .Select(item => item.Rebar.GetActualDiameter()).DefaultIfEmpty(0).Min();
 
             double limit_1 = 20 * phi_l_min;
 

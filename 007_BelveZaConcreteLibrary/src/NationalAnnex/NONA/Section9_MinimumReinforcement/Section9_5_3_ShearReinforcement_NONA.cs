@@ -38,8 +38,8 @@ namespace BelveZa.Concrete.Library.NationalAnnex.NONA.Section9_MinimumReinforcem
 
         private double GetScl_tMaxUnreduced()
         {
-            // Throws on an empty rebar list because Min has no elements.
-            double dbL_Min = ConcreteSection.LongitudinalReinforcements.Min(item => item.Rebar.GetActualDiameter());
+            // With an empty rebar list the smallest diameter is taken as zero.
+            double dbL_Min = ConcreteSection.LongitudinalReinforcements.Select(item => item.Rebar.GetActualDiameter()).DefaultIfEmpty(0).Min();
             double v1 = 15 * dbL_Min;
             double v2 = ConcreteSection is RectangularConcreteSection s ? Math.Min(s.Width, s.Height) :
                         ConcreteSection is CircularConcreteSection c ? c.Diameter : throw new Exception($"'{ConcreteSection.GetType()}' is not implemented");
