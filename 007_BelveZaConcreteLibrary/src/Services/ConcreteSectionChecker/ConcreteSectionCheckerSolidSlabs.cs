@@ -171,10 +171,9 @@ public class ConcreteSectionCheckerSolidSlabs : IConcreteSectionChecker
         {
             output.Add("OK - Concrete section is minimum longitudinal reinforced - A_{s,min} < A_{sl}");
         }
-        // Unlike the other OK checks, this needs only one section whose capacity is not below the
-        // cracking moment, and it reports that section's values, so it can appear alongside the
-        // matching Not OK message.
-        Section9_2_1_LongitudinalReinforcement? failed = MinimumLongitudinalReinforcement.Find(item => !item.IsMRdBelowCrackingMoment);
+        // The OK message appears only when every section exceeds the cracking moment. The values
+        // shown belong to the first section.
+        Section9_2_1_LongitudinalReinforcement? failed = MinimumLongitudinalReinforcement.TrueForAll(item => !item.IsMRdBelowCrackingMoment) ? MinimumLongitudinalReinforcement.Find(item => !item.IsMRdBelowCrackingMoment) : null;
         if (failed != null)
         {
             output.Add($"OK - Concrete section bending capacity exceed cracking moment - M_{{Rk}} = {(failed.MRk / 1000).ToString("N0")}kNm > M_{{cr,characteristic}} = {(failed.McrCharacteristic / 1000).ToString("N0")}kNm");
