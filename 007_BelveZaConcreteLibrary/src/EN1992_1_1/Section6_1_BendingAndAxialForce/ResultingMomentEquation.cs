@@ -48,9 +48,8 @@ namespace BelveZa.Concrete.Library.EN1992_1_1.Section6_1_BendingAndAxialForce
 
 		public string GetEquationLatexStringWithResults(IUnitConverter<BendingMoment> unitConverter = null)
 		{
-			// A null converter is passed straight to GetDisplayString, so the result depends on
-			// that extension's null handling.
-			return EquationLatexString + " = " + unitConverter.GetDisplayString(MEd);
+			// Without a converter, the raw value is shown.
+			return EquationLatexString + " = " + (unitConverter != null ? unitConverter.GetDisplayString(MEd) : MEd.ToString());
 		}
 
 		private string GetEquationLatexString()
