@@ -69,7 +69,7 @@ namespace BelveZa.Timber.Library.GlobalStability.GeneralMethod
         public double? AlphaUltK_M { get; private set; }
         public Eq_SigmaC0d? Eq_SigmaC0d { get; private set; }
         public Eq_SigmaMyd? Eq_SigmaMyd { get; private set; }
-        public Eq_SigmaMyd? Eq_SigmaMzd { get; private set; }
+        public Eq_SigmaMzd? Eq_SigmaMzd { get; private set; }
         public Eq2_1_DesignStrength? Eq2_1_DesignStrengthFmyd20 { get; private set; }
         public Eq2_1_DesignStrength? Eq2_1_DesignStrengthFmzd20 { get; private set; }
         public Eq2_1_DesignStrength? Eq2_1_DesignStrengthFc0d20 { get; private set; }
@@ -137,8 +137,7 @@ namespace BelveZa.Timber.Library.GlobalStability.GeneralMethod
                 Eq2_1_DesignStrengthFc0d20 = Eq2_1_DesignStrength.GetDesignResistanceCalulator(GammaMfi, kModfi, BeamSectionFire.TimberMaterial.fc0k20, "f_{c,0,d,20,fi}", "f_{c,0,k,20}");
 
                 Eq_SigmaMyd = BeamSectionFire.TimberSection.GetStrongAxisBendingStressCalculator(BeamSection.SectionalForce.MyEd);
-                // MzEd is passed to the strong axis stress calculator.
-                Eq_SigmaMzd = BeamSectionFire.TimberSection.GetStrongAxisBendingStressCalculator(BeamSection.SectionalForce.MzEd);
+                Eq_SigmaMzd = BeamSectionFire.TimberSection.GetWeakAxisBendingStressCalculator(BeamSection.SectionalForce.MzEd);
                 Eq_SigmaC0d = BeamSectionFire.TimberSection.GetCompressionStressCalculator(BeamSection.SectionalForce.NEd);
 
 
