@@ -120,7 +120,7 @@ public class Section6_4_2_Fire : ITimberCalculationFire
 
             km = Section6_1_6_kmFactor.GetKmFactor(timberSection, beamSection);
 
-            km_alpha = Eq_km_alpha.km_alpha;
+            km_alpha = Eq_km_alpha?.km_alpha ?? 1;
 
             // Both interaction forms are evaluated, and the combined utilization of the two is
             // what is reported.
