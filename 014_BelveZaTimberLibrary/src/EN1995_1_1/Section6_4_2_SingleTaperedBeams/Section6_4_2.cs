@@ -40,8 +40,8 @@ public class Section6_4_2 : Models.ITimberCalculation
         // skip the work when the input is invalid.
         ValidInput = CheckInput();
 
-        // This runs whether or not the input is valid, and it can return null for zero MyEd.
-        Eq_km_alpha = Eq_km_alpha.GetEq_km_alpha(TaperingProperties, BeamSection.TimberMaterial, BeamSection.SectionalForce, GammaM, Eq_kMod);
+        // This runs only for valid input, and it can return null for zero MyEd.
+        if (ValidInput) Eq_km_alpha = Eq_km_alpha.GetEq_km_alpha(TaperingProperties, BeamSection.TimberMaterial, BeamSection.SectionalForce, GammaM, Eq_kMod);
 
         Calculate();
     }
