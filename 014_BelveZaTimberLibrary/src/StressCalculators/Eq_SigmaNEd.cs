@@ -44,6 +44,6 @@ public class Eq_SigmaNEd
     /// </summary>
     public string GetEquationLatexStringWithResults(IUnitConverter<Stress>? unitConverter = null)
     {
-        return $"{EquationLatexString} = {unitConverter.GetDisplayString(Sigma)}";
+        return $"{EquationLatexString} = {unitConverter?.GetDisplayString(Sigma) ?? Sigma.ToString()}";
     }
 }

@@ -40,7 +40,7 @@ public abstract class Eq_TauD
     /// </summary>
     public string GetEquationLatexStringWithResults(IUnitConverter<Stress>? unitConverter = null)
     {
-        return $"{EquationLatexString} = {unitConverter.GetDisplayString(tau_d)}";
+        return $"{EquationLatexString} = {unitConverter?.GetDisplayString(tau_d) ?? tau_d.ToString()}";
     }
 
     internal void SetEquationLatexString(string equationLatexString)

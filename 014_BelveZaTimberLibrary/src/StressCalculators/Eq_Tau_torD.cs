@@ -33,6 +33,6 @@ public abstract class Eq_Tau_torD
     /// </summary>
     public string GetEquationLatexStringWithResults(IUnitConverter<Stress>? unitConverter = null)
     {
-        return $"{EquationLatexString} = {unitConverter.GetDisplayString(tau_tor_d)}";
+        return $"{EquationLatexString} = {unitConverter?.GetDisplayString(tau_tor_d) ?? tau_tor_d.ToString()}";
     }
 }

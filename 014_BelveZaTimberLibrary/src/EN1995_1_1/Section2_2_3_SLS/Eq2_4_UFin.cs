@@ -40,7 +40,7 @@ namespace BelveZa.Timber.Library.EN1995_1_1.Section2_2_3_SLS
 
         public string GetEquationLatexStringWithResults(IUnitConverter<Lenght>? unitConverter = null)
         {
-            return EquationLatexString + " = " + unitConverter.GetDisplayString(UFin, showUnits: true);
+            return EquationLatexString + " = " + (unitConverter?.GetDisplayString(UFin, showUnits: true) ?? UFin.ToString());
         }
     }
 }

@@ -152,8 +152,7 @@ namespace BelveZa.Timber.Library.EN1995_1_1.Section2_4_3_DesignResistance
 
         public string GetEquationLatexStringWithResults(IUnitConverter<Stress>? unitConverter = null)
         {
-            // Any null handling of unitConverter rests on the GetDisplayString extension.
-            return EquationLatexString + " = " + unitConverter.GetDisplayString(Rd, showUnits: true);
+            return EquationLatexString + " = " + (unitConverter?.GetDisplayString(Rd, showUnits: true) ?? Rd.ToString());
         }
 
         private void SetEquationLatexString(string equationLatexString)

@@ -33,10 +33,11 @@ public class Eq_Uinst
     }
 
     /// <summary>
-    /// The result is formatted through the supplied length converter, so callers have to pass one.
+    /// The result is formatted through the supplied length converter; without one the plain
+    /// number is shown.
     /// </summary>
     public string GetEquationLatexStringWithResults(GarveZa.Library.IUnitConverter<GarveZa.Library.Units.Lenght> unitConverter = null)
     {
-        return EquationLatexString + " = " + unitConverter.GetDisplayString(UInst, true);
+        return EquationLatexString + " = " + (unitConverter?.GetDisplayString(UInst, true) ?? UInst.ToString());
     }
 }

@@ -184,7 +184,7 @@ namespace BelveZa.Timber.Library.EN1995_1_2.Section2_MaterialProperties
 
         public string GetEquationLatexStringWithResults(IUnitConverter<Stress>? unitConverter = null)
         {
-            return EquationLatexString + " = " + unitConverter.GetDisplayString(fdfi, true);
+            return EquationLatexString + " = " + (unitConverter?.GetDisplayString(fdfi, true) ?? fdfi.ToString());
         }
 
         void SetEquationLatexString(string equationLatexString)
