@@ -134,7 +134,7 @@ namespace BelveZa.Concrete.DesktopUI.Library.Adapters
                 rebarCrossSectionDrawModels.Add(new RebarCrossSectionDrawModel(
                         reinforcement.yPosition + xCenter,
                         yCenter - reinforcement.zPosition,
-                        reinforcement.Rebar.NominelDiameter, reinforcement.UseInCompression));
+                        reinforcement.Rebar.NominelDiameter, !reinforcement.UseInCompression));
             }
 
             return rebarCrossSectionDrawModels;
