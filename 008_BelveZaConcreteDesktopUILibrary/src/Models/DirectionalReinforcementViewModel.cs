@@ -13,9 +13,9 @@ namespace BelveZa.Concrete.DesktopUI.Library.Models
         private VerticalAlignment _reference;
 
         /// <summary>
-        /// Defaults are two bars of size 0.012 and cover 50 set to Auto, measured from the bottom.
+        /// Defaults are two bars of size 0.012 and cover 0.05 set to Auto, measured from the bottom.
         /// </summary>
-        public DirectionalReinforcementViewModel() : this(2, 0.012, 50, true, VerticalAlignment.Bottom)
+        public DirectionalReinforcementViewModel() : this(2, 0.012, 0.05, true, VerticalAlignment.Bottom)
         {
         }
 
