@@ -157,7 +157,7 @@ namespace BelveZa.Concrete.DesktopUI.Library.UserControls.Concrete.Parametric
 					var reinfDescription = _model.Reinforcement1;
                     _model.Reinforcement2 = new ReinforcementLayerViewModel(reinfDescription.Size, reinfDescription.Spacing, reinfDescription.c, reinfDescription.cAuto);
 				}
-				else
+				else if (value == false)
 				{
 					_model.Reinforcement2 = null;
 				}
