@@ -98,7 +98,7 @@ namespace BelveZa.Concrete.DesktopUI.Library.UserControls.Concrete
 
         private void ReinforcementDataGrid_RowEditEnding(object sender, DataGridRowEditEndingEventArgs e)
         {
-            if (sender is DataGrid dataGrid)
+            if (e.EditAction == DataGridEditAction.Commit && sender is DataGrid dataGrid)
             {
                 // The handler is detached while committing, because CommitEdit ends the row edit
                 // and would raise RowEditEnding again inside this handler.
