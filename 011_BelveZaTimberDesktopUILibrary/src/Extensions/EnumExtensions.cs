@@ -13,17 +13,15 @@ namespace BelveZa.Timber.DesktopUI.Library.Extensions
             // give no field here.
             FieldInfo fieldInfo = enumObj.GetType().GetField(enumObj.ToString());
 
-            object[] attribArray = fieldInfo.GetCustomAttributes(false);
+            object[] attribArray = fieldInfo.GetCustomAttributes(typeof(DescriptionAttribute), false);
 
-            // A member with no attributes is shown by its name.
+            // A member with no description attribute is shown by its name.
             if (attribArray.Length == 0)
             {
                 return enumObj.ToString();
             }
             else
             {
-                // Only the first attribute is read; if it is not a DescriptionAttribute, the cast
-                // gives null.
                 DescriptionAttribute? attrib = attribArray[0] as DescriptionAttribute;
                 return attrib.Description;
             }
