@@ -455,10 +455,10 @@ namespace MiviZo.Steel.DesktopUI.Library.Services
 
             ISectionMeasurements(canvas, section, sectionShape, drawSettings.GeometryConverter.GetDisplayString(section.h), drawSettings.GeometryConverter.GetDisplayString(section.b), canvasDrawingHelpers);
 
-            // The x position is set from a z value of SubShapes[1] divided by 1.3. The line is
-            // vertical, between lines 2 and 4 of SubShapes[2], and so spans the flange plate
-            // thickness tf.
-            double measureDrawingStartX = canvasDrawingHelpers.XCoordinateToCanvasCoordinate((sectionShape.SubShapes[1].Lines[1].Start.z / 1.3));
+            // The x position lies about 77% of the way across the flange plate SubShapes[2]. The
+            // line is vertical, between lines 2 and 4 of SubShapes[2], and so spans the flange
+            // plate thickness tf.
+            double measureDrawingStartX = canvasDrawingHelpers.XCoordinateToCanvasCoordinate(sectionShape.SubShapes[2].MinY() - (sectionShape.SubShapes[2].MinY() - sectionShape.SubShapes[2].MaxY()) / 1.3);
             double measureDrawingStartY = canvasDrawingHelpers.YCoordinateToCanvasCoordinate((sectionShape.SubShapes[2].Lines[2].Start.z));
             double measureDrawingEndX = measureDrawingStartX;
             double measureDrawingEndY = canvasDrawingHelpers.YCoordinateToCanvasCoordinate((sectionShape.SubShapes[2].Lines[4].Start.z));
