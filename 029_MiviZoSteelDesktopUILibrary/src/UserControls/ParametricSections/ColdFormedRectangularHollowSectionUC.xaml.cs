@@ -41,9 +41,10 @@ namespace MiviZo.Steel.DesktopUI.Library.UserControls.ParametricSections
             ri.PropertiesChangedEvent += Value_PropertiesChangedEvent;
 
 
-            // Refreshes the width box whenever _b changes, including the silent reverts in
-            // UpdateSection, which raise no other refresh.
+            // Refreshes the width box whenever h or _b changes, including the silent reverts in
+            // UpdateSection, which raise no other refresh. The box shows h while width is tied.
             _b.PropertiesChangedEvent += Enabled_PropertiesChangedEvent;
+            h.PropertiesChangedEvent += Enabled_PropertiesChangedEvent;
             InitializeComponent();
         }
         private readonly UnitService _unitService;

@@ -47,9 +47,10 @@ namespace MiviZo.Steel.DesktopUI.Library.UserControls.ParametricSections
             t.PropertiesChangedEvent += Value_PropertiesChangedEvent;
             ro.PropertiesChangedEvent += Value_PropertiesChangedEvent;
             ri.PropertiesChangedEvent += Value_PropertiesChangedEvent;
-            // Refreshes the width text box after any width change so its display follows the value
-            // shown by b.
+            // Refreshes the width text box after any change to h or the width so its display
+            // follows the value shown by b, which is h while width is tied.
             _b.PropertiesChangedEvent += Enabled_PropertiesChangedEvent;
+            h.PropertiesChangedEvent += Enabled_PropertiesChangedEvent;
 
             // Value objects must exist before InitializeComponent, because the XAML bindings read
             // these properties while it loads.
