@@ -41,6 +41,8 @@ namespace MiviZo.Steel.DesktopUI.Library.UserControls.ParametricSections
             // The shared spacing gets a handler from every panel built, so its changes reach each
             // of them.
             _doubleSectionSpacing.Spacing.PropertiesChangedEvent += Value_PropertiesChangedEvent;
+            // The shared spacing is followed only while the panel is loaded.
+            _doubleSectionSpacing.FollowWhileLoaded(this, Value_PropertiesChangedEvent, UpdateSection);
 
             InitializeComponent();
         }

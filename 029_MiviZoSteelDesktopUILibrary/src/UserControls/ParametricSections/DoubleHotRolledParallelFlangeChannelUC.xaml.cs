@@ -64,6 +64,8 @@ namespace MiviZo.Steel.DesktopUI.Library.UserControls.ParametricSections
             r2.PropertiesChangedEvent += Value_PropertiesChangedEvent;
             // Spacing edits rebuild the section just as the dimension edits do.
             _doubleSectionSpacing.Spacing.PropertiesChangedEvent += Value_PropertiesChangedEvent;
+            // The shared spacing is followed only while the panel is loaded.
+            _doubleSectionSpacing.FollowWhileLoaded(this, Value_PropertiesChangedEvent, UpdateSection);
 
 
             InitializeComponent();

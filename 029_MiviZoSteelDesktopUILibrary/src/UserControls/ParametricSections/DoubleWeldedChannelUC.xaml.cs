@@ -56,6 +56,8 @@ namespace MiviZo.Steel.DesktopUI.Library.UserControls.ParametricSections
             tw.PropertiesChangedEvent += Value_PropertiesChangedEvent;
             tf.PropertiesChangedEvent += Value_PropertiesChangedEvent;
             _doubleSectionSpacing.Spacing.PropertiesChangedEvent += Value_PropertiesChangedEvent;
+            // The shared spacing is followed only while the panel is loaded.
+            _doubleSectionSpacing.FollowWhileLoaded(this, Value_PropertiesChangedEvent, UpdateSection);
 
 
             InitializeComponent();
