@@ -18,7 +18,7 @@ namespace DaldaVo.Documentation.Library.Documentation.Content.DesignCheck.Concre
 {
     /// <summary>
     /// Concrete variant of the design check report: writes one block of tables, sketches,
-    /// equations, checks and warnings for each entry in the section properties list.
+    /// equations, checks and warnings when the section properties list has an entry.
     /// </summary>
     internal class ConcreteDesignCheckGenerator : DesignCheckGenerator
     {
@@ -36,8 +36,8 @@ namespace DaldaVo.Documentation.Library.Documentation.Content.DesignCheck.Concre
             // output.
             if(input.BeamProperties is ConcreteBeamPropertiesModel beamProperties && input.SectionProperties != null && input.DesignEquationsResults != null && input.DesignEquationsResults is ConcreteDesignEquationsResults concreteResult)
             {
-                // The loop body reads nothing from sectionData, so every pass repeats the same
-                // content: three sections in the list give three identical blocks.
+                // The loop body reads nothing from sectionData, so the block is written once, on
+                // the first entry; further passes would only repeat the same content.
                 foreach (SectionPropertiesTableRowModel sectionData in input.SectionProperties)
                 {
                     SetTitleString(document);
@@ -87,6 +87,8 @@ namespace DaldaVo.Documentation.Library.Documentation.Content.DesignCheck.Concre
                     SetConcreteSectionChecks(document, concreteResult);
 
                     SetConcreteCalculationWarnings(document, concreteResult);
+
+                    break;
                 }
             }
         }
