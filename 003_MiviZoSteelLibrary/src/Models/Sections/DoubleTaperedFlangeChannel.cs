@@ -230,8 +230,8 @@ public class DoubleTaperedFlangeChannel : DoubleSection {
         // Point 2 lies at the gap edge shifted by the flange width. Whether that vertical cut
         // falls on the straight taper (line 4) or on the toe arc (line 5) decides how the cut-off
         // region is closed, so the two branches trace different outlines.
-        if (refShape.Lines[4].End.y >= -bsMinY + sp1) {
-            var p21C = new Coordinate(y2, refShape.Lines[4].GetZ(0));
+        if (refShape.Lines[4].End.y <= -bsMinY + sp1) {
+            var p21C = new Coordinate(y2, refShape.Lines[4].GetZ(y2));
             shape2 = new Shape(new() {
                 new StraightLine(p21, refShape.Lines[2].Start, LineType.ExternalTop),
                 refShape.Lines[2],
@@ -240,7 +240,7 @@ public class DoubleTaperedFlangeChannel : DoubleSection {
                 new StraightLine(p21C, p21, LineType.Internal)
             }, ShapeType.Filled);
         } else {
-            var p21C = new Coordinate(y2, refShape.Lines[5].GetZ(0));
+            var p21C = new Coordinate(y2, refShape.Lines[5].GetZ(y2));
             shape2 = new Shape(new() {
                 new StraightLine(p21, refShape.Lines[2].Start, LineType.ExternalTop),
                 refShape.Lines[2],
@@ -287,8 +287,8 @@ public class DoubleTaperedFlangeChannel : DoubleSection {
         var sw5 = ssc.GetSw(0, z5 + tf / 2);
         var p51 = new Coordinate(y5, z5);
         Shape shape5;
-        if (refShape.Lines[8].Start.y >= -bsMinY + sp1) {
-            var p51C = new Coordinate(y5, refShape.Lines[8].GetZ(0));
+        if (refShape.Lines[8].Start.y <= -bsMinY + sp1) {
+            var p51C = new Coordinate(y5, refShape.Lines[8].GetZ(y5));
             shape5 = new Shape(new() {
                 new StraightLine(p51C, refShape.Lines[9].Start, LineType.ExternalRight),
                 refShape.Lines[9],
@@ -297,7 +297,7 @@ public class DoubleTaperedFlangeChannel : DoubleSection {
                 new StraightLine(p51, p51C, LineType.Internal),
             }, ShapeType.Filled);
         } else {
-            var p51C = new Coordinate(y5, refShape.Lines[7].GetZ(0));
+            var p51C = new Coordinate(y5, refShape.Lines[7].GetZ(y5));
             shape5 = new Shape(new() {
                 new NegativeArc(p51C, refShape.Lines[8].Start, ((NegativeArc)refShape.Lines[7]).Radius, LineType.ExternalRight),
                 refShape.Lines[8],
@@ -373,8 +373,8 @@ public class DoubleTaperedFlangeChannel : DoubleSection {
         p21 = new Coordinate(y2, z2);
         // On the mirrored copy y is negative, so the absolute value is compared with the same
         // gap-side distance that the right-hand copy uses.
-        if (Math.Abs(refShape.Lines[refShape.Lines.Count - 5].Start.y) >= -bsMinY + sp1) {
-            var p21C = new Coordinate(y2, refShape.Lines[refShape.Lines.Count - 5].GetZ(0));
+        if (Math.Abs(refShape.Lines[refShape.Lines.Count - 5].Start.y) <= -bsMinY + sp1) {
+            var p21C = new Coordinate(y2, refShape.Lines[refShape.Lines.Count - 5].GetZ(y2));
             shape2 = new Shape(new() {
                 new StraightLine(p21, p21C, LineType.Internal),
                 new StraightLine(p21C, refShape.Lines[refShape.Lines.Count - 4].Start, LineType.ExternalLeft),
@@ -383,7 +383,7 @@ public class DoubleTaperedFlangeChannel : DoubleSection {
                 new StraightLine(refShape.Lines[refShape.Lines.Count - 3].End, p21, LineType.ExternalTop),
             }, ShapeType.Filled);
         } else {
-            var p21C = new Coordinate(y2, refShape.Lines[refShape.Lines.Count - 6].GetZ(0));
+            var p21C = new Coordinate(y2, refShape.Lines[refShape.Lines.Count - 6].GetZ(y2));
             shape2 = new Shape(new() {
                 new StraightLine(p21, p21C, LineType.Internal),
                 new PositiveArc(p21C, refShape.Lines[refShape.Lines.Count - 5].Start, ((PositiveArc)refShape.Lines[refShape.Lines.Count - 6]).Radius, LineType.ExternalRight),
@@ -428,8 +428,8 @@ public class DoubleTaperedFlangeChannel : DoubleSection {
         y5 = -sp1 + bsMinY;
         p51 = new Coordinate(y5, z5);
 
-        if (Math.Abs(refShape.Lines[refShape.Lines.Count - 9].End.y) >= -bsMinY + sp1) {
-            var p51C = new Coordinate(y5, refShape.Lines[refShape.Lines.Count - 9].GetZ(0));
+        if (Math.Abs(refShape.Lines[refShape.Lines.Count - 9].End.y) <= -bsMinY + sp1) {
+            var p51C = new Coordinate(y5, refShape.Lines[refShape.Lines.Count - 9].GetZ(y5));
             shape5 = new Shape(new() {
                 new StraightLine(p51C, p51, LineType.Internal),
                 new StraightLine(p51, refShape.Lines[refShape.Lines.Count - 11].Start, LineType.ExternalRight),
@@ -438,7 +438,7 @@ public class DoubleTaperedFlangeChannel : DoubleSection {
                 new StraightLine(refShape.Lines[refShape.Lines.Count - 10].End, p51C, LineType.ExternalRight),
             }, ShapeType.Filled);
         } else {
-            var p51C = new Coordinate(y5, refShape.Lines[refShape.Lines.Count - 8].GetZ(0));
+            var p51C = new Coordinate(y5, refShape.Lines[refShape.Lines.Count - 8].GetZ(y5));
             shape5 = new Shape(new() {
                 new StraightLine(p51C, p51, LineType.Internal),
                 new StraightLine(p51, refShape.Lines[refShape.Lines.Count - 11].Start, LineType.ExternalBottom),
