@@ -6,14 +6,14 @@ namespace MiviZo.Steel.DesktopUI.Library.Extensions
     public static class EnumExtensions
     {
         /// <summary>
-        /// Returns the first custom attribute's Description, or the enum's name if the member has
-        /// no attributes.
+        /// Returns the member's DescriptionAttribute text, or the enum's name if the member has
+        /// none.
         /// </summary>
         public static string DescriptionString(this Enum enumObj)
         {
             var fieldInfo = enumObj.GetType().GetField(enumObj.ToString());
 
-            var attribArray = fieldInfo.GetCustomAttributes(false);
+            var attribArray = fieldInfo.GetCustomAttributes(typeof(DescriptionAttribute), false);
 
             if (attribArray.Length == 0)
             {
@@ -21,8 +21,6 @@ namespace MiviZo.Steel.DesktopUI.Library.Extensions
             }
             else
             {
-                // This assumes the first attribute is a DescriptionAttribute; any other attribute
-                // makes attrib null.
                 var attrib = attribArray[0] as DescriptionAttribute;
                 return attrib.Description;
             }

@@ -6,14 +6,13 @@ namespace MelsaBex.Library.Models.Extensions
     public static class EnumExtension
     {
         /// <summary>
-        /// Falls back to the name when a member has no attributes. A first attribute that is not a
-        /// DescriptionAttribute makes the cast null and throws.
+        /// Falls back to the name when a member has no DescriptionAttribute.
         /// </summary>
         public static string DescriptionString(this Enum enumObj)
         {
             var fieldInfo = enumObj.GetType().GetField(enumObj.ToString());
 
-            var attribArray = fieldInfo.GetCustomAttributes(false);
+            var attribArray = fieldInfo.GetCustomAttributes(typeof(DescriptionAttribute), false);
 
             if (attribArray.Length == 0)
             {
