@@ -69,4 +69,34 @@ public class SectionPropertiesServiceTests
         Assert.Equal(2 * single.StrongAxisMomentOfInertia, twin.StrongAxisMomentOfInertia, 10);
         Assert.Equal(2 * single.TorsionalConstant, twin.TorsionalConstant, 10);
     }
+
+    [Fact]
+    public void ColdFormedAngleMidLegPointsLieAtHalfHeightAndHalfWidth()
+    {
+        // L 100/80/5, inner radius 5 mm; points 1 and 7 are the leg tips (0, h) and (b, 0)
+        var points = _service.ColdFormedAngle(0.100, 0.080, 0.005, 0.005).StressPoints.ToList();
+
+        Assert.Equal(points[1].Coordinate.Y, points[2].Coordinate.Y, 12);
+        Assert.Equal(0.100 / 2, points[2].Coordinate.Z - points[1].Coordinate.Z, 12);
+        Assert.Equal(points[7].Coordinate.Z, points[6].Coordinate.Z, 12);
+        Assert.Equal(0.080 / 2, points[6].Coordinate.Y - points[7].Coordinate.Y, 12);
+    }
+
+    [Fact]
+    public void ColdFormedAngleCornerKeepsTheWallThickness()
+    {
+        // point 4 sits on the outer face of the curved corner element, measured across the wall
+        var result = _service.ColdFormedAngle(0.100, 0.080, 0.005, 0.005);
+        Assert.All(result.StressPoints, point => Assert.Equal(0.005, point.Thickness, 12));
+    }
+
+    [Fact]
+    public void TorsionShearRoundTheColdFormedCornerMatchesTheLegs()
+    {
+        // thin-walled St Venant torsion: tau = T·t/It on the faces of the wall, a little less on
+        // the outer face of the curved corner (point 4, where the element runs at 45°)
+        var result = _service.ColdFormedAngle(0.100, 0.080, 0.005, 0.005);
+        var expected = 0.005 / result.TorsionalConstant;
+        Assert.InRange(Math.Abs(result.StressPoints.ElementAt(4).GetShearStress(stVenantTorsion: 1)), 0.85 * expected, expected);
+    }
 }
