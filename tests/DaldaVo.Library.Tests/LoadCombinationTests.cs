@@ -101,4 +101,21 @@ public class LoadCombinationTests
         empty.LoadCasesAndFactors.Add(new LoadCaseAndFactor(wind, 0.0));
         Assert.Equal(LoadDuration.Permanent, empty.GetLoadDuration(model.DesignSettings));
     }
+
+    [Fact]
+    public void LoadTemplate_CopiesALSCombinations_AndGetAllLoadCombinationsListsThem()
+    {
+        var template = new DaldaVoModel(DesignCode.Eurocode);
+        var accident = new LoadCombination { Name = "ALS 1" };
+        accident.LoadCasesAndFactors.Add(new LoadCaseAndFactor(template.LoadCases.GetByName("G"), 1.0));
+        template.ALSLoadCombinations.Add(accident);
+
+        var model = new DaldaVoModel(DesignCode.Eurocode);
+        model.LoadTemplate(template);
+
+        var copied = Assert.Single(model.ALSLoadCombinations);
+        Assert.Equal("ALS 1", copied.Name);
+        Assert.Equal(1.0, Factor(copied, model.LoadCases.GetByName("G")));
+        Assert.Contains(copied, model.GetAllLoadCombinations());
+    }
 }

@@ -110,6 +110,26 @@ public class SectionOptimizerTests
     }
 
     [Fact]
+    public void Round_OptimizeForAsPlusLayup_WeighsLayupWithTheLargestBarNotTheLargestColumn()
+    {
+        // The same section scored by two optimizers that differ only in their other column
+        // diameters: the layup term takes the largest bar size, so the score is the same.
+        double Score(List<double> diameters)
+        {
+            var optimizer = new RoundConcreteSectionOptimizer(ColumnModels.Column(new RoundConcreteColumnProperties(), 800_000), OptimizeMethod.OptimizeForAsPlusLayup)
+            {
+                pDiameter = diameters,
+                pNumberOfRebars = [4, 6, 8],
+            };
+            var parameters = optimizer.GetParameters();
+            foreach (var parameter in parameters) parameter.Value = parameter.ParameterOptions[0];
+            return optimizer.OptimizeForAsPlusLayup(parameters).ActualValue;
+        }
+
+        Assert.Equal(Score([0.25, 0.30]), Score([0.25, 0.40]), 12);
+    }
+
+    [Fact]
     public void Wall_OptimizeForCost_FindsCheaperPassingSection()
     {
         var model = ColumnModels.Column(new ConcreteWallProperties(), 800_000);
