@@ -1,15 +1,20 @@
 using BelveZa.Timber.Library;
+using BelveZa.Timber.Library.EN1995_1_1.Section3_1_MaterialProperties;
 using BelveZa.Timber.Library.EN1995_1_1.Section6_1_4_Compression;
 using BelveZa.Timber.Library.EN1995_1_1.Section6_1_6_Bending;
 using BelveZa.Timber.Library.EN1995_1_1.Section6_3_2_Buckling;
 using BelveZa.Timber.Library.EN1995_1_1.Section6_3_3_LTB;
+using BelveZa.Timber.Library.EN1995_1_1.Section6_4_2_SingleTaperedBeams;
 using BelveZa.Timber.Library.EN1995_1_2.Section4_2_2_ReducedCrossSectionMethod.Buckling;
 using BelveZa.Timber.Library.Enums;
+using BelveZa.Timber.Library.GlobalStability.GeneralMethod;
+using BelveZa.Timber.Library.GlobalStability.Imperfections.EquivalentImperfections;
 using BelveZa.Timber.Library.Models;
 using BelveZa.Timber.Library.Models.Material;
 using BelveZa.Timber.Library.Models.Settings;
 using BelveZa.Timber.Library.Models.TimberSection;
 using BelveZa.Timber.Library.Services;
+using BelveZa.Timber.LibraryEN1995_1_2.Section6_4_2_SingleTaperedBeams;
 using Xunit;
 
 namespace BelveZa.Timber.Library.Tests;
@@ -104,6 +109,91 @@ public class TimberDesignTests
 
         var ltbAndBuckling = design.ULSCalculations.OfType<Section6_3_3_CombinedLTBAndBuckling>().Single();
         Assert.Equal(u635, ltbAndBuckling.Utilization, 6);
+    }
+
+    [Fact]
+    public void TaperedBeam_CompressedTaperedEdge_KmAlphaUsesOneAndAHalfShearStrength()
+    {
+        // GL24h, top edge tapered by 5 degrees, hogging moment: the tapered edge is compressed,
+        // so EN 1995-1-1 (6.40) applies with 1.5 fv,d and fc,90,d.
+        var material = new TimberMaterialServices().GL24h;
+        var force = new SectionalForce(0, 0, 0, 0, 0, -20e3, 0, 0, 0);
+        var section = new BeamSection(force, new RectangularTimberSection(0.14, 0.4), material, 3.0, BeamType.Beam);
+        var taper = new TaperingProperties(5 * Math.PI / 180, TaperingReference.Top);
+        double t = Math.Tan(taper.TaperingAngle);
+        double KmAlpha(double fm, double fv, double fc90) =>
+            1 / Math.Sqrt(1 + Math.Pow(fm / (1.5 * fv) * t, 2) + Math.Pow(fm / fc90 * t * t, 2));
+
+        // kmod / gammaM cancels in the strength ratios.
+        var check = new Section6_4_2(section, taper, 1.25, new Eq_Kmod(section, ServiceClass.Class1, LoadDuration.MediumTerm));
+        Assert.IsType<Eq6_40_km_alpha_Compression>(check.Eq_km_alpha);
+        Assert.Equal(KmAlpha(24, 3.5, 2.5), check.km_alpha, 6);
+
+        // In fire the 20 % fractile bending and shear strengths are used.
+        var fire = new Section6_4_2_Fire(section, taper, 1.0);
+        Assert.True(fire.Calculated);
+        Assert.Equal(KmAlpha(material.fmk20, material.fvk20, material.fc90k), fire.km_alpha, 6);
+    }
+
+    [Fact]
+    public void TaperedBeam_WeakAxisBendingOnly_IsCheckedWithoutTaperReduction()
+    {
+        // A top taper with no strong-axis moment has no compressed or tensioned tapered edge, so
+        // km_alpha is 1 and only the weak-axis bending counts.
+        var force = new SectionalForce(0, 0, 0, 0, 0, 0, 5e3, 0, 0);
+        var section = new BeamSection(force, new RectangularTimberSection(0.14, 0.4), new TimberMaterialServices().GL24h, 3.0, BeamType.Beam);
+        var taper = new TaperingProperties(5 * Math.PI / 180, TaperingReference.Top);
+        double sigmaMz = 5e3 / (0.4 * 0.14 * 0.14 / 6);
+
+        var check = new Section6_4_2(section, taper, 1.25, new Eq_Kmod(section, ServiceClass.Class1, LoadDuration.MediumTerm));
+        Assert.True(check.Calculated);
+        Assert.Equal(1, check.km_alpha);
+        Assert.Equal(sigmaMz / check.Eq2_17_DesignResistanceFmzd.Rd, check.Utilization, 6);
+
+        var fire = new Section6_4_2_Fire(section, taper, 1.0);
+        Assert.True(fire.Calculated);
+        Assert.Equal(1, fire.km_alpha);
+        Assert.Equal(sigmaMz / fire.Eq2_1_DesignStrengthFmzd.fdfi, fire.Utilization, 6);
+    }
+
+    [Fact]
+    public void GeneralMethod_CompressionAndWeakAxisBending_UsesWeakAxisSectionModulus()
+    {
+        // C24 160 x 200 mm (kh = 1 on both axes), no instability (alpha_cr infinite), so
+        // (NA.60) reduces to sigma,c/fc0d + (sigma,m,z/fmzd)^2 with sigma,m,z = Mz / Wel,z.
+        double b = 0.16, h = 0.2, N = -50e3, Mz = 8e3;
+        var force = new SectionalForce(0, N, 0, 0, 0, 0, Mz, 0, 0);
+        var section = new BeamSection(force, new RectangularTimberSection(b, h), new TimberMaterialServices().C24, 3.0, BeamType.Beam);
+        var parameters = new BeamParameters(double.NaN, 0, 0, alphaCr_y: double.PositiveInfinity,
+            alphaCr_z: double.PositiveInfinity, alphaCr_LTB: double.PositiveInfinity);
+
+        var check = new DecoupledGeneralMethod(section, parameters, 1.3, new Eq_Kmod(section, ServiceClass.Class1, LoadDuration.MediumTerm));
+
+        double fc0d = 0.8 * 21 / 1.3, fmzd = 0.8 * 24 / 1.3;
+        double sc = -N / (b * h) / MPa, smz = Mz / (h * b * b / 6) / MPa;
+        Assert.True(check.Calculated);
+        Assert.Equal(sc / fc0d + Math.Pow(smz / fmzd, 2), check.Utilization, 6);
+    }
+
+    [Fact]
+    public void EquivalentImperfection_BucklingUtilization_UsesDesignStrengthWithKmod()
+    {
+        // C24 100 x 200 mm column, alpha_cr = 2. alpha_ult,k = fc0k A / N on characteristic
+        // strength, so the design check is gammaM / (chi kmod alpha_ult,k).
+        double b = 0.1, h = 0.2, N = -100e3, alphaCr = 2, gM = 1.3, kmod = 0.8;
+        var material = new TimberMaterialServices().C24;
+        var force = new SectionalForce(0, N, 0, 0, 0, 0, 0, 0, 0);
+        var section = new BeamSection(force, new RectangularTimberSection(b, h), material, 3.0, BeamType.Beam);
+
+        var check = Imperfection_e0.GetStrongAxisCalculator(section, new BeamParameters(double.NaN, 0, 0), material, alphaCr, gM,
+            new Eq_Kmod(section, ServiceClass.Class1, LoadDuration.MediumTerm));
+
+        double alphaUlt = 21 * MPa * b * h / -N;
+        double lam = Math.Sqrt(alphaUlt / alphaCr);
+        double phi = 0.5 * (1 + 0.2 * (lam - 0.3) + lam * lam);
+        double chi = 1 / (phi + Math.Sqrt(phi * phi - lam * lam));
+        Assert.True(check.Calculated);
+        Assert.Equal(gM / (chi * kmod * alphaUlt), check.Utilization, 6);
     }
 
     [Fact]
