@@ -59,6 +59,10 @@ public class DaldaVoConnectionTests
             requests.Add(request);
             var reply = request.Command switch
             {
+                Command.Calculate when string.IsNullOrEmpty(request.ModelAsJson) => new APIOutputMessageModel
+                {
+                    Message = "Model was Null - No calculation completed."
+                },
                 Command.Calculate => new APIOutputMessageModel
                 {
                     Success = true,
@@ -101,6 +105,29 @@ public class DaldaVoConnectionTests
 
             var error = Assert.Throws<Exception>(() => connection.Open(CreateModel()));
             Assert.Contains("Could not set model", error.Message);
+        }
+        finally
+        {
+            connection.CloseApplication();
+            Directory.Delete(folder, true);
+        }
+        Assert.True(server.Wait(TimeSpan.FromSeconds(10)));
+    }
+
+    [Fact]
+    public void Calculate_ModelTheProgramCannotCalculate_ThrowsWithItsMessage()
+    {
+        var folder = CreateInstallationFolder();
+        var requests = new List<APIInputMessageModel>();
+        var server = Task.Run(() => ServeAsync(folder, requests));
+        var emptyFile = Path.Combine(folder, "empty.pccx");
+        File.WriteAllText(emptyFile, "");
+
+        var connection = new DaldaVoConnection(folder);
+        try
+        {
+            var error = Assert.Throws<Exception>(() => connection.Calculate(emptyFile));
+            Assert.Contains("Model was Null - No calculation completed.", error.Message);
         }
         finally
         {
