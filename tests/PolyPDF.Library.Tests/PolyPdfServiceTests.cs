@@ -92,6 +92,62 @@ public class PolyPdfServiceTests
     }
 
     [Fact]
+    public void Execute_TableOfContentsFillingOnePage_LinksEachDocumentToItsPage()
+    {
+        var folder = NewFolder();
+        var files = new List<FileModel>();
+        for (int i = 1; i <= 25; i++)
+        {
+            WritePdf(Path.Combine(folder, $"doc{i:00}.pdf"), 1);
+            files.Add(new FileModel($"doc{i:00}.pdf"));
+        }
+        var printModel = new PrintModel(folder, files, new List<FileModel>()) { MergedPdfName = "Bundle" };
+
+        var output = new PolyPdfService().Execute(printModel);
+
+        using var merged = PdfReader.Open(output.ActualMergedPdfPath, PdfDocumentOpenMode.Import);
+        Assert.Equal(26, merged.PageCount);
+        Assert.Contains("doc25 26", PdfText.Read(merged.Pages[0]));
+        Assert.Equal(Enumerable.Range(0, 26), merged.Outlines.Select(o => PageIndex(merged, o.DestinationPage.Reference)));
+    }
+
+    [Fact]
+    public void Execute_TwoInputsOfTheSameName_MergesBothAndRewritesThePdfBesideThem()
+    {
+        var folder = NewFolder();
+        // Stand-in for the CyveVik printer: "copies" its input (here already a PDF) to the PDF path.
+        var printer = Path.Combine(folder, "printer.sh");
+        File.WriteAllText(printer, "#!/bin/sh\ncp \"$1\" \"$3\"\n");
+        File.SetUnixFileMode(printer, UnixFileMode.UserRead | UnixFileMode.UserWrite | UnixFileMode.UserExecute);
+        var settings = SettingService.Load();
+        settings.CyveVikPath = printer;
+        SettingService.Save(settings);
+        WritePdf(Path.Combine(folder, "Wall.pstr"), 1, "Stringer");
+        WritePdf(Path.Combine(folder, "Wall.pstrapi"), 2, "Stringer API");
+        var printModel = new PrintModel(folder, new List<FileModel> { new("Wall.pstr"), new("Wall.pstrapi") }, new List<FileModel>()) { MergedPdfName = "Bundle" };
+
+        var output = new PolyPdfService().Execute(printModel);
+
+        Assert.Equal(new[] { "Wall.pstr", "Wall.pstrapi" }, output.SucceededFiles);
+        using var merged = PdfReader.Open(output.ActualMergedPdfPath, PdfDocumentOpenMode.Import);
+        Assert.Equal(4, merged.PageCount);
+        Assert.Equal(new[] { "Table of Contents", "Stringer", "Stringer API" }, merged.Outlines.Select(o => o.Title));
+
+        // Without merging, a second run finds the first run's PDF beside its source and writes
+        // that PDF again.
+        File.Delete(Path.Combine(folder, "Wall.pstrapi"));
+        WritePdf(Path.Combine(folder, "Wall.pdf"), 1, "Older");
+        var rerun = new PrintModel(folder, new List<FileModel> { new("Wall.pdf"), new("Wall.pstr") }, new List<FileModel>()) { MergePdfs = false };
+
+        var rerunOutput = new PolyPdfService().Execute(rerun);
+
+        Assert.Equal(new[] { "Wall.pdf", "Wall.pstr" }, rerunOutput.SucceededFiles);
+        using var rewritten = PdfReader.Open(Path.Combine(folder, "Wall.pdf"), PdfDocumentOpenMode.Import);
+        Assert.Equal("Stringer", rewritten.Info.Title);
+        Assert.Empty(Directory.GetDirectories(folder));
+    }
+
+    [Fact]
     public void SettingService_LoadsDefaultsThenWhatWasSaved()
     {
         Assert.Equal(new PolyPdfSettings().DaldaVoPath, SettingService.Load().DaldaVoPath);
