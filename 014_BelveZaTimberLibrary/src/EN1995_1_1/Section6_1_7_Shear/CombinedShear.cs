@@ -47,6 +47,12 @@ namespace BelveZa.Timber.Library.EN1995_1_1.Section6_1_7_Shear
             this.Section6_1_7ZAxis = new(BeamSection, GammaM, Eq_kMod, DesignCode, FullyOrPartiallyExposedToPrecipitationAndSolarRadiation);
             this.Section6_1_7YAxis = new(BeamSection, GammaM, Eq_kMod, DesignCode, FullyOrPartiallyExposedToPrecipitationAndSolarRadiation);
 
+            if (!ValidInput)
+            {
+                (Calculated, Utilization, ErrorMessage) = Models.ITimberCalculationExtensions.GetCalculationParameters(this, "Combined shear is not checked");
+                return;
+            }
+
             double fvd_y = this.Section6_1_7YAxis.Eq2_17_DesignResistance.Rd;
             double fvd_z = this.Section6_1_7ZAxis.Eq2_17_DesignResistance.Rd;
             this.Eq_CombinedShearUtilization = new(this.Section6_1_7YAxis.Eq_TauD.tau_d, this.Section6_1_7ZAxis.Eq_TauD.tau_d, fvd_y, fvd_z);
