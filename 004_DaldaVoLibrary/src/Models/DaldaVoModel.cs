@@ -393,49 +393,11 @@ public class DaldaVoModel : ICloneable
 
 
         foreach (var lc in Model.ULSLoadCombinations)
-        {
-            // Combinations match by name ignoring case. An unmatched name gets a new combination
-            // appended, and combinations present only in this model are left in place.
-            var existingULSLoadCombination = ULSLoadCombinations.FirstOrDefault(item => string.Equals(item.Name, lc.Name, StringComparison.OrdinalIgnoreCase));
-
-            if (existingULSLoadCombination == null)
-            {
-                existingULSLoadCombination = new LoadCombinations.LoadCombination();
-                ULSLoadCombinations.Add(existingULSLoadCombination);
-            }
-            // The name is overwritten with the template's spelling, so only its letter case can
-            // change for a matched combination.
-            existingULSLoadCombination.Name = lc.Name;
-
-            foreach (LoadCombinations.LoadCaseAndFactor lcf in lc.LoadCasesAndFactors)
-            {
-                // First throws if no load case of that name exists here, which stops the whole
-                // template load partway through.
-                LoadCases.LoadCase loadCase = LoadCases.First(item => string.Equals(item.Name, lcf.LoadCase.Name, StringComparison.OrdinalIgnoreCase));
-                // Factors match by load case reference, not name. Factors in this combination for
-                // cases absent from the template keep their old values.
-                LoadCombinations.LoadCaseAndFactor? loadCaseAndFactor = existingULSLoadCombination.LoadCasesAndFactors.FirstOrDefault(item => item.LoadCase == loadCase);
-                if (loadCaseAndFactor == null)
-                {
-                    loadCaseAndFactor = new LoadCombinations.LoadCaseAndFactor(loadCase, lcf.Factor);
-                    existingULSLoadCombination.LoadCasesAndFactors.Add(loadCaseAndFactor);
-                }
-                // A found entry already points to loadCase, and a new one was built with it, so
-                // this leaves the reference unchanged in both paths.
-                loadCaseAndFactor.LoadCase = loadCase;
-                loadCaseAndFactor.Factor = lcf.Factor;
-            }
-        }
+            CopyLoadCasesAndFactors(GetOrAddLoadCombination(ULSLoadCombinations, lc.Name), lc);
 
         foreach (var lc in Model.SLSLoadCombinations)
         {
-            var existingSLSLoadCombination = SLSLoadCombinations.FirstOrDefault(item => string.Equals(item.Name, lc.Name, StringComparison.OrdinalIgnoreCase));
-            if (existingSLSLoadCombination == null)
-            {
-                existingSLSLoadCombination = new LoadCombinations.SLSLoadCombination();
-                SLSLoadCombinations.Add(existingSLSLoadCombination);
-            }
-            existingSLSLoadCombination.Name = lc.Name;
+            var existingSLSLoadCombination = GetOrAddLoadCombination(SLSLoadCombinations, lc.Name);
             // All SLS check flags and limits are taken from the template, replacing any values
             // this combination had.
             existingSLSLoadCombination.DeflectionCheck = lc.DeflectionCheck;
@@ -445,70 +407,53 @@ public class DaldaVoModel : ICloneable
             existingSLSLoadCombination.RelativeStressLimit = lc.RelativeStressLimit;
             existingSLSLoadCombination.RelativeStressCheck = lc.RelativeStressCheck;
             existingSLSLoadCombination.FinalDeflectionCheck = lc.FinalDeflectionCheck;
-
-            foreach (LoadCombinations.LoadCaseAndFactor lcf in lc.LoadCasesAndFactors)
-            {
-                LoadCases.LoadCase loadCase = LoadCases.First(item => string.Equals(item.Name, lcf.LoadCase.Name, StringComparison.OrdinalIgnoreCase));
-                LoadCombinations.LoadCaseAndFactor? loadCaseAndFactor = existingSLSLoadCombination.LoadCasesAndFactors.FirstOrDefault(item => item.LoadCase == loadCase);
-                if (loadCaseAndFactor == null)
-                {
-                    loadCaseAndFactor = new LoadCombinations.LoadCaseAndFactor(loadCase, lcf.Factor);
-                    existingSLSLoadCombination.LoadCasesAndFactors.Add(loadCaseAndFactor);
-                }
-                loadCaseAndFactor.LoadCase = loadCase;
-                loadCaseAndFactor.Factor = lcf.Factor;
-            }
+            CopyLoadCasesAndFactors(existingSLSLoadCombination, lc);
         }
 
         foreach (var lc in Model.ALSLoadCombinations)
-        {
-            var existingALSLoadCombination = ALSLoadCombinations.FirstOrDefault(item => string.Equals(item.Name, lc.Name, StringComparison.OrdinalIgnoreCase));
-            if (existingALSLoadCombination == null)
-            {
-                existingALSLoadCombination = new LoadCombinations.LoadCombination();
-                ALSLoadCombinations.Add(existingALSLoadCombination);
-            }
-            existingALSLoadCombination.Name = lc.Name;
-
-            foreach (LoadCombinations.LoadCaseAndFactor lcf in lc.LoadCasesAndFactors)
-            {
-                LoadCases.LoadCase loadCase = LoadCases.First(item => string.Equals(item.Name, lcf.LoadCase.Name, StringComparison.OrdinalIgnoreCase));
-                LoadCombinations.LoadCaseAndFactor? loadCaseAndFactor = existingALSLoadCombination.LoadCasesAndFactors.FirstOrDefault(item => item.LoadCase == loadCase);
-                if (loadCaseAndFactor == null)
-                {
-                    loadCaseAndFactor = new LoadCombinations.LoadCaseAndFactor(loadCase, lcf.Factor);
-                    existingALSLoadCombination.LoadCasesAndFactors.Add(loadCaseAndFactor);
-                }
-                loadCaseAndFactor.LoadCase = loadCase;
-                loadCaseAndFactor.Factor = lcf.Factor;
-            }
-        }
+            CopyLoadCasesAndFactors(GetOrAddLoadCombination(ALSLoadCombinations, lc.Name), lc);
 
         foreach (var lc in Model.FireLoadCombinations)
+            CopyLoadCasesAndFactors(GetOrAddLoadCombination(FireLoadCombinations, lc.Name), lc);
+    }
+
+    /// <summary>
+    /// Combinations match by name ignoring case. An unmatched name gets a new combination
+    /// appended, and combinations present only in this model are left in place. The name is
+    /// overwritten with the template's spelling, so only its letter case can change for a matched
+    /// combination.
+    /// </summary>
+    private static T GetOrAddLoadCombination<T>(PropertyChangedCollection<T> loadCombinations, string name) where T : LoadCombinations.LoadCombination, new()
+    {
+        var existingLoadCombination = loadCombinations.FirstOrDefault(item => string.Equals(item.Name, name, StringComparison.OrdinalIgnoreCase));
+        if (existingLoadCombination == null)
         {
-            // Same name-ignoring-case merge as for the ULS combinations.
-            var existingFireLoadCombination = FireLoadCombinations.FirstOrDefault(item => string.Equals(item.Name, lc.Name, StringComparison.OrdinalIgnoreCase));
-            if (existingFireLoadCombination == null)
-            {
-                existingFireLoadCombination = new LoadCombinations.LoadCombination();
-                FireLoadCombinations.Add(existingFireLoadCombination);
-            }
-            existingFireLoadCombination.Name = lc.Name;
+            existingLoadCombination = new T();
+            loadCombinations.Add(existingLoadCombination);
+        }
+        existingLoadCombination.Name = name;
+        return existingLoadCombination;
+    }
 
-            foreach (LoadCombinations.LoadCaseAndFactor lcf in lc.LoadCasesAndFactors)
+    private void CopyLoadCasesAndFactors(LoadCombinations.LoadCombination existingLoadCombination, LoadCombinations.LoadCombination templateLoadCombination)
+    {
+        foreach (LoadCombinations.LoadCaseAndFactor lcf in templateLoadCombination.LoadCasesAndFactors)
+        {
+            // First throws if no load case of that name exists here, which stops the whole
+            // template load partway through.
+            LoadCases.LoadCase loadCase = LoadCases.First(item => string.Equals(item.Name, lcf.LoadCase.Name, StringComparison.OrdinalIgnoreCase));
+            // Factors match by load case reference, not name. Factors in this combination for
+            // cases absent from the template keep their old values.
+            LoadCombinations.LoadCaseAndFactor? loadCaseAndFactor = existingLoadCombination.LoadCasesAndFactors.FirstOrDefault(item => item.LoadCase == loadCase);
+            if (loadCaseAndFactor == null)
             {
-                LoadCases.LoadCase loadCase = LoadCases.First(item => string.Equals(item.Name, lcf.LoadCase.Name, StringComparison.OrdinalIgnoreCase));
-                LoadCombinations.LoadCaseAndFactor? loadCaseAndFactor = existingFireLoadCombination.LoadCasesAndFactors.FirstOrDefault(item => item.LoadCase == loadCase);
-                if (loadCaseAndFactor == null)
-                {
-                    loadCaseAndFactor = new LoadCombinations.LoadCaseAndFactor(loadCase, lcf.Factor);
-                    existingFireLoadCombination.LoadCasesAndFactors.Add(loadCaseAndFactor);
-                }
-                loadCaseAndFactor.LoadCase = loadCase;
-                loadCaseAndFactor.Factor = lcf.Factor;
+                loadCaseAndFactor = new LoadCombinations.LoadCaseAndFactor(loadCase, lcf.Factor);
+                existingLoadCombination.LoadCasesAndFactors.Add(loadCaseAndFactor);
             }
-
-           
+            // A found entry already points to loadCase, and a new one was built with it, so
+            // this leaves the reference unchanged in both paths.
+            loadCaseAndFactor.LoadCase = loadCase;
+            loadCaseAndFactor.Factor = lcf.Factor;
         }
     }
 
