@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using System.Text.Json.Serialization;
 using DaldaVo.DataModels.DeprecatedDataModels.V7.JsonConverters;
 
@@ -32,7 +33,7 @@ internal abstract class DesignCode : Enumeration
     
     internal static IEnumerable<DesignCode> GetAll()
     {
-        return GetAll<DesignCode>();
+        return GetAll<DesignCode>().Distinct();
     }
     
     private static DesignCode GetDefaultDesignCode()
