@@ -30,8 +30,17 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V8.Models.LoadCases
                 // Null or empty names throw. Uniqueness is enforced by LoadCaseCollection, not
                 // here.
                 if (string.IsNullOrEmpty(value)) throw new ArgumentNullException("Name");
+                string oldName = _name;
                 _name = value;
-                PropertiesChangedEvent?.Invoke(this, EventArgs.Empty);
+                try
+                {
+                    PropertiesChangedEvent?.Invoke(this, EventArgs.Empty);
+                }
+                catch
+                {
+                    _name = oldName;
+                    throw;
+                }
             }
         }
         public LoadGroup LoadGroup
