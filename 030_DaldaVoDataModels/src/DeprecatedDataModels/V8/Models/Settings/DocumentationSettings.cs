@@ -124,9 +124,10 @@ internal class DocumentationSettings
             }
 
             _dataPoints = value;
-            // Replacing the collection raises no event of its own; only changes inside the
-            // collection are forwarded.
+            // Replacing the collection raises an event, and changes inside the collection are
+            // forwarded.
             DataPoints.PropertiesChangedEvent += DataPoints_PropertiesChangedEvent;
+            PropertiesChangedEvent?.Invoke(this, EventArgs.Empty);
         }
     }
 
