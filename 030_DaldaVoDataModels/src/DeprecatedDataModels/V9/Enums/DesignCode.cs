@@ -30,12 +30,12 @@ internal abstract class DesignCode(int id, string name) : Enumeration(id, name)
     public static readonly DesignCode EurocodeSSNA = new EuroCodeSSNA(2);
     
     /// <summary>
-    /// Static initializers run in declaration order, so this field must stay below the three codes;
+    /// Static initializers run in declaration order, so this property must stay below the three codes;
     /// above them it would pick a null field. It is evaluated once, on first use of the type, so
-    /// later culture changes do not alter it. Being public and static, it is also returned by
-    /// GetAll, which therefore yields the default code twice.
+    /// later culture changes do not alter it. Being a property rather than a field, it is not
+    /// returned by GetAll, which therefore yields each code once.
     /// </summary>
-    public static DesignCode DefaultDesignCode = GetDefaultDesignCode();
+    public static DesignCode DefaultDesignCode { get; set; } = GetDefaultDesignCode();
 
     /// <summary>
     /// GetAll and the FromValue and FromName lookups find codes by the ids 0, 1 and 2 and by the
