@@ -43,9 +43,9 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V9.Models.Supports
 		{
 			if (!support.IsActive()) { return false; }
 			if (!Contains(support)) { return false; }
-			// When supports share a location, only the first in list order counts. For two active
+			// When supports share a location, only the first active one in list order counts. For two active
 			// supports at 3.0, only the earlier one is active.
-			if (this.First(item => item.Location == support.Location) != support) { return false; }
+			if (this.First(item => item.Location == support.Location && item.IsActive()) != support) { return false; }
 
 			return true;
 		}
