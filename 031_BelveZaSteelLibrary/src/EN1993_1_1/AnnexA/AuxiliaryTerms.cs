@@ -207,6 +207,8 @@ namespace BelveZa.Steel.Library.EN1993_1_1.AnnexA
             {
                 // Example: Cmy_0=0.6, epsilonY=4, aLT=0.5 gives 0.6+0.4*1/2=0.8, so Cmy rises
                 // toward 1 with epsilonY.
+                if (double.IsPositiveInfinity(epsilonY))
+                    return aLT > 0 ? 1 : Cmy_0;
                 double Cmy = Cmy_0 + (1 - Cmy_0) * Math.Sqrt(epsilonY) * aLT / (1 + Math.Sqrt(epsilonY) * aLT);
                 return Cmy;
             }
