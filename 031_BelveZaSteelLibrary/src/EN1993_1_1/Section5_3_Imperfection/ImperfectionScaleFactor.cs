@@ -52,11 +52,11 @@ namespace BelveZa.Steel.Library.EN1993_1_1.Section5_3_Imperfection
                 double M = GetBendingMoment(item);
                 double Wmin = GetSectionalModulus(item);
 
-                // Because NEd is negative, subtracting NEd*Alpha_Buckling/A adds the axial stress,
-                // e.g. fyd=355, GammaM0=1, NEd=-1000, Alpha_Buckling=1, A=10 gives 455 before the
+                // Because NEd is negative, adding NEd*Alpha_Buckling/A removes the axial stress,
+                // e.g. fyd=355, GammaM0=1, NEd=-1000, Alpha_Buckling=1, A=10 gives 255 before the
                 // modulus and alpha ratio terms. A zero moment divides by zero.
                 double 
-                scaleF = (fyd / GammaM0 -NEd * Alpha_Buckling / A)* Wmin * ((Alpha_cr / Alpha_Buckling) - 1) / (M);
+                scaleF = (fyd / GammaM0 +NEd * Alpha_Buckling / A)* Wmin * ((Alpha_cr / Alpha_Buckling) - 1) / (M);
                 items.Add((scaleF, item));
             }
             (double item, BeamSection section) first = items.OrderBy(item => item.Item1).First();
