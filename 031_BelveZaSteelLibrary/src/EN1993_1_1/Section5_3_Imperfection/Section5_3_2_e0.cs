@@ -62,7 +62,8 @@ namespace BelveZa.Steel.Library.EN1993_1_1.Section5_3_Imperfection
             }
             else
             {
-                Eq6_63_GMUtilization = new Eq6_63_GMUtilization(Eq6_49_Chi.Chi, AlphaUltk, GammaM1);
+                // Chi is 1 when slenderness is at or below 0.2 and no chi object was built.
+                Eq6_63_GMUtilization = new Eq6_63_GMUtilization(Eq6_49_Chi?.Chi ?? 1.0, AlphaUltk, GammaM1);
                 Utilization = Eq6_63_GMUtilization.Utilization;
             }
             // Calculated is set only when utilization is a number; a NaN AlphaUltk propagates here
