@@ -94,18 +94,18 @@ namespace BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Checker.Bendi
             double VplRd_Y = new Eq6_18_VcRd(beamSection.Fy, gammaM0, beamSection.Section.Av_Z).VcRd;
 
             // EN 1993-1-1 6.2.10(1) & (2)
-            if (beamSection.SectionalForce.VzEd <= 0.5 * VplRd_Y || beamSection.SectionalForce.VyEd > 0.5 * VplRd_Z)
+            if (Math.Abs(beamSection.SectionalForce.VzEd) <= 0.5 * VplRd_Y || Math.Abs(beamSection.SectionalForce.VyEd) > 0.5 * VplRd_Z)
                 return false;
 
 
-            // The check is kept only when VzEd exceeds half of VplRd_Y and VyEd does not exceed
+            // The check is kept only when |VzEd| exceeds half of VplRd_Y and |VyEd| does not exceed
             // half of VplRd_Z.
             return true;
         }
 
         private static bool IsCheckRelevantForSectionType(BeamSection beamSection)
         {
-            ISection section = beamSection.Section.SteelSection;
+            ISection section = beamSection.Section?.SteelSection;
 
             switch (section)
             {
