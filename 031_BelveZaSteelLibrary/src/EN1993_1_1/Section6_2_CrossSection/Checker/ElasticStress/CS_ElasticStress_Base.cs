@@ -148,8 +148,8 @@ namespace BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Checker.Elast
                     double vcRd_z = new Eq6_18_VcRd(beamSection.Fy, gammaM0, beamSection.Section.Av_Z).VcRd;
                     double vcRd_y = new Eq6_18_VcRd(beamSection.Fy, gammaM0, beamSection.Section.Av_Y).VcRd;
 
-                    if (beamSection.SectionalForce.VzEd <= 0.5 * vcRd_z
-                        && beamSection.SectionalForce.VyEd <= 0.5 * vcRd_y)
+                    if (Math.Abs(beamSection.SectionalForce.VzEd) <= 0.5 * vcRd_z
+                        && Math.Abs(beamSection.SectionalForce.VyEd) <= 0.5 * vcRd_y)
                     {
                         checkCS1060 = false;
                     }
@@ -316,10 +316,10 @@ namespace BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Checker.Elast
         /// <returns><c>true</c> if the input is valid; otherwise, <c>false</c>.</returns>
         protected virtual bool CheckInput()
         {
-            // Relevance is checked first, so an irrelevant section is marked invalid and no
-            // calculation is run.
-            if (!IsCheckRelevant(BeamSection, GammaM0)) return false;
+            // Relevance is checked right after the section null check, so an irrelevant section is
+            // marked invalid and no calculation is run.
             if (BeamSection.Section == null) return false;
+            if (!IsCheckRelevant(BeamSection, GammaM0)) return false;
             if (BeamSection.Material == null) return false;
             if (BeamSection.Fy <= 0) return false;
             if (double.IsNaN(BeamSection.Fy)) return false;
