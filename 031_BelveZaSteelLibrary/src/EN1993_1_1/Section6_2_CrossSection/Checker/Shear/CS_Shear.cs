@@ -340,6 +340,7 @@ namespace BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Checker.Shear
         internal static bool IsCheckRelevant(BeamSection beamSection)
         {
             // Check if the section is valid for the shear buckling check
+            if (beamSection.Section == null) return false;
             if (beamSection.Section.SectionType != SectionType.HSection &&
                 beamSection.Section.SectionType != SectionType.RHS &&
                 beamSection.Section.SectionType != SectionType.USection &&
