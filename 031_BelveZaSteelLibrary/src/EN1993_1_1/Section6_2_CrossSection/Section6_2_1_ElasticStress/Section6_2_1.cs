@@ -66,19 +66,19 @@ public class Section6_2_1 : ISectionCalculator
     }
 
     /// <summary>
-    /// The σx·σz cross term uses absolute values, so stresses of opposite sign are treated like
-    /// stresses of the same sign. Example: σx = 200, σz = 0, τ = 50, fy/γM0 = 355 gives about 0.317
+    /// The σx·σz cross term uses the signed stresses, so stresses of opposite sign increase the
+    /// utilization. Example: σx = 200, σz = 0, τ = 50, fy/γM0 = 355 gives about 0.317
     /// + 3·0.0198 ≈ 0.377.
     /// </summary>
     private double Eq6_1()
     {
-        // Use absolute values for stresses in elastic calculation
+        // Normal stresses keep their sign for the cross term; shear uses its absolute value
         double sigmaX = 0.0;
         double sigmaZ = 0.0;
         double tau = 0.0;
 
-        if (!double.IsNaN(Sigma_XEd)) { sigmaX = Math.Abs(Sigma_XEd); }
-        if (!double.IsNaN(Sigma_ZEd)) { sigmaZ = Math.Abs(Sigma_ZEd); }
+        if (!double.IsNaN(Sigma_XEd)) { sigmaX = Sigma_XEd; }
+        if (!double.IsNaN(Sigma_ZEd)) { sigmaZ = Sigma_ZEd; }
         if (!double.IsNaN(Tau_Ed)) { tau = Math.Abs(Tau_Ed); }
 
         
