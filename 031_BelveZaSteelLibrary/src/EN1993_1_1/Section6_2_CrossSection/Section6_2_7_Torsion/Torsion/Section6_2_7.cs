@@ -59,9 +59,16 @@ namespace BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Section6_2_7_
 				double minTrd = Results.Min(item => item.TRd);
 				Eq_TRd = Results.Find(item => item.TRd == minTrd);
 
-				TRd = Eq_TRd.TRd;
-				Eq6_23 = new Eq6_23_TorsionUtilization(TEd, TRd);
-				Utilization = Eq6_23.Utilization;
+				if (Eq_TRd == null)
+				{
+					Utilization = double.NaN;
+				}
+				else
+				{
+					TRd = Eq_TRd.TRd;
+					Eq6_23 = new Eq6_23_TorsionUtilization(TEd, TRd);
+					Utilization = Eq6_23.Utilization;
+				}
 			}
 			else
 			{
