@@ -58,8 +58,8 @@ namespace BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Section6_2_7_
             // instead of producing NaN stresses.
             checkInput();
             Tau_Ed = getTauEd();
-            SigmaXEd = getSigmaXEd();
-            SigmaZEd = getSigmaZEd();
+            SigmaXEd = getSigmaXEd() + getSigmaZEd();
+            SigmaZEd = 0;
             Section6_2_1 = new Section6_2_1(SigmaXEd, SigmaZEd, Tau_Ed, Fy, GammaM0);
             
             Utilization = Section6_2_1.Utilization;
