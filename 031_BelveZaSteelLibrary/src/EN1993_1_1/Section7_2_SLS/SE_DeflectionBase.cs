@@ -24,9 +24,8 @@ public abstract class SE_DeflectionBase : ISteelCalculation
 	/// uz is the deflection in vertical direction, may be +/-.<br />
 	/// </summary>
 	internal SE_DeflectionBase(BeamSection beamSection, double relativeDeflectionLimit) 
-		: this (beamSection.ReferenceLength, relativeDeflectionLimit, beamSection.SectionalForce.UzEd, beamSection.SectionalForce.UyEd)
+		: this (beamSection, beamSection.ReferenceLength, relativeDeflectionLimit, beamSection.SectionalForce.UzEd, beamSection.SectionalForce.UyEd)
 	{
-		BeamSection = beamSection;
 	}
 	/// <summary>
 	/// 2000 is used for beams and 2001 for cantilevers.
@@ -72,7 +71,12 @@ public abstract class SE_DeflectionBase : ISteelCalculation
 	/// ULimit, then the utilization and relative deflection that read them.
 	/// </summary>
 	internal SE_DeflectionBase(double referenceLength, double relativeDeflectionLimit, double uzEd, double uyEd)
+		: this(null, referenceLength, relativeDeflectionLimit, uzEd, uyEd)
 	{
+	}
+	private SE_DeflectionBase(BeamSection? beamSection, double referenceLength, double relativeDeflectionLimit, double uzEd, double uyEd)
+	{
+		BeamSection = beamSection!;
 		ReferenceLength = referenceLength;
 		RelativeDeflectionLimit = relativeDeflectionLimit;
 		UzEd = uzEd;
