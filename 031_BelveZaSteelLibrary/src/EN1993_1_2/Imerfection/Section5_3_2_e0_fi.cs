@@ -68,7 +68,7 @@ namespace BelveZa.Steel.Library.EN1993_1_2.Imerfection
             }
             else
             {
-                // Needs Eq4_6_Chi, which is only created when LambdaTheta exceeds 0.2.
+                // Needs Eq4_6_Chi, which CalculateWithAlpha creates for any LambdaTheta.
                 Eq6_63_GMUtilization = new Eq6_63_GMUtilization(Eq4_6_Chi.Chi_fi, 
                     AlphaUltk, 
                     GammaMFi);
@@ -154,6 +154,9 @@ namespace BelveZa.Steel.Library.EN1993_1_2.Imerfection
             if (LambdaTheta <= 0.2)
             {
                 e0 = 0.0;
+                Alpha = new Eq4_6_Alpha(Fy).Alpha;
+                Eq4_6_Phi = new Eq4_6_Phi(Alpha, LambdaTheta);
+                Eq4_6_Chi = new Eq4_6_Chi(Eq4_6_Phi.PhiTheta, LambdaTheta);
             }
             else
             {
