@@ -59,9 +59,9 @@ namespace BelveZa.Steel.Library.EN1993_1_2.Imerfections
             // For example, utilization 0.5 gives Alpha_ult 2.
             Alpha_ult = 1 / critical.Utilization;
             Lambda = new Eq6_64_LambdaOp(Alpha_ult, Alpha_Cr);
-            // Unlike the e0 calculator, this scales LambdaOp with ky and kE, because the ultimate
-            // factor here is not already temperature-reduced.
-            LambdaTheta = new Eq4_6_LambdaTheta(Lambda.LambdaOp, Ky_theta, KE_Theta);
+            // This scales LambdaOp with kE only, because the ultimate factor here is already
+            // temperature-reduced by the compression checks.
+            LambdaTheta = new Eq4_6_LambdaTheta(Lambda.LambdaOp, 1, KE_Theta);
             Alpha = new Eq4_6_Alpha(CriticalCrossSection.Fy).Alpha;
             Eq4_6_Phi = new Eq4_6_Phi(Alpha, LambdaTheta.LambdaTheta);
             Eq4_6_Chi = new Eq4_6_Chi(Eq4_6_Phi.PhiTheta, LambdaTheta.LambdaTheta);
