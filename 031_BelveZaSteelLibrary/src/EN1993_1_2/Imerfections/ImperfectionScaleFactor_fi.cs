@@ -51,7 +51,7 @@ namespace BelveZa.Steel.Library.EN1993_1_2.Imerfections
                 double NEd = beamSection.SectionalForce.NEd;
 
                 // Only compressed sections, where NEd is negative, take part. Because NEd is
-                // negative, the -NEd term in the scale factor adds to the stress.
+                // negative, the +NEd term in the scale factor subtracts from the stress.
                 if ( NEd >= 0)
                     continue;
 
@@ -59,9 +59,9 @@ namespace BelveZa.Steel.Library.EN1993_1_2.Imerfections
                 double MEd = Math.Abs(beamSection.SectionalForce.MyEd);
                 double modulus = GetSectionalModulus(beamSection);
 
-                // The factor is (fy,θ/gammaMFi + |NEd|·alpha_b/A)·W·(alpha_cr/alpha_b - 1)/|MyEd|.
+                // The factor is (fy,θ/gammaMFi - |NEd|·alpha_b/A)·W·(alpha_cr/alpha_b - 1)/|MyEd|.
                 // A zero MyEd gives Infinity; alpha_cr equal to alpha_b gives 0.
-                double ScaleFactor = (Fy / GammaMFi - NEd * Alpha_Buckling / section) * modulus * (Alpha_cr / Alpha_Buckling - 1) / MEd;
+                double ScaleFactor = (Fy / GammaMFi + NEd * Alpha_Buckling / section) * modulus * (Alpha_cr / Alpha_Buckling - 1) / MEd;
 
                 scaleFaktors.Add((ScaleFactor, beamSection));
             }
