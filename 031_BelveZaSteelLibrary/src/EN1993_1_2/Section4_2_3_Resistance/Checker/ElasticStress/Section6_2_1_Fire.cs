@@ -80,19 +80,19 @@ public class Section6_2_1_Fire
     /// </summary>
     private double Eq6_1()
     {
-        var absSigma_XEd = 0.0;
-        var absSigma_ZEd = 0.0;
+        var sigma_XEd = 0.0;
+        var sigma_ZEd = 0.0;
         var abs_Tau_Ed = 0.0;
         // A NaN stress component is treated as zero, so the result is NaN only when the resistance
         // terms themselves are invalid.
-        if (!double.IsNaN(Sigma_XEd)) absSigma_XEd = Math.Abs(Sigma_XEd);
-        if (!double.IsNaN(Sigma_ZEd)) absSigma_ZEd = Math.Abs(Sigma_ZEd);
+        if (!double.IsNaN(Sigma_XEd)) sigma_XEd = Sigma_XEd;
+        if (!double.IsNaN(Sigma_ZEd)) sigma_ZEd = Sigma_ZEd;
         if (!double.IsNaN(Tau_Ed)) abs_Tau_Ed = Math.Abs(Tau_Ed);
 
-        var utilizationValue_6_1 = Math.Pow(absSigma_XEd / (ky_Theta * Fy / GammaMfi), 2) +
-                                   Math.Pow(absSigma_ZEd / (ky_Theta * Fy / GammaMfi), 2) -
-                                   absSigma_XEd / (ky_Theta * Fy / GammaMfi) *
-                                   (absSigma_ZEd / (ky_Theta * Fy / GammaMfi)) + 3 *
+        var utilizationValue_6_1 = Math.Pow(sigma_XEd / (ky_Theta * Fy / GammaMfi), 2) +
+                                   Math.Pow(sigma_ZEd / (ky_Theta * Fy / GammaMfi), 2) -
+                                   sigma_XEd / (ky_Theta * Fy / GammaMfi) *
+                                   (sigma_ZEd / (ky_Theta * Fy / GammaMfi)) + 3 *
                                    Math.Pow(abs_Tau_Ed / (ky_Theta * Fy / GammaMfi), 2);
 
         return utilizationValue_6_1;
