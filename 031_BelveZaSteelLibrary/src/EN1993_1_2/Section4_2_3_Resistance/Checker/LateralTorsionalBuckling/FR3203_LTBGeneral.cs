@@ -20,9 +20,9 @@ namespace BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.Checker.Later
             bool hasMemberCompression = beamSections.Where(item => (item.SectionalForce.MyEd != 0 && !sectionIsRotated) || (item.SectionalForce.MzEd != 0 && sectionIsRotated)).Any();
 
             if (!hasMemberAxialCompression && !hasMemberCompression) return false;
-            // A member with no MyEd and no compression anywhere is excluded even when rotated. For
-            // example, a rotated member with only MzEd and NEd >= 0 returns false here.
-            if (beamSections.TrueForAll(item => item.SectionalForce.MyEd == 0 && item.SectionalForce.NEd >= 0)) return false;
+            // A member with no moment about the active axis and no compression anywhere is excluded. For
+            // example, a rotated member with no MzEd and NEd >= 0 returns false here.
+            if (beamSections.TrueForAll(item => (sectionIsRotated ? item.SectionalForce.MzEd == 0 : item.SectionalForce.MyEd == 0) && item.SectionalForce.NEd >= 0)) return false;
             return true;
         }
         public BeamSection BeamSection { get; } = null!;
