@@ -35,10 +35,10 @@ namespace BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.Section4_2_3_
         private double Get_MuZ()
         {
             // Slenderness above 1.1 is clamped before use. For example, λ 1.5 and β 1.8 use 1.1
-            // and give −1.54 + 0.792 − 0.29 = −1.038.
+            // and give −1.54 + 0.792 + 0.29 = −0.458.
             double lambdaY = System.Math.Min(LambdaZTheta, 1.1);
 
-            double muZ = (2 * BetaMZ - 5) * lambdaY + 0.44 * BetaMZ - 0.29;
+            double muZ = (2 * BetaMZ - 5) * lambdaY + 0.44 * BetaMZ + 0.29;
             muZ = System.Math.Min(muZ, 0.8);
             return muZ;
         }
