@@ -121,7 +121,7 @@ namespace BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.Section4_2_3_
             (double X, double Value) Value1 = values.Where(item => item.X == X1).First();
 
             // Removal is by tuple equality, so any other point equal to an end tuple is dropped
-            // too. If only end points remain, Max below throws.
+            // too. If only end points remain, M_Q is zero.
             values = values.Where(item => item != Value0 && item != Value1); // clean points that have to be omitted 
 
             double X0_Final = Value0.X;
@@ -135,7 +135,7 @@ namespace BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.Section4_2_3_
 
             List<double> DistancesFromLine = (values.Select(item => Math.Abs(item.Value - (A * item.X + B)))).ToList();
 
-            double MQ = DistancesFromLine.Max();
+            double MQ = DistancesFromLine.Count > 0 ? DistancesFromLine.Max() : 0;
             return MQ;
         }
 
