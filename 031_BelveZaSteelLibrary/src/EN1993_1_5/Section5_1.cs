@@ -16,7 +16,7 @@ namespace BelveZa.Steel.Library.EN1993_1_5
         public SteelMaterial Material { get; }
         public double eta { get; }
         /// <summary>
-        /// The listed high-strength grades give 1.2. Other grades depend on their maximum fy, and a
+        /// The listed S460 grades give 1.2. Other grades depend on their maximum fy, and a
         /// null material gives 1.0.
         /// </summary>
         private double getEta()
@@ -24,8 +24,7 @@ namespace BelveZa.Steel.Library.EN1993_1_5
             if (Material != null)
             {
 
-                if (this.Material.SteelGrade == SteelGrade.S690 ||
-                   this.Material.SteelGrade == SteelGrade.S460 ||
+                if (this.Material.SteelGrade == SteelGrade.S460 ||
                    this.Material.SteelGrade == SteelGrade.S460M ||
                    this.Material.SteelGrade == SteelGrade.S460Q ||
                    this.Material.SteelGrade == SteelGrade.S460QL ||
