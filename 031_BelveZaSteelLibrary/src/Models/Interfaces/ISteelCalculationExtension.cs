@@ -67,12 +67,12 @@ public static class ISteelCalculationExtension
             }
 
             // Max treats NaN as smaller than every number, so a NaN utilisation only wins when
-            // every entry in the group is NaN. The Find below then compares NaN == NaN, which is
-            // false, and reaches the throw.
+            // every entry in the group is NaN. The Find below uses Equals, which matches NaN to NaN,
+            // so that entry is returned.
             var maxUtili = SLS.Max(item => item.Utilization);
 
             // On ties the first entry in input order wins.
-            var CurrentRelevantEquation = SLS.Find(item => item.Utilization == maxUtili);
+            var CurrentRelevantEquation = SLS.Find(item => item.Utilization.Equals(maxUtili));
             if (CurrentRelevantEquation != null)
             {
                 relevantCalc.Add(CurrentRelevantEquation);
@@ -218,9 +218,9 @@ public static class ISteelCalculationExtension
             return double.NaN;
         }
 
-        // Min throws on an empty non-null sequence of non-nullable doubles, for example when there
+        // Min over nullable doubles yields null on an empty sequence, for example when there
         // are no deflection calculations.
-        return allDeflectionCalculation?.Select(item => item.RelativeDeflection).Min();
+        return allDeflectionCalculation?.Select(item => (double?)item.RelativeDeflection).Min();
     }
 
     private static IReadOnlyList<ISteelCalculation> GetDesignDeflectionBase_Equations(this IEnumerable<ISteelCalculation> allCalculations)
@@ -261,7 +261,7 @@ public static class ISteelCalculationExtension
 
             var maxUtili = SLS.Max(item => item.Utilization);
 
-            var CurrentRelevantEquation = SLS.Find(item => item.Utilization == maxUtili);
+            var CurrentRelevantEquation = SLS.Find(item => item.Utilization.Equals(maxUtili));
             if (CurrentRelevantEquation != null)
             {
                 relevantCalc.Add(CurrentRelevantEquation);
