@@ -118,8 +118,8 @@ namespace BelveZa.Steel.Library.Models.Interfaces
 
         /// <summary>
         /// Picks an uncalculated candidate if there is one, else the first with the highest
-        /// utilization. A NaN utilization can make Max return NaN, and then no item matches and
-        /// this throws.
+        /// utilization. Max returns NaN only when every utilization is NaN, and Equals then matches
+        /// the first NaN item.
         /// </summary>
         private static ISteelCalculation Governing(List<ISteelCalculation> candidates)
         {
@@ -127,7 +127,7 @@ namespace BelveZa.Steel.Library.Models.Interfaces
             if (calculation != null) return calculation;
 
             double maxUtilization = candidates.Max(item => item.Utilization);
-            return candidates.Find(item => item.Utilization == maxUtilization)
+            return candidates.Find(item => item.Utilization.Equals(maxUtilization))
                    ?? throw new Exception("the relevant calculation could not be found.");
         }
 
