@@ -21,10 +21,10 @@ namespace BelveZa.Steel.UI.Library.Equations.Fire
             var utilizationLatex = model.Eq4_1_Utilization.GetEquationLatexStringWithResults(_unitService.UtilizationConverter);
             this.UtilizationImage.Source = CalculationDetailsHelper.GetEquationAsImage(utilizationLatex);
             // Tooltip lists the effect and resistance that feed the utilization equation, both
-            // formatted with the moment converter.
+            // formatted with the force converter.
             this.UtilizationImage.ToolTip = new BelveZa.Steel.UI.Library.Equations.ToolTip.SimpleToolTip(model.Eq4_1_Utilization.EquationNo,
-                                        $"V_{{Ed}} = {_unitService.BendingMomentConverter.GetDisplayString(model.Eq4_1_Utilization.Efid)}" +
-                                        $"\nV_{{pl,fi,θ,Rd}} = {_unitService.BendingMomentConverter.GetDisplayString(model.Eq4_1_Utilization.Rfid)}");
+                                        $"V_{{Ed}} = {_unitService.ForceConverter.GetDisplayString(model.Eq4_1_Utilization.Efid)}" +
+                                        $"\nV_{{pl,fi,θ,Rd}} = {_unitService.ForceConverter.GetDisplayString(model.Eq4_1_Utilization.Rfid)}");
 
 
             var resistanceLatex = model.GetEquationLatexStringWithResults(_unitService.ForceConverter);
