@@ -78,7 +78,7 @@ namespace EvmeLia.Migradoc.Library.Models
             if (HeaderImage != null)
             {
                 var image = cell.AddImage(HeaderImage.ConvertToMigraDoc().Source);
-                image.Width = adjustedColumnWidth.ToString() + "cm";
+                image.Width = Unit.FromCentimeter(adjustedColumnWidth);
 
                 addcells = 1;
 
