@@ -11,7 +11,7 @@ namespace MelsaBex.Library.FEA;
 /// matrix K_local (which may be geometric, thermal, or buckling) we can produce the
 /// statically-condensed local matrix:
 ///
-///     K_condensed_local = K_local_rr - K_local_re * (K_ee^-1 * K_er)
+///     K_condensed_local = K_local_rr - K_local_re * B - B^T * K_local_er + B^T * K_local_ee * B,  with B = K_ee^-1 * K_er
 ///
 /// The pre-factored matrix is element-constant, so a
 /// single condenser instance suffices for every load case in a multi-stage analysis.
@@ -88,9 +88,10 @@ internal class LocalStaticCondenser
 
 		var Mrr = Matrix<double>.Build.Dense(nR, nR, (i, j) => M[_retainedPos[i], _retainedPos[j]]);
 		var Mre = Matrix<double>.Build.Dense(nR, nE, (i, j) => M[_retainedPos[i], _releasedPos[j]]);
-		// Schur complement: the released DOFs are eliminated using the elastic B, not the B of M
-		// itself.
-		var reduced = Mrr - Mre * _B;
+		var Mer = Matrix<double>.Build.Dense(nE, nR, (i, j) => M[_releasedPos[i], _retainedPos[j]]);
+		var Mee = Matrix<double>.Build.Dense(nE, nE, (i, j) => M[_releasedPos[i], _releasedPos[j]]);
+		// Tᵀ·M·T with T = [I; -B]: the released DOFs follow the elastic B, not the B of M itself.
+		var reduced = Mrr - Mre * _B - _B.TransposeThisAndMultiply(Mer) + _B.TransposeThisAndMultiply(Mee * _B);
 
 		// Released rows and columns stay zero, keeping the matrix full-size so it can be assembled
 		// unchanged.
