@@ -18,9 +18,8 @@ namespace MelsaBex.Library.FEA.ShapeFunctions
         /// <exception cref="ArgumentNullException"></exception>
         protected ShapeFunction(double elementLength, DegreeOfFreedomCollection degreesOfFreedom)
         {
-            // Because && binds tighter than ||, the right-hand term needs a length that is both at
-            // most 0 and at least +infinity, so in practice only NaN throws here.
-            if (double.IsNaN(elementLength) || elementLength <= 0 && elementLength >= double.PositiveInfinity)
+            // NaN, non-positive and infinite lengths are all rejected here.
+            if (double.IsNaN(elementLength) || elementLength <= 0 || elementLength >= double.PositiveInfinity)
             {
                 throw new ArgumentException($"'{elementLength}' is not a valid input for {nameof(elementLength)}", nameof(elementLength));
             }
