@@ -156,12 +156,11 @@ namespace MelsaBex.Library.FEA.StiffnessMatrices.GeometricStiffnessMatrices
         }
 
         /// <summary>
-        /// This is skipped when no torsion function is set; otherwise destabilizingLoad is used
-        /// without a null check.
+        /// This is skipped when no torsion function or no destabilizing load is set.
         /// </summary>
         internal LocalGeometricStiffnessMatrixBuilder WithElementLoad(IDestabilizingLoad? destabilizingLoad)
         {
-            if (_torsionShapeFunction is null) return this;
+            if (_torsionShapeFunction is null || destabilizingLoad is null) return this;
 
             _localGeometricStiffnessMatrix = _localGeometricStiffnessMatrix.CombineWith(destabilizingLoad.GetGeometricStiffnessMatrix());
 
