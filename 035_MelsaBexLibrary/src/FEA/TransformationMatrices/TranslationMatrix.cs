@@ -55,13 +55,12 @@ namespace MelsaBex.Library.FEA.TransformationMatrices
 
         private double GetXDisplacementFrom1DegreeOfFreedom(DegreeOfFreedomType degreeOfFreedom)
         {
-            // ZRotation is routed to the helper named for the Y axis and YRotation to the one
-            // named for Z, so the helper names do not match the rotation they serve.
+            // Each rotation is routed to the helper named for its own axis.
             double xDisplacement = degreeOfFreedom switch
             {
                 DegreeOfFreedomType.XRotation => GetXDisplacementFrom1RotationAboutXAxis(),
-                DegreeOfFreedomType.ZRotation => GetXDisplacementFrom1RotationAboutYAxis(),
-                DegreeOfFreedomType.YRotation => GetXDisplacementFrom1RotationAboutZAxis(),
+                DegreeOfFreedomType.ZRotation => GetXDisplacementFrom1RotationAboutZAxis(),
+                DegreeOfFreedomType.YRotation => GetXDisplacementFrom1RotationAboutYAxis(),
                 _ => 0,
             };
 
@@ -92,8 +91,8 @@ namespace MelsaBex.Library.FEA.TransformationMatrices
             double yDisplacement = degreeOfFreedom switch
             {
                 DegreeOfFreedomType.XRotation => GetYDisplacementFrom1RotationAboutXAxis(),
-                DegreeOfFreedomType.ZRotation => GetYDisplacementFrom1RotationAboutYAxis(),
-                DegreeOfFreedomType.YRotation => GetYDisplacementFrom1RotationAboutZAxis(),
+                DegreeOfFreedomType.ZRotation => GetYDisplacementFrom1RotationAboutZAxis(),
+                DegreeOfFreedomType.YRotation => GetYDisplacementFrom1RotationAboutYAxis(),
                 _ => 0,
             };
 
@@ -107,12 +106,12 @@ namespace MelsaBex.Library.FEA.TransformationMatrices
 
         private double GetYDisplacementFrom1RotationAboutYAxis()
         {
-            return -TranslationÍnXDirection;
+            return 0;
         }
 
         private double GetYDisplacementFrom1RotationAboutZAxis()
         {
-            return -TranslationÍnYDirection;
+            return -TranslationÍnXDirection;
         }
 
         private double GetZDisplacementFrom1DegreeOfFreedom(DegreeOfFreedomType degreeOfFreedom)
@@ -120,8 +119,8 @@ namespace MelsaBex.Library.FEA.TransformationMatrices
             double zDisplacement = degreeOfFreedom switch
             {
                 DegreeOfFreedomType.XRotation => GetZDisplacementFrom1RotationAboutXAxis(),
-                DegreeOfFreedomType.ZRotation => GetZDisplacementFrom1RotationAboutYAxis(),
-                DegreeOfFreedomType.YRotation => GetZDisplacementFrom1RotationAboutZAxis(),
+                DegreeOfFreedomType.ZRotation => GetZDisplacementFrom1RotationAboutZAxis(),
+                DegreeOfFreedomType.YRotation => GetZDisplacementFrom1RotationAboutYAxis(),
                 _ => 0,
             };
 
@@ -135,7 +134,7 @@ namespace MelsaBex.Library.FEA.TransformationMatrices
 
         private double GetZDisplacementFrom1RotationAboutYAxis()
         {
-            return -TranslationÍnXDirection;
+            return TranslationÍnXDirection;
         }
 
         private double GetZDisplacementFrom1RotationAboutZAxis()
