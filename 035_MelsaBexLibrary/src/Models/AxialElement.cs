@@ -124,7 +124,7 @@ public class AxialElement : Element
         var ghostStiffnessMatrix = new FEAMatrix(
             matrix: Matrix<double>.Build.Dense(rowCount: LocalDegreesOfFreedom.Count, columnCount: LocalDegreesOfFreedom.Count),
             degreeOfFreedomCollection: LocalDegreesOfFreedom);
-        localeGeometricStiffnessMatrix = localeGeometricStiffnessMatrix
+        localeGeometricStiffnessMatrix = redeucedLocalGeometricStiffnessMatrix
             .CombineWith(ghostStiffnessMatrix);
         var globalGeometricStiffness = TransformationMatrix
             .ConvertLocalToGlobal(localMatrix: localeGeometricStiffnessMatrix);
