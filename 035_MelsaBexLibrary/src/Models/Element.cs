@@ -121,25 +121,28 @@ public class Element
 	}
 
 	/// <summary>
-	/// When dX is zero and dZ is not, the division gives an infinity, and Atan of that is plus or
-	/// minus pi/2, so a vertical member still gets a pitch. A zero rise returns 0 without dividing.
+	/// The Z rise is taken over the horizontal length in the XY plane, so a vertical member gets
+	/// plus or minus pi/2. A zero rise returns 0.
 	/// </summary>
 	internal double GetPitch()
 	{
 		double x = EndNode.Z - StartNode.Z;
+		double dX = EndNode.X - StartNode.X;
+		double dY = EndNode.Y - StartNode.Y;
 
-		return x == 0 ? 0 : Math.Atan(x / (EndNode.X - StartNode.X));
+		return x == 0 ? 0 : Math.Atan2(x, Math.Sqrt(dX * dX + dY * dY));
 	}
 
 	/// <summary>
-	/// The same pattern as pitch, using the Y rise over the X run. For example, dY = 3 and dX = 3
-	/// give Atan(1), which is pi/4.
+	/// The angle of the Y rise over the X run, keeping the quadrant. For example, dY = 3 and dX = 3
+	/// give Atan2(3, 3), which is pi/4. A vertical member, with no run in X or Y, returns 0.
 	/// </summary>
 	internal double GetYaw()
 	{
 		double x = EndNode.Y - StartNode.Y;
+		double dX = EndNode.X - StartNode.X;
 
-		return x == 0 ? 0 : Math.Atan(x / (EndNode.X - StartNode.X));
+		return x == 0 && dX == 0 ? 0 : Math.Atan2(x, dX);
 	}
 
 	private FEAMatrix GetLocalFlexuralStiffnessMatrix()
