@@ -103,9 +103,9 @@ internal static class EigenValueDecomposition
         for (int i = 0; i < realIter; i++)
         {
             Complex eigenValue = evd.EigenValues[i];
-            // Only eigenvalues with a positive, finite real part qualify. If none does, index 0 is
+            // Only real eigenvalues with a positive, finite real part qualify. If none does, index 0 is
             // used anyway.
-            if (eigenValue.Real <= 0 || double.IsNaN(eigenValue.Real) || double.IsInfinity(eigenValue.Real))
+            if (eigenValue.Imaginary != 0 || eigenValue.Real <= 0 || double.IsNaN(eigenValue.Real) || double.IsInfinity(eigenValue.Real))
                 continue;
             if (eigenValue.Magnitude > closestToZero)
             {
