@@ -61,10 +61,11 @@ namespace MelsaBex.Library.Solvers
 
             // The eigenvalues of C are 1/λ, so the largest one gives the smallest positive load
             // factor: an eigenvalue of 0.25 gives a factor of 4.
-            double criticalMoment = 1.0 / evd.EigenValues.Real().Max();
-            // Column 0 is taken as the mode, which is not necessarily the column of the largest
-            // eigenvalue used for the factor above.
-            Vector<double> criticalEigenVector = evd.EigenVectors.Column(0);
+            Vector<double> eigenValues = evd.EigenValues.Real();
+            int criticalIndex = eigenValues.MaximumIndex();
+            double criticalMoment = 1.0 / eigenValues[criticalIndex];
+            // The mode is the column of the largest eigenvalue used for the factor above.
+            Vector<double> criticalEigenVector = evd.EigenVectors.Column(criticalIndex);
             // Maps the eigenvector y back to the physical mode with x = L⁻ᵀ y.
             var criticalEigenVector2 = new FEAVector(L.Transpose().Solve(criticalEigenVector), flexuralStiffnessMatrix.DegreesOfFreedom);
 
