@@ -34,14 +34,14 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V1.Models.Supports
         }
 
         /// <summary>
-        /// Only the first support at a location can be active, so later duplicates at the same
+        /// Only the first active support at a location counts, so later duplicates at the same
         /// location are ignored. This compares locations with exact double equality.
         /// </summary>
         internal bool IsActive(Support support)
         {
             if (!support.IsActive()) return false;
             else if (!Contains(support)) return false;
-            else if (this.First(item => item.Location == support.Location) != support) return false;
+            else if (this.First(item => item.Location == support.Location && item.IsActive()) != support) return false;
             else return true;
         }
 

@@ -50,13 +50,13 @@ internal class SupportCollection : PropertyChangedCollection<Support>
     /// <returns></returns>
     internal bool IsActive(Support support)
     {
-        // When several supports share an exact Location, only the first in collection order
-        // counts. Example: A then B, both at 2.0 with conditions; A is active and B is not.
+        // When several supports share an exact Location, only the first active one in collection
+        // order counts. Example: A then B, both at 2.0 with conditions; A is active and B is not.
         if (!support.IsActive())
             return false;
         if (!this.Contains(support))
             return false;
-        if (this.First(item => item.Location == support.Location) != support)
+        if (this.First(item => item.Location == support.Location && item.IsActive()) != support)
             return false;
 
         return true;

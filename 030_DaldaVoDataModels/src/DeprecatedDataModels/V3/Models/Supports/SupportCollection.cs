@@ -40,9 +40,9 @@ internal class SupportCollection :
     {
         if (!support.IsActive()) return false;
         if (!Contains(support)) return false;
-        // Only the first support at a given Location counts, compared by exact double equality. A
-        // later support at the same spot is inactive even if its own conditions are active.
-        if (!ReferenceEquals(this.First(item => item.Location == support.Location), support))
+        // Only the first active support at a given Location counts, compared by exact double equality. A
+        // later active support at the same spot is inactive behind an earlier active one.
+        if (!ReferenceEquals(this.First(item => item.Location == support.Location && item.IsActive()), support))
             return false;
         else return true;
     }

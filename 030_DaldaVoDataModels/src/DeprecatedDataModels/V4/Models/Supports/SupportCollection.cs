@@ -28,15 +28,15 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V4.Models.Supports
         }
 
         /// <summary>
-        /// A support counts only if it is active in itself and is the first in list order at its
-        /// exact location. Example: two active supports at 3.0 give one active support, the one
+        /// A support counts only if it is active in itself and is the first active one in list order at
+        /// its exact location. Example: two active supports at 3.0 give one active support, the one
         /// listed earlier.
         /// </summary>
         public bool IsActive(Support support)
         {
             if (!support.IsActive()) return false;
             else if (!Contains(support)) return false;
-            else if (this.First(item => item.Location == support.Location) != support) return false;
+            else if (this.First(item => item.Location == support.Location && item.IsActive()) != support) return false;
             else return true;
         }
 

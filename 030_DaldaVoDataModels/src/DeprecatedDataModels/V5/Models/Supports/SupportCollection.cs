@@ -40,10 +40,10 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V5.Models.Supports
         {
             if (!support.IsActive()) return false;                          //Support has no valid supports;
             if (!Contains(support)) return false;                           //Support is not in the collection
-            // Among supports at the same location only the first in list order counts. With two
-            // supports at 3.0, the first is active and the second is not. First cannot throw here
+            // Among supports at the same location only the first active one in list order counts. With two
+            // active supports at 3.0, the first is active and the second is not. First cannot throw here
             // because Contains has already passed.
-            if (!ReferenceEquals(this.First(item => item.Location == support.Location), support)) return false;     //Support is not unique
+            if (!ReferenceEquals(this.First(item => item.Location == support.Location && item.IsActive()), support)) return false;     //Support is not unique
             return true;
         }
 

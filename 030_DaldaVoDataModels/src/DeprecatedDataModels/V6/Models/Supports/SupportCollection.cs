@@ -35,9 +35,9 @@ internal class SupportCollection : PropertyChangedCollection<Support>
 
         if (!this.Contains(support)) return false;
 
-        // Among supports at exactly the same Location, only the first in list order counts. With
-        // two supports at 3.0, the second is inactive even if fixed.
-        if (this.First(item => item.Location == support.Location) != support) return false;
+        // Among supports at exactly the same Location, only the first active one in list order counts. With
+        // two active supports at 3.0, the second is inactive.
+        if (this.First(item => item.Location == support.Location && item.IsActive()) != support) return false;
 
         return true;
     }

@@ -52,7 +52,7 @@ internal class SupportCollection : PropertyChangedCollection<Support>
     }
 
     /// <summary>
-    ///     Check whether the given support is active in the collection. If two supports appear at the same location, only
+    ///     Check whether the given support is active in the collection. If two active supports appear at the same location, only
     ///     the first one is active.
     /// </summary>
     /// <param name="support"></param>
@@ -65,15 +65,15 @@ internal class SupportCollection : PropertyChangedCollection<Support>
             return false;
         if (!Contains(support))
             return false;
-        // Locations are compared exactly; for supports at 2.0 and 2.0 only the earlier one in list
+        // Locations are compared exactly; for active supports at 2.0 and 2.0 only the earlier one in list
         // order is active, while 2.0 and 2.0000001 are both active.
-        if (!ReferenceEquals(this.First(item => item.Location == support.Location), support))
+        if (!ReferenceEquals(this.First(item => item.Location == support.Location && item.IsActive()), support))
             return false;
         return true;
     }
 
     /// <summary>
-    ///     Gets all supports that are active in the collection. If two supports appear at the same location, only
+    ///     Gets all supports that are active in the collection. If two active supports appear at the same location, only
     ///     the first one is active.
     /// </summary>
     /// <returns></returns>

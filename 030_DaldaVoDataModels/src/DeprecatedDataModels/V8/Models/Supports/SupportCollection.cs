@@ -67,10 +67,10 @@ internal class SupportCollection : PropertyChangedCollection<Support>
         // Check if the collection contains support
         if (!this.Contains(support)) return false;
 
-        // Check if support instance is first support instance at specific location
-        if (this.First(item => item.Location == support.Location) != support) return false;
+        // Check if support instance is first active support instance at specific location
+        if (this.First(item => item.Location == support.Location && item.IsActive()) != support) return false;
 
-        // Reached only by the first support at that exact Location; later supports at an equal
+        // Reached only by the first active support at that exact Location; later supports at an equal
         // Location are treated as inactive even with non-free conditions.
         return true;
     }
