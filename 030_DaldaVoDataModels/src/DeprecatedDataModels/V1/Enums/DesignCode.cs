@@ -56,7 +56,7 @@ internal abstract class DesignCode : Enumeration
 
     internal static IEnumerable<DesignCode> GetAll()
     {
-        return GetAll<DesignCode>();
+        return GetAll<DesignCode>().Distinct();
     }
 
     /// <summary>

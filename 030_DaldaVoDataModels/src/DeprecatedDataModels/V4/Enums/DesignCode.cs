@@ -14,8 +14,8 @@ internal abstract class DesignCode : Enumeration
     public static readonly DesignCode EurocodeDKNA = new EuroCodeDKNA(1);
     /// <summary>
     /// Static initializers run in textual order, so this must stay below the three instances or it
-    /// would be null. As a public static field, it is also returned by GetAll, as a second
-    /// reference to one of them.
+    /// would be null. As a public static field, it is also read by GetAll, which drops it as
+    /// a second reference to one of them.
     /// </summary>
     public static DesignCode DefaultDesignCode = GetDefaultDesignCode();
 
@@ -25,7 +25,7 @@ internal abstract class DesignCode : Enumeration
 
     internal static IEnumerable<DesignCode> GetAll()
     {
-        return GetAll<DesignCode>();
+        return GetAll<DesignCode>().Distinct();
     }
 
     /// <summary>

@@ -22,12 +22,12 @@ internal abstract class DesignCode : Enumeration
     public static DesignCode DefaultDesignCode = GetDefaultDesignCode();
 
     /// <summary>
-    /// This also returns DefaultDesignCode, which is a public static field of this type, so one
-    /// code appears twice.
+    /// This also reads DefaultDesignCode, which is a public static field of this type; Distinct
+    /// drops it, so each code appears once.
     /// </summary>
     internal static System.Collections.Generic.IEnumerable<DesignCode> GetAll()
     {
-        return GetAll<DesignCode>();
+        return GetAll<DesignCode>().Distinct();
     }
 
     private static DesignCode GetDefaultDesignCode()

@@ -50,7 +50,7 @@ internal abstract class DesignCode : Enumeration
 
     internal static IEnumerable<DesignCode> GetAll()
     {
-        return GetAll<DesignCode>();
+        return GetAll<DesignCode>().Distinct();
     }
 
     private static DesignCode GetDefaultDesignCode()
