@@ -71,7 +71,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V1.Models.Settings
         }
 
         /// <summary>
-        /// Replacing the collection moves the subscription to the new one but raises no
+        /// Replacing the collection moves the subscription to the new one and raises a
         /// notification of its own. Null throws.
         /// </summary>
         public PropertyChangedCollection<DataPoint> DataPoints
@@ -85,6 +85,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V1.Models.Settings
                 if (DataPoints != null) DataPoints.PropertiesChangedEvent -= DataPoints_PropertiesChangedEvent;
                 _dataPoints = value;
                 DataPoints.PropertiesChangedEvent += DataPoints_PropertiesChangedEvent;
+                PropertiesChangedEvent?.Invoke(this, EventArgs.Empty);
             }
         }
 

@@ -116,9 +116,10 @@ internal class DocumentationSettings
 
             _dataPoints = value;
 
-            // Replacing the collection raises no event by itself. Only later changes inside the
-            // new collection are forwarded.
+            // Replacing the collection raises an event, and later changes inside the new
+            // collection are forwarded.
             DataPoints.PropertiesChangedEvent += DataPoints_PropertiesChangedEvent;
+            PropertiesChangedEvent?.Invoke(this, EventArgs.Empty);
         }
     }
 

@@ -85,9 +85,10 @@ internal class DocumentationSettings
             if (_dataPoints != null)
                 DataPoints.PropertiesChangedEvent -= DataPoints_PropertiesChangedEvent;
             _dataPoints = value;
-            // Swapping the whole collection raises no PropertiesChangedEvent itself; only later
-            // changes inside the new collection are forwarded.
+            // Swapping the whole collection raises PropertiesChangedEvent, and later changes
+            // inside the new collection are forwarded.
             DataPoints.PropertiesChangedEvent += DataPoints_PropertiesChangedEvent;
+            PropertiesChangedEvent?.Invoke(this, EventArgs.Empty);
         }
     }
 

@@ -110,10 +110,11 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V4.Models.Settings
                 // Detach from the old collection first; otherwise it would keep raising this
                 // instance's event after being replaced.
                 if (_dataPoints != null) DataPoints.PropertiesChangedEvent -= DataPoints_PropertiesChangedEvent;
-                // Swapping the collection does not itself raise PropertiesChangedEvent; only later
-                // changes inside the new collection do.
+                // Swapping the collection raises PropertiesChangedEvent, and so do later changes
+                // inside the new collection.
                 _dataPoints = value;
                 DataPoints.PropertiesChangedEvent += DataPoints_PropertiesChangedEvent;
+                PropertiesChangedEvent?.Invoke(this, EventArgs.Empty);
             }
         }
         

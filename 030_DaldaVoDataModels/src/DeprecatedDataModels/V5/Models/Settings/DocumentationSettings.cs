@@ -84,12 +84,13 @@ internal class DocumentationSettings {
       if (value == _dataPoints)
         return;
       // Detach from the old collection first so it stops forwarding changes here once replaced.
-      // Replacing the collection itself raises no event; only changes inside a collection are
+      // Replacing the collection itself raises an event, and changes inside a collection are
       // forwarded.
       if (_dataPoints != null)
         DataPoints.PropertiesChangedEvent -= DataPoints_PropertiesChangedEvent;
       _dataPoints = value;
       DataPoints.PropertiesChangedEvent += DataPoints_PropertiesChangedEvent;
+      PropertiesChangedEvent?.Invoke(this, EventArgs.Empty);
     }
   }
 

@@ -75,10 +75,11 @@ internal class DocumentationSettings
             if (ReferenceEquals(value, _dataPoints))
                 return;
             // Detach from the old collection first so it stops raising events here once replaced.
-            // Swapping collections raises no PropertiesChangedEvent by itself.
+            // Swapping collections raises PropertiesChangedEvent.
             if (_dataPoints != null) DataPoints.PropertiesChangedEvent -= DataPoints_PropertiesChangedEvent;
             _dataPoints = value;
             DataPoints.PropertiesChangedEvent += DataPoints_PropertiesChangedEvent;
+            PropertiesChangedEvent?.Invoke(this, EventArgs.Empty);
         }
     }
 

@@ -95,9 +95,10 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V7.Models.Settings
                 if(_dataPoints != null)
                     DataPoints.PropertiesChangedEvent -= DataPoints_PropertiesChangedEvent;
                 _dataPoints = value;
-                // Swapping in a new collection does not itself raise PropertiesChangedEvent. Only
-                // later changes inside the collection do.
+                // Swapping in a new collection raises PropertiesChangedEvent, and so do later
+                // changes inside the collection.
                 DataPoints.PropertiesChangedEvent += DataPoints_PropertiesChangedEvent;
+                PropertiesChangedEvent?.Invoke(this, EventArgs.Empty);
             }
         }
 

@@ -94,9 +94,10 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V9.Models.Settings
                     DataPoints.PropertiesChangedEvent -= DataPoints_PropertiesChangedEvent;
 
                 _dataPoints = value;
-                // Replacing the collection raises no event itself. Only later changes inside the
+                // Replacing the collection raises an event, and later changes inside the
                 // collection are reported.
                 DataPoints.PropertiesChangedEvent += DataPoints_PropertiesChangedEvent;
+                PropertiesChangedEvent?.Invoke(this, EventArgs.Empty);
             }
         }
 
