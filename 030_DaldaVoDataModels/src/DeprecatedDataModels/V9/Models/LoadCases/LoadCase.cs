@@ -42,8 +42,17 @@ internal class LoadCase : IPropertyChanged
             // first.
             if (String.IsNullOrEmpty(value)) throw new ArgumentNullException(nameof(Name));
 
+            string oldName = _name;
             _name = value;
-            PropertiesChangedEvent?.Invoke(this, EventArgs.Empty);
+            try
+            {
+                PropertiesChangedEvent?.Invoke(this, EventArgs.Empty);
+            }
+            catch
+            {
+                _name = oldName;
+                throw;
+            }
         }
     }
 
