@@ -101,8 +101,7 @@ namespace BelveZa.Steel.Library.Models.Interfaces
 
         /// <summary>
         /// Returns NaN if any deflection check is uncalculated, otherwise the smallest
-        /// RelativeDeflection. Min throws when there are no deflection checks but the input is not
-        /// null.
+        /// RelativeDeflection. Min gives null when there are no deflection checks.
         /// </summary>
         public static double? GetMaximumRelativeDeflection(this IEnumerable<ISteelCalculation> allCalculations)
         {
@@ -113,7 +112,7 @@ namespace BelveZa.Steel.Library.Models.Interfaces
                 return double.NaN;
             }
 
-            return relativeDeflectionChecks?.Min(item => item.RelativeDeflection);
+            return relativeDeflectionChecks?.Min(item => (double?)item.RelativeDeflection);
         }
 
         /// <summary>
