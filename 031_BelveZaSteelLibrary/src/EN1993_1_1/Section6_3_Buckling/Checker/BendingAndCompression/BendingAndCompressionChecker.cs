@@ -66,7 +66,7 @@ namespace BelveZa.Steel.Library.EN1993_1_1.Section6_3_Buckling.Checker.BendingAn
             // With the all-section-types option, sections with compression or bending qualify;
             // otherwise a section needs both.
             if (useGeneralMethodCheckWithAllSectionsTypes)
-                bss = beamSections.FindAll(item => item.SectionalForce.NEd < 0 || item.SectionalForce.MyEd != 0);
+                bss = beamSections.FindAll(item => item.SectionalForce.NEd < 0 || (beamParameters.IsCrossSectionRotated ? item.SectionalForce.MzEd : item.SectionalForce.MyEd) != 0);
             else
                 bss = beamSections.FindAll(item => item.SectionalForce.NEd < 0 && item.SectionalForce.MyEd != 0);
 
