@@ -111,7 +111,7 @@ namespace MelsaBex.Library.FEA.TransformationMatrices
 
         private double GetYDisplacementFrom1RotationAboutZAxis()
         {
-            return -TranslationÍnXDirection;
+            return TranslationÍnXDirection;
         }
 
         private double GetZDisplacementFrom1DegreeOfFreedom(DegreeOfFreedomType degreeOfFreedom)
