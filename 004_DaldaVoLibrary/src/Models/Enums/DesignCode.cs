@@ -194,10 +194,10 @@ namespace DaldaVo.Library.Models.Enums
 
         #region Static methods
         /// <summary>
-        /// Also picks up DefaultDesignCode because it is public static, so it yields one code
-        /// twice.
+        /// Also reads DefaultDesignCode because it is public static; Distinct drops it, so each
+        /// code appears once.
         /// </summary>
-        internal static IEnumerable<DesignCode> GetAll() => Enumeration.GetAll<DesignCode>();
+        internal static IEnumerable<DesignCode> GetAll() => Enumeration.GetAll<DesignCode>().Distinct();
 
         private static DesignCode GetDefaultDesignCode()
         {

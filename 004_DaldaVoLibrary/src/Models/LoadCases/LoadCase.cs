@@ -43,8 +43,17 @@ namespace DaldaVo.Library.Models.LoadCases
                 // tell cases apart.
                 if (string.IsNullOrEmpty(value))
                     throw new ArgumentNullException(nameof(this.Name));
+                string oldName = _name;
                 _name = value;
-                PropertiesChangedEvent?.Invoke(this, EventArgs.Empty);
+                try
+                {
+                    PropertiesChangedEvent?.Invoke(this, EventArgs.Empty);
+                }
+                catch
+                {
+                    _name = oldName;
+                    throw;
+                }
             }
         }
 

@@ -136,8 +136,8 @@ namespace DaldaVo.Library.Models.LoadCases
         }
 
         /// <summary>
-        /// A rename that collides throws here, after the item already holds the new name, so the
-        /// collection can be left holding duplicate names.
+        /// A rename that collides throws here, after the item already holds the new name; the
+        /// load case then puts its old name back.
         /// </summary>
         protected override void Item_PropertiesChangedEvent(object sender, EventArgs e)
         {
