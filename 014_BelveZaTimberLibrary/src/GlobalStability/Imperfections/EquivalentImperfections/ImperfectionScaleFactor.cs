@@ -85,10 +85,10 @@ namespace BelveZa.Timber.Library.GlobalStability.Imperfections.EquivalentImperfe
                 M = GetBendingMoment(item);
                 Wel = GetSectionalModulus(item);
 
-                // f = (fc0k/gammaM - NEd alphaB/A) Wel (alphaCr/alphaB - 1) / M. NEd is negative,
-                // so the axial term adds to the strength. A zero moment gives infinity, so that
+                // f = (fc0k/gammaM + NEd alphaB/A) Wel (alphaCr/alphaB - 1) / M. NEd is negative,
+                // so the axial term uses up strength. A zero moment gives infinity, so that
                 // section never becomes critical unless all are.
-                double f = (fc0k / GammaM - NEd * Alpha_Buckling / A) * Wel * (Alpha_cr / Alpha_Buckling - 1) / M;
+                double f = (fc0k / GammaM + NEd * Alpha_Buckling / A) * Wel * (Alpha_cr / Alpha_Buckling - 1) / M;
                 fs.Add((f, item));
             }
             // The smallest factor governs.
@@ -119,7 +119,7 @@ namespace BelveZa.Timber.Library.GlobalStability.Imperfections.EquivalentImperfe
                 A = reducedBeamSection.TimberSection.A;
                 M = GetBendingMoment(item);
                 Wel = GetSectionalModulus(reducedBeamSection);
-                double f = (fc0k / GammaM - NEd * Alpha_Buckling / A) * Wel * (Alpha_cr / Alpha_Buckling - 1) / M;
+                double f = (fc0k / GammaM + NEd * Alpha_Buckling / A) * Wel * (Alpha_cr / Alpha_Buckling - 1) / M;
                 // The original section is stored as critical, not its reduced form.
                 fs.Add((f, item));
             }
