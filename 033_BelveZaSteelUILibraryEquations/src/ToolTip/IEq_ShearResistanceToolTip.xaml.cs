@@ -27,7 +27,7 @@ namespace BelveZa.Steel.UI.Library.Equations.ToolTip
                 MainTextBlock.Text = $"k_{{y,θ}} = {eq16.ky_Theta:N3}\n" +
                     $"ϒ_{{M,0}} = {eq16.GammeM0:N2}\n" +
                     $"ϒ_{{M,fi}} = {eq16.GammeMFi:N2}\n" +
-                    $"V_{{Rd}} = {_unitService.BendingMomentConverter.GetDisplayString(eq16.VRd, true)}";
+                    $"V_{{Rd}} = {_unitService.ForceConverter.GetDisplayString(eq16.VRd, true)}";
             }
             else if (model is Eq4_20_ShearResistance eq20)
             {
@@ -35,7 +35,7 @@ namespace BelveZa.Steel.UI.Library.Equations.ToolTip
                 MainTextBlock.Text = $"k_{{y,θ}} = {eq20.ky_Theta:N3}\n" +
                     $"ϒ_{{M,0}} = {eq20.GammeM0:N2}\n" +
                     $"ϒ_{{M,fi}} = {eq20.GammeMFi:N2}\n" +
-                    $"V_{{Rd}} = {_unitService.BendingMomentConverter.GetDisplayString(eq20.VRd, true)}";
+                    $"V_{{Rd}} = {_unitService.ForceConverter.GetDisplayString(eq20.VRd, true)}";
             }
             else if (model is Eq4_20_ShearResistance_Class4 eq20_4)
             {
@@ -46,7 +46,7 @@ namespace BelveZa.Steel.UI.Library.Equations.ToolTip
                 MainTextBlock.Text = $"k_{{p0.2,θ}} = {eq20_4.kp02_Theta:N3}\n" +
                     $"ϒ_{{M,0}} = {eq20_4.GammeM0:N2}\n" +
                     $"ϒ_{{M,fi}} = {eq20_4.GammeMFi:N2}\n" +
-                    $"V_{{Rd}} = {_unitService.BendingMomentConverter.GetDisplayString(eq20_4.VRd, true)}";
+                    $"V_{{Rd}} = {_unitService.ForceConverter.GetDisplayString(eq20_4.VRd, true)}";
             }
         }
     }
