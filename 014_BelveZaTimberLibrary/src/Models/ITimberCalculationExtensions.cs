@@ -148,7 +148,7 @@ public static class ITimberCalculationExtensions
 		{
 			// Returns null when the input is null; Min on an empty sequence of double? returns
 			// null as well.
-			return deflectionParameters?.Select(item => item.RelativeDeflection).Min();
+			return deflectionParameters?.Select(item => (double?)item.RelativeDeflection).Min();
 		}
 	}
 
