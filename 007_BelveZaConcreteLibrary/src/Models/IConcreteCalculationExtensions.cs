@@ -219,7 +219,7 @@ namespace BelveZa.Concrete.Library.Models
                 // item.
                 double maxUtilization = c_list.Max(item => item.Utilization);
 
-                IConcreteCalculation c_design = c_list.Find(item => item.Utilization == maxUtilization);
+                IConcreteCalculation c_design = c_list.Find(item => item.Utilization.Equals(maxUtilization));
 
                 if (c_design != null)
                 {
