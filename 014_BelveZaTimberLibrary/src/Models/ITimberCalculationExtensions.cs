@@ -208,7 +208,7 @@ public static class ITimberCalculationExtensions
 			{
 				double maxUtilization = eqNos.Max(item => item.Utilization);
 
-				EN1995_1_1.Section7_2_Deflection.SE_DeflectionBase? eqMaxUtilization = eqNos.Find(item => item.Utilization == maxUtilization);
+				EN1995_1_1.Section7_2_Deflection.SE_DeflectionBase? eqMaxUtilization = eqNos.Find(item => item.Utilization.Equals(maxUtilization));
 
 				if (eqMaxUtilization != null)
 				{
