@@ -18,9 +18,9 @@ namespace BelveZa.Steel.Library.Tests;
 /// </summary>
 public class SteelDesignTests
 {
-    private static readonly SectionService Sections = new();
-    private static readonly SteelMaterial S355 = new SteelMaterialServices().GetSteelMaterial("S355");
-    private static readonly Section Ipe300 = Section.GetSection(Sections.ParallelFlangeISections.IPE300);
+    internal static readonly SectionService Sections = new();
+    internal static readonly SteelMaterial S355 = new SteelMaterialServices().GetSteelMaterial("S355");
+    internal static readonly Section Ipe300 = Section.GetSection(Sections.ParallelFlangeISections.IPE300);
 
     /// <summary>
     /// A 4 m member in 11 sections with a linear moment My from myTop at x = 0 to 0 at x = 4 m.
@@ -35,7 +35,7 @@ public class SteelDesignTests
     /// <summary>
     /// Critical forces of a 4 m pinned IPE 300 column; Mcr for a linear moment with psi = 0, C1 = 1.75.
     /// </summary>
-    private static BeamParameters Ipe300Column()
+    internal static BeamParameters Ipe300Column()
     {
         double L = 4.0, E = S355.E, G = S355.G, pi2 = Math.PI * Math.PI;
         var s = Ipe300;
