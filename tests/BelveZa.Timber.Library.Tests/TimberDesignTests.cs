@@ -197,6 +197,20 @@ public class TimberDesignTests
     }
 
     [Fact]
+    public void ImperfectionScaleFactor_AxialCompressionUsesUpStrength()
+    {
+        // The stress left for the bow is fc0k/gammaM - |NEd| alpha_b / A.
+        double b = 0.1, h = 0.2, N = -100e3, M = 5e3, alphaB = 1.5, alphaCr = 4, gM = 1.3;
+        var force = new SectionalForce(0, N, 0, 0, 0, M, 0, 0, 0);
+        var section = new BeamSection(force, new RectangularTimberSection(b, h), new TimberMaterialServices().C24, 3.0, BeamType.Beam);
+
+        var factor = ImperfectionScaleFactor.GetCalculation([section], alphaB, alphaCr, gM, false);
+
+        double w = b * h * h / 6;
+        Assert.Equal((21 * MPa / gM + N * alphaB / (b * h)) * w * (alphaCr / alphaB - 1) / M, factor.CriticalScaleFactor, 6);
+    }
+
+    [Fact]
     public void Fire_ReducedCrossSection_CharredDepthAndUtilization()
     {
         // C24 column 140 x 190 mm, 30 min fire on four sides: beta_n = 0.8 mm/min, k0 = 1, d0 = 7 mm.
