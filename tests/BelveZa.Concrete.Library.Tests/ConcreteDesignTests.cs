@@ -33,7 +33,7 @@ public class ConcreteDesignTests
         return RectangularConcreteSection.Create(0.4, 0.4, new ConcreteMaterialServices().C30, bars, stirrup, 0.04);
     }
 
-    static BelveZaer Run(IConcreteSection section, double n, double vy, double vz, double mx, double my, double mz, DesignSettings? settings = null,
+    internal static BelveZaer Run(IConcreteSection section, double n, double vy, double vz, double mx, double my, double mz, DesignSettings? settings = null,
         bool uls = false, bool sls = false, bool fire = false)
     {
         var force = new SectionalForce(0, n, vy, vz, mx, my, mz, 0, 0, 0, 0);

@@ -5,7 +5,6 @@ using BelveZa.Concrete.Library.Models;
 using BelveZa.Concrete.Library.Models.ConcreteSections;
 using BelveZa.Concrete.Library.Models.Material;
 using BelveZa.Concrete.Library.Models.Reinforcement;
-using BelveZa.Concrete.Library.Models.Settings;
 using BelveZa.Concrete.Library.Services;
 using BelveZa.Concrete.Library.Services.ConcreteSectionChecker;
 using Xunit;
@@ -35,9 +34,7 @@ public class ConcreteMendTests
     public void Sls_CrackWidth_EquivalentDiameterCountsOnlyTheTensionBars()
     {
         // Hogging: the 25 mm bars are in tension and the 8 mm bars in the compression zone.
-        var designer = new BelveZaer(Force(TopHeavy(), -100e3, -150e3), new DesignSettings(DesignCode.EuroCode),
-            checkULS: false, checkSLS_SigmaS: true, checkSLS_Wk: true, checkFire: false);
-        designer.Calculate();
+        var designer = ConcreteDesignTests.Run(TopHeavy(), -100e3, 0, 0, 0, -150e3, 0, sls: true);
 
         var crack = designer.SLSCalculations.OfType<Section7_3_4>().Single();
         Assert.Equal(3 * new Rebar(0.025).As, crack.As, 9);

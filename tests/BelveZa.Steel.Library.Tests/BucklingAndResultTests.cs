@@ -16,18 +16,6 @@ namespace BelveZa.Steel.Library.Tests;
 /// </summary>
 public class BucklingAndResultTests
 {
-    /// <summary>
-    /// A 4 m member sampled at the given number of points, with a linear My from myTop at x = 0 to
-    /// 0 at x = 4 m and a constant Mz.
-    /// </summary>
-    private static List<BeamSection> Member(int points, double n, double myTop, double mz)
-    {
-        return Enumerable.Range(0, points)
-            .Select(i => (double)i / (points - 1))
-            .Select(t => new BeamSection(new SectionalForce(4.0 * t, n, 0, 5e3, 0, myTop * (1 - t), mz, 0, 0), Ipe300, S355, 4.0, BeamType.Beam))
-            .ToList();
-    }
-
     private static BeamParameters Ipe300Column(bool rotated = false)
     {
         var beamParameters = SteelDesignTests.Ipe300Column();
@@ -49,7 +37,7 @@ public class BucklingAndResultTests
     {
         // EN 1993-1-2 4.2.3.5: mu_z = (2 beta_M,z - 5) lambda_z + 0.44 beta_M,z + 0.29 with lambda_z
         // capped at 1.1. Mz = 0 gives beta_M,z = 1.8 and lambda_z,theta > 1.1, so mu_z = -0.458.
-        var designer = Fire(Member(11, -100e3, 20e3, 0), Ipe300Column());
+        var designer = Fire(Member(Ipe300, -100e3, 0, 5e3, 20e3, 0), Ipe300Column());
         var check = (FR3321_BendingAndCompression_Class3)designer.FireCalculations.First(item => item.EquationNo == 3321);
         double nRd = check.ChiZfi * Ipe300.A * designer.SectionFireProperties.Single().ky_Theta * 355e6;
         Assert.Equal(1 + 0.458 * 100e3 / nRd, check.kz, 6);
@@ -59,7 +47,7 @@ public class BucklingAndResultTests
     public void Fire_BendingAndCompression_MemberSampledAtEndsOnly()
     {
         // Only the two end points: M_Q is zero, beta_M = beta_M,psi, and the check is still made.
-        var designer = Fire(Member(2, -100e3, 20e3, 0), Ipe300Column());
+        var designer = Fire(Member(Ipe300, -100e3, 0, 5e3, 20e3, 0, points: 2), Ipe300Column());
         Assert.True(designer.FireCalculations.Single(item => item.EquationNo == 3321).Calculated);
     }
 
@@ -67,10 +55,10 @@ public class BucklingAndResultTests
     public void GeneralMethod_RotatedMemberBentOnlyAboutZ_IsChecked()
     {
         // Rotated section, Mz only, no axial force, general method for all sections.
-        var fire = Fire(Member(11, 0, 0, 10e3), Ipe300Column(rotated: true), generalMethod: true);
+        var fire = Fire(Member(Ipe300, 0, 0, 5e3, 0, 10e3), Ipe300Column(rotated: true), generalMethod: true);
         Assert.Single(fire.FireCalculations, item => item.EquationNo == 3203);
 
-        var designer = new BelveZaer(Member(11, 0, 0, 10e3), new DesignSettings(DesignCode.EuroCode, doGeneralMethodLTBCheck: true), Ipe300Column(rotated: true), checkULS: true);
+        var designer = new BelveZaer(Member(Ipe300, 0, 0, 5e3, 0, 10e3), new DesignSettings(DesignCode.EuroCode, doGeneralMethodLTBCheck: true), Ipe300Column(rotated: true), checkULS: true);
         designer.Calculate();
         Assert.Single(designer.ULSCalculations, item => item.EquationNo == 1330);
     }
@@ -85,8 +73,6 @@ public class BucklingAndResultTests
     [Fact]
     public void MaximumRelativeDeflection_NoDeflectionChecks_IsNull()
     {
-        var designer = new BelveZaer(Member(11, -100e3, 20e3, 0), new DesignSettings(DesignCode.EuroCode), Ipe300Column(), checkULS: true);
-        designer.Calculate();
-        Assert.Null(designer.ULSCalculations.GetMaximumRelativeDeflection());
+        Assert.Null(Uls(Member(Ipe300, -100e3, 0, 5e3, 20e3, 0), Ipe300Column()).GetMaximumRelativeDeflection());
     }
 }

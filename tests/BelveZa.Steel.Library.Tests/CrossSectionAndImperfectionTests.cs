@@ -42,10 +42,8 @@ public class CrossSectionAndImperfectionTests
         var member = Enumerable.Range(0, 3)
             .Select(i => new BeamSection(new SectionalForce(i * 2.0, n, 0, vz, 0, my, 0, 0, 0), section, S355, 4.0, BeamType.Beam))
             .ToList();
-        var designer = new BelveZaer(member, new DesignSettings(DesignCode.EuroCode),
-            new BeamParameters { Ncr_y = 1e9, Ncr_z = 1e9, Ncr_T = 1e9, Ncr_TF = 1e9, Mcr = 1e9 }, checkULS: true);
-        designer.Calculate();
-        var checks = designer.ULSCalculations.Where(item => item.BeamSection == member[0]).ToList();
+        var checks = Uls(member, new BeamParameters { Ncr_y = 1e9, Ncr_z = 1e9, Ncr_T = 1e9, Ncr_TF = 1e9, Mcr = 1e9 })
+            .Where(item => item.BeamSection == member[0]).ToList();
         utilization1100 = checks.SingleOrDefault(item => item.EquationNo == 1100)?.Utilization ?? double.NaN;
         return checks.Select(item => item.EquationNo).OrderBy(item => item).ToList();
     }

@@ -23,12 +23,13 @@ public class SteelDesignTests
     internal static readonly Section Ipe300 = Section.GetSection(Sections.ParallelFlangeISections.IPE300);
 
     /// <summary>
-    /// A 4 m member in 11 sections with a linear moment My from myTop at x = 0 to 0 at x = 4 m.
+    /// A 4 m member in the given number of sections (11 unless said) with a linear moment My from
+    /// myTop at x = 0 to 0 at x = 4 m.
     /// </summary>
-    private static List<BeamSection> Member(Section section, double n, double vy, double vz, double myTop, double mz)
+    internal static List<BeamSection> Member(Section section, double n, double vy, double vz, double myTop, double mz, int points = 11)
     {
-        return Enumerable.Range(0, 11)
-            .Select(i => new BeamSection(new SectionalForce(i * 0.4, n, vy, vz, 0, myTop * (1 - i / 10.0), mz, 0, 0), section, S355, 4.0, BeamType.Beam))
+        return Enumerable.Range(0, points)
+            .Select(i => new BeamSection(new SectionalForce(i * (4.0 / (points - 1)), n, vy, vz, 0, myTop * (1 - i / (double)(points - 1)), mz, 0, 0), section, S355, 4.0, BeamType.Beam))
             .ToList();
     }
 
@@ -44,7 +45,7 @@ public class SteelDesignTests
         return new BeamParameters { Ncr_y = pi2 * E * s.Iy / (L * L), Ncr_z = pi2 * E * s.Iz / (L * L), Ncr_T = ncrT, Ncr_TF = ncrT, Mcr = mcr };
     }
 
-    private static IReadOnlyList<ISteelCalculation> Uls(List<BeamSection> member, BeamParameters beamParameters)
+    internal static IReadOnlyList<ISteelCalculation> Uls(List<BeamSection> member, BeamParameters beamParameters)
     {
         var designer = new BelveZaer(member, new DesignSettings(DesignCode.EuroCode), beamParameters, checkULS: true);
         designer.Calculate();

@@ -80,8 +80,11 @@ public class DaldaVoConnectionTests
         }
     }
 
-    [Fact]
-    public void Connection_StartsTheProgramAndExchangesMessages()
+    /// <summary>
+    /// Starts the stand-in program with the test serving its pipe, hands the connection to the
+    /// test, then closes the program and checks that the serving ended.
+    /// </summary>
+    private static void WithProgram(Action<DaldaVoConnection, string, List<APIInputMessageModel>> test)
     {
         var folder = CreateInstallationFolder();
         var requests = new List<APIInputMessageModel>();
@@ -89,6 +92,21 @@ public class DaldaVoConnectionTests
 
         var connection = new DaldaVoConnection(folder);
         try
+        {
+            test(connection, folder, requests);
+        }
+        finally
+        {
+            connection.CloseApplication();
+            Directory.Delete(folder, true);
+        }
+        Assert.True(server.Wait(TimeSpan.FromSeconds(10)));
+    }
+
+    [Fact]
+    public void Connection_StartsTheProgramAndExchangesMessages()
+    {
+        WithProgram((connection, _, requests) =>
         {
             var result = connection.Calculate(CreateModel());
             Assert.Equal(0.8, result.ULSUtilization);
@@ -105,36 +123,20 @@ public class DaldaVoConnectionTests
 
             var error = Assert.Throws<Exception>(() => connection.Open(CreateModel()));
             Assert.Contains("Could not set model", error.Message);
-        }
-        finally
-        {
-            connection.CloseApplication();
-            Directory.Delete(folder, true);
-        }
-        Assert.True(server.Wait(TimeSpan.FromSeconds(10)));
+        });
     }
 
     [Fact]
     public void Calculate_ModelTheProgramCannotCalculate_ThrowsWithItsMessage()
     {
-        var folder = CreateInstallationFolder();
-        var requests = new List<APIInputMessageModel>();
-        var server = Task.Run(() => ServeAsync(folder, requests));
-        var emptyFile = Path.Combine(folder, "empty.pccx");
-        File.WriteAllText(emptyFile, "");
-
-        var connection = new DaldaVoConnection(folder);
-        try
+        WithProgram((connection, folder, _) =>
         {
+            var emptyFile = Path.Combine(folder, "empty.pccx");
+            File.WriteAllText(emptyFile, "");
+
             var error = Assert.Throws<Exception>(() => connection.Calculate(emptyFile));
             Assert.Contains("Model was Null - No calculation completed.", error.Message);
-        }
-        finally
-        {
-            connection.CloseApplication();
-            Directory.Delete(folder, true);
-        }
-        Assert.True(server.Wait(TimeSpan.FromSeconds(10)));
+        });
     }
 
     [Fact]
