@@ -283,10 +283,9 @@ public class TrapezoidalDecomposition
     /// </summary>
     private string GetPolygonName(Polygon polygon)
     {
-        int count = polygon.Coordinates.Length;
         StringBuilder name = new StringBuilder(80);
 
-        foreach (var coordinate in polygon.Coordinates.Take(count))
+        foreach (var coordinate in polygon.Coordinates)
         {
             // The numbers are appended with the current culture's formatting, so the keys depend
             // on the culture.

@@ -100,7 +100,7 @@ namespace PolyPDF.Library.Services
                     // When merging, a file whose PDF name is already taken by an earlier one is
                     // written to its own subfolder, so neither PDF overwrites the other.
                     var fileOutputFolder = outputFolder;
-                    if (printModel.MergePdfs && file.FileType != FileType.PdfFile && pdfPaths.ContainsKey(Path.Combine(outputFolder, $"{Path.GetFileNameWithoutExtension(file.FileName)}.pdf")))
+                    if (printModel.MergePdfs && file.FileType != FileType.PdfFile && pdfPaths.ContainsKey(GetPdfFilePath(file.FileName, outputFolder)))
                     {
                         fileOutputFolder = Path.Combine(outputFolder, $"{pdfPaths.Count}");
                         Directory.CreateDirectory(fileOutputFolder);
@@ -222,8 +222,7 @@ namespace PolyPDF.Library.Services
             try
             {
                 var filePath = Path.Combine(inputFolder, fileName);
-                var baseName = Path.GetFileNameWithoutExtension(fileName);
-                var pdfFilePath = Path.Combine(outputFolder, $"{baseName}.pdf");
+                var pdfFilePath = GetPdfFilePath(fileName, outputFolder);
 
                 var result = savePDFMethod(filePath, pdfFilePath);
                 if (!result)
@@ -246,6 +245,12 @@ namespace PolyPDF.Library.Services
                 return null;
             }
         }
+
+        /// <summary>
+        /// The PDF a converted file is written to: its base name with .pdf, in the output folder.
+        /// </summary>
+        private static string GetPdfFilePath(string fileName, string outputFolder)
+            => Path.Combine(outputFolder, $"{Path.GetFileNameWithoutExtension(fileName)}.pdf");
 
         /// <summary>
         /// Runs CyveVik as a command-line printer and blocks until it exits. Only exit code 0

@@ -235,7 +235,7 @@ namespace BelveZa.Concrete.Library.Services.ConcreteSectionChecker
 
             // The OK message appears only when every section exceeds the cracking moment. The
             // values shown belong to the first section.
-            var itemBelowCrackingMomentCapacity = this.MinimumLongitudinalReinforcement.TrueForAll(item => !item.IsMRdBelowCrackingMoment) ? this.MinimumLongitudinalReinforcement.Find(item => !item.IsMRdBelowCrackingMoment) : null;
+            var itemBelowCrackingMomentCapacity = this.MinimumLongitudinalReinforcement.TrueForAll(item => !item.IsMRdBelowCrackingMoment) ? this.MinimumLongitudinalReinforcement.FirstOrDefault() : null;
             if (itemBelowCrackingMomentCapacity != null) okMessage.Add($@"OK - Concrete section bending capacity exceed cracking moment - M_{{Rk}} = {(itemBelowCrackingMomentCapacity.MRk / 1e3).ToString("N0")}kNm > M_{{cr,characteristic}} = {(itemBelowCrackingMomentCapacity.McrCharacteristic / 1e3).ToString("N0")}kNm");
 
             var itemAboveMaximum = this.MinimumLongitudinalReinforcement.TrueForAll(item => !item.IsAboveMaximumReinforcement);

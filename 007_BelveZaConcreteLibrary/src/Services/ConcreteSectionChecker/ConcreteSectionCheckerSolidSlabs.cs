@@ -173,7 +173,7 @@ public class ConcreteSectionCheckerSolidSlabs : IConcreteSectionChecker
         }
         // The OK message appears only when every section exceeds the cracking moment. The values
         // shown belong to the first section.
-        Section9_2_1_LongitudinalReinforcement? failed = MinimumLongitudinalReinforcement.TrueForAll(item => !item.IsMRdBelowCrackingMoment) ? MinimumLongitudinalReinforcement.Find(item => !item.IsMRdBelowCrackingMoment) : null;
+        Section9_2_1_LongitudinalReinforcement? failed = MinimumLongitudinalReinforcement.TrueForAll(item => !item.IsMRdBelowCrackingMoment) ? MinimumLongitudinalReinforcement.FirstOrDefault() : null;
         if (failed != null)
         {
             output.Add($"OK - Concrete section bending capacity exceed cracking moment - M_{{Rk}} = {(failed.MRk / 1000).ToString("N0")}kNm > M_{{cr,characteristic}} = {(failed.McrCharacteristic / 1000).ToString("N0")}kNm");

@@ -39,10 +39,7 @@ namespace BelveZa.Concrete.Library.Services.LongTermRatio
 
             foreach (var sectionalForcePiece in sectionalForcePieces)
             {
-                double pieceRatio = 0;
-                if (sectionalForcePiece.BendingMomentMean != 0)
-                    pieceRatio = Math.Min(Math.Max(sectionalForcePiece.BendingMomentLongTermMean / sectionalForcePiece.BendingMomentMean, 0), 1);
-                ratio += pieceRatio * sectionalForcePiece.Distance;
+                ratio += ClampedRatio(sectionalForcePiece.BendingMomentLongTermMean, sectionalForcePiece.BendingMomentMean) * sectionalForcePiece.Distance;
             }
 
             // Locations must be ascending, otherwise a piece throws on negative distance.
@@ -50,16 +47,14 @@ namespace BelveZa.Concrete.Library.Services.LongTermRatio
 
             // With no length to weight by, the ratio at the first point is used.
             if (totalDistance == 0)
-            {
-                var first = sectionalForcesList[0];
-                var firstLongTerm = longTermSectionalForcesList[0];
-                if (first.BendingMoment == 0)
-                    return 0;
-                return Math.Round(Math.Min(Math.Max(firstLongTerm.BendingMoment / first.BendingMoment, 0), 1), 3);
-            }
+                return Math.Round(ClampedRatio(longTermSectionalForcesList[0].BendingMoment, sectionalForcesList[0].BendingMoment), 3);
 
             // Rounded to three decimals, e.g. 3.5 over a length of 5 returns 0.7.
             return Math.Round(ratio / totalDistance, 3);
+
+            // The long-term share of a moment, kept within 0 to 1; a zero moment has none.
+            static double ClampedRatio(double longTermMoment, double moment)
+                => moment == 0 ? 0 : Math.Min(Math.Max(longTermMoment / moment, 0), 1);
         }
 
         private static void CheckAllElementsInListsAreAtSameLocations(IEnumerable<SectionalForce> sectionalForces, IEnumerable<SectionalForce> longTermSectionalForces)

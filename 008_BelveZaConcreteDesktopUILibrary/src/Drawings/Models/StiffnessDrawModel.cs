@@ -94,12 +94,7 @@ public class StiffnessDrawModel
     /// Only uncracked, cracked and effective series count here; nominal series are ignored.
     /// </summary>
     internal bool MissingAnAxis()
-        => !((StiffnessZAxisUncracked?.Any() ?? false) ||
-        (StiffnessZAxisCracked?.Any() ?? false) ||
-        (StiffnessZAxisEff?.Any() ?? false)) ||
-        !((StiffnessYAxisUncracked?.Any() ?? false) ||
-        (StiffnessYAxisCracked?.Any() ?? false) ||
-        (StiffnessYAxisEff?.Any() ?? false));
+        => !ShowZAxis() || !ShowYAxis();
 
     internal bool ShowYAxis()
         => (StiffnessYAxisUncracked?.Any() ?? false) ||

@@ -36,9 +36,9 @@ namespace DaldaVo.Documentation.Library.Documentation.Content.DesignCheck.Concre
             // output.
             if(input.BeamProperties is ConcreteBeamPropertiesModel beamProperties && input.SectionProperties != null && input.DesignEquationsResults != null && input.DesignEquationsResults is ConcreteDesignEquationsResults concreteResult)
             {
-                // The loop body reads nothing from sectionData, so the block is written once, on
-                // the first entry; further passes would only repeat the same content.
-                foreach (SectionPropertiesTableRowModel sectionData in input.SectionProperties)
+                // The block reads nothing from the section list, so it is written once when the
+                // list has an entry.
+                if (input.SectionProperties.Count > 0)
                 {
                     SetTitleString(document);
                     SetSecondOrderEffectsString(document, input);
@@ -87,8 +87,6 @@ namespace DaldaVo.Documentation.Library.Documentation.Content.DesignCheck.Concre
                     SetConcreteSectionChecks(document, concreteResult);
 
                     SetConcreteCalculationWarnings(document, concreteResult);
-
-                    break;
                 }
             }
         }

@@ -160,8 +160,9 @@ namespace DaldaVo.Documentation.Library.Documentation.Content.DesignCheck.SteelD
             if (input.BeamProperties is SteelBeamPropertiesModel beamProperties && input.SectionProperties is not null && input.DesignEquationsResults is not null
                && input.DesignEquationsResults is SteelDesignEquationsResults designEquationsResults)
             {
-                // The item is unused, so the block is written once when any entry exists.
-                foreach (var item in input.SectionProperties)
+                // The block reads nothing from the section list, so it is written once when the
+                // list has an entry.
+                if (input.SectionProperties.Count > 0)
                 {
                     SetTitleString(document);
                     SetSecondOrderEffectsString(document, input);
@@ -188,7 +189,6 @@ namespace DaldaVo.Documentation.Library.Documentation.Content.DesignCheck.SteelD
                     beamEquations
                         .AddEquationHeadings()
                         .AddToDocument(document);
-                    break;
                 }
             }
         }            

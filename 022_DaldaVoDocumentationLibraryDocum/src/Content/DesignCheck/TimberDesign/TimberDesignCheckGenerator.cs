@@ -22,9 +22,9 @@ namespace DaldaVo.Documentation.Library.Documentation.Content.DesignCheck.Timber
             if (input.BeamProperties is TimberBeamPropertiesModel beamProperties && input.SectionProperties is not null && input.DesignEquationsResults is not null
                 && input.DesignEquationsResults is TimberDesignEquationsResults designEquationsResults)
             {
-                // The full block is written once, on the first section-property entry; the loop
-                // variable is not used, so further passes would only repeat the same content.
-                foreach (var sectionProperty in input.SectionProperties)
+                // The block reads nothing from the section list, so it is written once when the
+                // list has an entry.
+                if (input.SectionProperties.Count > 0)
                 {
                     SetTitleString(document);
                     SetSecondOrderEffectsString(document, input);
@@ -57,8 +57,6 @@ namespace DaldaVo.Documentation.Library.Documentation.Content.DesignCheck.Timber
                     timberEquations
                         .AddEquationHeadings()
                         .AddToDocument(document, 12);
-
-                    break;
                 }
             }
         }
