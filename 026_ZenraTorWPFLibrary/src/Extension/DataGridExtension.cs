@@ -102,9 +102,9 @@ public static class DataGridExtension
                 break;
             }
 
-            var targetItem = targetRowIndex < viewItems.Count ? viewItems[targetRowIndex] : null;
+            var targetItem = viewItems[targetRowIndex];
 
-            if (targetItem == null || targetItem == CollectionView.NewItemPlaceholder) {
+            if (targetItem == null) {
                 continue;
             }
 

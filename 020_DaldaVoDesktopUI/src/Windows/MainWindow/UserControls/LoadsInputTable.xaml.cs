@@ -48,8 +48,11 @@ namespace DaldaVo.DesktopUI.Windows.MainWindow.UserControls
         internal void SetModel(DaldaVoModel model)
         {
             string? selectedName = (LoadCaseComboBox.SelectedItem as LoadCase)?.Name;
+            // The handler waits while the list is replaced, so the rows are built once, below.
+            LoadCaseComboBox.SelectionChanged -= LoadCaseComboBox_SelectionChanged;
             LoadCaseComboBox.ItemsSource = model.LoadCases.ToList();
             LoadCaseComboBox.SelectedItem = model.LoadCases.FirstOrDefault(item => item.Name == selectedName) ?? model.LoadCases.FirstOrDefault();
+            LoadCaseComboBox.SelectionChanged += LoadCaseComboBox_SelectionChanged;
             SetLoads();
         }
 
