@@ -10,8 +10,9 @@ namespace DaldaVo.Library.V4.JsonConverters
     {
         public override bool CanConvert(Type type)
         {
-            // Also claims subclasses, so both grade kinds pass through this converter.
-            return typeof(TimberGrade).IsAssignableFrom(type);
+            // Claims the base type and standard grades; a custom grade is left to the default
+            // serializer, so serializing it below does not come back here.
+            return typeof(TimberGrade).IsAssignableFrom(type) && !typeof(CustomTimberGrade).IsAssignableFrom(type);
         }
 
         public override TimberGrade Read(ref Utf8JsonReader reader, Type typeToConvert, JsonSerializerOptions options)
@@ -23,7 +24,7 @@ namespace DaldaVo.Library.V4.JsonConverters
                 return ReadAsStandardTimberGrade(ref reader);
             }
 
-            return JsonSerializer.Deserialize<CustomTimberGrade>(ref reader, WithoutThisConverter(options));
+            return JsonSerializer.Deserialize<CustomTimberGrade>(ref reader, options);
         }
 
         public override void Write(Utf8JsonWriter writer, TimberGrade value, JsonSerializerOptions options)
@@ -32,25 +33,12 @@ namespace DaldaVo.Library.V4.JsonConverters
             // subtype writes nothing.
             if (value is CustomTimberGrade customTimberGrade)
             {
-                JsonSerializer.Serialize(writer, customTimberGrade, WithoutThisConverter(options));
+                JsonSerializer.Serialize(writer, customTimberGrade, options);
             }
             else if(value is StandardTimberGrade)
             {
                 writer.WriteStringValue(value.Name);
             } 
-        }
-
-        private static JsonSerializerOptions WithoutThisConverter(JsonSerializerOptions options)
-        {
-            var copy = new JsonSerializerOptions(options);
-            for (int i = copy.Converters.Count - 1; i >= 0; i--)
-            {
-                if (copy.Converters[i] is TimberGradeConverter)
-                {
-                    copy.Converters.RemoveAt(i);
-                }
-            }
-            return copy;
         }
 
         private StandardTimberGrade ReadAsStandardTimberGrade(ref Utf8JsonReader reader)

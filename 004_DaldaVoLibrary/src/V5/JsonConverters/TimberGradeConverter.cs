@@ -10,7 +10,7 @@ namespace DaldaVo.Library.V5.JsonConverters
     /// </summary>
     internal class TimberGradeConverter : JsonConverter<TimberGrade>
     {
-        public override bool CanConvert(Type type) => typeof(TimberGrade).IsAssignableFrom(type);
+        public override bool CanConvert(Type type) => typeof(TimberGrade).IsAssignableFrom(type) && !typeof(CustomTimberGrade).IsAssignableFrom(type);
 
         public override TimberGrade? Read(ref Utf8JsonReader reader, Type typeToConvert, JsonSerializerOptions options)
         {
@@ -22,7 +22,7 @@ namespace DaldaVo.Library.V5.JsonConverters
             {
                 // Passing the options through lets other registered converters run for the custom
                 // grade's own members.
-                return JsonSerializer.Deserialize<CustomTimberGrade>(ref reader, WithoutThisConverter(options));
+                return JsonSerializer.Deserialize<CustomTimberGrade>(ref reader, options);
             }
         }
 
@@ -30,25 +30,12 @@ namespace DaldaVo.Library.V5.JsonConverters
         {
             if (value is CustomTimberGrade customGrade)
             {
-                JsonSerializer.Serialize(writer, customGrade, WithoutThisConverter(options));
+                JsonSerializer.Serialize(writer, customGrade, options);
             }
             else if (value is StandardTimberGrade)
             {
                 writer.WriteStringValue(value.Name);
             }
-        }
-
-        private static JsonSerializerOptions WithoutThisConverter(JsonSerializerOptions options)
-        {
-            var copy = new JsonSerializerOptions(options);
-            for (int i = copy.Converters.Count - 1; i >= 0; i--)
-            {
-                if (copy.Converters[i] is TimberGradeConverter)
-                {
-                    copy.Converters.RemoveAt(i);
-                }
-            }
-            return copy;
         }
 
         private StandardTimberGrade ReadAsStandardTimberGrade(ref Utf8JsonReader reader)
