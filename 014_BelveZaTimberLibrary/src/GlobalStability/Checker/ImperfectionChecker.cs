@@ -77,7 +77,7 @@ namespace BelveZa.Timber.Library.GlobalStability.Checker
             if (!compressionSections.Any())
                 return null;
 
-            var imperfectionScaleFactor = new ImperfectionScaleFactor(compressionSections, alpha_buckling, alphaCr, gamma, isSectionRotated, true) { ReducedTimberSectionCalculator = reducedTimberSectionCalculator };
+            var imperfectionScaleFactor = new ImperfectionScaleFactor(compressionSections, alpha_buckling, alphaCr, gamma, isSectionRotated, true, reducedTimberSectionCalculator);
 
             return imperfectionScaleFactor;
         }

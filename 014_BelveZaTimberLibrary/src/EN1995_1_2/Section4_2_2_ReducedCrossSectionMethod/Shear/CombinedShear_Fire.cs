@@ -58,10 +58,7 @@ public class CombinedShear_Fire : ITimberCalculationFire
 
         if (!ValidInput)
         {
-            var (notCalculated, fallbackUtilization, inputError) = this.GetCalculationParameters("Combined shear is not checked");
-            Calculated = notCalculated;
-            Utilization = fallbackUtilization;
-            ErrorMessage = inputError;
+            (Calculated, Utilization, ErrorMessage) = this.GetCalculationParameters("Combined shear is not checked");
             return;
         }
 

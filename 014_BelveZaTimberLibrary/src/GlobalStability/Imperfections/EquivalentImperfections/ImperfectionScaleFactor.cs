@@ -16,9 +16,7 @@ namespace BelveZa.Timber.Library.GlobalStability.Imperfections.EquivalentImperfe
         public static  ImperfectionScaleFactor GetFireCalculation(List<BeamSection> reducedBeamSections, double bucklingLoadFactor,
             double alpaha_cr, double gammaMfi, bool isSectionRotated)
         {
-            var calculation = new ImperfectionScaleFactor(reducedBeamSections, bucklingLoadFactor, alpaha_cr, gammaMfi, isSectionRotated, true);
-            calculation.CalculateForFire();
-            return calculation;
+            return new ImperfectionScaleFactor(reducedBeamSections, bucklingLoadFactor, alpaha_cr, gammaMfi, isSectionRotated, true);
         }
 
         public static ImperfectionScaleFactor GetCalculation(List<BeamSection> beamSections, double bucklingLoadFactor,
@@ -28,22 +26,23 @@ namespace BelveZa.Timber.Library.GlobalStability.Imperfections.EquivalentImperfe
         }
 
         /// <summary>
-        /// The fire path needs ReducedTimberSectionCalculator set through its initializer; the
-        /// factories leave it null, so the fire factory alone throws.
+        /// The fire path needs the reduced-section calculator passed in here; the factories leave it
+        /// null, so the fire factory alone throws.
         /// </summary>
         internal ImperfectionScaleFactor(List<BeamSection> beamSections, double bucklingLoadFactor,
-            double alpha_cr, double gammaM, bool isSectionRotated, bool checkForFire = false)
+            double alpha_cr, double gammaM, bool isSectionRotated, bool checkForFire = false, Section4_2_2Base reducedTimberSectionCalculator = null)
         {
             BeamSections = beamSections;
             Alpha_Buckling = bucklingLoadFactor;
             Alpha_cr = alpha_cr;
             GammaM = gammaM;
             IsSectionRotated = isSectionRotated;
+            ReducedTimberSectionCalculator = reducedTimberSectionCalculator;
 
             if (!checkForFire)
                 Calculate();
             else if (checkForFire)
-                isFireCalculation = true;
+                CalculateForFire();
         }
 
         public List<BeamSection> BeamSections { get; }
@@ -54,18 +53,7 @@ namespace BelveZa.Timber.Library.GlobalStability.Imperfections.EquivalentImperfe
 
         public BeamSection CriticalBeamSection { get; private set; }
         public double CriticalScaleFactor { get; private set; }
-        private readonly bool isFireCalculation;
-        private readonly Section4_2_2Base reducedTimberSectionCalculator;
-        public Section4_2_2Base ReducedTimberSectionCalculator
-        {
-            get => reducedTimberSectionCalculator;
-            init
-            {
-                reducedTimberSectionCalculator = value;
-                if (isFireCalculation)
-                    CalculateForFire();
-            }
-        }
+        public Section4_2_2Base ReducedTimberSectionCalculator { get; init; } = null;
 
         private void Calculate()
         {
