@@ -149,22 +149,18 @@ namespace BelveZa.Steel.Library.EN1993_1_2.Imerfection
             // carry the temperature reduction.
             Eq4_6_LambdaTheta = new Eq4_6_LambdaTheta(Lambda.LambdaOp, 1.0, 1.0);
             double LambdaTheta = Eq4_6_LambdaTheta.LambdaTheta;
+            // Fire imperfection factor, which depends only on the yield strength.
+            Alpha = new Eq4_6_Alpha(Fy).Alpha;
+            Eq4_6_Phi = new Eq4_6_Phi(Alpha, LambdaTheta);
+            Eq4_6_Chi = new Eq4_6_Chi(Eq4_6_Phi.PhiTheta, LambdaTheta);
             // At or below 0.2 slenderness the factor (LambdaTheta - 0.2) would be zero or
             // negative, so no bow is applied.
             if (LambdaTheta <= 0.2)
             {
                 e0 = 0.0;
-                Alpha = new Eq4_6_Alpha(Fy).Alpha;
-                Eq4_6_Phi = new Eq4_6_Phi(Alpha, LambdaTheta);
-                Eq4_6_Chi = new Eq4_6_Chi(Eq4_6_Phi.PhiTheta, LambdaTheta);
             }
             else
             {
-                // Fire imperfection factor, which depends only on the yield strength.
-                Alpha = new Eq4_6_Alpha(Fy).Alpha;
-                Eq4_6_Phi = new Eq4_6_Phi(Alpha, LambdaTheta);
-                double Phi = Eq4_6_Phi.PhiTheta;
-                Eq4_6_Chi = new Eq4_6_Chi(Phi, LambdaTheta);
                 double Chi = Eq4_6_Chi.Chi_fi;
 
                 if( MRk == double.NaN || NRk == double.NaN)
