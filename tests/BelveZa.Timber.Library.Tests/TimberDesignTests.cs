@@ -14,7 +14,7 @@ using BelveZa.Timber.Library.Models.Material;
 using BelveZa.Timber.Library.Models.Settings;
 using BelveZa.Timber.Library.Models.TimberSection;
 using BelveZa.Timber.Library.Services;
-using BelveZa.Timber.LibraryEN1995_1_2.Section6_4_2_SingleTaperedBeams;
+using BelveZa.Timber.Library.EN1995_1_2.Section6_4_2_SingleTaperedBeams;
 using Xunit;
 
 namespace BelveZa.Timber.Library.Tests;

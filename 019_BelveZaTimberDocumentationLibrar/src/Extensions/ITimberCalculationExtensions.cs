@@ -26,7 +26,7 @@ using BelveZa.Timber.Library.EN1995_1_2.Section4_2_2_ReducedCrossSectionMethod.T
 using BelveZa.Timber.Library.GlobalStability.GeneralMethod;
 using BelveZa.Timber.Library.GlobalStability.Imperfections.CombinedBendingCompresison;
 using BelveZa.Timber.Library.Models;
-using BelveZa.Timber.LibraryEN1995_1_2.Section6_4_2_SingleTaperedBeams;
+using BelveZa.Timber.Library.EN1995_1_2.Section6_4_2_SingleTaperedBeams;
 
 namespace BelveZa.Timber.Documentation.Library.Extensions
 {

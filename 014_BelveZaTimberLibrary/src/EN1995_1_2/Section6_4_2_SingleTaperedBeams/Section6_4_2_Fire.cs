@@ -3,7 +3,6 @@ using BelveZa.Timber.Library.EN1995_1_1.Section3_1_MaterialProperties;
 using BelveZa.Timber.Library.EN1995_1_1.Section6_1_6_Bending;
 using BelveZa.Timber.Library.EN1995_1_1.Section6_4_2_SingleTaperedBeams;
 using BelveZa.Timber.Library.EN1995_1_2.Section2_MaterialProperties;
-using BelveZa.Timber.Library.EN1995_1_2.Section6_4_2_SingleTaperedBeams;
 using BelveZa.Timber.Library.Enums;
 using BelveZa.Timber.Library.Helpers;
 using BelveZa.Timber.Library.Models;
@@ -12,7 +11,7 @@ using BelveZa.Timber.Library.StressCalculators;
 using System;
 using System.Collections.Generic;
 
-namespace BelveZa.Timber.LibraryEN1995_1_2.Section6_4_2_SingleTaperedBeams;
+namespace BelveZa.Timber.Library.EN1995_1_2.Section6_4_2_SingleTaperedBeams;
 /// <summary>
 /// Fire check of bending for single tapered beams. It combines strong- and weak-axis bending
 /// stresses with km and km_alpha against design strengths that use GammaMFi.
