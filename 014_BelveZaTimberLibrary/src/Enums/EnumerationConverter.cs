@@ -20,8 +20,7 @@ namespace BelveZa.Timber.Library.Enums
             int id = reader.GetInt32();
 
             // An Id with no matching instance throws InvalidOperationException.
-            T value = Enumeration.FromValue<T>(id);
-            return value;
+            return Enumeration.FromValue<T>(id);
         }
 
         public override void Write(Utf8JsonWriter writer, T value, JsonSerializerOptions options)

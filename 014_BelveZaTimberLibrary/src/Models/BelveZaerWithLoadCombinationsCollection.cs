@@ -318,13 +318,11 @@ namespace BelveZa.Timber.Library.Models
             {
                 // The cast is valid because the GetType equality implies the stored item is the
                 // same deflection type.
-                var equation = equations.Find(item => item.Item1.GetType() == steelCalculation.GetType() && ((BelveZa.Timber.Library.EN1995_1_1.Section7_2_Deflection.SE_DeflectionBase)item.Item1).RelativeDeflectionLimit == SeDeflectionBase.RelativeDeflectionLimit);
-                return equation;
+                return equations.Find(item => item.Item1.GetType() == steelCalculation.GetType() && ((BelveZa.Timber.Library.EN1995_1_1.Section7_2_Deflection.SE_DeflectionBase)item.Item1).RelativeDeflectionLimit == SeDeflectionBase.RelativeDeflectionLimit);
             }
             else
             {
-                var equation = equations.Find(item => item.Item1.GetType() == steelCalculation.GetType());
-                return equation;
+                return equations.Find(item => item.Item1.GetType() == steelCalculation.GetType());
             }
         }
 

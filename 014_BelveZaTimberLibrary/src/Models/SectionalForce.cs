@@ -100,8 +100,7 @@ namespace BelveZa.Timber.Library.Models
         {
             // The constructor validates and rounds again. The values are already rounded, so the
             // copy holds identical numbers.
-            SectionalForce retval = new SectionalForce(X, NEd, VyEd, VzEd, MxEd, MyEd, MzEd, UyEd, UzEd) { SectionalForceType = SectionalForceType };
-            return retval;
+            return new SectionalForce(X, NEd, VyEd, VzEd, MxEd, MyEd, MzEd, UyEd, UzEd) { SectionalForceType = SectionalForceType };
         }
         /// <summary>
         /// Explicit ICloneable implementation, so callers of the typed Clone get a SectionalForce

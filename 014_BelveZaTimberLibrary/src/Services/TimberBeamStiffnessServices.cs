@@ -33,8 +33,7 @@ public class TimberBeamStiffnessServices
 
     public double GetEmean_Instantaneous(TimberMaterial timberMaterial)
     {
-      var returnValue  = timberMaterial.E0;
-      return returnValue;
+      return timberMaterial.E0;
     }
 
     /// <summary>

@@ -105,13 +105,11 @@ public abstract class SE_DeflectionBase : Models.ITimberCalculation
             string _colorString = _displayStringHelpers.GetColorString(1 / _relativeDeflection, 1 / _limit);
             // The limit line is recomputed here from ReferenceLength and RelativeDeflectionLimit
             // rather than read from ULimit, so the two must stay the same formula.
-            string _resultString = $"{_colorString}L/{RelativeDeflection.ToString("N0")} \\leq L/{RelativeDeflectionLimit.ToString("N0")}\\\\{geometryConverter.GetDisplayString(U, true)} \\leq {geometryConverter.GetDisplayString(BeamSection.ReferenceLength / RelativeDeflectionLimit, true)}";
-            return _resultString;
+            return $"{_colorString}L/{RelativeDeflection.ToString("N0")} \\leq L/{RelativeDeflectionLimit.ToString("N0")}\\\\{geometryConverter.GetDisplayString(U, true)} \\leq {geometryConverter.GetDisplayString(BeamSection.ReferenceLength / RelativeDeflectionLimit, true)}";
         }
         else
         {
-            string _resultString = "L/" + unitConverter.GetDisplayString(RelativeDeflection, false);
-            return _resultString;
+            return "L/" + unitConverter.GetDisplayString(RelativeDeflection, false);
         }
     }
 
@@ -123,8 +121,7 @@ public abstract class SE_DeflectionBase : Models.ITimberCalculation
 
     private string GetRelativeDeflectionString()
     {
-        string radios = "L/" + RelativeDeflection.ToString("N0") + " ≤ L/" + RelativeDeflectionLimit.ToString("N0");
-        return radios;
+        return "L/" + RelativeDeflection.ToString("N0") + " ≤ L/" + RelativeDeflectionLimit.ToString("N0");
     }
 
     /// <summary>

@@ -204,8 +204,7 @@ namespace BelveZa.Timber.Library.Models.TimberSection
         public CircularTimberSection Clone()
         {
             // Only the diameter is copied. The centre is always (0, 0) anyway.
-            CircularTimberSection retval = new CircularTimberSection(Diameter);
-            return retval;
+            return new CircularTimberSection(Diameter);
         }
         object ICloneable.Clone()
         {

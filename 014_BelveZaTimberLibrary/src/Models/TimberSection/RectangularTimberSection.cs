@@ -215,8 +215,7 @@ namespace BelveZa.Timber.Library.Models.TimberSection
         public RectangularTimberSection Clone()
         {
             // The centre coordinate is passed on, so the clone keeps the same centre.
-            RectangularTimberSection retval = new RectangularTimberSection(Width, Height, CenterCoordinate);
-            return retval;
+            return new RectangularTimberSection(Width, Height, CenterCoordinate);
         }
         object ICloneable.Clone()
         {

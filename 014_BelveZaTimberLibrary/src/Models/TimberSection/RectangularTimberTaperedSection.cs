@@ -177,8 +177,7 @@ namespace BelveZa.Timber.Library.Models.TimberSection
         /// <returns>A cloned <see cref="RectangularTimberTaperedSection"/>.</returns>
         public RectangularTimberTaperedSection Clone()
         {
-            RectangularTimberTaperedSection retval = new RectangularTimberTaperedSection(Width, StartHeight, EndHeight, CenterCoordinate);
-            return retval;
+            return new RectangularTimberTaperedSection(Width, StartHeight, EndHeight, CenterCoordinate);
         }
         object ICloneable.Clone()
         {

@@ -106,8 +106,7 @@ namespace BelveZa.Timber.Library.GlobalStability.Imperfections.EquivalentImperfe
 
 		public virtual string GetStabilityCheckEquationLatexStringWithResults(IUnitConverter<GarveZa.Library.Units.Number> unitConverter = null)
 		{
-			string koof = SimpleGlobalBucklingUtilization?.GetEquationLatexStringWithResults(unitConverter) ?? string.Empty;
-			return koof;
+			return SimpleGlobalBucklingUtilization?.GetEquationLatexStringWithResults(unitConverter) ?? string.Empty;
 		}
 
 
