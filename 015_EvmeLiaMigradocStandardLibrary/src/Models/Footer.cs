@@ -36,12 +36,12 @@ namespace EvmeLia.Migradoc.Standard.Library.Models
 
             if (PolyLogo != null)
             {
-                var polyLogoMigrador = PolyLogo.ConvertToMigraDoc();
+                var polyLogoMigradoc = PolyLogo.ConvertToMigraDoc();
 
-                cell1.Add(polyLogoMigrador);
+                cell1.Add(polyLogoMigradoc);
                 // The width is set after the image is added; MigraDoc scales the height to keep
                 // the aspect ratio.
-                polyLogoMigrador.Width = "1.2cm";
+                polyLogoMigradoc.Width = "1.2cm";
             }
 
             cell1 = row1.Cells[1];
