@@ -60,7 +60,7 @@ namespace DaldaVo.Graphics.Library.Models.Supports.Shapes.NonSpringSupports
                 if (isVerticalSupport)
                     GeometryHelpers.AddSupportLine(context, leftX, rightX, currentY, GetsupportLineHeight(), _numberOfLines);
                 else
-                    GeometryHelpers.AddSupportLineNegative(context, leftX, rightX, currentY, GetsupportLineHeight(), 10);
+                    GeometryHelpers.AddSupportLineNegative(context, leftX, rightX, currentY, GetsupportLineHeight(), _numberOfLines);
             }
 
             return geometry;

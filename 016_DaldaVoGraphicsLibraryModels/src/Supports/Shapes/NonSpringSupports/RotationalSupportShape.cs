@@ -64,7 +64,7 @@ namespace DaldaVo.Graphics.Library.Models.Supports.Shapes.NonSpringSupports
                 if (isVerticalSupport)
                     GeometryHelpers.AddSupportLine(context, leftX, rightX, currentY, GetLineHeight(), _numberOfLines);
                 else
-                    GeometryHelpers.AddSupportLineNegative(context, leftX, rightX, currentY, GetLineHeight(), 10);
+                    GeometryHelpers.AddSupportLineNegative(context, leftX, rightX, currentY, GetLineHeight(), _numberOfLines);
             }
 
             return geometry;
