@@ -290,9 +290,9 @@ public class DaldaVoCanvas : Canvas
         var deltaYCanvas = YMax - YMin; // sepmpre positive
         if (deltaYCanvas == 0) return ActualHeight / 2;
 
-        var deltaylet = ActualHeight * _topBottomMargin;
-        var conversionRatio = (ActualHeight - deltaylet * 2) / deltaYCanvas;
-        var ycanvas = (YMax - y) * conversionRatio + deltaylet;
+        var yMargin = ActualHeight * _topBottomMargin;
+        var conversionRatio = (ActualHeight - yMargin * 2) / deltaYCanvas;
+        var ycanvas = (YMax - y) * conversionRatio + yMargin;
         return ycanvas;
     }
 
@@ -305,9 +305,9 @@ public class DaldaVoCanvas : Canvas
         var deltaYCanvas = YMax - YMin; // sepmpre positive
         if (deltaYCanvas == 0) return 0;
 
-        var deltaylet = ActualHeight * _topBottomMargin;
-        var conversionRatio = (ActualHeight - deltaylet * 2) / deltaYCanvas;
-        var y = YMax - (canvasCoordinate.Y - deltaylet) / conversionRatio;
+        var yMargin = ActualHeight * _topBottomMargin;
+        var conversionRatio = (ActualHeight - yMargin * 2) / deltaYCanvas;
+        var y = YMax - (canvasCoordinate.Y - yMargin) / conversionRatio;
 
         return y;
     }
