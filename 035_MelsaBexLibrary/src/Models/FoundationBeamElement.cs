@@ -94,13 +94,13 @@ namespace MelsaBex.Library.Models
 
             // A spring on a freedom whose shape function is absent, such as an ignored deflection
             // axis, contributes nothing and raises no error.
-            var stondirAxysCondition = SpringConditions.FirstOrDefault(item => item.DegreeOfFreedomType == DegreeOfFreedomType.ZDisplacement);
-            if (StrongAxisDeflectionShapeFunction != null && stondirAxysCondition != null)
-                builder.WithTranslationalWinklerSupport(StrongAxisDeflectionShapeFunction, stondirAxysCondition.SpringStiffness);
+            var strongAxisCondition = SpringConditions.FirstOrDefault(item => item.DegreeOfFreedomType == DegreeOfFreedomType.ZDisplacement);
+            if (StrongAxisDeflectionShapeFunction != null && strongAxisCondition != null)
+                builder.WithTranslationalWinklerSupport(StrongAxisDeflectionShapeFunction, strongAxisCondition.SpringStiffness);
 
-            var svakAxysCondition = SpringConditions.FirstOrDefault(item => item.DegreeOfFreedomType == DegreeOfFreedomType.YDisplacement);
-            if (WeakAxisDeflectionShapeFunction != null && svakAxysCondition != null)
-                builder.WithTranslationalWinklerSupport(WeakAxisDeflectionShapeFunction, svakAxysCondition.SpringStiffness);
+            var weakAxisCondition = SpringConditions.FirstOrDefault(item => item.DegreeOfFreedomType == DegreeOfFreedomType.YDisplacement);
+            if (WeakAxisDeflectionShapeFunction != null && weakAxisCondition != null)
+                builder.WithTranslationalWinklerSupport(WeakAxisDeflectionShapeFunction, weakAxisCondition.SpringStiffness);
 
             // Axial and rotational springs throw only when both the spring and the matching shape
             // function exist.
@@ -108,12 +108,12 @@ namespace MelsaBex.Library.Models
             if (ElongationShapeFunction != null && elongationCondition != null)
                 throw new NotImplementedException("Elongation Winkler support not yet implemented.");
 
-            var stondirRotationCondition = SpringConditions.FirstOrDefault(item => item.DegreeOfFreedomType == DegreeOfFreedomType.YRotation);
-            if (StrongAxisRotationShapeFunction != null && stondirRotationCondition != null)
+            var strongAxisRotationCondition = SpringConditions.FirstOrDefault(item => item.DegreeOfFreedomType == DegreeOfFreedomType.YRotation);
+            if (StrongAxisRotationShapeFunction != null && strongAxisRotationCondition != null)
                 throw new NotImplementedException("Rotational Winkler support not yet implemented.");
 
-            var svakRotationCondition = SpringConditions.FirstOrDefault(item => item.DegreeOfFreedomType == DegreeOfFreedomType.ZRotation);
-            if (WeakAxisRotationShapeFunction != null && svakRotationCondition != null)
+            var weakAxisRotationCondition = SpringConditions.FirstOrDefault(item => item.DegreeOfFreedomType == DegreeOfFreedomType.ZRotation);
+            if (WeakAxisRotationShapeFunction != null && weakAxisRotationCondition != null)
                 throw new NotImplementedException("Rotational Winkler support not yet implemented.");
 
             // If no spring applies, the builder's output for an empty configuration is returned.

@@ -124,9 +124,9 @@ namespace MiviZo.Steel.Library.Models.Sections
 
                 var standardSection = nameParts[0];
 
-                if (standardSectionData.All.Find(item => item.Name.ToLower() == standardSection.ToLower()) is ISection rollhocSection)
+                if (standardSectionData.All.Find(item => item.Name.ToLower() == standardSection.ToLower()) is ISection matchingSection)
                 {
-                    if (rollhocSection is HotRolledAngle hotRolledAngleSection)
+                    if (matchingSection is HotRolledAngle hotRolledAngleSection)
                     {
                         if (nameParts.Length == 2 && double.TryParse(nameParts[1], out var spacing))
                             return new(hotRolledAngleSection, spacing / 1000);
