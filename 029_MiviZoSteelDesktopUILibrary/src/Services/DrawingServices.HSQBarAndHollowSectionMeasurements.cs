@@ -194,30 +194,30 @@ namespace MiviZo.Steel.DesktopUI.Library.Services
             double angle = 45;
             // Math.Sin and Math.Cos take radians, so the value 45 is used here as 45 radians, not
             // 45 degrees. The point is built from the outer contour (sectionShape.Lines[3]).
-            double yMat = canvasDrawingHelpers.YCoordinateToCanvasCoordinate(sectionShape.Lines[3].Start.z * Math.Sin(angle));
-            double xMat = canvasDrawingHelpers.XCoordinateToCanvasCoordinate(sectionShape.Lines[3].Start.y - sectionShape.Lines[3].Start.z * Math.Cos(angle));
+            double yOuter = canvasDrawingHelpers.YCoordinateToCanvasCoordinate(sectionShape.Lines[3].Start.z * Math.Sin(angle));
+            double xOuter = canvasDrawingHelpers.XCoordinateToCanvasCoordinate(sectionShape.Lines[3].Start.y - sectionShape.Lines[3].Start.z * Math.Cos(angle));
 
             // This is the same construction on the inner contour (SubShapes[0].Lines[3]). The
             // dimension line therefore runs across the wall from the outer point to the inner
             // point, and t is shown at the outer point.
-            double yStar = canvasDrawingHelpers.YCoordinateToCanvasCoordinate(sectionShape.SubShapes[0].Lines[3].Start.z * Math.Sin(angle));
-            double xStar = canvasDrawingHelpers.XCoordinateToCanvasCoordinate(sectionShape.SubShapes[0].Lines[3].Start.y - sectionShape.SubShapes[0].Lines[3].Start.z * Math.Cos(angle));
+            double yInner = canvasDrawingHelpers.YCoordinateToCanvasCoordinate(sectionShape.SubShapes[0].Lines[3].Start.z * Math.Sin(angle));
+            double xInner = canvasDrawingHelpers.XCoordinateToCanvasCoordinate(sectionShape.SubShapes[0].Lines[3].Start.y - sectionShape.SubShapes[0].Lines[3].Start.z * Math.Cos(angle));
 
             MeasurementsDrawing md = new(
-                new(xMat, yMat),
-                new(xStar, yStar)
+                new(xOuter, yOuter),
+                new(xInner, yInner)
             );
             canvas.Children.Add(md);
 
-            string smTextMat = drawSettings.GeometryConverter.GetDisplayString(section.t, false);
+            string thicknessText = drawSettings.GeometryConverter.GetDisplayString(section.t, false);
 
-            MeasurementsTextModel MTStahl = new MeasurementsTextModel(
+            MeasurementsTextModel thicknessTextModel = new MeasurementsTextModel(
                 canvas,
-                xMat,
-                yMat,
+                xOuter,
+                yOuter,
                 TextBlockHorizontalAligment.Left,
                 TextBlockVerticalAligment.Top,
-                smTextMat
+                thicknessText
             );
         }
 

@@ -42,7 +42,7 @@ namespace MiviZo.Steel.DesktopUI.Library.Services
 
                 // The label object is not stored or added here, so its constructor must place its
                 // own text block on the canvas.
-                MeasurementsTextModel sectionimensionsW = new MeasurementsTextModel
+                MeasurementsTextModel sectionDimensionsW = new MeasurementsTextModel
                     (canvas,
                     canvasDrawingHelpers.XCoordinateToCanvasCoordinate((sectionShape.MaxY() / 2) + (sectionShape.MinY() / 2)),
                     sectionWidthMeasurementPositionY,
@@ -62,7 +62,7 @@ namespace MiviZo.Steel.DesktopUI.Library.Services
 
                 // Labelled at the vertical midpoint, e.g. MinZ 0 and MaxZ 300 give 150 before
                 // conversion to canvas space.
-                MeasurementsTextModel sectionimensionsH = new MeasurementsTextModel
+                MeasurementsTextModel sectionDimensionsH = new MeasurementsTextModel
                     (canvas,
                     sectionHeightMeasurementPositionX,
                     canvasDrawingHelpers.YCoordinateToCanvasCoordinate((sectionShape.MaxZ() / 2) + (sectionShape.MinZ() / 2)),
@@ -72,9 +72,9 @@ namespace MiviZo.Steel.DesktopUI.Library.Services
                 // Turns the height label by -90 degrees so it reads bottom to top along the line.
                 // The pivot is given relative to the text block's own position, so the rotation
                 // happens about the line's midpoint.
-                sectionimensionsH.textBlock.RenderTransform = new RotateTransform(-90,
-                    sectionHeightMeasurementPositionX - sectionimensionsH.Position.y,
-                    canvasDrawingHelpers.YCoordinateToCanvasCoordinate((sectionShape.MaxZ() / 2) + (sectionShape.MinZ() / 2)) - sectionimensionsH.Position.z);
+                sectionDimensionsH.textBlock.RenderTransform = new RotateTransform(-90,
+                    sectionHeightMeasurementPositionX - sectionDimensionsH.Position.y,
+                    canvasDrawingHelpers.YCoordinateToCanvasCoordinate((sectionShape.MaxZ() / 2) + (sectionShape.MinZ() / 2)) - sectionDimensionsH.Position.z);
             }
         }
     }

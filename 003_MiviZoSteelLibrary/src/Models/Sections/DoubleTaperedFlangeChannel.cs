@@ -214,13 +214,13 @@ public class DoubleTaperedFlangeChannel : DoubleSection {
         var maxZ = Shape.MaxZ();
         // One torsion stress calculator is shared by all points so they all use the same section
         // properties.
-        var tauMertCalc = ITauMxTCalculator.Create(this);
+        var tauMxTCalc = ITauMxTCalculator.Create(this);
 
         var sp1 = Spacing / 2;
         var refShape = Shape.SubShapes[0];
         var z1 = maxZ;
         var sw1 = ssc.GetSw(bsMaxY, z1 - tf / 2);
-        var p1 = new StressPoint(maxY, z1, tf, double.NaN, A, Iy, Iz, It, Iomega, 0, 0, sw1, tauMertCalc);
+        var p1 = new StressPoint(maxY, z1, tf, double.NaN, A, Iy, Iz, It, Iomega, 0, 0, sw1, tauMxTCalc);
 
         var y2 = -bsMinY + sp1;
         var z2 = maxZ;
@@ -250,7 +250,7 @@ public class DoubleTaperedFlangeChannel : DoubleSection {
                 new StraightLine(p21C, p21, LineType.Internal)
             }, ShapeType.Filled);
         }
-        var p2 = new StressPoint(y2, z2, tf, double.NaN, A, Iy, Iz, It, Iomega, shape2, tauMertCalc, sw2);
+        var p2 = new StressPoint(y2, z2, tf, double.NaN, A, Iy, Iz, It, Iomega, shape2, tauMxTCalc, sw2);
 
         var y3 = sp1;
         var z3 = maxZ;
@@ -266,7 +266,7 @@ public class DoubleTaperedFlangeChannel : DoubleSection {
             new PositiveArc(refShape.Lines[4].End, p31, r1, LineType.Internal),
             new StraightLine(p31, refShape.Lines[1].Start, LineType.ExternalLeft)
         }, ShapeType.Filled);
-        var p3 = new StressPoint(y3, z3, tf, double.NaN, A, Iy, Iz, It, Iomega, shape3, tauMertCalc, sw3);
+        var p3 = new StressPoint(y3, z3, tf, double.NaN, A, Iy, Iz, It, Iomega, shape3, tauMxTCalc, sw3);
 
         var y4 = sp1;
         var z4 = minZ;
@@ -280,7 +280,7 @@ public class DoubleTaperedFlangeChannel : DoubleSection {
             new StraightLine(refShape.Lines[11].End, p41, LineType.Internal),
             new NegativeArc(p41, refShape.Lines[8].Start, r1, LineType.Internal)
         }, ShapeType.Filled);
-        var p4 = new StressPoint(y4, z4, tf, double.NaN, A, Iy, Iz, It, Iomega, shape4, tauMertCalc, sw4);
+        var p4 = new StressPoint(y4, z4, tf, double.NaN, A, Iy, Iz, It, Iomega, shape4, tauMxTCalc, sw4);
 
         var y5 = -bsMinY + sp1;
         var z5 = minZ;
@@ -307,12 +307,12 @@ public class DoubleTaperedFlangeChannel : DoubleSection {
                 new StraightLine(p51, p51C, LineType.Internal)
             }, ShapeType.Filled);
         }
-        var p5 = new StressPoint(y5, z5, tf, double.NaN, A, Iy, Iz, It, Iomega, shape5, tauMertCalc, sw5);
+        var p5 = new StressPoint(y5, z5, tf, double.NaN, A, Iy, Iz, It, Iomega, shape5, tauMxTCalc, sw5);
 
         var y6 = maxY;
         var z6 = minZ;
         var sw6 = ssc.GetSw(bsMaxY, z6 + tf / 2);
-        var p6 = new StressPoint(y6, z6, tf, double.NaN, A, Iy, Iz, It, Iomega, 0, 0, sw6, tauMertCalc);
+        var p6 = new StressPoint(y6, z6, tf, double.NaN, A, Iy, Iz, It, Iomega, 0, 0, sw6, tauMxTCalc);
 
         var y7 = sp1;
         var z7 = refShape.Lines[6].Start.z;
@@ -328,7 +328,7 @@ public class DoubleTaperedFlangeChannel : DoubleSection {
                 refShape.Lines[5],
                 new StraightLine(refShape.Lines[5].End, p71, LineType.Internal)
         }, ShapeType.Filled);
-        var p7 = new StressPoint(y7, z7, tf, double.NaN, A, Iy, Iz, It, Iomega, shape7, tauMertCalc, sw7);
+        var p7 = new StressPoint(y7, z7, tf, double.NaN, A, Iy, Iz, It, Iomega, shape7, tauMxTCalc, sw7);
 
         var y8 = sp1;
         var z8 = refShape.Lines[7].Start.z;
@@ -343,7 +343,7 @@ public class DoubleTaperedFlangeChannel : DoubleSection {
             new StraightLine(refShape.Lines[11].End, p81, LineType.ExternalLeft),
             new StraightLine(p81, refShape.Lines[7].Start, LineType.Internal)
         }, ShapeType.Filled);
-        var p8 = new StressPoint(y8, z8, tf, double.NaN, A, Iy, Iz, It, Iomega, shape8, tauMertCalc, sw8);
+        var p8 = new StressPoint(y8, z8, tf, double.NaN, A, Iy, Iz, It, Iomega, shape8, tauMxTCalc, sw8);
 
         var y9 = sp1;
         var z9 = (minZ + maxZ) / 2;
@@ -360,14 +360,14 @@ public class DoubleTaperedFlangeChannel : DoubleSection {
             new StraightLine(refShape.Lines[5].End, p92, LineType.ExternalRight),
             new StraightLine(p92, p91, LineType.Internal),
         }, ShapeType.Filled);
-        var p9 = new StressPoint(y9, z9, tw, double.NaN, A, Iy, Iz, It, Iomega, shape9, tauMertCalc, sw9);
+        var p9 = new StressPoint(y9, z9, tw, double.NaN, A, Iy, Iz, It, Iomega, shape9, tauMxTCalc, sw9);
 
         refShape = Shape.SubShapes[1];
 
         var y10 = minY;
         var z10 = z1;
         var sw10 = ssc.GetSw(bsMaxY, z10 - tf / 2);
-        var p10 = new StressPoint(y10, z10, tf, double.NaN, A, Iy, Iz, It, Iomega, 0, 0, sw10, tauMertCalc);
+        var p10 = new StressPoint(y10, z10, tf, double.NaN, A, Iy, Iz, It, Iomega, 0, 0, sw10, tauMxTCalc);
 
         y2 = -sp1 + bsMinY;
         p21 = new Coordinate(y2, z2);
@@ -393,7 +393,7 @@ public class DoubleTaperedFlangeChannel : DoubleSection {
                 new StraightLine(refShape.Lines[refShape.Lines.Count - 3].End, p21, LineType.ExternalTop),
             }, ShapeType.Filled);
         }
-        var p2Mirror = new StressPoint(y2, z2, tf, double.NaN, A, Iy, Iz, It, Iomega, shape2, tauMertCalc, sw2);
+        var p2Mirror = new StressPoint(y2, z2, tf, double.NaN, A, Iy, Iz, It, Iomega, shape2, tauMxTCalc, sw2);
 
         var y11 = -sp1;
         // The name says z, but this is a y coordinate. It is the mirrored 45° fillet cut and
@@ -410,7 +410,7 @@ public class DoubleTaperedFlangeChannel : DoubleSection {
         }, ShapeType.Filled);
         // The mirrored points reuse the Sw values computed for the right-hand channel, which
         // relies on the two copies being mirror images of each other.
-        var p11 = new StressPoint(y11, z1, tf, double.NaN, A, Iy, Iz, It, Iomega, shape11, tauMertCalc, sw3);
+        var p11 = new StressPoint(y11, z1, tf, double.NaN, A, Iy, Iz, It, Iomega, shape11, tauMxTCalc, sw3);
 
         var y12 = -sp1;
         var z12 = refShape.Lines[refShape.Lines.Count - 8].End.y - r1 + Math.Cos(Math.PI / 4) * r1;
@@ -423,7 +423,7 @@ public class DoubleTaperedFlangeChannel : DoubleSection {
             refShape.Lines[refShape.Lines.Count - 10],
             refShape.Lines[refShape.Lines.Count - 9],
         }, ShapeType.Filled);
-        var p12 = new StressPoint(y12, z4, tf, double.NaN, A, Iy, Iz, It, Iomega, shape12, tauMertCalc, sw4);
+        var p12 = new StressPoint(y12, z4, tf, double.NaN, A, Iy, Iz, It, Iomega, shape12, tauMxTCalc, sw4);
 
         y5 = -sp1 + bsMinY;
         p51 = new Coordinate(y5, z5);
@@ -448,9 +448,9 @@ public class DoubleTaperedFlangeChannel : DoubleSection {
                 new NegativeArc(refShape.Lines[refShape.Lines.Count - 9].End, p51C, ((NegativeArc)refShape.Lines[refShape.Lines.Count - 8]).Radius, LineType.ExternalRight),
             }, ShapeType.Filled);
         }
-        var p5Mirror = new StressPoint(y5, z5, tf, double.NaN, A, Iy, Iz, It, Iomega, shape5, tauMertCalc, sw5);
+        var p5Mirror = new StressPoint(y5, z5, tf, double.NaN, A, Iy, Iz, It, Iomega, shape5, tauMxTCalc, sw5);
 
-        var p6Mirror = new StressPoint(minY, z6, tf, double.NaN, A, Iy, Iz, It, Iomega, 0, 0, sw6, tauMertCalc);
+        var p6Mirror = new StressPoint(minY, z6, tf, double.NaN, A, Iy, Iz, It, Iomega, 0, 0, sw6, tauMxTCalc);
 
         var y13 = -sp1;
         var z13 = z7;
@@ -466,7 +466,7 @@ public class DoubleTaperedFlangeChannel : DoubleSection {
             refShape.Lines[refShape.Lines.Count - 1],
             new StraightLine(refShape.Lines[refShape.Lines.Count - 1].End, p71, LineType.ExternalBottom)
         }, ShapeType.Filled);
-        var p131 = new StressPoint(y13, z13, tf, double.NaN, A, Iy, Iz, It, Iomega, shape13, tauMertCalc, sw13);
+        var p131 = new StressPoint(y13, z13, tf, double.NaN, A, Iy, Iz, It, Iomega, shape13, tauMxTCalc, sw13);
 
         var y14 = -sp1;
         var z14 = z8;
@@ -481,7 +481,7 @@ public class DoubleTaperedFlangeChannel : DoubleSection {
             refShape.Lines[refShape.Lines.Count - 9],
             refShape.Lines[refShape.Lines.Count - 8],
         }, ShapeType.Filled);
-        var p141 = new StressPoint(y14, z14, tf, double.NaN, A, Iy, Iz, It, Iomega, shape14, tauMertCalc, sw14);
+        var p141 = new StressPoint(y14, z14, tf, double.NaN, A, Iy, Iz, It, Iomega, shape14, tauMxTCalc, sw14);
 
         var y15 = -sp1;
         var z15 = (minZ + maxZ) / 2;
@@ -498,7 +498,7 @@ public class DoubleTaperedFlangeChannel : DoubleSection {
             refShape.Lines[refShape.Lines.Count - 2],
             new StraightLine(refShape.Lines[refShape.Lines.Count - 2].End, p91, LineType.ExternalLeft),
         }, ShapeType.Filled);
-        var p151 = new StressPoint(y15, z15, tw, double.NaN, A, Iy, Iz, It, Iomega, shape15, tauMertCalc, sw15);
+        var p151 = new StressPoint(y15, z15, tw, double.NaN, A, Iy, Iz, It, Iomega, shape15, tauMxTCalc, sw15);
 
         return new() { p1, p2, p3, p4, p5, p6, p7, p8, p9, p10, p2Mirror, p11, p12, p5Mirror, p6Mirror, p131, p141, p151 };
     }

@@ -86,10 +86,10 @@ namespace MiviZo.Steel.Library.Models.Sections
         {
             // Splitting on '-' needs exactly 4 parts: the prefix, height:widths, the two flange
             // thicknesses, and the web thickness.
-            var escunits = name.Split('-');
-            if (escunits.Length == 4 && escunits[0].ToUpper() == "HSQ")
+            var nameParts = name.Split('-');
+            if (nameParts.Length == 4 && nameParts[0].ToUpper() == "HSQ")
             {
-                var heights = escunits[1].Split(':');
+                var heights = nameParts[1].Split(':');
                 double height;
                 if (heights.Length == 2 && double.TryParse(heights[0], out height))
                 {
@@ -97,11 +97,11 @@ namespace MiviZo.Steel.Library.Models.Sections
                     double topFlangeWidth, bottomFlangeWidth;
                     if (heights.Length == 2 && double.TryParse(heights[0], out topFlangeWidth) && double.TryParse(heights[1], out bottomFlangeWidth))
                     {
-                        heights = escunits[2].Split('/');
+                        heights = nameParts[2].Split('/');
                         double topFlangeThickness, bottomFlangeThickness, webThickness;
 
                         if (heights.Length == 2 && double.TryParse(heights[0], out topFlangeThickness) && double.TryParse(heights[1], out bottomFlangeThickness)
-                            && double.TryParse(escunits[3], out webThickness))
+                            && double.TryParse(nameParts[3], out webThickness))
                         {
                             return new HSQSection(height / 1000, topFlangeWidth / 1000, bottomFlangeWidth / 1000, topFlangeThickness / 1000, bottomFlangeThickness/1000, webThickness / 1000);
                         }

@@ -68,11 +68,11 @@ public abstract class DistributedTransverseLoad : ElementLoad
 
     protected double GetPartikularShearForce(double x)
     {
-        var athis = ForceAtStart + (ForceAtEnd - ForceAtStart) / this.Element.Length * x;
+        var forceAtX = ForceAtStart + (ForceAtEnd - ForceAtStart) / this.Element.Length * x;
 
         // Resultant of the load from 0 to x by the trapezoid rule minus the equivalent start
         // force. Example: uniform 2 at x = 3 gives 6 before subtraction.
-        return x * (ForceAtStart + athis) / 2 - GetEquivalentShearForce();
+        return x * (ForceAtStart + forceAtX) / 2 - GetEquivalentShearForce();
     }
 
     /// <summary>
