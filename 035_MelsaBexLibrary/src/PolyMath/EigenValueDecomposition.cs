@@ -66,7 +66,7 @@ internal static class EigenValueDecomposition
 
         var w = Vector<double>.Build.Dense(n);
         var vj = Vector<double>.Build.Dense(n);
-        for (int j = 0; j < (int)m; j++)
+        for (int j = 0; j < m; j++)
         {
             V.Column(j, vj);
             A.Multiply(vj, w);
