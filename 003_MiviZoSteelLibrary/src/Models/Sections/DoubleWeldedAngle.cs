@@ -329,7 +329,7 @@ namespace MiviZo.Steel.Library.Models.Sections
         /// </summary>
         protected override List<ISubPanel> GetSubPanels()
         {
-            List<ISubPanel> result = new()
+            return new()
             {
                 new OutstandFlange(VerticalFlangeThickness, StressPoints[3],StressPoints[1]),
                 new OutstandFlange(HoizontalFlangeThickness, StressPoints[5],StressPoints[7]),
@@ -338,7 +338,6 @@ namespace MiviZo.Steel.Library.Models.Sections
                 new OutstandFlange(HoizontalFlangeThickness, StressPoints[14],StressPoints[16]),
                 new AnglePart(Depth,Width,Math.Min(VerticalFlangeThickness,HoizontalFlangeThickness))
             };
-            return result;
         }
         protected override double GetTorsionalConstant()
         {

@@ -194,14 +194,13 @@ public class WeldedSquareHollowSection : DoubleSymmetricSection, IHollowSection
     {
         // There is one panel per wall, each with clear width h - 2t. For example, 0.2 - 0.02 =
         // 0.18.
-        var whts = new List<ISubPanel>
+        return new List<ISubPanel>
         {
             new InternalPart(h - 2*t, t),
             new InternalPart(h - 2*t, t),
             new InternalPart(h - 2*t, t),
             new InternalPart(h - 2*t, t)
         };
-        return whts;
     }
 
     /// <inheritdoc />

@@ -145,13 +145,12 @@ public class WeldedTSection : Section
         // Indices follow the list order in GetStressPoints: the two flange outstands run 1→0 and
         // 3→4, and the web runs 5→8. With the defaults, each flange outstand has c = (0.2 -
         // 0.014)/2 = 0.093 and the web has c = 0.29.
-        var whts = new List<ISubPanel>
+        return new List<ISubPanel>
         {
             new OutstandFlange(FlangeThickness, StressPoints[1], StressPoints[0]),
             new OutstandFlange(FlangeThickness, StressPoints[3], StressPoints[4]),
             new OutstandFlange(WebThickness, StressPoints[5], StressPoints[8])
         };
-        return whts;
     }
 
     /// <summary>

@@ -38,13 +38,11 @@ public class DistributedMoment : ElementLoad
     {
         // The principal-axis results are rotated back into the strong/weak frame by the
         // cross-section's principal axis angle.
-        var result = ConvertFromPrincipleAxisToStrongAxis(GetFirstPrincipleAxisPartikularBendingMoment(x), GetSecondPrincipleAxisPartikularBendingMoment(x));
-        return result;
+        return ConvertFromPrincipleAxisToStrongAxis(GetFirstPrincipleAxisPartikularBendingMoment(x), GetSecondPrincipleAxisPartikularBendingMoment(x));
     }
     internal override double GetPartikularWeakAxisBendingMoment(double x)
     {
-        var result = ConvertFromPrincipleAxisToWeakAxis(GetFirstPrincipleAxisPartikularBendingMoment(x), GetSecondPrincipleAxisPartikularBendingMoment(x));
-        return result;
+        return ConvertFromPrincipleAxisToWeakAxis(GetFirstPrincipleAxisPartikularBendingMoment(x), GetSecondPrincipleAxisPartikularBendingMoment(x));
     }
     internal override double GetPartikularStrongAxisShearForce(double x)
     {
@@ -57,8 +55,7 @@ public class DistributedMoment : ElementLoad
         // Linear interpolation between the nodal terms: at x = 0 it gives minus the start value,
         // at x = Length the end value. Example: start 2, end 4, Length 10, x 5 gives 4*0.5 - 2*0.5
         // = 1.
-        var result = LoadVector[endDegreeOfFreedom] * (x / Element.Length) - LoadVector[startDegreeOfFreedom] * (1 - (x / Element.Length));
-        return result;
+        return LoadVector[endDegreeOfFreedom] * (x / Element.Length) - LoadVector[startDegreeOfFreedom] * (1 - (x / Element.Length));
     }
     internal override double GetPartikularWeakAxisShearForce(double x)
     {
@@ -66,28 +63,23 @@ public class DistributedMoment : ElementLoad
         var displacementDegreesOfFreedom = LoadVector.DegreesOfFreedom.Where(item => item.Type == Enums.DegreeOfFreedomType.YDisplacement);
         var startDegreeOfFreedom = displacementDegreesOfFreedom.First();
         var endDegreeOfFreedom = displacementDegreesOfFreedom.Last();
-        var result = LoadVector[endDegreeOfFreedom] * (x / Element.Length) - LoadVector[startDegreeOfFreedom] * (1 - (x / Element.Length));
-        return result;
+        return LoadVector[endDegreeOfFreedom] * (x / Element.Length) - LoadVector[startDegreeOfFreedom] * (1 - (x / Element.Length));
     }
     internal override double GetPartikularStrongAxisDeflection(double x)
     {
-        var result = ConvertFromPrincipleAxisToStrongAxis(GetFirstPrincipleAxisPartikularDeflection(x), GetSecondPrincipleAxisPartikularDeflection(x));
-        return result;
+        return ConvertFromPrincipleAxisToStrongAxis(GetFirstPrincipleAxisPartikularDeflection(x), GetSecondPrincipleAxisPartikularDeflection(x));
     }
     internal override double GetPartikularWeakAxisDeflection(double x)
     {
-        var result = ConvertFromPrincipleAxisToWeakAxis(GetFirstPrincipleAxisPartikularDeflection(x), GetSecondPrincipleAxisPartikularDeflection(x));
-        return result;
+        return ConvertFromPrincipleAxisToWeakAxis(GetFirstPrincipleAxisPartikularDeflection(x), GetSecondPrincipleAxisPartikularDeflection(x));
     }
     internal override double GetPartikularStrongAxisRotation(double x)
     {
-        var result = ConvertFromPrincipleAxisToStrongAxis(GetFirstPrincipleAxisPartikularRotation(x), GetSecondPrincipleAxisPartikularRotation(x));
-        return result;
+        return ConvertFromPrincipleAxisToStrongAxis(GetFirstPrincipleAxisPartikularRotation(x), GetSecondPrincipleAxisPartikularRotation(x));
     }
     internal override double GetPartikularWeakAxisRotation(double x)
     {
-        var result = ConvertFromPrincipleAxisToWeakAxis(GetFirstPrincipleAxisPartikularRotation(x), GetSecondPrincipleAxisPartikularRotation(x));
-        return result;
+        return ConvertFromPrincipleAxisToWeakAxis(GetFirstPrincipleAxisPartikularRotation(x), GetSecondPrincipleAxisPartikularRotation(x));
     }
 
     /// <summary>
@@ -96,8 +88,7 @@ public class DistributedMoment : ElementLoad
     /// </summary>
     private double ConvertFromPrincipleAxisToStrongAxis(double firstPrincipalAxis, double secondPrincipalAxis)
     {
-        var result = firstPrincipalAxis * Math.Cos(Element.CrossSection.PrincipalAxisAngle) + secondPrincipalAxis * Math.Sin(Element.CrossSection.PrincipalAxisAngle);
-        return result;
+        return firstPrincipalAxis * Math.Cos(Element.CrossSection.PrincipalAxisAngle) + secondPrincipalAxis * Math.Sin(Element.CrossSection.PrincipalAxisAngle);
     }
 
     /// <summary>
@@ -106,8 +97,7 @@ public class DistributedMoment : ElementLoad
     /// </summary>
     private double ConvertFromPrincipleAxisToWeakAxis(double firstPrincipalAxis, double secondPrincipalAxis)
     {
-        var result = -firstPrincipalAxis * Math.Sin(Element.CrossSection.PrincipalAxisAngle) + secondPrincipalAxis * Math.Cos(Element.CrossSection.PrincipalAxisAngle);
-        return result;
+        return -firstPrincipalAxis * Math.Sin(Element.CrossSection.PrincipalAxisAngle) + secondPrincipalAxis * Math.Cos(Element.CrossSection.PrincipalAxisAngle);
     }
 
 
@@ -139,8 +129,7 @@ public class DistributedMoment : ElementLoad
         var endMomentLoadedBeam = new SimplySupportedBeamWithPointMoment(Element.Length, Element.CrossSection.FirstPrincipleAxisMomentOfInertia, Element.Material.YoungsModulus, start);
         // Moments from the two mirrored beams add directly, because mirroring leaves the sign of
         // the moment unchanged.
-        var result = startMomentLoadedBeam.GetBendingMoment(x) + endMomentLoadedBeam.GetBendingMoment(Element.Length - x);
-        return result;
+        return startMomentLoadedBeam.GetBendingMoment(x) + endMomentLoadedBeam.GetBendingMoment(Element.Length - x);
     }
 
     private double GetFirstPrincipleAxisPartikularDeflection(double x)
@@ -149,8 +138,7 @@ public class DistributedMoment : ElementLoad
         var end = GetEquivalentMomentAboutPrincipalAxisAtNode(Element.EndNode).firstPrincipalAxisMoment;
         var startMomentLoadedBeam = new SimplySupportedBeamWithPointMoment(Element.Length, Element.CrossSection.FirstPrincipleAxisMomentOfInertia, Element.Material.YoungsModulus, end);
         var endMomentLoadedBeam = new SimplySupportedBeamWithPointMoment(Element.Length, Element.CrossSection.FirstPrincipleAxisMomentOfInertia, Element.Material.YoungsModulus, start);
-        var result = startMomentLoadedBeam.GetBendingDeflection(x) + endMomentLoadedBeam.GetBendingDeflection(Element.Length - x);
-        return result;
+        return startMomentLoadedBeam.GetBendingDeflection(x) + endMomentLoadedBeam.GetBendingDeflection(Element.Length - x);
     }
     private double GetFirstPrincipleAxisPartikularRotation(double x)
     {
@@ -160,8 +148,7 @@ public class DistributedMoment : ElementLoad
         var endMomentLoadedBeam = new SimplySupportedBeamWithPointMoment(Element.Length, Element.CrossSection.FirstPrincipleAxisMomentOfInertia, Element.Material.YoungsModulus, start);
         // Rotation is the slope, which changes sign under the Length - x mirror, so the mirrored
         // beam's contribution is subtracted.
-        var result = startMomentLoadedBeam.GetRotation(x) - endMomentLoadedBeam.GetRotation(Element.Length - x);
-        return result;
+        return startMomentLoadedBeam.GetRotation(x) - endMomentLoadedBeam.GetRotation(Element.Length - x);
     }
     private double GetSecondPrincipleAxisPartikularBendingMoment(double x)
     {
@@ -169,8 +156,7 @@ public class DistributedMoment : ElementLoad
         var end = GetEquivalentMomentAboutPrincipalAxisAtNode(Element.EndNode).secondPrincipalAxisMoment;
         var startMomentLoadedBeam = new SimplySupportedBeamWithPointMoment(Element.Length, Element.CrossSection.SecondPrincipleAxisMomentOfInertia, Element.Material.YoungsModulus, end);
         var endMomentLoadedBeam = new SimplySupportedBeamWithPointMoment(Element.Length, Element.CrossSection.SecondPrincipleAxisMomentOfInertia, Element.Material.YoungsModulus, start);
-        var result = startMomentLoadedBeam.GetBendingMoment(x) + endMomentLoadedBeam.GetBendingMoment(Element.Length - x);
-        return result;
+        return startMomentLoadedBeam.GetBendingMoment(x) + endMomentLoadedBeam.GetBendingMoment(Element.Length - x);
     }
 
     private double GetSecondPrincipleAxisPartikularDeflection(double x)
@@ -179,8 +165,7 @@ public class DistributedMoment : ElementLoad
         var end = GetEquivalentMomentAboutPrincipalAxisAtNode(Element.EndNode).secondPrincipalAxisMoment;
         var startMomentLoadedBeam = new SimplySupportedBeamWithPointMoment(Element.Length, Element.CrossSection.SecondPrincipleAxisMomentOfInertia, Element.Material.YoungsModulus, end);
         var endMomentLoadedBeam = new SimplySupportedBeamWithPointMoment(Element.Length, Element.CrossSection.SecondPrincipleAxisMomentOfInertia, Element.Material.YoungsModulus, start);
-        var result = startMomentLoadedBeam.GetBendingDeflection(x) + endMomentLoadedBeam.GetBendingDeflection(Element.Length - x);
-        return result;
+        return startMomentLoadedBeam.GetBendingDeflection(x) + endMomentLoadedBeam.GetBendingDeflection(Element.Length - x);
     }
     private double GetSecondPrincipleAxisPartikularRotation(double x)
     {
@@ -189,8 +174,7 @@ public class DistributedMoment : ElementLoad
         var startMomentLoadedBeam = new SimplySupportedBeamWithPointMoment(Element.Length, Element.CrossSection.SecondPrincipleAxisMomentOfInertia, Element.Material.YoungsModulus, end);
         var endMomentLoadedBeam = new SimplySupportedBeamWithPointMoment(Element.Length, Element.CrossSection.SecondPrincipleAxisMomentOfInertia, Element.Material.YoungsModulus, start);
         // Subtracted for the same mirror reason as the first-axis rotation.
-        var result = startMomentLoadedBeam.GetRotation(x) - endMomentLoadedBeam.GetRotation(Element.Length - x);
-        return result;
+        return startMomentLoadedBeam.GetRotation(x) - endMomentLoadedBeam.GetRotation(Element.Length - x);
     }
 
 }

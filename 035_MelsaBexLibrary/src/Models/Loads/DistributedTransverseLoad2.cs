@@ -66,8 +66,7 @@ public class DistributedTransverseLoad2 : ElementLoad
 
     internal override double GetPartikularStrongAxisRotation(double x)
     {
-        var result = ConvertFromPrincipleAxisToStrongAxis(GetFirstPrincipleAxisPartikularRotation(x), GetSecondPrincipleAxisPartikularRotation(x));
-        return result;
+        return ConvertFromPrincipleAxisToStrongAxis(GetFirstPrincipleAxisPartikularRotation(x), GetSecondPrincipleAxisPartikularRotation(x));
     }
 
     internal override double GetPartikularNormalForce(double x)
@@ -77,14 +76,12 @@ public class DistributedTransverseLoad2 : ElementLoad
 
     internal override double GetPartikularWeakAxisShearForce(double x)
     {
-        var result = ConvertFromPrincipleAxisToWeakAxis(GetFirstPrincipleAxisPartikularShearForce(x), GetSecondPrincipleAxisPartikularShearForce(x));
-        return result;
+        return ConvertFromPrincipleAxisToWeakAxis(GetFirstPrincipleAxisPartikularShearForce(x), GetSecondPrincipleAxisPartikularShearForce(x));
     }
 
     internal override double GetPartikularStrongAxisShearForce(double x)
     {
-        var result = ConvertFromPrincipleAxisToStrongAxis(GetFirstPrincipleAxisPartikularShearForce(x), GetSecondPrincipleAxisPartikularShearForce(x));
-        return result;
+        return ConvertFromPrincipleAxisToStrongAxis(GetFirstPrincipleAxisPartikularShearForce(x), GetSecondPrincipleAxisPartikularShearForce(x));
     }
 
     internal override double GetPartikularTorsion(double x)
@@ -94,32 +91,27 @@ public class DistributedTransverseLoad2 : ElementLoad
 
     internal override double GetPartikularStrongAxisBendingMoment(double x)
     {
-        var result = ConvertFromPrincipleAxisToStrongAxis(GetFirstPrincipleAxisPartikularBendingMoment(x), GetSecondPrincipleAxisPartikularBendingMoment(x));
-        return result;
+        return ConvertFromPrincipleAxisToStrongAxis(GetFirstPrincipleAxisPartikularBendingMoment(x), GetSecondPrincipleAxisPartikularBendingMoment(x));
     }
 
     internal override double GetPartikularWeakAxisBendingMoment(double x)
     {
-        var result = ConvertFromPrincipleAxisToWeakAxis(GetFirstPrincipleAxisPartikularBendingMoment(x), GetSecondPrincipleAxisPartikularBendingMoment(x));
-        return result;
+        return ConvertFromPrincipleAxisToWeakAxis(GetFirstPrincipleAxisPartikularBendingMoment(x), GetSecondPrincipleAxisPartikularBendingMoment(x));
     }
 
     internal override double GetPartikularWeakAxisRotation(double x)
     {
-        var result = ConvertFromPrincipleAxisToWeakAxis(GetFirstPrincipleAxisPartikularRotation(x), GetSecondPrincipleAxisPartikularRotation(x));
-        return result;
+        return ConvertFromPrincipleAxisToWeakAxis(GetFirstPrincipleAxisPartikularRotation(x), GetSecondPrincipleAxisPartikularRotation(x));
     }
 
     private double ConvertFromPrincipleAxisToStrongAxis(double firstPrincipalAxis, double secondPrincipalAxis)
     {
-        var result = firstPrincipalAxis * Math.Cos(Element.CrossSection.PrincipalAxisAngle) + secondPrincipalAxis * Math.Sin(Element.CrossSection.PrincipalAxisAngle);
-        return result;
+        return firstPrincipalAxis * Math.Cos(Element.CrossSection.PrincipalAxisAngle) + secondPrincipalAxis * Math.Sin(Element.CrossSection.PrincipalAxisAngle);
     }
 
     private double ConvertFromPrincipleAxisToWeakAxis(double firstPrincipalAxis, double secondPrincipalAxis)
     {
-        var result = -firstPrincipalAxis * Math.Sin(Element.CrossSection.PrincipalAxisAngle) + secondPrincipalAxis * Math.Cos(Element.CrossSection.PrincipalAxisAngle);
-        return result;
+        return -firstPrincipalAxis * Math.Sin(Element.CrossSection.PrincipalAxisAngle) + secondPrincipalAxis * Math.Cos(Element.CrossSection.PrincipalAxisAngle);
     }
 
     /// <summary>
@@ -154,32 +146,28 @@ public class DistributedTransverseLoad2 : ElementLoad
         // not, so the helper receives moments in its own end-sign convention. Keep these signs
         // consistent across all eight principal-axis methods.
         var partikularSystem = new SimplySupportedBeamWithTrapezoidalLoadingAndEndMoments(Element.Length, Element.CrossSection.FirstPrincipleAxisMomentOfInertia, Element.Material.YoungsModulus, -(FirstPrincipaleAxisForceAtStart), -(FirstPrincipaleAxisForceAtEnd), firstPrincipalAxisMomentStart, -firstPrincipalAxisMomentEnd);
-        var result = partikularSystem.GetBendingDeflection(x);
-        return result;
+        return partikularSystem.GetBendingDeflection(x);
     }
     private double GetFirstPrincipleAxisPartikularRotation(double x)
     {
         var (firstPrincipalAxisMomentStart, secondPrincipalAxisMomentStart) = GetEquivalentMomentAboutPrincipalAxisAtNode(Element.StartNode);
         var (firstPrincipalAxisMomentEnd, secondPrincipalAxisMomentEnd) = GetEquivalentMomentAboutPrincipalAxisAtNode(Element.EndNode);
         var partikularSystem = new SimplySupportedBeamWithTrapezoidalLoadingAndEndMoments(Element.Length, Element.CrossSection.FirstPrincipleAxisMomentOfInertia, Element.Material.YoungsModulus, -(FirstPrincipaleAxisForceAtStart), -(FirstPrincipaleAxisForceAtEnd), firstPrincipalAxisMomentStart, -firstPrincipalAxisMomentEnd);
-        var result = partikularSystem.GetRotation(x);
-        return result;
+        return partikularSystem.GetRotation(x);
     }
     private double GetFirstPrincipleAxisPartikularBendingMoment(double x)
     {
         var (firstPrincipalAxisMomentStart, secondPrincipalAxisMomentStart) = GetEquivalentMomentAboutPrincipalAxisAtNode(Element.StartNode);
         var (firstPrincipalAxisMomentEnd, secondPrincipalAxisMomentEnd) = GetEquivalentMomentAboutPrincipalAxisAtNode(Element.EndNode);
         var partikularSystem = new SimplySupportedBeamWithTrapezoidalLoadingAndEndMoments(Element.Length, Element.CrossSection.FirstPrincipleAxisMomentOfInertia, Element.Material.YoungsModulus, -(FirstPrincipaleAxisForceAtStart), -(FirstPrincipaleAxisForceAtEnd), firstPrincipalAxisMomentStart, -firstPrincipalAxisMomentEnd);
-        var result = partikularSystem.GetBendingMoment(x);
-        return result;
+        return partikularSystem.GetBendingMoment(x);
     }
     private double GetFirstPrincipleAxisPartikularShearForce(double x)
     {
         var (firstPrincipalAxisMomentStart, secondPrincipalAxisMomentStart) = GetEquivalentMomentAboutPrincipalAxisAtNode(Element.StartNode);
         var (firstPrincipalAxisMomentEnd, secondPrincipalAxisMomentEnd) = GetEquivalentMomentAboutPrincipalAxisAtNode(Element.EndNode);
         var partikularSystem = new SimplySupportedBeamWithTrapezoidalLoadingAndEndMoments(Element.Length, Element.CrossSection.FirstPrincipleAxisMomentOfInertia, Element.Material.YoungsModulus, -(FirstPrincipaleAxisForceAtStart), -(FirstPrincipaleAxisForceAtEnd), firstPrincipalAxisMomentStart, -firstPrincipalAxisMomentEnd);
-        var result = partikularSystem.GetShearForce(x);
-        return result;
+        return partikularSystem.GetShearForce(x);
     }
 
     private double GetSecondPrincipleAxisPartikularDeflection(double x)
@@ -189,8 +177,7 @@ public class DistributedTransverseLoad2 : ElementLoad
         // Same as the first-axis system, but using the second principal inertia and the second
         // principal loads and moments.
         var partikularSystem = new SimplySupportedBeamWithTrapezoidalLoadingAndEndMoments(Element.Length, Element.CrossSection.SecondPrincipleAxisMomentOfInertia, Element.Material.YoungsModulus, -(SecondPrincipaleAxisForceAtStart), -(SecondPrincipaleAxisForceAtEnd), secondPrincipalAxisMomentStart, -secondPrincipalAxisMomentEnd);
-        var result = partikularSystem.GetBendingDeflection(x);
-        return result;
+        return partikularSystem.GetBendingDeflection(x);
     }
 
     private double GetSecondPrincipleAxisPartikularRotation(double x)
@@ -198,24 +185,21 @@ public class DistributedTransverseLoad2 : ElementLoad
         var (firstPrincipalAxisMomentStart, secondPrincipalAxisMomentStart) = GetEquivalentMomentAboutPrincipalAxisAtNode(Element.StartNode);
         var (firstPrincipalAxisMomentEnd, secondPrincipalAxisMomentEnd) = GetEquivalentMomentAboutPrincipalAxisAtNode(Element.EndNode);
         var partikularSystem = new SimplySupportedBeamWithTrapezoidalLoadingAndEndMoments(Element.Length, Element.CrossSection.SecondPrincipleAxisMomentOfInertia, Element.Material.YoungsModulus, -(SecondPrincipaleAxisForceAtStart), -(SecondPrincipaleAxisForceAtEnd), secondPrincipalAxisMomentStart, -secondPrincipalAxisMomentEnd);
-        var result = partikularSystem.GetRotation(x);
-        return result;
+        return partikularSystem.GetRotation(x);
     }
     private double GetSecondPrincipleAxisPartikularBendingMoment(double x)
     {
         var (firstPrincipalAxisMomentStart, secondPrincipalAxisMomentStart) = GetEquivalentMomentAboutPrincipalAxisAtNode(Element.StartNode);
         var (firstPrincipalAxisMomentEnd, secondPrincipalAxisMomentEnd) = GetEquivalentMomentAboutPrincipalAxisAtNode(Element.EndNode);
         var partikularSystem = new SimplySupportedBeamWithTrapezoidalLoadingAndEndMoments(Element.Length, Element.CrossSection.SecondPrincipleAxisMomentOfInertia, Element.Material.YoungsModulus, -(SecondPrincipaleAxisForceAtStart), -(SecondPrincipaleAxisForceAtEnd), secondPrincipalAxisMomentStart, -secondPrincipalAxisMomentEnd);
-        var result = partikularSystem.GetBendingMoment(x);
-        return result;
+        return partikularSystem.GetBendingMoment(x);
     }
     private double GetSecondPrincipleAxisPartikularShearForce(double x)
     {
         var (firstPrincipalAxisMomentStart, secondPrincipalAxisMomentStart) = GetEquivalentMomentAboutPrincipalAxisAtNode(Element.StartNode);
         var (firstPrincipalAxisMomentEnd, secondPrincipalAxisMomentEnd) = GetEquivalentMomentAboutPrincipalAxisAtNode(Element.EndNode);
         var partikularSystem = new SimplySupportedBeamWithTrapezoidalLoadingAndEndMoments(Element.Length, Element.CrossSection.SecondPrincipleAxisMomentOfInertia, Element.Material.YoungsModulus, -(SecondPrincipaleAxisForceAtStart), -(SecondPrincipaleAxisForceAtEnd), secondPrincipalAxisMomentStart, -secondPrincipalAxisMomentEnd);
-        var result = partikularSystem.GetShearForce(x);
-        return result;
+        return partikularSystem.GetShearForce(x);
     }
 
 }

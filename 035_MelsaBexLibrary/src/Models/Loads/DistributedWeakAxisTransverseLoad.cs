@@ -58,8 +58,7 @@ public class DistributedWeakAxisTransverseLoad : DistributedTransverseLoad
 
     internal override double GetPartikularWeakAxisDeflection(double x)
     {
-        var result = this.GetPartikularDeflection(x);
-        return result;
+        return this.GetPartikularDeflection(x);
     }
 
     internal override double GetPartikularWeakAxisShearForce(double x)

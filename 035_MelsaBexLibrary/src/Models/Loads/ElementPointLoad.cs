@@ -74,16 +74,14 @@ public abstract class ElementPointLoad : ElementLoad
     {
         // Constant shear induced by the equivalent end moments, taken as their sum divided by the
         // length.
-        var result = (GetEquivalentEndMoment() + GetEquivalentStartMoment()) / Element.Length;
-        return result;
+        return (GetEquivalentEndMoment() + GetEquivalentStartMoment()) / Element.Length;
     }
 
     private double GetEquivalentBendingMoment(double x)
     {
         // Linear interpolation from the start moment at x = 0 to minus the end moment at x =
         // Length.
-        var result = GetEquivalentStartMoment() * (Element.Length - x) / Element.Length - GetEquivalentEndMoment() * (x / Element.Length);
-        return result;
+        return GetEquivalentStartMoment() * (Element.Length - x) / Element.Length - GetEquivalentEndMoment() * (x / Element.Length);
     }
 
     private double GetEquivalentDeflection(double x)

@@ -117,7 +117,7 @@ namespace MelsaBex.Library.Models.Loads
         public ElementLoad Build()
         {
             if (_loadType == null) throw new Exception("_loadType is not set");
-            ElementLoad result = (_loadType.Value) switch
+            return (_loadType.Value) switch
             {
                 LoadType.Fx => BuildAxialPointLoad(),
                 LoadType.Fy => BuildWeakAxisPointLoad(),
@@ -126,7 +126,6 @@ namespace MelsaBex.Library.Models.Loads
                 LoadType.Mz => BuildWeakAxisPointMoment(),
                 _ => throw new NotImplementedException(),
             };
-            return result;
         }
 
         /// <summary>

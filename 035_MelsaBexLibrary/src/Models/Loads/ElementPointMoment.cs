@@ -75,8 +75,7 @@ namespace MelsaBex.Library.Models.Loads
         /// </summary>
         private double GetEquivalentBendingMoment(double x)
         {
-            var equivalentEmom = GetEquivalentStartMoment() * (Element.Length - x) / Element.Length - GetEquivalentEndMoment() * x / Element.Length;
-            return equivalentEmom;
+            return GetEquivalentStartMoment() * (Element.Length - x) / Element.Length - GetEquivalentEndMoment() * x / Element.Length;
         }
 
         private double GetEquivalentDeflection(double x)

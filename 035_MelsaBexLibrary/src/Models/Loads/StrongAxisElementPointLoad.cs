@@ -57,15 +57,13 @@ namespace MelsaBex.Library.Models.Loads
         {
             // First throws if the load vector has no Z displacement DOF at the start node.
             var dof = LoadVector.DegreesOfFreedom.First(item => item.Node == Element.StartNode && item.Type == DegreeOfFreedomType.ZDisplacement);
-            var value = LoadVector[dof];
-            return value;
+            return LoadVector[dof];
         }
 
         protected override double GetEquivalentEndForce()
         {
             var dof = LoadVector.DegreesOfFreedom.First(item => item.Node == Element.EndNode && item.Type == DegreeOfFreedomType.ZDisplacement);
-            var value = LoadVector[dof];
-            return value;
+            return LoadVector[dof];
         }
 
         /// <summary>
@@ -77,8 +75,7 @@ namespace MelsaBex.Library.Models.Loads
             var released = Element.LocalDegreesOfFreedom.FirstOrDefault(item => item.Node == Element.StartNode && item.Type == DegreeOfFreedomType.YRotation && item.Released);
             if(released != null) return 0;
             var dof = LoadVector.DegreesOfFreedom.First(item => item.Node == Element.StartNode && item.Type == DegreeOfFreedomType.YRotation);
-            var value = LoadVector[dof];
-            return value;
+            return LoadVector[dof];
         }
 
         protected override double GetEquivalentEndMoment()
@@ -86,8 +83,7 @@ namespace MelsaBex.Library.Models.Loads
             var released = Element.LocalDegreesOfFreedom.FirstOrDefault(item => item.Node == Element.EndNode && item.Type == DegreeOfFreedomType.YRotation && item.Released);
             if (released != null) return 0;
             var dof = LoadVector.DegreesOfFreedom.First(item => item.Node == Element.EndNode && item.Type == DegreeOfFreedomType.YRotation);
-            var value = LoadVector[dof];
-            return value;
+            return LoadVector[dof];
         }
     }
 }

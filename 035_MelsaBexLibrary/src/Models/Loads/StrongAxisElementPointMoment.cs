@@ -37,8 +37,7 @@ namespace MelsaBex.Library.Models.Loads
         internal override double GetPartikularStrongAxisShearForce(double x)
         {
             var dof = LoadVector.DegreesOfFreedom.First(item => item.Node == Element.StartNode && item.Type == DegreeOfFreedomType.ZDisplacement);
-            var value = -LoadVector[dof];
-            return value;
+            return -LoadVector[dof];
         }
 
         internal override double GetPartikularElongation(double x) => 0;
@@ -63,8 +62,7 @@ namespace MelsaBex.Library.Models.Loads
             var released = Element.LocalDegreesOfFreedom.FirstOrDefault(item => item.Node == Element.StartNode && item.Type == DegreeOfFreedomType.YRotation && item.Released);
             if (released != null) return 0;
             var dof = LoadVector.DegreesOfFreedom.First(item => item.Node == Element.StartNode && item.Type == DegreeOfFreedomType.YRotation);
-            var value = LoadVector[dof];
-            return value;
+            return LoadVector[dof];
         }
 
         /// <summary>
@@ -75,8 +73,7 @@ namespace MelsaBex.Library.Models.Loads
             var released = Element.LocalDegreesOfFreedom.FirstOrDefault(item => item.Node == Element.EndNode && item.Type == DegreeOfFreedomType.YRotation && item.Released);
             if (released != null) return 0;
             var dof = LoadVector.DegreesOfFreedom.First(item => item.Node == Element.EndNode && item.Type == DegreeOfFreedomType.YRotation);
-            var value = LoadVector[dof];
-            return value;
+            return LoadVector[dof];
         }
     }
 }

@@ -57,15 +57,13 @@ namespace MelsaBex.Library.Models.Loads
         protected override double GetEquivalentStartForce()
         {
             var dof = LoadVector.DegreesOfFreedom.First(item => item.Node == Element.StartNode && item.Type == DegreeOfFreedomType.YDisplacement);
-            var value = LoadVector[dof];
-            return value;
+            return LoadVector[dof];
         }
 
         protected override double GetEquivalentEndForce()
         {
             var dof = LoadVector.DegreesOfFreedom.First(item => item.Node == Element.EndNode && item.Type == DegreeOfFreedomType.YDisplacement);
-            var value = LoadVector[dof];
-            return value;
+            return LoadVector[dof];
         }
 
         /// <summary>
@@ -74,15 +72,13 @@ namespace MelsaBex.Library.Models.Loads
         protected override double GetEquivalentStartMoment()
         {
             var dof = LoadVector.DegreesOfFreedom.First(item => item.Node == Element.StartNode && item.Type == DegreeOfFreedomType.ZRotation);
-            var value = LoadVector[dof];
-            return value;
+            return LoadVector[dof];
         }
 
         protected override double GetEquivalentEndMoment()
         {
             var dof = LoadVector.DegreesOfFreedom.First(item => item.Node == Element.EndNode && item.Type == DegreeOfFreedomType.ZRotation);
-            var value = LoadVector[dof];
-            return value;
+            return LoadVector[dof];
         }
     }
 }

@@ -36,8 +36,7 @@ namespace MelsaBex.Library.Models.Loads
         internal override double GetPartikularWeakAxisShearForce(double x)
         {
             var dof = LoadVector.DegreesOfFreedom.First(item => item.Node == Element.StartNode && item.Type == DegreeOfFreedomType.YDisplacement);
-            var value = -LoadVector[dof];
-            return value;
+            return -LoadVector[dof];
         }
 
         internal override double GetPartikularElongation(double x) => 0;
@@ -62,8 +61,7 @@ namespace MelsaBex.Library.Models.Loads
             var released = Element.LocalDegreesOfFreedom.FirstOrDefault(item => item.Node == Element.StartNode && item.Type == DegreeOfFreedomType.ZRotation && item.Released);
             if(released != null) return 0;
             var dof = LoadVector.DegreesOfFreedom.First(item => item.Node == Element.StartNode && item.Type == DegreeOfFreedomType.ZRotation);
-            var value = LoadVector[dof];
-            return value;
+            return LoadVector[dof];
         }
 
         /// <summary>
@@ -74,8 +72,7 @@ namespace MelsaBex.Library.Models.Loads
             var released = Element.LocalDegreesOfFreedom.FirstOrDefault(item => item.Node == Element.EndNode && item.Type == DegreeOfFreedomType.ZRotation && item.Released);
             if (released != null) return 0;
             var dof = LoadVector.DegreesOfFreedom.First(item => item.Node == Element.EndNode && item.Type == DegreeOfFreedomType.ZRotation);
-            var value = LoadVector[dof];
-            return value;
+            return LoadVector[dof];
         }
     }
 }

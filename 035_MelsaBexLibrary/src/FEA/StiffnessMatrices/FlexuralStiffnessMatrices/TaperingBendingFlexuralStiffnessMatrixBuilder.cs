@@ -53,10 +53,9 @@ internal class TaperingBendingFlexuralStiffnessMatrixBuilder : FlexuralStiffness
             {
                 // Calculate the strain-displacement matrix B.
                 var B = GetStrainDistributionMatrix(x);
-                var result =
+                return
                     YoungsModulus * TaperingBendingConstant *
                     B;
-                return result;
             }, 0, ShapeFunction.ElementLength, 5);
         // Count / 2.0 is rounded by Convert.ToInt16, so a count of 4 gives 2.
         var halfOfDofsInDOfMatrix = Convert.ToInt16(ShapeFunction.DegreesOfFreedom.Count / 2.0);
@@ -133,7 +132,6 @@ internal class TaperingBendingFlexuralStiffnessMatrixBuilder : FlexuralStiffness
 
         // Summing both cross products makes the result symmetric and n×n, where n is the total
         // number of degrees of freedom.
-        var result = B1.Transpose() * B2 + B2.Transpose() * B1;
-        return result;
+        return B1.Transpose() * B2 + B2.Transpose() * B1;
     }
 }

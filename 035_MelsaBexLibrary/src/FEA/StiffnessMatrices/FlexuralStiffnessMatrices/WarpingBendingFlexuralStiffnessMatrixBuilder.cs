@@ -50,10 +50,9 @@ internal class WarpingBendingFlexuralStiffnessMatrixBuilder : FlexuralStiffnessM
             {
                 // Calculate the strain-displacement matrix B.
                 var B = GetStrainDistributionMatrix(x);
-                var result =
+                return
                     YoungsModulus * WarpingBendingConstant(x) *
                     B;
-                return result;
             }, 0, ShapeFunction.ElementLength, 5);
         var halfOfDofsInDOfMatrix = Convert.ToInt16(ShapeFunction.DegreesOfFreedom.Count / 2.0);
         var halfOfDofsInThetaMatrix = Convert.ToInt16(RotationShapeFunction.DegreesOfFreedom.Count / 2.0);
@@ -125,7 +124,6 @@ internal class WarpingBendingFlexuralStiffnessMatrixBuilder : FlexuralStiffnessM
                     break;
             }
 
-        var result = B1.Transpose() * B2 + B2.Transpose() * B1;
-        return result;
+        return B1.Transpose() * B2 + B2.Transpose() * B1;
     }
 }

@@ -18,8 +18,7 @@ namespace MelsaBex.Library.FEA.StiffnessMatrices.WinklerStiffnessMatrices
         protected override Matrix<double> GetStrainDistributionMatrix(double x)
         {
             // Stacks the shape-function vector as one row, a 1×n matrix, so that Nᵀ·D·N is n×n.
-            var m = Matrix<double>.Build.DenseOfRowVectors([this.ShapeFunction.GetShapeFunction(x).GetVector()]);
-            return m;
+            return Matrix<double>.Build.DenseOfRowVectors([this.ShapeFunction.GetShapeFunction(x).GetVector()]);
         }
     }
 }

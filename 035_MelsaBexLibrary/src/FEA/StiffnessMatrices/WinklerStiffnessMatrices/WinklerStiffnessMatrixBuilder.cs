@@ -45,8 +45,7 @@ namespace MelsaBex.Library.FEA.StiffnessMatrices.WinklerStiffnessMatrices
         protected Matrix<double> GetDMatrix()
         {
             // A 1×1 matrix holding the spring stiffness k, matching the one-row strain matrix.
-            var m = Matrix<double>.Build.Diagonal(1, 1, this.SpringStiffness);
-            return m;
+            return Matrix<double>.Build.Diagonal(1, 1, this.SpringStiffness);
         }
     }
 }

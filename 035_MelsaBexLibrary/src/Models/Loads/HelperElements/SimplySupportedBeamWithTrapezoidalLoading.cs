@@ -51,8 +51,7 @@ internal class SimplySupportedBeamWithTrapezoidalLoading
 
     internal double GetBendingDeflection(double x)
     {
-        var poly = this.Element1.GetBendingDeflection(x) + this.Element2.GetBendingDeflection(this.Span - x);
-        return poly;
+        return this.Element1.GetBendingDeflection(x) + this.Element2.GetBendingDeflection(this.Span - x);
     }
 
     internal double GetShearDeflection(double x)
@@ -64,8 +63,7 @@ internal class SimplySupportedBeamWithTrapezoidalLoading
 
     internal double GetDeflection(double x)
     {
-        var poly = this.Element1.GetDeflection(x) + this.Element2.GetDeflection(this.Span - x);
-        return poly;
+        return this.Element1.GetDeflection(x) + this.Element2.GetDeflection(this.Span - x);
     }
 
     internal double GetBendingMoment(double x)
