@@ -420,7 +420,7 @@ namespace MiviZo.Steel.DesktopUI.Library.Services
 
             string tWebStrNo1 = drawSettings.GeometryConverter.GetDisplayString(section.t, false);
 
-            MeasurementsTextModel transverserWAlabelWebThicknessNo1 = new(
+            MeasurementsTextModel transverseWebThicknessLabelNo1 = new(
                 canvas, 
                 xMaxTransWeb, 
                 yMaxTransWeb, 
