@@ -1,6 +1,5 @@
 using BelveZa.Concrete.DesktopUI.Library.Drawings.Shapes;
 using BelveZa.Concrete.DesktopUI.Library.Drawings.ShapeBuilders;
-using BelveZa.Empty.DesktopUI.Library.Drawings.ShapeBuilders;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;

@@ -6,7 +6,6 @@ using System.Windows.Media;
 using BelveZa.Concrete.DesktopUI.Library.Drawings.Measurement;
 using BelveZa.Concrete.DesktopUI.Library.Drawings.ShapeBuilders;
 using BelveZa.Concrete.DesktopUI.Library.Drawings.Shapes;
-using BelveZa.Empty.DesktopUI.Library.Drawings.ShapeBuilders;
 using Shape = System.Windows.Shapes.Shape;
 using Line = System.Windows.Shapes.Line;
 

@@ -7,7 +7,6 @@ using System.Windows.Media;
 using BelveZa.Concrete.DesktopUI.Library.Drawings.Measurement;
 using BelveZa.Concrete.DesktopUI.Library.Drawings.ShapeBuilders;
 using BelveZa.Concrete.DesktopUI.Library.Drawings.Shapes;
-using BelveZa.Empty.DesktopUI.Library.Drawings.ShapeBuilders;
 using Line = System.Windows.Shapes.Line;
 using Shape = System.Windows.Shapes.Shape;
 

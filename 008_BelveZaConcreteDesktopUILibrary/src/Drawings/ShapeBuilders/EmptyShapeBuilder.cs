@@ -2,7 +2,7 @@ using BelveZa.Concrete.DesktopUI.Library.Drawings.Shapes;
 using System.Windows;
 using System.Windows.Media;
 
-namespace BelveZa.Empty.DesktopUI.Library.Drawings.ShapeBuilders
+namespace BelveZa.Concrete.DesktopUI.Library.Drawings.ShapeBuilders
 {
     /// <summary>
     /// Fluent builder whose step interfaces only allow lines and arcs after SetStartPoint has

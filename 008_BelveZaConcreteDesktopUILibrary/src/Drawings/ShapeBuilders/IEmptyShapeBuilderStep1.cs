@@ -1,10 +1,10 @@
 using BelveZa.Concrete.DesktopUI.Library.Drawings.Shapes;
 using System.Windows;
 
-namespace BelveZa.Empty.DesktopUI.Library.Drawings.ShapeBuilders
+namespace BelveZa.Concrete.DesktopUI.Library.Drawings.ShapeBuilders
 {
     /// <summary>
-    /// Same staged steps as the line builder, in a separate namespace.
+    /// Same staged steps as the line builder.
     /// </summary>
     internal interface IEmptyShapeBuilderStep1
     {
