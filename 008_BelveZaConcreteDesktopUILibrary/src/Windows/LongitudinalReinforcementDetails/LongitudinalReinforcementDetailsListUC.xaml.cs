@@ -14,7 +14,7 @@ namespace BelveZa.Concrete.DesktopUI.Library.Windows.LongitudinalReinforcementDe
 /// </summary>
 public partial class LongitudinalReinforcementDetailsListUC : UserControl
 {
-    private List<LongitudinalReinforcementDetailListItemViewModel> _detailsiewModels;
+    private List<LongitudinalReinforcementDetailListItemViewModel> _detailsViewModels;
 
     public LongitudinalReinforcementDetailsListUC()
     {
@@ -43,8 +43,8 @@ public partial class LongitudinalReinforcementDetailsListUC : UserControl
 
     internal void SetDetails(List<LongitudinalReinforcementDetailListItemViewModel> details)
     {
-        _detailsiewModels = details;
-        ListDetails.ItemsSource = _detailsiewModels;
+        _detailsViewModels = details;
+        ListDetails.ItemsSource = _detailsViewModels;
     }
 
     /// <summary>
@@ -54,11 +54,11 @@ public partial class LongitudinalReinforcementDetailsListUC : UserControl
     internal IEnumerable<LongitudinalReinforcement> GetUpdatedLongitudinal()
     {
         List<LongitudinalReinforcement> results = new();
-        if (_detailsiewModels != null)
+        if (_detailsViewModels != null)
         {
-            foreach (var detailsiewModel in _detailsiewModels)
+            foreach (var detailsViewModel in _detailsViewModels)
             {
-                results.Add(detailsiewModel.GetUpdatedLongitudinal());
+                results.Add(detailsViewModel.GetUpdatedLongitudinal());
             }
         }
         return results;
