@@ -40,9 +40,7 @@ public static class SectionProperties
 
         _drawingServices.GetDrawing(canvasForDrawing, concreteBeam, true, false, false);
 
-        ImageData image = new(canvasForDrawing, "6.6cm");
-
-        return image;
+        return new(canvasForDrawing, "6.6cm");
     }
 
     private static Table GetConcreteSectionTable(IConcreteViewModel concreteBeam, ConcreteSectionSummerieViewModel concreteSection)

@@ -164,8 +164,7 @@ internal class ConcreteLayer
 
     internal double GetArea()
     {
-        double result = (BTop + BBottom) / 2 * LayerDepth;
-        return result;
+        return (BTop + BBottom) / 2 * LayerDepth;
     }
 
     public override string ToString()

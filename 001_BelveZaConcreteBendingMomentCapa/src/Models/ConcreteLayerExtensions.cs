@@ -79,9 +79,7 @@ internal static class ConcreteLayerExtensions
             concreteLayers.SetValues();
         }
 
-        List<ConcreteLayer> concreteLayerResult = concreteLayers.OrderLayersDescending();
-
-        return concreteLayerResult;
+        return concreteLayers.OrderLayersDescending();
     }
 
     private static List<ConcreteLayer> OrderLayersDescending(this IEnumerable<ConcreteLayer> concreteLayers)

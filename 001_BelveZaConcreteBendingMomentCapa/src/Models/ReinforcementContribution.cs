@@ -108,7 +108,6 @@ public class ReinforcementContribution
     /// </summary>
     internal double GetReinforcementStiffness()
     {
-        var r = EffectiveStress / Strain;
-        return r;
+        return EffectiveStress / Strain;
     }
 }

@@ -60,15 +60,11 @@ namespace BelveZa.Concrete.Library.EN1992_1_1
         /// </summary>
         public static Section9_2_1_4_TensionReinforcmentAnchorage GetAnchorageForcesStart(BelveZaer input)
         {
-            Section9_2_1_4_TensionReinforcmentAnchorage results = AnchorageForcesChecker.GetEndAnchorageLength(input.BeamSections, input.DesignSettings.ULSSettings, Enums.AnchorageEnd.Start);
-
-            return results;
+            return AnchorageForcesChecker.GetEndAnchorageLength(input.BeamSections, input.DesignSettings.ULSSettings, Enums.AnchorageEnd.Start);
         }
         public static Section9_2_1_4_TensionReinforcmentAnchorage GetAnchorageForcesEnd(BelveZaer input)
         {
-            Section9_2_1_4_TensionReinforcmentAnchorage results = AnchorageForcesChecker.GetEndAnchorageLength(input.BeamSections, input.DesignSettings.ULSSettings, Enums.AnchorageEnd.End);
-
-            return results;
+            return AnchorageForcesChecker.GetEndAnchorageLength(input.BeamSections, input.DesignSettings.ULSSettings, Enums.AnchorageEnd.End);
         }
     }
 }

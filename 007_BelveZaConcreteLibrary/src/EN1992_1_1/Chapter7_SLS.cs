@@ -35,8 +35,7 @@ namespace BelveZa.Concrete.Library.EN1992_1_1
 
         public static Section3_1_4_ShrinkageStrain GetShrinkageStrain(BelveZaer input)
         {
-            Section3_1_4_ShrinkageStrain results = new Section3_1_4_ShrinkageStrain(GetConcreteSection(input), input.DesignSettings.SLSSettings.RH);
-            return results;
+            return new Section3_1_4_ShrinkageStrain(GetConcreteSection(input), input.DesignSettings.SLSSettings.RH);
         }
 
         /// <summary>

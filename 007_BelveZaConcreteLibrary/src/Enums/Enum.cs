@@ -30,14 +30,12 @@ public abstract class Enumeration : IComparable
 
     public static T FromValue<T>(int value) where T : Enumeration
     {
-        var matchingItem = Parse<T, int>(value, "value", item => item.Id == value);
-        return matchingItem;
+        return Parse<T, int>(value, "value", item => item.Id == value);
     }
 
     public static T FromName<T>(string name) where T : Enumeration
     {
-        var matchingItem = Parse<T, string>(name, "name", item => item.Name == name);
-        return matchingItem;
+        return Parse<T, string>(name, "name", item => item.Name == name);
     }
 
     /// <summary>
@@ -106,8 +104,7 @@ public class EnumerationConverter<T> : JsonConverter<T> where T : Enumeration
         // Reading an Id that no field of T declares throws InvalidOperationException from
         // FromValue.
         var value = reader.GetInt32();
-        var item = Enumeration.FromValue<T>(value);
-        return item;
+        return Enumeration.FromValue<T>(value);
     }
 
     public override void Write(System.Text.Json.Utf8JsonWriter writer, T value, System.Text.Json.JsonSerializerOptions options)

@@ -284,8 +284,7 @@ namespace BelveZa.Concrete.Library.Models
                 var item2 = items.FirstOrDefault(item2 => item2.BelveZaer.SLSCalculations.Contains(item.ConcreteCalculation));
                 designEquations.Add((item.ConcreteCalculation, item2?.LoadCombination));
             }
-            var result = designEquations.OrderBy(item => item.Item1.EquationNo).ToList();
-            return result;
+            return designEquations.OrderBy(item => item.Item1.EquationNo).ToList();
         }
 
         private List<(IConcreteCalculation ConcreteCalculation, LoadCombination? LoadCombination)> GetFireDesignEquations(IEnumerable<IConcreteCalculation> relevantSteelCalculations)
@@ -303,8 +302,7 @@ namespace BelveZa.Concrete.Library.Models
                 var item2 = items.FirstOrDefault(item2 => item2.BelveZaer.FireCalculations.Contains(item.ConcreteCalculation));
                 designEquations.Add((item.ConcreteCalculation, item2?.LoadCombination));
             }
-            var result = designEquations.OrderBy(item => item.Item1.EquationNo).ToList();
-            return result;
+            return designEquations.OrderBy(item => item.Item1.EquationNo).ToList();
         }
 
         private List<(IConcreteCalculation ConcreteCalculation, LoadCombination? LoadCombination)> GetALSDesignEquations(IEnumerable<IConcreteCalculation> relevantConcreteCalculations)
@@ -322,8 +320,7 @@ namespace BelveZa.Concrete.Library.Models
                 var item2 = items.FirstOrDefault(item2 => item2.BelveZaer.ALSCalculations.Contains(item.ConcreteCalculation));
                 designEquations.Add((item.ConcreteCalculation, item2?.LoadCombination));
             }
-            var result = designEquations.OrderBy(item => item.Item1.EquationNo).ToList();
-            return result;
+            return designEquations.OrderBy(item => item.Item1.EquationNo).ToList();
         }
 
         /// <summary>
@@ -380,8 +377,7 @@ namespace BelveZa.Concrete.Library.Models
             }
             else
             {
-                var item1 = equations.Find(item => item.ConcreteCalculation.GetType() == calculation.GetType());
-                return item1;
+                return equations.Find(item => item.ConcreteCalculation.GetType() == calculation.GetType());
             }
         }
 

@@ -67,8 +67,7 @@ namespace BelveZa.Concrete.Library.Models
 
             }
 
-            IReadOnlyList<IConcreteCalculation> result = designCalculations.AsReadOnly();
-            return result;
+            return designCalculations.AsReadOnly();
         }
 
         /// <summary>
@@ -232,8 +231,7 @@ namespace BelveZa.Concrete.Library.Models
 
             }
 
-            IReadOnlyList<IConcreteCalculation> result = designCalculations.AsReadOnly();
-            return result;
+            return designCalculations.AsReadOnly();
         }
     }
 

@@ -12,8 +12,7 @@ internal static class CacheKeyGenerator
     internal static string GetCacheKey(string nameOfMethod, params (double value, int roundTo)[] parameters)
     {
         string valuesAsString = string.Join("_", parameters.Select(p => WithoutNegativeZero(System.Math.Round(p.value, p.roundTo))));
-        var key = nameOfMethod + "_" + valuesAsString;
-        return key;
+        return nameOfMethod + "_" + valuesAsString;
     }
 
     /// <summary>

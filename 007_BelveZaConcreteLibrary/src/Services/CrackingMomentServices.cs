@@ -160,8 +160,7 @@ namespace BelveZa.Concrete.Library.Services
             // Find the coordinate with the largest stress
             var pointToCalculateStress = FindCoordinateWithLargestStress(shape, NEd, MyEd, MzEd, Ecd, perimeterCoordinates);
 
-            var results = FindK(NEd, MyEd, MzEd, shape, pointToCalculateStress.y, pointToCalculateStress.z, Ecd);
-            return results;
+            return FindK(NEd, MyEd, MzEd, shape, pointToCalculateStress.y, pointToCalculateStress.z, Ecd);
         }
 
         private Coordinate FindCoordinateWithLargestStress(Shape shape, double NEd, double MyEd, double MzEd, double Ecd, List<Coordinate> coordinates)

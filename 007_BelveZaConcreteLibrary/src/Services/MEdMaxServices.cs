@@ -7,13 +7,11 @@ namespace BelveZa.Concrete.Library.Services {
     internal static class MEdMaxServices {
         internal static double GetStrongAxisMEdMax(IEnumerable<SectionalForce> sectionalForces,
                                                    SectionalForce sectionalForce) {
-            var results = GetAxisMEdMax(sectionalForces, sectionalForce, (sf) => sf.MyEd);
-            return results;
+            return GetAxisMEdMax(sectionalForces, sectionalForce, (sf) => sf.MyEd);
         }
         internal static double GetWeakAxisMEdMax(IEnumerable<SectionalForce> sectionalForces,
                                                  SectionalForce sectionalForce) {
-            var results = GetAxisMEdMax(sectionalForces, sectionalForce, (sf) => sf.MzEd);
-            return results;
+            return GetAxisMEdMax(sectionalForces, sectionalForce, (sf) => sf.MzEd);
         }
 
         /// <summary>

@@ -34,11 +34,9 @@ namespace BelveZa.Concrete.DesktopUI.Library.Adapters
             var rebarCrossSectionDrawModels = GetRebarCrossSectionDrawModels();
             var stirrupsDrawModel = GetStirrupsDrawModel();
 
-            ConcreteSectionDrawer sectionDrawer =
+            return
                 new CircularConcreteSectionDrawer(canvas, Model.Diameter, rebarCrossSectionDrawModels,
                     stirrupsDrawModel, longDescription);
-
-            return sectionDrawer;
         }
 
         public ConcreteSectionDrawer Adapt(Canvas canvas, List<ReinforcementContribution> contributions)
@@ -52,11 +50,9 @@ namespace BelveZa.Concrete.DesktopUI.Library.Adapters
             var rebarCrossSectionDrawModels = GetRebarCrossSectionDrawModels(contributions);
             var stirrupsDrawModel = GetStirrupsDrawModel();
 
-            ConcreteSectionDrawer sectionDrawer =
+            return
                 new CircularConcreteSectionDrawer(canvas, Model.Diameter, rebarCrossSectionDrawModels,
                     stirrupsDrawModel, longDescription);
-
-            return sectionDrawer;
         }
 
         public ConcreteSectionDrawer AdaptCharred(Canvas canvas, List<ReinforcementContribution>? contributions, ICharredDistances charredDistances)
@@ -70,11 +66,9 @@ namespace BelveZa.Concrete.DesktopUI.Library.Adapters
             var rebarCrossSectionDrawModels = GetRebarCrossSectionDrawModelsCharred(contributions, charredDistances);
             var stirrupsDrawModel = GetStirrupsDrawModel();
 
-            ConcreteSectionDrawer sectionDrawer =
+            return
                 new CircularConcreteSectionDrawer(canvas, Model.Diameter, rebarCrossSectionDrawModels,
                     stirrupsDrawModel, longDescription);
-
-            return sectionDrawer;
         }
 
         public IEnumerable<RebarCrossSectionDrawModel> GetRebarCrossSectionDrawModels(

@@ -30,11 +30,9 @@ namespace BelveZa.Concrete.DesktopUI.Library.Adapters
             var rebarCrossSectionDrawModels = GetRebarCrossSectionDrawModels();
             var stirrupsDrawModel = GetStirrupsDrawModel();
 
-            ConcreteSectionDrawer sectionDrawer =
+            return
                 new CircularConcreteSectionDrawer(canvas, ViewModel.Diameter, rebarCrossSectionDrawModels,
                     stirrupsDrawModel, longDescription);
-
-            return sectionDrawer;
         }
 
         public IEnumerable<RebarCrossSectionDrawModel> GetRebarCrossSectionDrawModels(

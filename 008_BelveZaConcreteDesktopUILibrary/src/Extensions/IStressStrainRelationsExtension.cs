@@ -35,8 +35,7 @@ namespace BelveZa.Concrete.DesktopUI.Library.Extensions
                 results.Add((x, stressStrain.GetStressDistributionAfter(x)));
             }
 
-            var ordered = results.OrderBy(item => item.X);
-            return ordered;
+            return results.OrderBy(item => item.X);
         }
     }
 }

@@ -7,8 +7,7 @@ namespace BelveZa.Concrete.DesktopUI.Library.Extensions
         /// </summary>
         internal static string RemoveComma(this string s)
         {
-            var r = s.Replace(",", "");
-            return r;
+            return s.Replace(",", "");
         }
     }
 }

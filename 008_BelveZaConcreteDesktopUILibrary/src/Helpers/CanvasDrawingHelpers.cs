@@ -38,10 +38,9 @@ internal class CanvasDrawingHelpers
     /// </summary>
     internal static FormattedText MeasureStringFormattedText(TextBlock textBlock)
     {
-        FormattedText formattedText = new FormattedText(
+        return new FormattedText(
             textBlock.Text, CultureInfo.CurrentCulture, FlowDirection.LeftToRight,
             new Typeface(textBlock.FontFamily, textBlock.FontStyle, textBlock.FontWeight, textBlock.FontStretch),
             textBlock.FontSize, Brushes.Black, new NumberSubstitution(), 1);
-        return formattedText;
     }
 }

@@ -31,8 +31,7 @@ namespace BelveZa.Concrete.DesktopUI.Library.UIAddon
         {
             // The bound value must be an enum.
             Enum myEnum = (Enum)value;
-            string description = GetEnumDescription(myEnum);
-            return description;
+            return GetEnumDescription(myEnum);
         }
 
         object IValueConverter.ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)

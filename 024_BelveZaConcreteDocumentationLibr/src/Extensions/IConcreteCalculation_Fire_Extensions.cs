@@ -465,8 +465,7 @@ internal static class IConcreteCalculation_Fire_Extensions
         // The heat map is drawn onto the canvas that SetupCanvas has already sized and arranged.
         // The two boolean flags are passed through as they stand.
         drawingService.SetHeatMap(canvas, annexA, viewModelSection, false, true);
-        var imageData = new ImageData(canvas, "6.0cm");
-        return imageData;
+        return new ImageData(canvas, "6.0cm");
     }
 
     private static void SetupCanvas(Canvas canvas)

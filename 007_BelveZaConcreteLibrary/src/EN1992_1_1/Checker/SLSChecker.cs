@@ -97,7 +97,6 @@ internal static class SLSChecker
             .GroupBy(v => v.Angle)
             .Select(g => g.OrderByDescending(v => v.Magnitude).First()).ToList();
 
-        var groupedResult = result2.Select(v => v.BeamSection).ToList();
-        return groupedResult;
+        return result2.Select(v => v.BeamSection).ToList();
     }
 }

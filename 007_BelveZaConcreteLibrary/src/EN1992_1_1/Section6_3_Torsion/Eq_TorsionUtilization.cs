@@ -83,8 +83,7 @@ namespace BelveZa.Concrete.Library.EN1992_1_1.Section6_3_Torsion
             // ignored.
             if (!(double.IsNaN(TRd)) && TRd > 0)
             {
-                double out_ = Math.Abs(TEd) / TRd;
-                return out_;
+                return Math.Abs(TEd) / TRd;
             }
             else
             {

@@ -191,11 +191,10 @@ namespace BelveZa.Concrete.Library.EN1992_1_1.Section7_3_CrackControl
             var wkDisplay = unitConverter.GetDisplayDouble(wk);
             var wkLimitDisplay = unitConverter.GetDisplayDouble(wkLimit);
 
-            var output = $@"w_{{k}} = " +
+            return $@"w_{{k}} = " +
                 $"{DisplayStringHelpers.GetColorString(wkDisplay,wkLimitDisplay)}"+
                 $@"{unitConverter.GetDisplayString(wk, true)}" + @"\leq" + 
                 $"{unitConverter.GetDisplayString(wkLimit, true)}";
-            return output;
         }
         private double GetwkLimit()
         {
@@ -239,8 +238,7 @@ namespace BelveZa.Concrete.Library.EN1992_1_1.Section7_3_CrackControl
             // throws here.
             List<double> distances = ConcreteSection.GetMinDistanceFromLongitudinalReinforcementToEdge();
 
-            double output = distances.Min();
-            return output;
+            return distances.Min();
         }
 
         private double getUtilization()

@@ -66,36 +66,31 @@ namespace BelveZa.Concrete.Library.EN1992_1_1.Section7_4_Deflection
                 var rDefLimitDisplay = Math.Round(RelativeDeflectionLimit,0);
                 string colorString = Helpers.DisplayStringHelpers.GetColorString(1/rDefDisplay,1/rDefLimitDisplay);
 
-                string output = $"{colorString}" + 
+                return $"{colorString}" + 
                     $"L/{RelativeDeflection.ToString("N0")} \\leq L/{RelativeDeflectionLimit.ToString("N0")}" + $"\\" + $"\\" +
                     $"{geometryConverter.GetDisplayString(U, true)} \\leq {geometryConverter.GetDisplayString(ReferenceLength/RelativeDeflectionLimit, true)}";
-                return output;
 
             }
             else
             {
-                string output = 
+                return
                     $"L/" + RelativeDeflection.ToString("N0");
-                return output;
             }
         }
 
         public string GetDeflectionString(IUnitConverter<Lenght> geometryConverter, bool withLimits = true)
         {
-            var output = "u = " + geometryConverter.GetDisplayString(U,true) + " = L/" + RelativeDeflection.ToString("N0");
-            return output;
+            return "u = " + geometryConverter.GetDisplayString(U,true) + " = L/" + RelativeDeflection.ToString("N0");
         }
 
         private double GetULimit()
         {
-            var output = ReferenceLength / RelativeDeflectionLimit;
-            return output;
+            return ReferenceLength / RelativeDeflectionLimit;
         }
 
         private double GetUtilization()
         {
-            var output = U / ULimit;
-            return output;
+            return U / ULimit;
         }
 
         private double GetRelativeDeflection()
@@ -108,14 +103,12 @@ namespace BelveZa.Concrete.Library.EN1992_1_1.Section7_4_Deflection
 
         private string GetRelativeDeflectionString()
         {
-            string output = "L/" + RelativeDeflection.ToString("N0") + " ≤ L/" + RelativeDeflectionLimit.ToString("N0");
-            return output;
+            return "L/" + RelativeDeflection.ToString("N0") + " ≤ L/" + RelativeDeflectionLimit.ToString("N0");
         }
 
         private string GetDeflectionString()
         {
-            string output = U.ToString("N3") +" ≤ " + ULimit.ToString("N3");
-            return output;
+            return U.ToString("N3") +" ≤ " + ULimit.ToString("N3");
         }
 
         private double GetU()

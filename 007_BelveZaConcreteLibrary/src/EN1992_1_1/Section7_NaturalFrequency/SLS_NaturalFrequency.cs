@@ -51,26 +51,22 @@ namespace BelveZa.Concrete.Library.EN1992_1_1.Section7_NaturalFrequency
             var nfDisplay = unitConverter.GetDisplayDouble(NaturalFrequency);
             var nfLimtDisplay = unitConverter.GetDisplayDouble(NaturalFrequencyLimit);
 
-            string output = $"f_{{n1}} = " +
+            return $"f_{{n1}} = " +
                 $"{DisplayStringHelpers.GetColorString(1/nfDisplay, 1/nfLimtDisplay)}" +
                 unitConverter.GetDisplayString(NaturalFrequency, true) + "\\geq" +
                 unitConverter.GetDisplayString(NaturalFrequencyLimit, true);
-
-            return output;
         }
 
         private double GetUtilization()
         {
-            double output = NaturalFrequencyLimit / NaturalFrequency;
-            return output;
+            return NaturalFrequencyLimit / NaturalFrequency;
         }
 
         private string GetUtilizationString()
         {
-            string output = NaturalFrequency.ToString("N2") + "Hz ≥ " + 
+            return NaturalFrequency.ToString("N2") + "Hz ≥ " + 
                 NaturalFrequencyLimit.ToString("N2") +
                 "Hz";
-            return output;
         }
 
         private bool checkInput()

@@ -195,9 +195,8 @@ public class ReducedConcreteSectionHelpers
         var eSXfi = 0;
         var eSYfi = 0;
 
-        var retVal = new CircularConcreteSectionFire(Diameter, concreteMaterial, longitudinalReinfolcements, shearReinforcement, T, eSXfi, eSYfi,
+        return new CircularConcreteSectionFire(Diameter, concreteMaterial, longitudinalReinfolcements, shearReinforcement, T, eSXfi, eSYfi,
             ConcreteCover, concreteSection.SpacingOfStirrups, ConcreteFireParameters);
-        return retVal;
     }
 
     TShapeConcreteSectionFire GetReducedConcreteSection(TShapeConcreteSection concreteSection)
@@ -279,9 +278,8 @@ public class ReducedConcreteSectionHelpers
         // rectangular case.
         var eSYfi = -Math.Round(0.5 * (damagedZonesCalc.azFlangeTop - damagedZonesCalc.azWebBottom), 8);
 
-        var retVal = new TShapeConcreteSectionFire(bw, d, bw0, h, concreteMaterial, longitudinalReinfolcements, shearReinforcements,
+        return new TShapeConcreteSectionFire(bw, d, bw0, h, concreteMaterial, longitudinalReinfolcements, shearReinforcements,
             T, eSXfi, eSYfi, cMin, concreteSection.SpacingOfStirrups, ConcreteFireParameters);
-        return retVal;
     }
 
     ConfinedReinforcementForCompressionMethod GetConfinedReinforcementForCompressionMethod(bool useInCompression) => useInCompression ?

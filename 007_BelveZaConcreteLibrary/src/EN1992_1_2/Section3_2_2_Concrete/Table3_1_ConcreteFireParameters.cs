@@ -123,7 +123,6 @@ public class Table3_1_ConcreteFireParameters
     /// </summary>
     internal static double gz(double x, double x0, double x1, double y0, double y1)
     {
-        double retVal = y0 + (x - x0) * (y1 - y0) / (x1 - x0);
-        return retVal;
+        return y0 + (x - x0) * (y1 - y0) / (x1 - x0);
     }
 }

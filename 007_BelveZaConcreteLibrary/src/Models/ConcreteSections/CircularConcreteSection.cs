@@ -554,8 +554,7 @@ namespace BelveZa.Concrete.Library.Models.ConcreteSections
         /// </summary>
         private double GetDistanceToEdge(double y, double z)
         {
-            var result = Diameter / 2 - Math.Sqrt(Math.Pow(y, 2) + Math.Pow(z, 2));
-            return result;
+            return Diameter / 2 - Math.Sqrt(Math.Pow(y, 2) + Math.Pow(z, 2));
         }
 
 

@@ -22,8 +22,7 @@ public class TShapeConcreteSection : IConcreteSection
         // The helper never adds null, so this removal normally finds nothing; the constructor also
         // strips nulls.
         rectShearReinforcements.Remove(null);
-        TShapeConcreteSection tShapedConcreteSection = new TShapeConcreteSection(widthFlange, thicknessFlange, widthWeb, height, concreteMaterial, longitudinalReinforcements, rectShearReinforcements, concreteCover, spacingOfStirrups);
-        return tShapedConcreteSection;
+        return new TShapeConcreteSection(widthFlange, thicknessFlange, widthWeb, height, concreteMaterial, longitudinalReinforcements, rectShearReinforcements, concreteCover, spacingOfStirrups);
     }
 
     private static List<RectangularShearReinforcement> GetRectangularShearReinforcements(double widthFlange, double thicknessFlange, double widthWeb, double height, ShearReinforcement? shearReinforcement, double concreteCover)
@@ -545,8 +544,7 @@ public class TShapeConcreteSection : IConcreteSection
     {
         List<LongitudinalReinforcement> longitudinalReinforcements = LongitudinalReinforcements.Where(item => item.Rebar is not RebarInNet && item.yPosition > -WidthWeb/2 && item.yPosition < WidthWeb/2).ToList();
         List<RectangularShearReinforcement> shearReinforcements = ShearReinforcements.Where(item => item.OuterCornerCoordinates.Min(coor => coor.y) > -WidthWeb/2 && item.OuterCornerCoordinates.Max(coor => coor.y) < WidthWeb/2).ToList();
-        RectangularConcreteSection returnSection = new RectangularConcreteSection(Height, WidthWeb, Material, longitudinalReinforcements, shearReinforcements, ConcreteCover, SpacingOfStirrups);
-        return returnSection;
+        return new RectangularConcreteSection(Height, WidthWeb, Material, longitudinalReinforcements, shearReinforcements, ConcreteCover, SpacingOfStirrups);
     }
 
     internal RectangularConcreteSection GetRectangularFlangeForTemperature()
@@ -559,7 +557,6 @@ public class TShapeConcreteSection : IConcreteSection
 
     internal RectangularConcreteSection GetRectangularWebForTemperature()
     {
-        RectangularConcreteSection nonReinforceDSection = RectangularConcreteSection.Create(Height - ThicknessFlange, WidthWeb, Material, new List<LongitudinalReinforcement>(), null, ConcreteCover);
-        return nonReinforceDSection;
+        return RectangularConcreteSection.Create(Height - ThicknessFlange, WidthWeb, Material, new List<LongitudinalReinforcement>(), null, ConcreteCover);
     }
 }

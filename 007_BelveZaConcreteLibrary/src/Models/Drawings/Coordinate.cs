@@ -22,9 +22,7 @@ namespace BelveZa.Concrete.Library.Models.Drawings
             var dy = y - coordinate.y;
             var dz = z - coordinate.z;
 
-            var output = Math.Sqrt(dy * dy + dz * dz);
-
-            return output;
+            return Math.Sqrt(dy * dy + dz * dz);
         }
 
     }

@@ -39,9 +39,7 @@ namespace BelveZa.Concrete.Library.Models.Drawings
             // A zero-length line makes this zero, so the result is NaN or infinity.
             var bottom = Math.Sqrt((y2 - y1) * (y2 - y1) + (z2 - z1) * (z2 - z1));
 
-            var output = top / bottom;
-
-            return output;
+            return top / bottom;
         }
     }
 }

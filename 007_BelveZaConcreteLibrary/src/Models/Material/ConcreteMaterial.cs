@@ -87,8 +87,7 @@ namespace BelveZa.Concrete.Library.Models.Material
         internal ConcreteMaterial Clone()
         {
 
-            var output = new ConcreteMaterial(Name, fck, CementClass, dg, Aggregate, MeetsCoarseAggregateCriteria);
-            return output;
+            return new ConcreteMaterial(Name, fck, CementClass, dg, Aggregate, MeetsCoarseAggregateCriteria);
         }
     }
 }

@@ -47,8 +47,7 @@ namespace BelveZa.Concrete.Library.Models.Material
 
         internal ReinforcementMaterial Clone()
         {
-            var output = new ReinforcementMaterial(Name, fyk, Es, Class, Type, CanvasName, Standard);
-            return output;
+            return new ReinforcementMaterial(Name, fyk, Es, Class, Type, CanvasName, Standard);
         }
 
         /// <summary>
@@ -56,8 +55,7 @@ namespace BelveZa.Concrete.Library.Models.Material
         /// </summary>
         internal ReinforcementMaterial Clone(ReinforcementStandard standard)
         {
-            var output = new ReinforcementMaterial(Name, fyk, Es, Class, Type, CanvasName, standard);
-            return output;
+            return new ReinforcementMaterial(Name, fyk, Es, Class, Type, CanvasName, standard);
         }
     }
 }

@@ -104,8 +104,7 @@ namespace BelveZa.Concrete.Library.Models.Reinforcement
         /// </summary>
         internal LongitudinalReinforcement Clone(ConfinedReinforcementForCompressionMethod confinedReinforcementForCompressionMethod)
         {
-            LongitudinalReinforcement result = new LongitudinalReinforcement(Rebar.Clone(), yPosition, zPosition, Material.Clone(), confinedReinforcementForCompressionMethod);
-            return result;
+            return new LongitudinalReinforcement(Rebar.Clone(), yPosition, zPosition, Material.Clone(), confinedReinforcementForCompressionMethod);
         }
     }
 }

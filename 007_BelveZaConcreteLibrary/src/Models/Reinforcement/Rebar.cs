@@ -44,8 +44,7 @@ namespace BelveZa.Concrete.Library.Models.Reinforcement
 
         internal virtual Rebar Clone()
         {
-            Rebar result = new Rebar(NominelDiameter);
-            return result;
+            return new Rebar(NominelDiameter);
         }
     }
 }

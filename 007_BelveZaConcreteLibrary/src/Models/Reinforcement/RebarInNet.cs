@@ -30,8 +30,7 @@ namespace BelveZa.Concrete.Library.Models.Reinforcement
         /// </summary>
         internal override Rebar Clone()
         {
-            RebarInNet result = new RebarInNet(NominelDiameter, ActualDiameter);
-            return result;
+            return new RebarInNet(NominelDiameter, ActualDiameter);
         }
     }
 }

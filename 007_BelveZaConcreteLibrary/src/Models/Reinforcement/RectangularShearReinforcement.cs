@@ -171,9 +171,7 @@ namespace BelveZa.Concrete.Library.Models.Reinforcement
         /// </summary>
         internal RectangularShearReinforcement Clone()
         {
-            var output = new RectangularShearReinforcement(Rebar.Clone(), Spacing, Material.Clone(), OuterCornerCoordinateBottomLeft, OuterCornerCoordinateTopRight);
-
-            return output;
+            return new RectangularShearReinforcement(Rebar.Clone(), Spacing, Material.Clone(), OuterCornerCoordinateBottomLeft, OuterCornerCoordinateTopRight);
         }
     }
 

@@ -123,8 +123,7 @@ namespace BelveZa.Concrete.Library.Services.GeometryService
                 circularShapes = ConvertReinforcementToShape(effectiveLongitudinalReinforcement, Eceff);
             else
                 circularShapes = ConvertReinforcementToShape(concreteSection.LongitudinalReinforcements, Eceff);
-            Shape shape = new Shape(straightLines, circularShapes);
-            return shape;
+            return new Shape(straightLines, circularShapes);
         }
         private static Shape GetShapeForConcreteSection(TShapeConcreteSection concreteSection, double Eceff, List<LongitudinalReinforcement>? effectiveLongitudinalReinforcement = null)
         {
@@ -155,8 +154,7 @@ namespace BelveZa.Concrete.Library.Services.GeometryService
                 circularShapes = ConvertReinforcementToShape(effectiveLongitudinalReinforcement, Eceff);
             else
                 circularShapes = ConvertReinforcementToShape(concreteSection.LongitudinalReinforcements, Eceff);
-            Shape shape = new Shape(straightLines, circularShapes);
-            return shape;
+            return new Shape(straightLines, circularShapes);
         }
         private static Shape GetShapeForConcreteSection(CircularConcreteSection concreteSection, double Eceff, List<LongitudinalReinforcement>? effectiveLongitudinalReinforcement = null)
         {
@@ -168,8 +166,7 @@ namespace BelveZa.Concrete.Library.Services.GeometryService
                 circularShapesF.AddRange(ConvertReinforcementToShape(effectiveLongitudinalReinforcement, Eceff));
             else
                 circularShapesF.AddRange(ConvertReinforcementToShape(concreteSection.LongitudinalReinforcements, Eceff));
-            CircularShape shape = new CircularShape(center, concreteSection.Diameter, circularShapesF);
-            return shape;
+            return new CircularShape(center, concreteSection.Diameter, circularShapesF);
         }
 
         private static List<CircularShape> ConvertReinforcementToShape(List<LongitudinalReinforcement> longitudinalReinforcements, double Eceff)

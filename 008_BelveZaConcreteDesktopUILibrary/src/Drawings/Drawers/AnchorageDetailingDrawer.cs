@@ -230,8 +230,7 @@ public class AnchorageDetailingDrawer
 
     private Point XYCoordinateToCanvasPoint(double x, double y)
     {
-        var point = new Point(XCoordinateToCanvasCoordinate(x), YCoordinateToCanvasCoordinate(y));
-        return point;
+        return new Point(XCoordinateToCanvasCoordinate(x), YCoordinateToCanvasCoordinate(y));
     }
 
     private double XCoordinateToCanvasCoordinate(double x)
@@ -248,8 +247,7 @@ public class AnchorageDetailingDrawer
         // padded minimum lands on canvas x = 0.
         var xMargin = (_canvasWidth - figureMaxWidth * scaleMultiplier) / 2 - (_figureMinWidth - figureMarginX) * scaleMultiplier;
 
-        var result = x * scaleMultiplier + xMargin;
-        return result;
+        return x * scaleMultiplier + xMargin;
     }
 
     private double YCoordinateToCanvasCoordinate(double y)
@@ -262,7 +260,6 @@ public class AnchorageDetailingDrawer
         var scaleMultiplier = scaleY;
         var yMargin = (_canvasHeight - figureMaxHeight * scaleMultiplier) / 2 - (_figureMinHeight - figureMarginY) * scaleMultiplier;
 
-        var result = y * scaleMultiplier + yMargin;
-        return result;
+        return y * scaleMultiplier + yMargin;
     }
 }

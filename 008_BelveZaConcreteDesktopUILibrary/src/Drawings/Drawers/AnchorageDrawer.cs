@@ -203,8 +203,7 @@ public class AnchorageDrawer
 
     private Point XYCoordinateToCanvasPoint(double x, double y)
     {
-        var point = new Point(XCoordinateToCanvasCoordinate(x), YCoordinateToCanvasCoordinate(y));
-        return point;
+        return new Point(XCoordinateToCanvasCoordinate(x), YCoordinateToCanvasCoordinate(y));
     }
 
     private double XCoordinateToCanvasCoordinate(double x)
@@ -216,8 +215,7 @@ public class AnchorageDrawer
 
         // The first term is zero at this scale, so the padded minimum maps to canvas 0.
         var xMargin = (_canvasWidth - broadness * scaleMultiplier) / 2 - _figureMinWidth * scaleMultiplier;
-        var result = x * scaleMultiplier + xMargin;
-        return result;
+        return x * scaleMultiplier + xMargin;
     }
     private double YCoordinateToCanvasCoordinate(double y)
     {

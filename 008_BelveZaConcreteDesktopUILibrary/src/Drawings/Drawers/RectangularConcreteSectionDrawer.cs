@@ -55,13 +55,12 @@ internal class RectangularConcreteSectionDrawer : ConcreteSectionDrawer
 	}
 	protected override ConcreteShape GetConcreteShape()
 	{
-		ConcreteShape newConcreteShape = ConcreteShapeBuilder.NewBuilder()
+		return ConcreteShapeBuilder.NewBuilder()
 			.SetStartPoint(XYCoordinateToCanvasPoint(0, 0))
 			.AddStraitLineTo(XYCoordinateToCanvasPoint(0, Height))
 			.AddStraitLineTo(XYCoordinateToCanvasPoint(Width, Height))
 			.AddStraitLineTo(XYCoordinateToCanvasPoint(Width, 0))
 			.Build();
-		return newConcreteShape;
 	}
 
 	protected override ConcreteShape GetConcreteShape(double neutralAxis, double lambdaNeutralAxis, double rotation)

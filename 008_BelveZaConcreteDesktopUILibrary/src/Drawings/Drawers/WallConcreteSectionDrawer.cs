@@ -51,14 +51,12 @@ namespace BelveZa.Concrete.DesktopUI.Library.Drawings.Drawers
         /// </summary>
         protected override ConcreteShape GetConcreteShape()
         {
-            var shape = ConcreteShapeBuilder.NewBuilder()
+            return ConcreteShapeBuilder.NewBuilder()
                 .SetStartPoint(XYCoordinateToCanvasPoint(0, 0))
                 .AddStraitLineTo(XYCoordinateToCanvasPoint(0, Thickness))
                 .AddStraitLineTo(XYCoordinateToCanvasPoint(Width, Thickness))
                 .AddStraitLineTo(XYCoordinateToCanvasPoint(Width, 0))
                 .Build();
-
-            return shape;
         }
 
         /// <summary>

@@ -55,7 +55,6 @@ internal class ConcreteShapeBuilder : IConcreteShapeBuilderStep1, IConcreteShape
 	public ConcreteShape Build()
 	{
 		_streamContentext.Close();
-		var shape = new ConcreteShape(_geometryStream);
-		return shape;
+		return new ConcreteShape(_geometryStream);
 	}
 }

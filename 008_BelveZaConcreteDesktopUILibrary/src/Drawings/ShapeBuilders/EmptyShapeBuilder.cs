@@ -47,8 +47,7 @@ namespace BelveZa.Concrete.DesktopUI.Library.Drawings.ShapeBuilders
         {
             // The geometry must be closed before EmptyShape receives it.
             _streamContentext.Close();
-            var shape = new EmptyShape(_geometryStream);
-            return shape;
+            return new EmptyShape(_geometryStream);
         }
     }
 }

@@ -51,9 +51,7 @@ internal class LineShapeBuilder : ILineShapeBuilderStep1, ILineShapeBuilderStep2
 	public EmptyShape Build()
 	{
 		_streamContentext.Close();
-		var shape = new EmptyShape(_geometryStream);
-
-		return shape;
+		return new EmptyShape(_geometryStream);
 	}
 
 }

@@ -87,8 +87,7 @@ internal class MeasurementsShapeBuilder : IMeasurementsShapeBuilderStep1, IMeasu
 		var textBlock = DrawText();
 		_streamContentext.Close();
 
-		var shape = new MeasurementsShape(_geometryStream, textBlock);
-		return shape;
+		return new MeasurementsShape(_geometryStream, textBlock);
 	}
 
 

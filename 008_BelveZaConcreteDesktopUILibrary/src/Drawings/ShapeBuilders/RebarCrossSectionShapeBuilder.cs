@@ -41,8 +41,7 @@ internal class RebarCrossSectionShapeBuilder : ILongtitudalReinforcementShapeSte
 	public Shape Build()
 	{
 		_streamContentext.Close();
-		var shape = new RebarCrossSectionShape(_geometryStream, _makeTransparent);
-		return shape;
+		return new RebarCrossSectionShape(_geometryStream, _makeTransparent);
 	}
 
 	private void SetStartPoint(Point point)

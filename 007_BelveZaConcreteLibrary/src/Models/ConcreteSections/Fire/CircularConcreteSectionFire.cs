@@ -66,8 +66,7 @@ namespace BelveZa.Concrete.Library.Models.ConcreteSections.Fire
             {
                 longitudinalReinforcementsClone.Add(item.Clone());
             }
-            CircularConcreteSectionFire concreteBeamRedClone = new CircularConcreteSectionFire(Diameter, Material.Clone(), longitudinalReinforcementsClone, ShearReinforcement?.Clone(), TemperaturePointM, EccentricityY, EccentricityZ, ConcreteCover, SpacingOfStirrups, ConcreteFireParameters);
-            return concreteBeamRedClone;
+            return new CircularConcreteSectionFire(Diameter, Material.Clone(), longitudinalReinforcementsClone, ShearReinforcement?.Clone(), TemperaturePointM, EccentricityY, EccentricityZ, ConcreteCover, SpacingOfStirrups, ConcreteFireParameters);
         }
     }
 }

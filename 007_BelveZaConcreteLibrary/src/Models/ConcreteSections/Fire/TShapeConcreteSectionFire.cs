@@ -64,8 +64,7 @@ namespace BelveZa.Concrete.Library.Models.ConcreteSections.Fire
             {
                 longitudinalReinforcementsClone.Add(item.Clone());
             }
-            TShapeConcreteSectionFire concreteBeamRedClone = new TShapeConcreteSectionFire(WidthFlange, ThicknessFlange, WidthWeb, Height, Material.Clone(), longitudinalReinforcementsClone, ShearReinforcements.Clone(), TemperaturePointM, EccentricityY, EccentricityZ, ConcreteCover, SpacingOfStirrups, ConcreteFireParameters);
-            return concreteBeamRedClone;
+            return new TShapeConcreteSectionFire(WidthFlange, ThicknessFlange, WidthWeb, Height, Material.Clone(), longitudinalReinforcementsClone, ShearReinforcements.Clone(), TemperaturePointM, EccentricityY, EccentricityZ, ConcreteCover, SpacingOfStirrups, ConcreteFireParameters);
         }
     }
 }

@@ -356,8 +356,7 @@ namespace BelveZa.Concrete.Library.NationalAnnex.DKNA.EN1992_1_2.AnnexA_Temperat
                 SetThetaUsingIdwCross(pointLeft, pointRight, pointDown, pointUp, item);
             }
 
-            var pointInShapesResult = pointInShapes;
-            return pointInShapesResult;
+            return pointInShapes;
         }
 
         // Helper to get theta for a point when not inside flange, web or middle T-cross region
