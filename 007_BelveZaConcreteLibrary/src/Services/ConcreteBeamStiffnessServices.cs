@@ -775,7 +775,7 @@ public class ConcreteBeamStiffnessServices
     /// </summary>
     private (double I, double Ecd) RoundStiffness(double I, double Ecd)
     {
-        double EI = (double)Math.Round(I * Ecd / 1000, 0) * 1000;
+        double EI = Math.Round(I * Ecd / 1000, 0) * 1000;
         double IRounded = EI / Ecd;
         return (IRounded, Ecd);
     }

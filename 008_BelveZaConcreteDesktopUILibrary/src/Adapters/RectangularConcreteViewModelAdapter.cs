@@ -156,7 +156,7 @@ internal class RectangularConcreteViewModelAdapter : IConcreteSectionDrawingAdap
             yzLayups =
                 _shearReinforcementLayupService.Get4LeggedShearReinforcementLayupRectangularConcreteSection(
                     Model.Height, Model.Width, Model.GetConcreteCover(),
-                    allYPositionLongitudinalRebars, (double)diameterLongitudinal
+                    allYPositionLongitudinalRebars, diameterLongitudinal
                     , Model.StirrupSize);
         }
         else throw new Exception("unknown StirrupsType");
@@ -214,7 +214,7 @@ internal class RectangularConcreteViewModelAdapter : IConcreteSectionDrawingAdap
     private List<RebarCrossSectionDrawModel> GetRebarCrossSectionDrawModels()
     {
         // Without stirrups the stirrup diameter is taken as 0 so bars sit directly at the cover.
-        var d_stirrup = (Model.UseStirrups == StirrupsType.None ? 0d : (double)Model.StirrupSize);
+        var d_stirrup = (Model.UseStirrups == StirrupsType.None ? 0d : Model.StirrupSize);
         List<RebarCrossSectionDrawModel> rebars = [];
         double xOffset = Model.Width / 2;
         double yOffset = Model.Height / 2;

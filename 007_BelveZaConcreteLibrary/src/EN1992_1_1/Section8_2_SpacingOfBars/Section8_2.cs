@@ -164,7 +164,7 @@ namespace BelveZa.Concrete.Library.EN1992_1_1.Section8_2_SpacingOfBars
             double smallRest = 0.005;
             // Spacing is max(k1·Ø, dg + 5 mm, 20 mm), rounded up to whole millimetres. Example: dg
             // 0.016, Ø 0.025 gives 0.025; dg 0.022 gives 0.027.
-            double spacingSimplification = (double)Math.Ceiling(Math.Max(Math.Max(k1 * nominelDiameter, dg + smallRest), 0.02) * 1000) / 1000;
+            double spacingSimplification = Math.Ceiling(Math.Max(Math.Max(k1 * nominelDiameter, dg + smallRest), 0.02) * 1000) / 1000;
             return spacingSimplification;
         }
     }

@@ -336,7 +336,7 @@ public class TShapeConcreteSection : IConcreteSection
             if (check) return ShearReinforcements.First().Spacing;
             throw new Exception("Spacing of stirrups must be same for alle stirrups on section");
         }
-        return(double)double.NaN;
+        return double.NaN;
     }
 
     public double GetShearReinforcementRebarArea()

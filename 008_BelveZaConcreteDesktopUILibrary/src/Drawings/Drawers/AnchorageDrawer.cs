@@ -281,7 +281,7 @@ public class AnchorageDrawer
 
         // The label sits above and to the right of the start point and is clamped so it does not
         // go above the canvas top.
-        Canvas.SetTop(border, Math.Max((y - Math.Ceiling((double)textSize.Height) - additionalMargin), 0));
+        Canvas.SetTop(border, Math.Max((y - Math.Ceiling(textSize.Height) - additionalMargin), 0));
         Canvas.SetLeft(border, x + additionalMargin);
 
         _canvas.Children.Add(border);
@@ -308,7 +308,7 @@ public class AnchorageDrawer
 
         var additionalMargin = 5;
 
-        Canvas.SetTop(border, Math.Max((y - Math.Ceiling((double)textSize.Height) - additionalMargin), 0));
+        Canvas.SetTop(border, Math.Max((y - Math.Ceiling(textSize.Height) - additionalMargin), 0));
         // The label is right-aligned to the left of the end point, using its measured width, so it
         // stays inside the curve.
         Canvas.SetLeft(border, x - textSize.Width - additionalMargin);
