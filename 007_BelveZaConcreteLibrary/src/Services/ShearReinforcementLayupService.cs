@@ -47,13 +47,13 @@ namespace BelveZa.Concrete.Library.Services {
                 Coordinate bottomLeft = stirrups.bottomLeft;
                 Coordinate topRight = stirrups.topRight;
                 // With three bars the stirrups straddle the middle bar, clearing it by half the
-                // bar size plus the stirrup size each side. The first pair keeps the name
-                // bottomLeftHalf but is the top-right corner of the left stirrup, and the second
-                // is the bottom-left corner of the right stirrup, so the two stirrups overlap.
-                Coordinate bottomLeftHalf = new(yPositions[1] + (maxLongitudinalRebarSize / 2) + maxShearReinforcementSize, topRight.z);
-                Coordinate topRighHalf = new(yPositions[1] - (maxLongitudinalRebarSize / 2) - maxShearReinforcementSize, bottomLeft.z);
-                results.Add((bottomLeft: bottomLeft, topRight: bottomLeftHalf));
-                results.Add((bottomLeft: topRighHalf, topRight: topRight));
+                // bar size plus the stirrup size each side. The first point is the top-right corner
+                // of the left stirrup, and the second is the bottom-left corner of the right
+                // stirrup, so the two stirrups overlap.
+                Coordinate leftStirrupTopRight = new(yPositions[1] + (maxLongitudinalRebarSize / 2) + maxShearReinforcementSize, topRight.z);
+                Coordinate rightStirrupBottomLeft = new(yPositions[1] - (maxLongitudinalRebarSize / 2) - maxShearReinforcementSize, bottomLeft.z);
+                results.Add((bottomLeft: bottomLeft, topRight: leftStirrupTopRight));
+                results.Add((bottomLeft: rightStirrupBottomLeft, topRight: topRight));
             } else {
                 var leftRightStirrups = Get2LeggedShearReinforcementLayupRectangularConcreteSection(height, width, concreteCover);
                 results.Add(leftRightStirrups);

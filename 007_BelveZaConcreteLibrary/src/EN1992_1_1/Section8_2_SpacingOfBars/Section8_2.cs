@@ -60,9 +60,9 @@ namespace BelveZa.Concrete.Library.EN1992_1_1.Section8_2_SpacingOfBars
 
         private bool GetIsBelowHorizontalSpacing()
         {
-            bool isBelowVerticalSpacingLayer = GetIsBelowHorizontalSpacing(ConcreteSection.LongitudinalReinforcements.Where(item => item.Rebar is not RebarInNet));
-            bool isBelowVerticalSpacingNet = GetIsBelowHorizontalSpacing(ConcreteSection.LongitudinalReinforcements.Where(item => item.Rebar is RebarInNet));
-            return isBelowVerticalSpacingLayer || isBelowVerticalSpacingNet;
+            bool isBelowHorizontalSpacingLayer = GetIsBelowHorizontalSpacing(ConcreteSection.LongitudinalReinforcements.Where(item => item.Rebar is not RebarInNet));
+            bool isBelowHorizontalSpacingNet = GetIsBelowHorizontalSpacing(ConcreteSection.LongitudinalReinforcements.Where(item => item.Rebar is RebarInNet));
+            return isBelowHorizontalSpacingLayer || isBelowHorizontalSpacingNet;
         }
 
         private bool GetIsBelowVerticalSpacing(IEnumerable<LongitudinalReinforcement> longitudinalReinforcements)

@@ -621,7 +621,7 @@ namespace BelveZa.Concrete.Library.Models.ConcreteSections
 
         /// <summary>
         /// Clear distance from each bar's outer face to the rim, with one entry per bar in list
-        /// order. The variable named rebarDiameter holds the radius.
+        /// order.
         /// </summary>
         public List<double> GetMinDistanceFromLongitudinalReinforcementToEdge()
         {
@@ -629,8 +629,8 @@ namespace BelveZa.Concrete.Library.Models.ConcreteSections
 
             foreach (var rebar in LongitudinalReinforcements)
             {
-                var rebarDiameter = rebar.Rebar.GetActualRadius();
-                var r = Math.Sqrt(Math.Pow(rebar.zPosition, 2) + Math.Pow(rebar.yPosition, 2)) + rebarDiameter;
+                var rebarRadius = rebar.Rebar.GetActualRadius();
+                var r = Math.Sqrt(Math.Pow(rebar.zPosition, 2) + Math.Pow(rebar.yPosition, 2)) + rebarRadius;
                 distances.Add(Diameter / 2 - r);
             }
 

@@ -38,17 +38,17 @@ namespace BelveZa.Concrete.Library.Models.Drawings
         }
         public double GetMinY()
         {
-            var minStartZ = Lines.Min(item => item.Start.y);
-            var minEndZ = Lines.Min(item => item.End.y);
+            var minStartY = Lines.Min(item => item.Start.y);
+            var minEndY = Lines.Min(item => item.End.y);
 
-            return Math.Min(minStartZ, minEndZ);
+            return Math.Min(minStartY, minEndY);
         }
         public double GetMaxY()
         {
-            var maxStartZ = Lines.Max(item => item.Start.y);
-            var maxEndZ = Lines.Max(item => item.End.y);
+            var maxStartY = Lines.Max(item => item.Start.y);
+            var maxEndY = Lines.Max(item => item.End.y);
 
-            return Math.Max(maxStartZ, maxEndZ);
+            return Math.Max(maxStartY, maxEndY);
         }
     }
 }

@@ -90,17 +90,17 @@ internal class ShearReinforcementShapeBuilder : IShearShapeBuilderStep1, IShearS
 		
 	public IShearShapeBuilderStep2 SetCircularShearReinforcementShape(double xCenter, double yCenter, double rebarDiameter, double outerDiameter)
 	{
-		// Despite its name, this value is a radius: the outer radius minus the bar thickness. For
+		// The outer radius minus the bar thickness. For
 		// example, an outer diameter of 200 with rebar 10 gives 90.
-		var innerDiamenter = outerDiameter / 2 - rebarDiameter;
+		var innerRadius = outerDiameter / 2 - rebarDiameter;
 		var outerRadius = outerDiameter / 2;
 
 		SetStartPoint(
 				new Point(xCenter - outerRadius, yCenter),
-				new Point(xCenter - innerDiamenter, yCenter));
+				new Point(xCenter - innerRadius, yCenter));
 		// Two half arcs are used because an arc with the same start and end point draws nothing.
-		AddArcTo(new Point(xCenter + outerRadius, yCenter), new Point(xCenter + innerDiamenter, yCenter), innerDiamenter);
-		AddArcTo(new Point(xCenter - outerRadius, yCenter), new Point(xCenter - innerDiamenter, yCenter), innerDiamenter);
+		AddArcTo(new Point(xCenter + outerRadius, yCenter), new Point(xCenter + innerRadius, yCenter), innerRadius);
+		AddArcTo(new Point(xCenter - outerRadius, yCenter), new Point(xCenter - innerRadius, yCenter), innerRadius);
 		return this;
 	}
 
