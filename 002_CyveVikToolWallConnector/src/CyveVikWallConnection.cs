@@ -384,8 +384,7 @@ namespace CyveVik.Tool.Wall.Connector
 
         private NamedPipeClientStream CreatePipe(string name)
         {
-            var inPipe = new NamedPipeClientStream(".", name, PipeDirection.InOut, PipeOptions.Asynchronous);
-            return inPipe;
+            return new NamedPipeClientStream(".", name, PipeDirection.InOut, PipeOptions.Asynchronous);
         }
 
         /// <summary>

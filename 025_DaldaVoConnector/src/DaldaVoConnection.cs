@@ -413,9 +413,7 @@ namespace DaldaVo.Connector
         static NamedPipeClientStream CreatePipe(string name)
         {
             // The "." server name limits the connection to a pipe on the local machine.
-            var _inputPipe = new NamedPipeClientStream(".", name, PipeDirection.InOut, PipeOptions.Asynchronous);
-
-            return _inputPipe;
+            return new NamedPipeClientStream(".", name, PipeDirection.InOut, PipeOptions.Asynchronous);
         }
 
         /// <summary>

@@ -32,8 +32,7 @@ internal static class DaldaVoDataModelExtensions
     internal static DeprecatedDataModels.V12.DaldaVoDataModel ToV12(this DaldaVoDataModel model)
     {
         var v12Adapter = new V12Adapter(model);
-        var dataModel = v12Adapter.BuildDataModel();
-        return dataModel;
+        return v12Adapter.BuildDataModel();
     }
 
     /// <summary>

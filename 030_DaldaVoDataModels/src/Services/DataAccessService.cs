@@ -39,8 +39,7 @@ public static class DataAccessService
 
     {
         var modelFileString = File.ReadAllText(path);
-        var dataModel = ConvertStringToModel(modelFileString);
-        return dataModel;
+        return ConvertStringToModel(modelFileString);
     }
 
     /// <summary>

@@ -27,8 +27,7 @@ internal static class JsonService
 
     internal static string ConvertToJson<T>(T model)
     {
-        var jsonString = JsonSerializer.Serialize(model, _jsonSerializerOptions);
-        return jsonString;
+        return JsonSerializer.Serialize(model, _jsonSerializerOptions);
     }
 
     /// <summary>

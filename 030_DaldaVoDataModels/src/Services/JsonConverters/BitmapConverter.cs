@@ -26,8 +26,7 @@ internal class BitmapConverter : JsonConverter<Bitmap>
         // Not disposed here: the bitmap reads from this stream for its whole lifetime.
         var ms = new MemoryStream(byteArrayForBitmap, 0, byteArrayForBitmap.Length);
         ms.Write(byteArrayForBitmap, 0, byteArrayForBitmap.Length);
-        var img = (Bitmap)Image.FromStream(ms, true);
-        return img;
+        return (Bitmap)Image.FromStream(ms, true);
     }
 
     private static object bitmapLock = new object();

@@ -62,15 +62,13 @@ internal abstract class Enumeration : IComparable
     public int CompareTo(object? other) => other is null ? -1 : Id.CompareTo(((Enumeration)other).Id);
     public static T FromValue<T>(int value) where T : Enumeration
     {
-        var matchingItem = Parse<T, int>(value, "value", item => item.Id == value);
-        return matchingItem;
+        return Parse<T, int>(value, "value", item => item.Id == value);
     }
 
     public static T FromName<T>(string name) where T : Enumeration
     {
         // The name match is exact and case-sensitive.
-        var matchingItem = Parse<T, string>(name, "name", item => item.Name == name);
-        return matchingItem;
+        return Parse<T, string>(name, "name", item => item.Name == name);
     }
     public static bool operator ==(Enumeration? lhs, Enumeration? rhs)
     {

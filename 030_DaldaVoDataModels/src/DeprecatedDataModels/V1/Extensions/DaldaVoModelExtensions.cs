@@ -107,9 +107,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V1.Extensions
         /// </summary>
         private static V2.Models.Settings.DataPoint ToV2(this V1.Models.Settings.DataPoint dataPoint)
         {
-            V2.Models.Settings.DataPoint ret = new V2.Models.Settings.DataPoint(dataPoint.Location);
-
-            return ret;
+            return new V2.Models.Settings.DataPoint(dataPoint.Location);
         }
 
         private static V2.Models.Settings.BucklingSettings ToV2(this V1.Models.Settings.BucklingSettings bucklingSettings)
@@ -308,9 +306,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V1.Extensions
         /// </summary>
         private static V2.Models.Supports.SpringSupportCondition ToV2(this V1.Models.Supports.SpringSupportCondition springSupportCondition)
         {
-            V2.Models.Supports.SpringSupportCondition ret = new V2.Models.Supports.SpringSupportCondition(springSupportCondition.SpringStiffness);
-
-            return ret;
+            return new V2.Models.Supports.SpringSupportCondition(springSupportCondition.SpringStiffness);
         }
 
         /// <summary>

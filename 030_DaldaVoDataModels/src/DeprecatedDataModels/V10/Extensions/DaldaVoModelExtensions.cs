@@ -22,8 +22,7 @@ internal static class DaldaVoModelExtensions
     internal static V11.DaldaVoDataModel ToV11(this DaldaVoDataModel model)
     {
         var adapter = new V11Adapter(model);
-        var v11Model = adapter.BuildDataModel();
-        return v11Model;
+        return adapter.BuildDataModel();
     }
 
     /// <summary>

@@ -23,8 +23,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V10.Services
 
         internal static string ConvertToJson<T>(T model)
         {
-            var json = JsonSerializer.Serialize(model, _jsonSerializerOptions);
-            return json;
+            return JsonSerializer.Serialize(model, _jsonSerializerOptions);
         }
         
         /// <summary>

@@ -20,9 +20,7 @@ internal static class DaldaVoDataModelExtensions
     internal static DeprecatedDataModels.V12.DaldaVoDataModel ToV12(this DaldaVoDataModel model)
     {
         var helper = new V12Adapter(model);
-        var dataModel = helper.BuildDataModel();
-
-        return dataModel;
+        return helper.BuildDataModel();
     }
 
     /// <summary>
@@ -33,9 +31,7 @@ internal static class DaldaVoDataModelExtensions
     internal static DeprecatedDataModels.V10.DaldaVoDataModel ToV10(this DaldaVoDataModel model)
     {
         var helper = new V10Adapter(model);
-        var dataModel = helper.BuildDataModel();
-
-        return dataModel;
+        return helper.BuildDataModel();
     }
 
     /// <summary>

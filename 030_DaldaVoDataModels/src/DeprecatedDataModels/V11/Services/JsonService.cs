@@ -20,9 +20,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V11.Services
         //Convert to json and vice versa
         internal static string ConvertToJson<T>(T model)
         {
-            string json = JsonSerializer.Serialize(model, _jsonSerializerOptions);
-
-            return json;
+            return JsonSerializer.Serialize(model, _jsonSerializerOptions);
         }
 
         internal static T ConvertToModel<T>(string json)

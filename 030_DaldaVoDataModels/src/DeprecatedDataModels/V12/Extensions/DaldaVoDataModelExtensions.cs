@@ -15,8 +15,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V12.Extensions
         internal static DaldaVo.DataModels.DaldaVoDataModel ToV13(this DaldaVoDataModel model)
         {
             V13Adapter dataModelAdapter = new(model);
-            DaldaVo.DataModels.DaldaVoDataModel dataModel = dataModelAdapter.BuildDataModel();
-            return dataModel;
+            return dataModelAdapter.BuildDataModel();
         }
         /// <summary>
         /// Converts a V12 model to the V11 format. Throws ArgumentNullException for a null model.
@@ -25,8 +24,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V12.Extensions
         internal static DeprecatedDataModels.V11.DaldaVoDataModel ToV11(this DaldaVoDataModel model)
         {
             V11Adapter dataModelAdapter = new(model);
-            DeprecatedDataModels.V11.DaldaVoDataModel dataModel = dataModelAdapter.BuildDataModel();
-            return dataModel;
+            return dataModelAdapter.BuildDataModel();
         }
 
         /// <summary>

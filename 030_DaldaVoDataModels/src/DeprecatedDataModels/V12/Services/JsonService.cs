@@ -25,9 +25,7 @@ internal static class JsonService
 
     internal static string ConvertToJson<T>(T model)
     {
-        var json = JsonSerializer.Serialize(model, _jsonSerializerOptions);
-
-        return json;
+        return JsonSerializer.Serialize(model, _jsonSerializerOptions);
     }
 
     internal static T ConvertToModel<T>(string json)

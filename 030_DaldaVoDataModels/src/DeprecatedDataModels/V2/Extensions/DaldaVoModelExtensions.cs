@@ -127,9 +127,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V2.Extensions
         /// </summary>
         private static V3.Models.Settings.DataPoint ToV3(this Models.Settings.DataPoint dataPoint)
         {
-            var v3DataPoint = new V3.Models.Settings.DataPoint(dataPoint.Location);
-
-            return v3DataPoint;
+            return new V3.Models.Settings.DataPoint(dataPoint.Location);
         }
 
         private static BucklingSettings ToV3(this Models.Settings.BucklingSettings bucklingSettings)
@@ -402,9 +400,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V2.Extensions
 
         private static SpringSupportCondition ToV3(this V2.Models.Supports.SpringSupportCondition springSupportCondition)
         {
-            var v3SpringSupportCondition = new SpringSupportCondition(springSupportCondition.SpringStiffness);
-
-            return v3SpringSupportCondition;
+            return new SpringSupportCondition(springSupportCondition.SpringStiffness);
         }
 
         private static V3.Models.Loads.LoadCaseCollection ToV3(this V2.Models.Loads.LoadCaseCollection loadCases)

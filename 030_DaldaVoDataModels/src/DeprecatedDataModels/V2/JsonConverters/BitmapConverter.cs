@@ -25,9 +25,7 @@ internal class BitmapConverter : JsonConverter<Bitmap>
         byte[] bytes = Convert.FromBase64String(Base64String);
         var ms = new MemoryStream(bytes, 0, bytes.Length);
         ms.Write(bytes, 0, bytes.Length);
-        var image = (Bitmap)Image.FromStream(ms, true);
-
-        return image;
+        return (Bitmap)Image.FromStream(ms, true);
     }
 
     public override void Write(Utf8JsonWriter writer, Bitmap value, JsonSerializerOptions options)

@@ -20,9 +20,7 @@ internal class EnumerationConverter<T> : JsonConverter<T> where T : Enumeration
         // Expects a number token; GetInt32 throws on any other token.
         int id = reader.GetInt32();
 
-        T value = Enumeration.FromValue<T>(id);
-
-        return value;
+        return Enumeration.FromValue<T>(id);
     }
 
     public override void Write(Utf8JsonWriter writer, T value, JsonSerializerOptions options)

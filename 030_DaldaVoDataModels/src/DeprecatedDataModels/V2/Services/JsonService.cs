@@ -23,8 +23,7 @@ internal static class JsonService
 
     internal static string ConvertToJson<T>(T model)
     {
-        var serialisedModel = JsonSerializer.Serialize(model, _jsonSerializerOptions); 
-        return serialisedModel;
+        return JsonSerializer.Serialize(model, _jsonSerializerOptions);
     }
 
     internal static T ConvertToModel<T>(string json)

@@ -148,9 +148,7 @@ internal static class DaldaVoModelExtensions
    /// </summary>
    private static V4Model.Settings.DataPoint ToV4(this DataPoint dataPoint)
    {
-      var dataPointV4 = new V4Model.Settings.DataPoint(dataPoint.Location);
-
-      return dataPointV4;
+      return new V4Model.Settings.DataPoint(dataPoint.Location);
    }
 
    private static V4Model.Settings.BucklingSettings ToV4(this BucklingSettings bucklingSettings)
@@ -614,16 +612,12 @@ internal static class DaldaVoModelExtensions
 
       // The V4 condition holds only a boolean. It is true when the type is Fixed and false for
       // every other type.
-      var supportConditionV4 = new V4Model.Supports.SupportCondition(supportCondition.Type == SupportConditionType.Fixed);
-
-      return supportConditionV4;
+      return new V4Model.Supports.SupportCondition(supportCondition.Type == SupportConditionType.Fixed);
    }
 
    private static V4Model.Supports.SpringSupportCondition ToV4(this SpringSupportCondition springSupportCondition)
    {
-      var springSupportConditionV4 = new V4Model.Supports.SpringSupportCondition(springSupportCondition.SpringStiffness);
-
-      return springSupportConditionV4;
+      return new V4Model.Supports.SpringSupportCondition(springSupportCondition.SpringStiffness);
    }
 
    /// <summary>

@@ -143,9 +143,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V4.Extensions
             this Models.Settings.DataPoint dataPoint)
         {
             // Only Location is carried over into the new DataPoint.
-            var productModel = new DataPoint(dataPoint.Location);
-
-            return productModel;
+            return new DataPoint(dataPoint.Location);
         }
 
         private static BucklingSettings ToV5(
@@ -619,18 +617,14 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V4.Extensions
             {
                 // Any non-spring condition becomes a plain condition that is fixed only when the
                 // V4 type is Fixed; every other type value maps to not fixed rather than throwing.
-                var productModel = new SupportCondition(supportCondition.Type == Enums.SupportConditionType.Fixed);
-
-                return productModel;
+                return new SupportCondition(supportCondition.Type == Enums.SupportConditionType.Fixed);
             }
         }
 
         private static SpringSupportCondition ToV5(
             this Models.Supports.SpringSupportCondition springSupportCondition)
         {
-            var productModel = new SpringSupportCondition(springSupportCondition.SpringStiffness);
-
-            return productModel;
+            return new SpringSupportCondition(springSupportCondition.SpringStiffness);
         }
 
         /// <summary>

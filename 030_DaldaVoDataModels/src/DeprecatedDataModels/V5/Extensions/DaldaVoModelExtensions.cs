@@ -141,8 +141,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V5.Extensions
         private static V6.Settings.DataPoint ToV6(this Models.Settings.DataPoint dataPoint)
         {
             // Only Location is carried into the new data point.
-            V6.Settings.DataPoint dataPoint6 = new(dataPoint.Location);
-            return dataPoint6;
+            return new V6.Settings.DataPoint(dataPoint.Location);
         }
 
         #endregion

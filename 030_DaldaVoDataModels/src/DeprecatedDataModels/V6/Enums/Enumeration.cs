@@ -19,8 +19,7 @@ internal abstract class Enumeration : IComparable
 
     public static T FromValue<T>(int value) where T : Enumeration
     {
-        var matchingItem = Parse<T, int>(value, "value", item => item.Id == value);
-        return matchingItem;
+        return Parse<T, int>(value, "value", item => item.Id == value);
     }
 
     /// <summary>
@@ -28,8 +27,7 @@ internal abstract class Enumeration : IComparable
     /// </summary>
     public static T FromName<T>(string name) where T : Enumeration
     {
-        var matchingItem = Parse<T, string>(name, "name", item => item.Name == name);
-        return matchingItem;
+        return Parse<T, string>(name, "name", item => item.Name == name);
     }
 
     /// <summary>

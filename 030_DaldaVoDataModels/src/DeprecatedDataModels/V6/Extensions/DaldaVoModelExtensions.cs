@@ -144,9 +144,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V6.Extensions
         /// </summary>
         private static V7.Models.Settings.DataPoint ToV7(this V6.Models.Settings.DataPoint dataPoint)
         {
-            var dp = new V7.Models.Settings.DataPoint(dataPoint.Location);
-
-            return dp;
+            return new V7.Models.Settings.DataPoint(dataPoint.Location);
         }
 
         /// <summary>
@@ -653,18 +651,14 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V6.Extensions
 
             // A non-spring condition becomes a single flag: true only for Fixed. Every other Type
             // value, whatever it is, becomes false.
-            var s = new V7.Models.Supports.SupportCondition(supportCondition.Type == V6.Enums.SupportConditionType.Fixed);
-
-            return s;
+            return new V7.Models.Supports.SupportCondition(supportCondition.Type == V6.Enums.SupportConditionType.Fixed);
         }
 
         static V7.Models.Supports.SpringSupportCondition ToV7(this V6.Models.Supports.SpringSupportCondition springSupportCondition)
         {
             // Only the stiffness is carried over. The V7 spring condition is built from that value
             // alone.
-            var s = new V7.Models.Supports.SpringSupportCondition(springSupportCondition.SpringStiffness);
-
-            return s;
+            return new V7.Models.Supports.SpringSupportCondition(springSupportCondition.SpringStiffness);
         }
 
 

@@ -147,8 +147,7 @@ internal static class DaldaVoModelExtensions
     /// </summary>
     private static V8.Models.Settings.DataPoint ToV8(this V7.Models.Settings.DataPoint dataPoint)
     {
-        var v8DataPoint = new V8.Models.Settings.DataPoint(dataPoint.Location);
-        return v8DataPoint;
+        return new V8.Models.Settings.DataPoint(dataPoint.Location);
     }
     private static BucklingSettings ToV8(this V7.Models.Settings.BucklingSettings bucklingSettings)
     {
@@ -581,14 +580,12 @@ internal static class DaldaVoModelExtensions
         {
             return springSupportCondition.ToV8();
         }
-        var v8SupportCondition = new SupportCondition(supportCondition.Type == V7.Enums.SupportConditionType.Fixed);
-        return v8SupportCondition;
+        return new SupportCondition(supportCondition.Type == V7.Enums.SupportConditionType.Fixed);
     }
 
     private static SpringSupportCondition ToV8(this V7.Models.Supports.SpringSupportCondition springSupportCondition)
     {
-        var v8SpringSupportCondition = new SpringSupportCondition(springSupportCondition.SpringStiffness);
-        return v8SpringSupportCondition;
+        return new SpringSupportCondition(springSupportCondition.SpringStiffness);
     }
 
     /// <summary>

@@ -264,8 +264,7 @@ internal static class DaldaVoModelExtensions
 	/// </summary>
 	private static DdmV9_settings.DataPoint ToV9(this DdmV8_settings.DataPoint dataPoint)
 	{
-		DdmV9_settings.DataPoint dataPoint_v9 = new DdmV9_settings.DataPoint(dataPoint.Location);
-		return dataPoint_v9;
+		return new DdmV9_settings.DataPoint(dataPoint.Location);
 	}
 
 	private static DdmV9_settings.BucklingSettings ToV9(this DdmV8_settings.BucklingSettings bucklingSettings)
@@ -790,15 +789,13 @@ internal static class DaldaVoModelExtensions
 		}
 		else
 		{
-			DdmV9_model.Supports.SupportCondition condition = new(supportCondition.Type == DdmV8_common.SupportConditionType.Fixed);
-			return condition;
+			return new DdmV9_model.Supports.SupportCondition(supportCondition.Type == DdmV8_common.SupportConditionType.Fixed);
 		}
 	}
 
 	private static DdmV9_model.Supports.SpringSupportCondition ToV9(this DdmV8_models.Supports.SpringSupportCondition springSupportCondition)
 	{
-		DdmV9_model.Supports.SpringSupportCondition spring = new(springSupportCondition.SpringStiffness);
-		return spring;
+		return new DdmV9_model.Supports.SpringSupportCondition(springSupportCondition.SpringStiffness);
 	}
 
 	/// <summary>

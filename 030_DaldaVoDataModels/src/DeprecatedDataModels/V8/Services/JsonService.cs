@@ -32,8 +32,7 @@ internal static class JsonService
     /// <returns>JSON string.</returns>
     internal static string ConvertToJson<T>(T model)
     {
-        var json = JsonSerializer.Serialize(model, _jsonSerializerOptions);
-        return json;
+        return JsonSerializer.Serialize(model, _jsonSerializerOptions);
     }
 
     /// <summary>

@@ -39,8 +39,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V9.Enums
 
         public static T FromValue<T>(int value) where T : Enumeration
         {
-            var matchingItem = Parse<T, int>(value, "value", item => item.Id == value);
-            return matchingItem;
+            return Parse<T, int>(value, "value", item => item.Id == value);
         }
 
         private static T Parse<T, K>(K value, string description, Func<T, bool> predicate) where T : Enumeration
@@ -54,8 +53,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V9.Enums
 
         public static T FromName<T>(string name) where T : Enumeration
         {
-            var matchingItem = Parse<T, string>(name, "name", item => item.Name == name);
-            return matchingItem;
+            return Parse<T, string>(name, "name", item => item.Name == name);
         }
 
         public override int GetHashCode() => Id.GetHashCode();

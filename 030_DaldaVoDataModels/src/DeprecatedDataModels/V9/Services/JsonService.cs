@@ -27,9 +27,7 @@ internal static class JsonService
         }
         internal static string ConvertToJson<T>(T model)
         {
-            var result = JsonSerializer.Serialize(model, _jsonSerializerOptions);
-
-            return result;
+            return JsonSerializer.Serialize(model, _jsonSerializerOptions);
         }
 
 

@@ -22,9 +22,7 @@ namespace DaldaVo.DataModels.DeprecatedDataResultModels.V2.Services
         }
         internal static string ConvertToJson<T>(T model)
         {
-            var result = JsonSerializer.Serialize(model, _jsonSerializerOptions);
-
-            return result;
+            return JsonSerializer.Serialize(model, _jsonSerializerOptions);
         }
 
 

@@ -22,15 +22,13 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V1.Models.Supports
         internal double GetMaxLocation()
         {
             if (!this.Any()) throw new Exception("The list does not contain any supports");
-            double max = this.Max(item => item.Location);
-            return max;
+            return this.Max(item => item.Location);
         }
 
         internal double GetMinLocation()
         {
             if (!this.Any()) throw new Exception("The list does not contain any supports");
-            double min = this.Min(item => item.Location);
-            return min;
+            return this.Min(item => item.Location);
         }
 
         /// <summary>
@@ -50,8 +48,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V1.Models.Supports
         /// </summary>
         internal IEnumerable<Support> GetAllActiveSupports()
         {
-            IEnumerable<Support> activeSupports = this.Where(item => IsActive(item));
-            return activeSupports;
+            return this.Where(item => IsActive(item));
         }
     }
 

@@ -42,9 +42,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V10.Services.JsonConverters
             // itself and moves the position to the end.
             ms.Write(data, 0, data.Length);
 
-            var image = (Bitmap)Image.FromStream(ms, true);
-
-            return image;
+            return (Bitmap)Image.FromStream(ms, true);
         }
 
         public override void Write(Utf8JsonWriter writer, Bitmap? value, JsonSerializerOptions options)

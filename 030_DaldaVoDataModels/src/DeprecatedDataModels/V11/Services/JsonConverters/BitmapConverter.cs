@@ -33,9 +33,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V11.Services.JsonConverters
             // The stream is already filled by its constructor, so this write lands beyond the end
             // of that buffer.
             ms.Write(imageBytes, 0, imageBytes.Length);
-            Bitmap image = (Bitmap)Image.FromStream(ms, true);
-
-            return image;
+            return (Bitmap)Image.FromStream(ms, true);
         }
 
         /// <summary>

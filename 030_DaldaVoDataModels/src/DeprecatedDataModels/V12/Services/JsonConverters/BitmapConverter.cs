@@ -39,9 +39,7 @@ internal class BitmapConverter : JsonConverter<Bitmap>
 
         ms.Write(jpegBytes, 0, jpegBytes.Length);
 
-        var image = (Bitmap)Image.FromStream(ms, true);
-
-        return image;
+        return (Bitmap)Image.FromStream(ms, true);
     }
 
     public override void Write(Utf8JsonWriter writer, Bitmap? value, JsonSerializerOptions options)

@@ -22,9 +22,7 @@ internal class SupportCollection : PropertyChangedCollection<Support>
         if (!this.Any())
             throw new Exception("The list does not contain any supports");
 
-        var result = this.Max(item => item.Location);
-
-        return result;
+        return this.Max(item => item.Location);
     }
 
     /// <summary>
@@ -38,9 +36,7 @@ internal class SupportCollection : PropertyChangedCollection<Support>
         if (!this.Any())
             throw new Exception("The list does not contain any supports");
 
-        var result = this.Min(item => item.Location);
-
-        return result;
+        return this.Min(item => item.Location);
     }
 
     /// <summary>
@@ -70,8 +66,6 @@ internal class SupportCollection : PropertyChangedCollection<Support>
     {
         // This is lazy. It is evaluated on each enumeration against the current contents, with a
         // linear search for every item.
-        var result = this.Where(item => IsActive(item));
-
-        return result;
+        return this.Where(item => IsActive(item));
     }
 }

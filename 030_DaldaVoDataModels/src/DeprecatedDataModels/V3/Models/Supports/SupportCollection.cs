@@ -23,17 +23,13 @@ internal class SupportCollection :
     internal double GetMaxLocation()
     {
         if (!this.Any()) throw new Exception("The list does not contain any supports");
-        var maxLocation = this.Max(item => item.Location);
-
-        return maxLocation;
+        return this.Max(item => item.Location);
     }
 
     internal double GetMinLocation()
     {
         if (!this.Any()) throw new Exception("The list does not contain any supports");
-        var minLocation = this.Min(item => item.Location);
-
-        return minLocation;
+        return this.Min(item => item.Location);
     }
 
     public bool IsActive(Support support)
@@ -51,7 +47,6 @@ internal class SupportCollection :
     {
         // Lazy, so it is re-evaluated against the current contents on each enumeration. Each check
         // scans the list.
-        var activeSupports = this.Where(item => IsActive(item));
-        return activeSupports;
+        return this.Where(item => IsActive(item));
     }
 }

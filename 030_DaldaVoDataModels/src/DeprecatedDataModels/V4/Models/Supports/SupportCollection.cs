@@ -16,15 +16,13 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V4.Models.Supports
             // An empty collection throws here instead of letting Max or Min fail on an empty
             // sequence.
             if (!this.Any()) throw new Exception("The list does not contain any supports");
-            var returner = this.Max(item => item.Location);
-            return returner;
+            return this.Max(item => item.Location);
         }
 
         internal double GetMinLocation()
         {
             if (!this.Any()) throw new Exception("The list does not contain any supports");
-            var returner = this.Min(item => item.Location);
-            return returner;
+            return this.Min(item => item.Location);
         }
 
         /// <summary>
@@ -44,8 +42,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V4.Models.Supports
         {
             // This is evaluated lazily, so each enumeration checks the supports as they are at
             // that moment.
-            var returner = this.Where(item => IsActive(item));
-            return returner;
+            return this.Where(item => IsActive(item));
         }
     }
 }

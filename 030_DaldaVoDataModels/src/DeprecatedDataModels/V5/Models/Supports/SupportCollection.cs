@@ -22,15 +22,13 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V5.Models.Supports
         {
             // An empty collection throws instead of returning a default location.
             if (!this.Any()) throw new Exception("The list does not contain any supports");
-            var result = this.Max(item => item.Location);
-            return result;
+            return this.Max(item => item.Location);
         }
 
         internal double GetMinLocation()
         {
             if (!this.Any()) throw new Exception("The list does not contain any supports");
-            var result = this.Min(item => item.Location);
-            return result;
+            return this.Min(item => item.Location);
         }
 
         /// <summary>
@@ -51,8 +49,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V5.Models.Supports
         {
             // Evaluated lazily, so each enumeration checks the supports as they are at that
             // moment.
-            var result = this.Where(item => IsActive(item));
-            return result;
+            return this.Where(item => IsActive(item));
         }
     }
 }

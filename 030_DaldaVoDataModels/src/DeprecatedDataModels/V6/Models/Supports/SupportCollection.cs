@@ -14,9 +14,7 @@ internal class SupportCollection : PropertyChangedCollection<Support>
         if (!this.Any())
             throw new Exception("The list does not contain any supports");
 
-        var max = this.Max(item => item.Location);
-
-        return max;
+        return this.Max(item => item.Location);
     }
 
     internal double GetMinLocation()
@@ -24,9 +22,7 @@ internal class SupportCollection : PropertyChangedCollection<Support>
         if (!this.Any())
             throw new Exception("The list does not contain any supports");
 
-        var min = this.Min(item => item.Location);
-
-        return min;
+        return this.Min(item => item.Location);
     }
 
     public bool IsActive(Support support)
@@ -49,8 +45,6 @@ internal class SupportCollection : PropertyChangedCollection<Support>
     {
         // The result is lazy and is re-evaluated on every enumeration, so it reflects the
         // collection's state at that moment.
-        var output = this.Where(item => IsActive(item));
-
-        return output;
+        return this.Where(item => IsActive(item));
     }
 }

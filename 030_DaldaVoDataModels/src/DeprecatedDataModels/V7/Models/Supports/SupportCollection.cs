@@ -29,10 +29,7 @@ internal class SupportCollection : PropertyChangedCollection<Support>
         if (!this.Any())
             throw new Exception("The list does not contain any supports");
 
-        double location = this.Max(item => item.Location);
-
-
-        return location;
+        return this.Max(item => item.Location);
     }
 
     /// <summary>
@@ -45,10 +42,7 @@ internal class SupportCollection : PropertyChangedCollection<Support>
         if (!this.Any())
             throw new Exception("The list does not contain any supports");
 
-        double location = this.Min(item => item.Location);
-
-
-        return location;
+        return this.Min(item => item.Location);
     }
 
     /// <summary>

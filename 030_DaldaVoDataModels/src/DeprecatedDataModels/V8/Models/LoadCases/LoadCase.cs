@@ -194,8 +194,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V8.Models.LoadCases
             // Every defined type has at least one entry in the options, so Last always finds one.
             // For snow and variable loads it is the new unused group appended after the existing
             // ones.
-            var result = loadGroups.Last(item => item.Type == loadGrouptype);
-            return result;
+            return loadGroups.Last(item => item.Type == loadGrouptype);
         }
         /// <summary>
         /// Lists groups in enum order. For each type it gives the groups already used by cases,

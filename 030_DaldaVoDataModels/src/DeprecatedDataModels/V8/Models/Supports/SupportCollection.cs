@@ -31,10 +31,7 @@ internal class SupportCollection : PropertyChangedCollection<Support>
         if (!this.Any()) throw new Exception("The list does not contain any supports");
 
         // Get maximum Location
-        var result = this.Max(item => item.Location);
-
-
-        return result;
+        return this.Max(item => item.Location);
     }
 
     /// <summary>
@@ -48,9 +45,7 @@ internal class SupportCollection : PropertyChangedCollection<Support>
         // An empty collection throws here rather than returning a default location.
         if (!this.Any()) throw new Exception("The list does not contain any supports");
 
-        var result = this.Min(item => item.Location);
-
-        return result;
+        return this.Min(item => item.Location);
     }
 
     /// <summary>
@@ -79,8 +74,6 @@ internal class SupportCollection : PropertyChangedCollection<Support>
     {
         // The result is lazy and is re-evaluated on every enumeration, so it reflects the
         // collection as it is at that time.
-        var result = this.Where(item => IsActive(item));
-
-        return result;
+        return this.Where(item => IsActive(item));
     }
 }

@@ -59,8 +59,7 @@ internal class LoadCaseCollection : PropertyChangedCollection<LoadCase>
         // Every enum value gets at least one option, so Last does not throw for a defined type.
         // For snow and variable loads the list always ends with a new blank group, so a fresh,
         // unshared group is returned. Other types get their last existing group.
-        LoadGroup loadCaseGroup = loadGroups.Last(item => item.Type == loadGrouptype);
-        return loadCaseGroup;
+        return loadGroups.Last(item => item.Type == loadGrouptype);
     }
 
     /// <summary>

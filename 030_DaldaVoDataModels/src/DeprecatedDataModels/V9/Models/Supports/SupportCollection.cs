@@ -22,8 +22,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V9.Models.Supports
 			// Only active supports are considered. This throws when none is active, even if
 			// inactive supports are present.
 			if (!GetAllActiveSupports().Any()) { throw new Exception("The list does not contain any supports"); }
-			double max = GetAllActiveSupports().Max(item => item.Location);
-			return max;
+			return GetAllActiveSupports().Max(item => item.Location);
 		}
 
 		/// <summary>
@@ -32,8 +31,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V9.Models.Supports
 		internal double GetMinLocation()
 		{
 			if (!GetAllActiveSupports().Any()) { throw new Exception("The list does not contain any supports"); }
-			double min = GetAllActiveSupports().Min(item => item.Location);
-			return min;
+			return GetAllActiveSupports().Min(item => item.Location);
 		}
 
 		/// <summary>
@@ -56,8 +54,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V9.Models.Supports
 		internal IEnumerable<Support> GetAllActiveSupports()
 		{
 			// Evaluated lazily, so each enumeration reflects the current state.
-			IEnumerable<Support> activeSupports = this.Where(item => IsActive(item));
-			return activeSupports;
+			return this.Where(item => IsActive(item));
 		}
 	}
 }
