@@ -47,14 +47,14 @@ namespace CyveVik.Tool.Wall.Connector
         /// <exception cref="Exception"></exception>
         public CyveVikWallConnection(string installationDirectory = @"C:\Program Files (x86)\PolyStruc\CyveVik ShearWall\")
         {
-            string pathConsoleExe = Path.Combine(installationDirectory, "CyveVik.Tool.Wall.DesktopUI.exe");
+            string exePath = Path.Combine(installationDirectory, "CyveVik.Tool.Wall.DesktopUI.exe");
 
             // A GUID suffix gives each connection its own pipe name, so several application
             // instances can run side by side.
             _pipeName = "CyveVikWallPipe" + Guid.NewGuid().ToString();
             ProcessStartInfo startInfo = new ProcessStartInfo()
             {
-                FileName = pathConsoleExe,
+                FileName = exePath,
                 Arguments = "/pipe " + _pipeName,
             };
 
@@ -73,7 +73,7 @@ namespace CyveVik.Tool.Wall.Connector
             }
             catch (Exception e)
             {
-                throw new Exception("CyveVik ShearWall has not been found. " + pathConsoleExe + " does not exist!\n" + e.Message);
+                throw new Exception("CyveVik ShearWall has not been found. " + exePath + " does not exist!\n" + e.Message);
             }
             if (proc != null) {
                 this._process = proc;
@@ -437,7 +437,7 @@ namespace CyveVik.Tool.Wall.Connector
         {
             double currentWaitTimeSec = 0;
             bool fileUpdated = false;
-            int sleepSec = 200;
+            int sleepMs = 200;
             while (currentWaitTimeSec < maxWaitTimeSec)
             {
                 if (File.Exists(pdfFilePath) && (File.GetLastWriteTime(pdfFilePath) != initialWriteTime))
@@ -447,8 +447,8 @@ namespace CyveVik.Tool.Wall.Connector
                 }
                 else
                 {
-                    Thread.Sleep(sleepSec);
-                    currentWaitTimeSec += sleepSec / 1000.0;
+                    Thread.Sleep(sleepMs);
+                    currentWaitTimeSec += sleepMs / 1000.0;
                 }
             }
             return fileUpdated;

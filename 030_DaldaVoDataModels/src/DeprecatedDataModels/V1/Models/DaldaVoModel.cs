@@ -348,12 +348,12 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V1.Models
         /// <returns>A readonly list of distributed loads</returns>
         public IReadOnlyList<DistributedLoad> GetDistributedLoads()
         {
-            List<DistributedLoad> pdlList = new List<DistributedLoad>();
+            List<DistributedLoad> dlList = new List<DistributedLoad>();
             foreach (var lc in LoadCases)
             {
-                pdlList.AddRange(lc.DistributedLoads);
+                dlList.AddRange(lc.DistributedLoads);
             }
-            return pdlList.AsReadOnly();
+            return dlList.AsReadOnly();
         }
 
         /// <summary>

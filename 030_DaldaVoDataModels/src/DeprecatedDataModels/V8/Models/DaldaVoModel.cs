@@ -430,13 +430,13 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V8.Models
         /// </summary>
         public void LoadTemplate(DaldaVoModel Model)
         {
-            var ENCDesignLoadGroupMap = new Dictionary<LoadGroup, LoadGroup>();
+            var loadGroupMap = new Dictionary<LoadGroup, LoadGroup>();
 
             // Maps each template load group to this model's group of the same type. Dictionary.Add
             // throws if the template yields the same group twice.
             foreach (var item in Model.LoadCases.GetLoadGroupOptions())
             {
-                ENCDesignLoadGroupMap.Add(item, LoadCases.GetLoadGroupByType(item.Type));
+                loadGroupMap.Add(item, LoadCases.GetLoadGroupByType(item.Type));
             }
 
             // These store the template's own instances, not copies, so later edits to these
@@ -451,7 +451,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V8.Models
 
                 // A template group missing from the map leaves loadGroup null, which aborts the
                 // import here. Load cases already updated in this loop stay updated.
-                ENCDesignLoadGroupMap.TryGetValue(loadCase.LoadGroup, out var loadGroup);
+                loadGroupMap.TryGetValue(loadCase.LoadGroup, out var loadGroup);
                 if (loadGroup is null)
                     throw new Exception("Unable to map loadgroup");
 

@@ -272,11 +272,11 @@ internal class DaldaVoModel : ISavbleDaldaVoModel
     /// </summary>
     public IReadOnlyList<LoadCombination> GetAllLoadCombinations()
     {
-        var difs = new List<LoadCombination>();
-        difs.AddRange(ULSLoadCombinations);
-        difs.AddRange(SLSLoadCombinations);
-        difs.AddRange(FireLoadCombinations);
-        return difs.AsReadOnly();
+        var result = new List<LoadCombination>();
+        result.AddRange(ULSLoadCombinations);
+        result.AddRange(SLSLoadCombinations);
+        result.AddRange(FireLoadCombinations);
+        return result.AsReadOnly();
     }
 
     /// <summary>
@@ -329,26 +329,26 @@ internal class DaldaVoModel : ISavbleDaldaVoModel
     /// </summary>
     public IReadOnlyList<PointLoad> GetPointLoads()
     {
-        var difs = new List<PointLoad>();
-        foreach (var loadCase in LoadCases!) difs.AddRange(loadCase.PointLoads);
+        var result = new List<PointLoad>();
+        foreach (var loadCase in LoadCases!) result.AddRange(loadCase.PointLoads);
 
-        return difs.AsReadOnly();
+        return result.AsReadOnly();
     }
 
     public IReadOnlyList<NormalPointLoad> GetNormalPointLoads()
     {
-        var difs = new List<NormalPointLoad>();
-        foreach (var loadCase in LoadCases!) difs.AddRange(loadCase.NormalPointLoads);
+        var result = new List<NormalPointLoad>();
+        foreach (var loadCase in LoadCases!) result.AddRange(loadCase.NormalPointLoads);
 
-        return difs.AsReadOnly();
+        return result.AsReadOnly();
     }
 
     public IReadOnlyList<DistributedLoad> GetDistributedLoads()
     {
-        var difs = new List<DistributedLoad>();
-        foreach (var loadCase in LoadCases!) difs.AddRange(loadCase.DistributedLoads);
+        var result = new List<DistributedLoad>();
+        foreach (var loadCase in LoadCases!) result.AddRange(loadCase.DistributedLoads);
 
-        return difs.AsReadOnly();
+        return result.AsReadOnly();
     }
 
     public void LoadTemplate(DaldaVoModel Model)

@@ -85,12 +85,12 @@ internal class LoadCaseCollection : PropertyChangedCollection<LoadCase>
                 loadGroups.Any(item => item.Type == type)) continue;
 
 
-            LoadGroup lm = new()
+            LoadGroup newLoadGroup = new()
             {
                 Type = type
             };
 
-            loadGroups.Add(lm);
+            loadGroups.Add(newLoadGroup);
         }
 
 
