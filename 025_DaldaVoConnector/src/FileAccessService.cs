@@ -12,8 +12,8 @@ namespace DaldaVo.Connector
         /// <summary>
         /// Load the given file path into a DaldaVoDataModel.
         /// </summary>
-        /// <param name="path">Path to aplc file.</param>
-        /// <returns>aplc file as type DaldaVoDataModel.</returns>
+        /// <param name="path">Path to .pco file.</param>
+        /// <returns>.pco file as type DaldaVoDataModel.</returns>
         /// <exception cref="ApplicationException"></exception>
         public static DaldaVoDataModel LoadModelFromFile(string path)
         {
@@ -34,7 +34,7 @@ namespace DaldaVo.Connector
         /// Save DaldaVoDataModel model to a file. 
         /// </summary>
         /// <param name="model">DaldaVoDataModel that should be saved.</param>
-        /// <param name="path">Save path of aplc file.</param>
+        /// <param name="path">Save path of .pco file.</param>
         /// <exception cref="ApplicationException"></exception>
         public static void SaveModelToFile(DaldaVoDataModel model, string path)
         {
