@@ -39,7 +39,7 @@ public static class DataAccessService
 
         // Version 1 is number 0, so files with no version field are taken as V1. There is no
         // version 1.
-        CyveVikWallDataModel model = actModel.Version switch
+        return actModel.Version switch
         {
             0 => DeprecatedDataModels.V1.Services.JsonService.ConvertToModel<DeprecatedDataModels.V1.Models.Wall>(modelAsString).ToV2().ToV3(),
             2 => DeprecatedDataModels.V2.Services.JsonService.ConvertToModel<DeprecatedDataModels.V2.Models.CyveVikWallDataModel>(modelAsString).ToV3(),
@@ -47,8 +47,6 @@ public static class DataAccessService
 
             _ => throw new Exception($"Unknown file version {actModel.Version}"),
         };
-
-        return model;
     }
 
     /// <summary>
@@ -67,14 +65,12 @@ public static class DataAccessService
     /// <param name="targetVersion">Version of the CyveVik Wall to convert to (0 for Version 1, 2 for Version 2).</param>
     public static string ConvertModelToString(CyveVikWallDataModel model, int targetVersion)
     {
-        string modelAsString = targetVersion switch
+        return targetVersion switch
         {
             0 => DeprecatedDataModels.V1.Services.JsonService.ConvertToJson(model.ToV1()),
             2 => DeprecatedDataModels.V2.Services.JsonService.ConvertToJson(model.ToV2()),
             _ => JsonService.ConvertToJson(model),
         };
-
-        return modelAsString;
     }
 
     public static string ConvertResultToString(CyveVikWallDataModelResult result)

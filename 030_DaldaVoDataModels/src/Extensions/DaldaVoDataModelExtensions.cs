@@ -569,7 +569,7 @@ internal static class DaldaVoDataModelExtensions
         {
             if (concreteMaterial is null) return null;
 
-            var concreteMaterialV12 = new DeprecatedDataModels.V12.Concrete.ConcreteMaterial
+            return new DeprecatedDataModels.V12.Concrete.ConcreteMaterial
             {
                 AggregateSize = concreteMaterial.AggregateSize,
                 Name = concreteMaterial.Name,
@@ -590,8 +590,6 @@ internal static class DaldaVoDataModelExtensions
                     _ => throw new Exception("Unknown CementClass")
                 }
             };
-
-            return concreteMaterialV12;
         }
 
         /// <summary>
@@ -614,7 +612,7 @@ internal static class DaldaVoDataModelExtensions
         {
             if (reinforcement is null) return null;
 
-            var reinforcementMaterial = new DeprecatedDataModels.V12.Concrete.ReinforcementMaterial
+            return new DeprecatedDataModels.V12.Concrete.ReinforcementMaterial
             {
                 Name = reinforcement.Name,
                 YoungsModulus = reinforcement.YoungsModulus,
@@ -628,8 +626,6 @@ internal static class DaldaVoDataModelExtensions
                     _ => throw new Exception("Unknown ReinforcementType")
                 }
             };
-
-            return reinforcementMaterial;
         }
 
         private DeprecatedDataModels.V12.Concrete.RoundConcreteColumnProperties? GetRoundConcreteColumnProperties()

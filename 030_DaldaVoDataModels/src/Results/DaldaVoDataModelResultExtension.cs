@@ -10,7 +10,7 @@ namespace DaldaVo.DataModels.Results
         {
             // Null values pass through unchanged, so an absent utilization stays absent in the
             // older format.
-            var result = new DeprecatedDataResultModels.V2.DaldaVoDataModelResult()
+            return new DeprecatedDataResultModels.V2.DaldaVoDataModelResult()
             {
                 DeflectionUtilization = dataModel.DeflectionUtilization,
                 FireUtilization = dataModel.FireUtilization,
@@ -20,8 +20,6 @@ namespace DaldaVo.DataModels.Results
                 StressInRebarsUtilization = dataModel.StressInRebarsUtilization,
                 SectionChecksIsOk = dataModel.SectionChecksIsOk,
             };
-
-            return result;
         }
     }
 }

@@ -17,7 +17,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V1.Extensions
             // combination would give copies not held in the model's own LoadCases.
             var loadCases = model.LoadCases.ToV2();
 
-            V2.Models.DaldaVoModel ret = new V2.Models.DaldaVoModel()
+            return new V2.Models.DaldaVoModel()
             {
                 DesignSettings = model.DesignSettings.ToV2(),
                 DocumentationSettings = model.DocumentationSettings.ToV2(),
@@ -30,8 +30,6 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V1.Extensions
                 FireLoadCombinations = model.FireLoadCombinations.ToV2(loadCases),
                 SLSLoadCombinations = model.SLSLoadCombinations.ToV2(loadCases)
             };
-
-            return ret;
         }
 
         /// <summary>
@@ -40,14 +38,12 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V1.Extensions
         /// </summary>
         private static V2.Models.Settings.DesignSettings ToV2(this V1.Models.Settings.DesignSettings designSettings)
         {
-            V2.Models.Settings.DesignSettings ret = new V2.Models.Settings.DesignSettings(designSettings.DesignCode.ToV2())
+            return new V2.Models.Settings.DesignSettings(designSettings.DesignCode.ToV2())
             {
                 SteelGammaM0 = designSettings.GammaM0,
                 SteelGammaM1 = designSettings.GammaM1,
                 SteelGammaMFi = designSettings.GammaMFi
             };
-
-            return ret;
         }
 
         /// <summary>
@@ -65,7 +61,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V1.Extensions
 
         private static V2.Models.Settings.DocumentationSettings ToV2(this V1.Models.Settings.DocumentationSettings documentationSettings)
         {
-            V2.Models.Settings.DocumentationSettings ret = new V2.Models.Settings.DocumentationSettings()
+            return new V2.Models.Settings.DocumentationSettings()
             {
                 Description = documentationSettings.Description,
                 DocumentTitle = documentationSettings.DocumentTitle,
@@ -83,8 +79,6 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V1.Extensions
                 ShowCaracteristicReactions = documentationSettings.ShowCaracteristicReactions,
                 DataPoints = documentationSettings.DataPoints.ToV2()
             };
-
-            return ret;
         }
 
         /// <summary>
@@ -112,15 +106,13 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V1.Extensions
 
         private static V2.Models.Settings.BucklingSettings ToV2(this V1.Models.Settings.BucklingSettings bucklingSettings)
         {
-            V2.Models.Settings.BucklingSettings ret = new V2.Models.Settings.BucklingSettings()
+            return new V2.Models.Settings.BucklingSettings()
             {
                 StrongAxisRestrained = bucklingSettings.StrongAxisRestrained,
                 TwistRestrained = bucklingSettings.TwistRestrained,
                 LoadAttackPoint = bucklingSettings.LoadAttackPoint.ToV2(),
                 WeakAxisRestrained = bucklingSettings.WeakAxisRestrained.ToV2(),
             };
-
-            return ret;
         }
 
         /// <summary>
@@ -155,7 +147,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V1.Extensions
 
         private static V2.Models.Settings.FireSettings ToV2(this V1.Models.Settings.FireSettings fireSettings)
         {
-            V2.Models.Settings.FireSettings ret = new V2.Models.Settings.FireSettings()
+            return new V2.Models.Settings.FireSettings()
             {
                 BottomFireExposed = fireSettings.BottomFireExposed,
                 FireTime = fireSettings.FireTime,
@@ -165,8 +157,6 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V1.Extensions
                 SteelFireTemperature = fireSettings.SteelFireTemperature,
                 TopFireExposed = fireSettings.TopFireExposed
             };
-
-            return ret;
         }
 
         /// <summary>
@@ -194,13 +184,11 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V1.Extensions
 
         private static V2.Models.BeamProperties.SteelBeamProperties ToV2(this V1.Models.BeamProperties.SteelBeamProperties steelBeamProperties)
         {
-            V2.Models.BeamProperties.SteelBeamProperties ret = new V2.Models.BeamProperties.SteelBeamProperties()
+            return new V2.Models.BeamProperties.SteelBeamProperties()
             {
                 SectionName = steelBeamProperties.SectionName,
                 SteelGrade = steelBeamProperties.SteelGrade.ToV2()
             };
-
-            return ret;
         }
 
         private static V2.Models.Materials.SteelGrade ToV2(this V1.Models.Materials.SteelGrade steelGrade)
@@ -220,13 +208,11 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V1.Extensions
         /// </summary>
         private static V2.Models.Materials.CustomSteelGrade ToV2(this V1.Models.Materials.CustomSteelGrade customSteelGrade)
         {
-            V2.Models.Materials.CustomSteelGrade ret = new V2.Models.Materials.CustomSteelGrade()
+            return new V2.Models.Materials.CustomSteelGrade()
             {
                 YieldStress = customSteelGrade.YieldStress,
                 YoungsModulus = customSteelGrade.YoungsModulus
             };
-
-            return ret;
         }
         private static V2.Models.Materials.StandardSteelGrade ToV2(this V1.Models.Materials.StandardSteelGrade standardSteelGrade)
         {
@@ -270,7 +256,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V1.Extensions
         /// </summary>
         private static V2.Models.Supports.Support ToV2(this V1.Models.Supports.Support support)
         {
-            V2.Models.Supports.Support ret = new V2.Models.Supports.Support()
+            return new V2.Models.Supports.Support()
             {
                 Comment = support.Comment,
                 Location = support.Location,
@@ -281,8 +267,6 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V1.Extensions
                 ElongationSupport = support.ElongationSupport.ToV2(),
                 TorsionSupport = support.TorsionSupport.ToV2(),
             };
-
-            return ret;
         }
 
         /// <summary>
@@ -331,15 +315,13 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V1.Extensions
         /// </summary>
         private static V2.Models.Loads.LoadCase ToV2(this V1.Models.Loads.LoadCase loadCase)
         {
-            V2.Models.Loads.LoadCase ret = new V2.Models.Loads.LoadCase()
+            return new V2.Models.Loads.LoadCase()
             {
                 Name = loadCase.Name,
                 IncludeSelfWeight = loadCase.IncludeSelfWeight,
                 DistributedLoads = loadCase.DistributedLoads.ToV2(),
                 PointLoads = loadCase.PointLoads.ToV2()
             };
-
-            return ret;
         }
 
         private static V2.Models.PropertyChangedCollection<V2.Models.Loads.PointLoad> ToV2(this V1.Models.PropertyChangedCollection<V1.Models.Loads.PointLoad> pointLoads)
@@ -359,7 +341,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V1.Extensions
         /// </summary>
         private static V2.Models.Loads.PointLoad ToV2(this V1.Models.Loads.PointLoad pointLoad)
         {
-            V2.Models.Loads.PointLoad ret = new V2.Models.Loads.PointLoad()
+            return new V2.Models.Loads.PointLoad()
             {
                 Comment = pointLoad.Comment,
                 Location = pointLoad.Location,
@@ -369,8 +351,6 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V1.Extensions
                 WeakAxisLoad = pointLoad.WeakAxisLoad,
                 WeakAxisMoment = pointLoad.WeakAxisMoment
             };
-
-            return ret;
         }
 
         private static V2.Models.PropertyChangedCollection<V2.Models.Loads.DistributedLoad> ToV2(this V1.Models.PropertyChangedCollection<V1.Models.Loads.DistributedLoad> distributedLoads)
@@ -391,7 +371,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V1.Extensions
         /// </summary>
         private static V2.Models.Loads.DistributedLoad ToV2(this V1.Models.Loads.DistributedLoad distributedLoad)
         {
-            V2.Models.Loads.DistributedLoad ret = new V2.Models.Loads.DistributedLoad()
+            return new V2.Models.Loads.DistributedLoad()
             {
                 Comment = distributedLoad.Comment,
                 DistributedNormalLoad = distributedLoad.DistributedNormalLoad,
@@ -399,8 +379,6 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V1.Extensions
                 DistributedWeakAxisLoad = distributedLoad.DistributedWeakAxisLoad.ToV2(),
                 Location = distributedLoad.Location.ToV2()
             };
-
-            return ret;
         }
 
         /// <summary>
@@ -409,13 +387,11 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V1.Extensions
         /// </summary>
         private static V2.Models.Loads.DistributedLoadValue ToV2(this V1.Models.Loads.DistributedLoadValue distributedLoadValue)
         {
-            V2.Models.Loads.DistributedLoadValue ret = new V2.Models.Loads.DistributedLoadValue()
+            return new V2.Models.Loads.DistributedLoadValue()
             {
                 End = distributedLoadValue.End,
                 Start = distributedLoadValue.Start
             };
-
-            return ret;
         }
 
         /// <summary>
@@ -423,13 +399,11 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V1.Extensions
         /// </summary>
         private static V2.Models.Loads.DistributedLoadLocation ToV2(this V1.Models.Loads.DistributedLoadLocation distributedLoadValue)
         {
-            V2.Models.Loads.DistributedLoadLocation ret = new V2.Models.Loads.DistributedLoadLocation()
+            return new V2.Models.Loads.DistributedLoadLocation()
             {
                 End = distributedLoadValue.End,
                 Start = distributedLoadValue.Start
             };
-
-            return ret;
         }
 
         /// <summary>
@@ -455,13 +429,11 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V1.Extensions
         /// </summary>
         private static V2.Models.LoadCombinations.LoadCombination ToV2(this V1.Models.LoadCombinations.LoadCombination loadCombination, IEnumerable<V2.Models.Loads.LoadCase> loadCases)
         {
-            V2.Models.LoadCombinations.LoadCombination ret = new V2.Models.LoadCombinations.LoadCombination()
+            return new V2.Models.LoadCombinations.LoadCombination()
             {
                 Name = loadCombination.Name,
                 LoadCasesAndFactors = loadCombination.LoadCasesAndFactors.ToV2(loadCases)
             };
-
-            return ret;
         }
 
         /// <summary>
@@ -489,13 +461,11 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V1.Extensions
             // silently attach to the wrong case.
             V2.Models.Loads.LoadCase referenceLoadCase = loadCases.First(item => item.Name == loadCaseAndFactor.LoadCase.Name);
 
-            V2.Models.LoadCombinations.LoadCaseAndFactor ret = new V2.Models.LoadCombinations.LoadCaseAndFactor()
+            return new V2.Models.LoadCombinations.LoadCaseAndFactor()
             {
                 Factor = loadCaseAndFactor.Factor,
                 LoadCase = referenceLoadCase
             };
-
-            return ret;
         }
 
         private static V2.Models.PropertyChangedCollection<V2.Models.LoadCombinations.SLSLoadCombination> ToV2(this V1.Models.PropertyChangedCollection<V1.Models.LoadCombinations.SLSLoadCombination> loadCombinations, IEnumerable<V2.Models.Loads.LoadCase> loadCases)
@@ -516,15 +486,13 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V1.Extensions
         /// </summary>
         private static V2.Models.LoadCombinations.SLSLoadCombination ToV2(this V1.Models.LoadCombinations.SLSLoadCombination loadCombination, IEnumerable<V2.Models.Loads.LoadCase> loadCases)
         {
-            V2.Models.LoadCombinations.SLSLoadCombination ret = new V2.Models.LoadCombinations.SLSLoadCombination()
+            return new V2.Models.LoadCombinations.SLSLoadCombination()
             {
                 Name = loadCombination.Name,
                 LoadCasesAndFactors = loadCombination.LoadCasesAndFactors.ToV2(loadCases),
                 DeflectionCheck = loadCombination.DeflectionCheck,
                 DeflectionLimit = loadCombination.DeflectionLimit
             };
-
-            return ret;
         }
     }
 }

@@ -455,12 +455,11 @@ internal static class DaldaVoModelExtensions
                 };
             }
             
-            var steelColumnProperties = new V11.Steel.SteelColumnProperties
+            return new V11.Steel.SteelColumnProperties
             {
                 SectionName = Model.ColumnProperties.SteelColumnProperties.SectionName,
                 SteelGrade = steelGrade
             };
-            return steelColumnProperties;
         }
 
         private V11.Timber.TimberColumnProperties? GetTimberColumnProperties()
@@ -500,13 +499,11 @@ internal static class DaldaVoModelExtensions
                 };
             }
             
-            var timberColumnProperties = new V11.Timber.TimberColumnProperties()
+            return new V11.Timber.TimberColumnProperties()
             {
                 SectionName = Model.ColumnProperties.TimberColumnProperties.SectionName,
                 TimberGrade = timberGrade
             };
-
-            return timberColumnProperties;
         }
 
         private V11.Concrete.RectangularConcreteColumnProperties?
@@ -515,7 +512,7 @@ internal static class DaldaVoModelExtensions
             if (Model.ColumnProperties == null ||
                 Model.ColumnProperties.RectangularConcreteColumnProperties == null) return null;
 
-            var rectangularConcreteColumnProperties = new V11.Concrete.RectangularConcreteColumnProperties
+            return new V11.Concrete.RectangularConcreteColumnProperties
             {
                 CornerRebarDiameter = Model.ColumnProperties.RectangularConcreteColumnProperties
                     .CornerRebarDiameter,
@@ -533,8 +530,6 @@ internal static class DaldaVoModelExtensions
                 LongitudinalReinforcement = GetReinforcementMaterial(Model.ColumnProperties
                     .RectangularConcreteColumnProperties.LongitudinalReinforcement)
             };
-
-            return rectangularConcreteColumnProperties;
         }
 
         /// <summary>
@@ -545,7 +540,7 @@ internal static class DaldaVoModelExtensions
         {
             if (concreteMaterial == null) return null;
             
-            V11.Concrete.ConcreteMaterial concreteInput = new()
+            return new V11.Concrete.ConcreteMaterial()
             {
                 AggregateSize = concreteMaterial.AggregateSize,
                 Name = concreteMaterial.Name,
@@ -566,8 +561,6 @@ internal static class DaldaVoModelExtensions
                     _ => throw new Exception("Unknown CementClass")
                 }
             };
-            
-            return concreteInput;
         }
 
         /// <summary>
@@ -578,21 +571,19 @@ internal static class DaldaVoModelExtensions
         {
             if (stirrups == null) return null; 
 
-            var concreteStirrups = new V11.Concrete.Stirrups
+            return new V11.Concrete.Stirrups
             {
                 Diameter = stirrups.Diameter,
                 Spacing = stirrups.Spacing,
                 Material = GetReinforcementMaterial(stirrups.Material)
             };
-
-            return concreteStirrups;
         }
 
         private V11.Concrete.ReinforcementMaterial? GetReinforcementMaterial(ReinforcementMaterial? reinforcement)
         {
             if (reinforcement == null) return null;
             
-            var reinforcementMaterial = new V11.Concrete.ReinforcementMaterial
+            return new V11.Concrete.ReinforcementMaterial
             {
                 Name = reinforcement.Name,
                 YoungsModulus = reinforcement.YoungsModulus,
@@ -606,8 +597,6 @@ internal static class DaldaVoModelExtensions
                     _ => throw new Exception("Unknown ReinforcementType")
                 }
             };
-
-            return reinforcementMaterial;
         }
 
         private V11.Concrete.RoundConcreteColumnProperties? GetRoundConcreteColumnProperties()
@@ -615,7 +604,7 @@ internal static class DaldaVoModelExtensions
             if (Model.ColumnProperties == null ||
                 Model.ColumnProperties.RoundConcreteColumnProperties == null) return null;
 
-            var roundConcreteColumnProperties = new V11.Concrete.RoundConcreteColumnProperties
+            return new V11.Concrete.RoundConcreteColumnProperties
             {
                 Diameter = Model.ColumnProperties.RoundConcreteColumnProperties.Diameter,
                 Cover = Model.ColumnProperties.RoundConcreteColumnProperties.Cover,
@@ -626,7 +615,6 @@ internal static class DaldaVoModelExtensions
                     .RoundConcreteColumnProperties.LongitudinalReinforcement),
                 Stirrups = GetStirrups(Model.ColumnProperties.RoundConcreteColumnProperties.Stirrups)
             };
-            return roundConcreteColumnProperties;
         }
 
         private V11.Concrete.ConcreteWallProperties? GetConcreteWallProperties()
@@ -634,7 +622,7 @@ internal static class DaldaVoModelExtensions
             if (Model.ColumnProperties == null ||
                 Model.ColumnProperties.ConcreteWallProperties == null) return null;
 
-            var concreteWallProperties = new V11.Concrete.ConcreteWallProperties
+            return new V11.Concrete.ConcreteWallProperties
             {
                 Thickness = Model.ColumnProperties.ConcreteWallProperties.Thickness,
                 Cover = Model.ColumnProperties.ConcreteWallProperties.Cover,
@@ -645,8 +633,6 @@ internal static class DaldaVoModelExtensions
                 PrimaryRebarNet = GetRebarNet(Model.ColumnProperties.ConcreteWallProperties.PrimaryRebarNet),
                 SecondaryRebarNet = GetRebarNet(Model.ColumnProperties.ConcreteWallProperties.SecondaryRebarNet)
             };
-
-            return concreteWallProperties;
         }
 
         /// <summary>
@@ -657,15 +643,13 @@ internal static class DaldaVoModelExtensions
         {
             if (rebarNet == null) return null;
 
-            var concreteRebarNet = new V11.Concrete.RebarNet
+            return new V11.Concrete.RebarNet
             {
                 Diameter = rebarNet.Diameter,
                 Spacing = rebarNet.Spacing,
                 AutoSpacing = rebarNet.AutoSpacing,
                 DistanceFromEdge = rebarNet.DistanceFromEdge
             };
-
-            return concreteRebarNet;
         }
 
         /// <summary>

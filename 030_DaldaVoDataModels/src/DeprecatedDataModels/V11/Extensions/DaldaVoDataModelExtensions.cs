@@ -567,13 +567,11 @@ internal static class DaldaVoDataModelExtensions
                 };
             }
 
-            var steelColumnProperties = new DM.V12.Steel.SteelColumnProperties()
+            return new DM.V12.Steel.SteelColumnProperties()
             {
                 SectionName = Model.ColumnProperties.SteelColumnProperties.SectionName,
                 SteelGrade = steelGrade
             };
-
-            return steelColumnProperties;
         }
 
         private DM.V12.Timber.TimberColumnProperties? GetTimberColumnProperties()
@@ -616,13 +614,11 @@ internal static class DaldaVoDataModelExtensions
                 };
             }
 
-            var timberColumnProperties = new DM.V12.Timber.TimberColumnProperties()
+            return new DM.V12.Timber.TimberColumnProperties()
             {
                 SectionName = Model.ColumnProperties.TimberColumnProperties.SectionName,
                 TimberGrade = timberGrade
             };
-
-            return timberColumnProperties;
         }
 
         private DM.V12.Concrete.RectangularConcreteColumnProperties? GetRectangularConcreteColumnProperties()
@@ -632,7 +628,7 @@ internal static class DaldaVoDataModelExtensions
                 return null;
             }
 
-            var rectangularConcreteColumnProperties = new DM.V12.Concrete.RectangularConcreteColumnProperties()
+            return new DM.V12.Concrete.RectangularConcreteColumnProperties()
             {
                 CornerRebarDiameter = Model.ColumnProperties.RectangularConcreteColumnProperties.CornerRebarDiameter,
                 Cover = Model.ColumnProperties.RectangularConcreteColumnProperties.Cover,
@@ -646,8 +642,6 @@ internal static class DaldaVoDataModelExtensions
                 Stirrups = GetStirrups(Model.ColumnProperties.RectangularConcreteColumnProperties.Stirrups),
                 LongitudinalReinforcement = GetReinforcementMaterial(Model.ColumnProperties.RectangularConcreteColumnProperties.LongitudinalReinforcement)
             };
-
-            return rectangularConcreteColumnProperties;
         }
 
         private DM.V12.Concrete.RectangularConcreteBeamProperties? GetConcreteBeamProperties()
@@ -659,7 +653,7 @@ internal static class DaldaVoDataModelExtensions
 
             // Top and bottom layers go through the same converter, and each list may independently
             // be null.
-            var rectangularConcreteBeamProperties = new DM.V12.Concrete.RectangularConcreteBeamProperties()
+            return new DM.V12.Concrete.RectangularConcreteBeamProperties()
             {
                 TopRebarLayers = GetRebarLayers(Model.ColumnProperties.ConcreteBeamProperties.TopRebarLayers),
                 BottomRebarLayers = GetRebarLayers(Model.ColumnProperties.ConcreteBeamProperties.BottomRebarLayers),
@@ -673,8 +667,6 @@ internal static class DaldaVoDataModelExtensions
                 Stirrups = GetStirrups(Model.ColumnProperties.ConcreteBeamProperties.Stirrups),
                 LongitudinalReinforcement = GetReinforcementMaterial(Model.ColumnProperties.ConcreteBeamProperties.LongitudinalReinforcement)
             };
-
-            return rectangularConcreteBeamProperties;
         }
 
         /// <summary>
@@ -688,7 +680,7 @@ internal static class DaldaVoDataModelExtensions
                 return null;
             }
 
-            var conv = new DM.V12.Concrete.ConcreteMaterial()
+            return new DM.V12.Concrete.ConcreteMaterial()
             {
                 AggregateSize = concreteMaterial.AggregateSize,
                 Name = concreteMaterial.Name,
@@ -709,8 +701,6 @@ internal static class DaldaVoDataModelExtensions
                     _ => throw new Exception("Unknown CementClass")
                 }
             };
-
-            return conv;
         }
 
         /// <summary>
@@ -723,14 +713,12 @@ internal static class DaldaVoDataModelExtensions
                 return null;
             }
 
-            var conv = new DM.V12.Concrete.Stirrups
+            return new DM.V12.Concrete.Stirrups
             {
                 Diameter = stirrups.Diameter,
                 Spacing = stirrups.Spacing,
                 Material = GetReinforcementMaterial(stirrups.Material),
             };
-
-            return conv;
         }
 
         /// <summary>
@@ -743,7 +731,7 @@ internal static class DaldaVoDataModelExtensions
                 return null;
             }
 
-            var conv = new DM.V12.Concrete.ReinforcementMaterial
+            return new DM.V12.Concrete.ReinforcementMaterial
             {
                 Name = reinforcement.Name,
                 YoungsModulus = reinforcement.YoungsModulus,
@@ -757,8 +745,6 @@ internal static class DaldaVoDataModelExtensions
                     _ => throw new Exception("Unknown ReinforcementType")
                 }
             };
-
-            return conv;
         }
 
         private DM.V12.Concrete.RoundConcreteColumnProperties? GetRoundConcreteColumnProperties()
@@ -768,7 +754,7 @@ internal static class DaldaVoDataModelExtensions
                 return null;
             }
 
-            var roundConcreteColumnProperties = new DM.V12.Concrete.RoundConcreteColumnProperties()
+            return new DM.V12.Concrete.RoundConcreteColumnProperties()
             {
                 Diameter = Model.ColumnProperties.RoundConcreteColumnProperties.Diameter,
                 Cover = Model.ColumnProperties.RoundConcreteColumnProperties.Cover,
@@ -778,8 +764,6 @@ internal static class DaldaVoDataModelExtensions
                 LongitudinalReinforcement = GetReinforcementMaterial(Model.ColumnProperties.RoundConcreteColumnProperties.LongitudinalReinforcement),
                 Stirrups = GetStirrups(Model.ColumnProperties.RoundConcreteColumnProperties.Stirrups)
             };
-
-            return roundConcreteColumnProperties;
         }
 
         private DM.V12.Concrete.ConcreteWallProperties? GetConcreteWallProperties()
@@ -790,7 +774,7 @@ internal static class DaldaVoDataModelExtensions
             }
 
             // Primary and secondary nets convert independently, so either may be null.
-            var wallProperties = new DM.V12.Concrete.ConcreteWallProperties()
+            return new DM.V12.Concrete.ConcreteWallProperties()
             {
                 Thickness = Model.ColumnProperties.ConcreteWallProperties.Thickness,
                 Cover = Model.ColumnProperties.ConcreteWallProperties.Cover,
@@ -799,8 +783,6 @@ internal static class DaldaVoDataModelExtensions
                 PrimaryRebarNet = GetRebarNet(Model.ColumnProperties.ConcreteWallProperties.PrimaryRebarNet),
                 SecondaryRebarNet = GetRebarNet(Model.ColumnProperties.ConcreteWallProperties.SecondaryRebarNet)
             };
-
-            return wallProperties;
         }
 
         private DM.V12.Concrete.RebarNet? GetRebarNet(DM.V11.Concrete.RebarNet? rebarNet)
@@ -810,15 +792,13 @@ internal static class DaldaVoDataModelExtensions
                 return null;
             }
 
-            var conv = new DM.V12.Concrete.RebarNet
+            return new DM.V12.Concrete.RebarNet
             {
                 Diameter = rebarNet.Diameter,
                 Spacing = rebarNet.Spacing,
                 AutoSpacing = rebarNet.AutoSpacing,
                 DistanceFromEdge = rebarNet.DistanceFromEdge
             };
-
-            return conv;
         }
 
         /// <summary>
@@ -1483,13 +1463,11 @@ internal static class DaldaVoDataModelExtensions
                 };
             }
 
-            var steelColumnProperties = new DM.V10.Steel.SteelColumnProperties()
+            return new DM.V10.Steel.SteelColumnProperties()
             {
                 SectionName = Model.ColumnProperties.SteelColumnProperties.SectionName,
                 SteelGrade = steelGrade
             };
-
-            return steelColumnProperties;
         }
 
         private DM.V10.Timber.TimberColumnProperties? GetTimberColumnProperties()
@@ -1526,13 +1504,11 @@ internal static class DaldaVoDataModelExtensions
                 };
             }
 
-            var timberColumnProperties = new DM.V10.Timber.TimberColumnProperties()
+            return new DM.V10.Timber.TimberColumnProperties()
             {
                 SectionName = Model.ColumnProperties.TimberColumnProperties.SectionName,
                 TimberGrade = timberGrade
             };
-
-            return timberColumnProperties;
         }
 
         private DM.V10.Concrete.RectangularConcreteColumnProperties? GetRectangularConcreteColumnProperties()
@@ -1542,7 +1518,7 @@ internal static class DaldaVoDataModelExtensions
                 return null;
             }
 
-            var rectangularConcreteColumnProperties = new DM.V10.Concrete.RectangularConcreteColumnProperties()
+            return new DM.V10.Concrete.RectangularConcreteColumnProperties()
             {
                 CornerRebarDiameter = Model.ColumnProperties.RectangularConcreteColumnProperties.CornerRebarDiameter,
                 Cover = Model.ColumnProperties.RectangularConcreteColumnProperties.Cover,
@@ -1556,8 +1532,6 @@ internal static class DaldaVoDataModelExtensions
                 Stirrups = GetStirrups(Model.ColumnProperties.RectangularConcreteColumnProperties.Stirrups),
                 LongitudinalReinforcement = GetReinforcementMaterial(Model.ColumnProperties.RectangularConcreteColumnProperties.LongitudinalReinforcement)
             };
-
-            return rectangularConcreteColumnProperties;
         }
 
         /// <summary>
@@ -1570,7 +1544,7 @@ internal static class DaldaVoDataModelExtensions
                 return null;
             }
 
-            var conv = new DM.V10.Concrete.ConcreteMaterial()
+            return new DM.V10.Concrete.ConcreteMaterial()
             {
                 AggregateSize = concreteMaterial.AggregateSize,
                 Name = concreteMaterial.Name,
@@ -1591,8 +1565,6 @@ internal static class DaldaVoDataModelExtensions
                     _ => throw new Exception("Unknown CementClass")
                 }
             };
-
-            return conv;
         }
 
         private DM.V10.Concrete.Stirrups? GetStirrups(DM.V11.Concrete.Stirrups? stirrups)
@@ -1602,14 +1574,12 @@ internal static class DaldaVoDataModelExtensions
                 return null;
             }
 
-            var conv = new DM.V10.Concrete.Stirrups
+            return new DM.V10.Concrete.Stirrups
             {
                 Diameter = stirrups.Diameter,
                 Spacing = stirrups.Spacing,
                 Material = GetReinforcementMaterial(stirrups.Material),
             };
-
-            return conv;
         }
 
         private DM.V10.Concrete.ReinforcementMaterial? GetReinforcementMaterial(DM.V11.Concrete.ReinforcementMaterial? reinforcement)
@@ -1619,7 +1589,7 @@ internal static class DaldaVoDataModelExtensions
                 return null;
             }
 
-            var conv = new DM.V10.Concrete.ReinforcementMaterial
+            return new DM.V10.Concrete.ReinforcementMaterial
             {
                 Name = reinforcement.Name,
                 YoungsModulus = reinforcement.YoungsModulus,
@@ -1633,8 +1603,6 @@ internal static class DaldaVoDataModelExtensions
                     _ => throw new Exception("Unknown ReinforcementType")
                 }
             };
-
-            return conv;
         }
 
         private DM.V10.Concrete.RoundConcreteColumnProperties? GetRoundConcreteColumnProperties()
@@ -1644,7 +1612,7 @@ internal static class DaldaVoDataModelExtensions
                 return null;
             }
 
-            var roundConcreteColumnProperties = new DM.V10.Concrete.RoundConcreteColumnProperties()
+            return new DM.V10.Concrete.RoundConcreteColumnProperties()
             {
                 Diameter = Model.ColumnProperties.RoundConcreteColumnProperties.Diameter,
                 Cover = Model.ColumnProperties.RoundConcreteColumnProperties.Cover,
@@ -1654,8 +1622,6 @@ internal static class DaldaVoDataModelExtensions
                 LongitudinalReinforcement = GetReinforcementMaterial(Model.ColumnProperties.RoundConcreteColumnProperties.LongitudinalReinforcement),
                 Stirrups = GetStirrups(Model.ColumnProperties.RoundConcreteColumnProperties.Stirrups)
             };
-
-            return roundConcreteColumnProperties;
         }
 
         private DM.V10.Concrete.ConcreteWallProperties? GetConcreteWallProperties()
@@ -1665,7 +1631,7 @@ internal static class DaldaVoDataModelExtensions
                 return null;
             }
 
-            var wallProperties = new DM.V10.Concrete.ConcreteWallProperties()
+            return new DM.V10.Concrete.ConcreteWallProperties()
             {
                 Thickness = Model.ColumnProperties.ConcreteWallProperties.Thickness,
                 Cover = Model.ColumnProperties.ConcreteWallProperties.Cover,
@@ -1674,8 +1640,6 @@ internal static class DaldaVoDataModelExtensions
                 PrimaryRebarNet = GetRebarNet(Model.ColumnProperties.ConcreteWallProperties.PrimaryRebarNet),
                 SecondaryRebarNet = GetRebarNet(Model.ColumnProperties.ConcreteWallProperties.SecondaryRebarNet)
             };
-
-            return wallProperties;
         }
 
         /// <summary>
@@ -1688,15 +1652,13 @@ internal static class DaldaVoDataModelExtensions
                 return null;
             }
 
-            var conv = new DM.V10.Concrete.RebarNet
+            return new DM.V10.Concrete.RebarNet
             {
                 Diameter = rebarNet.Diameter,
                 Spacing = rebarNet.Spacing,
                 AutoSpacing = rebarNet.AutoSpacing,
                 DistanceFromEdge = rebarNet.DistanceFromEdge
             };
-
-            return conv;
         }
 
         private void SetDesignSettings()

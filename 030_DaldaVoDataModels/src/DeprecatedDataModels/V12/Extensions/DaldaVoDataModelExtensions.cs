@@ -112,12 +112,11 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V12.Extensions
                     _ =>  throw new Exception("Invalid support condition type")
                 };
 
-                var supportCondition1 = new DaldaVo.DataModels.Supports.SupportCondition
+                return new DaldaVo.DataModels.Supports.SupportCondition
                 {
                     Type = type,
                     SpringStiffness = supportCondition.SpringStiffness
                 };
-                return supportCondition1;
             }
 
             /// <summary>
@@ -496,12 +495,11 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V12.Extensions
                     };
                 }
 
-                DaldaVo.DataModels.Steel.SteelColumnProperties cleanProperties = new()
+                return new DaldaVo.DataModels.Steel.SteelColumnProperties()
                 {
                     SectionName = Model.ColumnProperties.SteelColumnProperties.SectionName,
                     SteelGrade = steelGrade,
                 };
-                return cleanProperties;
             }
             private DaldaVo.DataModels.Timber.TimberColumnProperties? GetTimberColumnProperties()
             {
@@ -546,12 +544,11 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V12.Extensions
                     };
                 }
 
-                DaldaVo.DataModels.Timber.TimberColumnProperties cleanProperties = new()
+                return new DaldaVo.DataModels.Timber.TimberColumnProperties()
                 {
                     SectionName = Model.ColumnProperties.TimberColumnProperties.SectionName,
                     TimberGrade = timberGrade,
                 };
-                return cleanProperties;
             }
             /// <summary>
             /// The geometry and rebar counts are copied unchanged. The nested materials and
@@ -562,7 +559,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V12.Extensions
                 if (Model.ColumnProperties == null || Model.ColumnProperties.RectangularConcreteColumnProperties == null)
                     return null;
 
-                DaldaVo.DataModels.Concrete.RectangularConcreteColumnProperties retVal = new()
+                return new DaldaVo.DataModels.Concrete.RectangularConcreteColumnProperties()
                 {
                     CornerRebarDiameter = Model.ColumnProperties.RectangularConcreteColumnProperties.CornerRebarDiameter,
                     Cover = Model.ColumnProperties.RectangularConcreteColumnProperties.Cover,
@@ -576,7 +573,6 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V12.Extensions
                     Stirrups = GetStirrups(Model.ColumnProperties.RectangularConcreteColumnProperties.Stirrups),
                     LongitudinalReinforcement = GetReinforcementMaterial(Model.ColumnProperties.RectangularConcreteColumnProperties.LongitudinalReinforcement)
                 };
-                return retVal;
             }
             /// <summary>
             /// The top and bottom layer lists are converted on their own, so either one can stay
@@ -587,7 +583,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V12.Extensions
                 if (Model.ColumnProperties == null || Model.ColumnProperties.ConcreteBeamProperties == null)
                     return null;
 
-                DaldaVo.DataModels.Concrete.RectangularConcreteBeamProperties retVal = new()
+                return new DaldaVo.DataModels.Concrete.RectangularConcreteBeamProperties()
                 {
                     TopRebarLayers = GetRebarLayers(Model.ColumnProperties.ConcreteBeamProperties.TopRebarLayers),
                     BottomRebarLayers = GetRebarLayers(Model.ColumnProperties.ConcreteBeamProperties.BottomRebarLayers),
@@ -601,7 +597,6 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V12.Extensions
                     Stirrups = GetStirrups(Model.ColumnProperties.ConcreteBeamProperties.Stirrups),
                     LongitudinalReinforcement = GetReinforcementMaterial(Model.ColumnProperties.ConcreteBeamProperties.LongitudinalReinforcement)
                 };
-                return retVal;
             }
             /// <summary>
             /// Shared by the rectangular, round, wall and beam conversions. Null input gives null
@@ -613,7 +608,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V12.Extensions
                 if (concreteMaterial == null)
                     return null;
 
-                DaldaVo.DataModels.Concrete.ConcreteMaterial material = new()
+                return new DaldaVo.DataModels.Concrete.ConcreteMaterial()
                 {
                     AggregateSize = concreteMaterial.AggregateSize,
                     Name = concreteMaterial.Name,
@@ -634,7 +629,6 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V12.Extensions
                         _ => throw new Exception("Unknown CementClass"),
                     }
                 };
-                return material;
             }
             /// <summary>
             /// Null stirrups stay null. The nested material is converted through the same
@@ -645,13 +639,12 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V12.Extensions
                 if (stirrups == null)
                     return null;
 
-                DaldaVo.DataModels.Concrete.Stirrups reinforcement = new()
+                return new DaldaVo.DataModels.Concrete.Stirrups()
                 {
                     Diameter = stirrups.Diameter,
                     Spacing = stirrups.Spacing,
                     Material = GetReinforcementMaterial(stirrups.Material),
                 };
-                return reinforcement;
             }
             /// <summary>
             /// Used both for longitudinal bars and for stirrup material. Null input gives null
@@ -662,7 +655,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V12.Extensions
                 if (reinforcement == null)
                     return null;
 
-                DaldaVo.DataModels.Concrete.ReinforcementMaterial material = new()
+                return new DaldaVo.DataModels.Concrete.ReinforcementMaterial()
                 {
                     Name = reinforcement.Name,
                     YoungsModulus = reinforcement.YoungsModulus,
@@ -676,7 +669,6 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V12.Extensions
                         _ => throw new Exception("Unknown ReinforcementType"),
                     }
                 };
-                return material;
             }
             /// <summary>
             /// The geometry values are copied unchanged. The nested materials go through the shared
@@ -687,7 +679,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V12.Extensions
                 if (Model.ColumnProperties == null || Model.ColumnProperties.RoundConcreteColumnProperties == null)
                     return null;
 
-                DaldaVo.DataModels.Concrete.RoundConcreteColumnProperties reinforcement = new()
+                return new DaldaVo.DataModels.Concrete.RoundConcreteColumnProperties()
                 {
                     Diameter = Model.ColumnProperties.RoundConcreteColumnProperties.Diameter,
                     Cover = Model.ColumnProperties.RoundConcreteColumnProperties.Cover,
@@ -697,7 +689,6 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V12.Extensions
                     LongitudinalReinforcement = GetReinforcementMaterial(Model.ColumnProperties.RoundConcreteColumnProperties.LongitudinalReinforcement),
                     Stirrups = GetStirrups(Model.ColumnProperties.RoundConcreteColumnProperties.Stirrups)
                 };
-                return reinforcement;
             }
             /// <summary>
             /// Both rebar nets are converted on their own, so a missing secondary net stays null.
@@ -707,7 +698,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V12.Extensions
                 if (Model.ColumnProperties == null || Model.ColumnProperties.ConcreteWallProperties == null)
                     return null;
 
-                DaldaVo.DataModels.Concrete.ConcreteWallProperties reinforcement = new()
+                return new DaldaVo.DataModels.Concrete.ConcreteWallProperties()
                 {
                     Thickness = Model.ColumnProperties.ConcreteWallProperties.Thickness,
                     Cover = Model.ColumnProperties.ConcreteWallProperties.Cover,
@@ -716,7 +707,6 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V12.Extensions
                     PrimaryRebarNet = GetRebarNet(Model.ColumnProperties.ConcreteWallProperties.PrimaryRebarNet),
                     SecondaryRebarNet = GetRebarNet(Model.ColumnProperties.ConcreteWallProperties.SecondaryRebarNet)
                 };
-                return reinforcement;
             }
             /// <summary>
             /// Primary and secondary nets both go through this method. A null net stays null, and
@@ -727,14 +717,13 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V12.Extensions
                 if (rebarNet == null)
                     return null;
 
-                DaldaVo.DataModels.Concrete.RebarNet reinforcement = new()
+                return new DaldaVo.DataModels.Concrete.RebarNet()
                 {
                     Diameter = rebarNet.Diameter,
                     Spacing = rebarNet.Spacing,
                     AutoSpacing = rebarNet.AutoSpacing,
                     DistanceFromEdge = rebarNet.DistanceFromEdge
                 };
-                return reinforcement;
             }
             /// <summary>
             /// A null layer list stays null, while an empty list becomes a new empty list. The
@@ -1009,12 +998,11 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V12.Extensions
                     _ => throw new Exception("Invalid support condition type")
                 };
 
-                var supportCondition1 = new DaldaVo.DataModels.DeprecatedDataModels.V11.Supports.SupportCondition
+                return new DaldaVo.DataModels.DeprecatedDataModels.V11.Supports.SupportCondition
                 {
                     Type = type,
                     SpringStiffness = supportCondition.SpringStiffness
                 };
-                return supportCondition1;
             }
 
             /// <summary>
@@ -1383,12 +1371,11 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V12.Extensions
                     };
                 }
 
-                DaldaVo.DataModels.DeprecatedDataModels.V11.Steel.SteelColumnProperties cleanProperties = new()
+                return new DaldaVo.DataModels.DeprecatedDataModels.V11.Steel.SteelColumnProperties()
                 {
                     SectionName = Model.ColumnProperties.SteelColumnProperties.SectionName,
                     SteelGrade = steelGrade,
                 };
-                return cleanProperties;
             }
             private DaldaVo.DataModels.DeprecatedDataModels.V11.Timber.TimberColumnProperties? GetTimberColumnProperties()
             {
@@ -1430,19 +1417,18 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V12.Extensions
                     };
                 }
 
-                DaldaVo.DataModels.DeprecatedDataModels.V11.Timber.TimberColumnProperties cleanProperties = new()
+                return new DaldaVo.DataModels.DeprecatedDataModels.V11.Timber.TimberColumnProperties()
                 {
                     SectionName = Model.ColumnProperties.TimberColumnProperties.SectionName,
                     TimberGrade = timberGrade,
                 };
-                return cleanProperties;
             }
             private DaldaVo.DataModels.DeprecatedDataModels.V11.Concrete.RectangularConcreteColumnProperties? GetRectangularConcreteColumnProperties()
             {
                 if (Model.ColumnProperties == null || Model.ColumnProperties.RectangularConcreteColumnProperties == null)
                     return null;
 
-                DaldaVo.DataModels.DeprecatedDataModels.V11.Concrete.RectangularConcreteColumnProperties retVal = new()
+                return new DaldaVo.DataModels.DeprecatedDataModels.V11.Concrete.RectangularConcreteColumnProperties()
                 {
                     CornerRebarDiameter = Model.ColumnProperties.RectangularConcreteColumnProperties.CornerRebarDiameter,
                     Cover = Model.ColumnProperties.RectangularConcreteColumnProperties.Cover,
@@ -1456,7 +1442,6 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V12.Extensions
                     Stirrups = GetStirrups(Model.ColumnProperties.RectangularConcreteColumnProperties.Stirrups),
                     LongitudinalReinforcement = GetReinforcementMaterial(Model.ColumnProperties.RectangularConcreteColumnProperties.LongitudinalReinforcement)
                 };
-                return retVal;
             }
             /// <summary>
             /// The top and bottom layer lists are converted on their own, so either one can stay
@@ -1467,7 +1452,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V12.Extensions
                 if (Model.ColumnProperties == null || Model.ColumnProperties.ConcreteBeamProperties == null)
                     return null;
 
-                DaldaVo.DataModels.DeprecatedDataModels.V11.Concrete.RectangularConcreteBeamProperties retVal = new()
+                return new DaldaVo.DataModels.DeprecatedDataModels.V11.Concrete.RectangularConcreteBeamProperties()
                 {
                     TopRebarLayers = GetRebarLayers(Model.ColumnProperties.ConcreteBeamProperties.TopRebarLayers),
                     BottomRebarLayers = GetRebarLayers(Model.ColumnProperties.ConcreteBeamProperties.BottomRebarLayers),
@@ -1481,7 +1466,6 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V12.Extensions
                     Stirrups = GetStirrups(Model.ColumnProperties.ConcreteBeamProperties.Stirrups),
                     LongitudinalReinforcement = GetReinforcementMaterial(Model.ColumnProperties.ConcreteBeamProperties.LongitudinalReinforcement)
                 };
-                return retVal;
             }
             /// <summary>
             /// Shared by all concrete property conversions. Null input gives null output, and
@@ -1492,7 +1476,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V12.Extensions
                 if (concreteMaterial == null)
                     return null;
 
-                DaldaVo.DataModels.DeprecatedDataModels.V11.Concrete.ConcreteMaterial material = new()
+                return new DaldaVo.DataModels.DeprecatedDataModels.V11.Concrete.ConcreteMaterial()
                 {
                     AggregateSize = concreteMaterial.AggregateSize,
                     Name = concreteMaterial.Name,
@@ -1513,7 +1497,6 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V12.Extensions
                         _ => throw new Exception("Unknown CementClass"),
                     }
                 };
-                return material;
             }
             /// <summary>
             /// Null stirrups stay null. The nested material is converted through the same
@@ -1524,13 +1507,12 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V12.Extensions
                 if (stirrups == null)
                     return null;
 
-                DaldaVo.DataModels.DeprecatedDataModels.V11.Concrete.Stirrups reinforcement = new()
+                return new DaldaVo.DataModels.DeprecatedDataModels.V11.Concrete.Stirrups()
                 {
                     Diameter = stirrups.Diameter,
                     Spacing = stirrups.Spacing,
                     Material = GetReinforcementMaterial(stirrups.Material),
                 };
-                return reinforcement;
             }
             /// <summary>
             /// Used both for longitudinal bars and for stirrup material. Null input gives null
@@ -1541,7 +1523,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V12.Extensions
                 if (reinforcement == null)
                     return null;
 
-                DaldaVo.DataModels.DeprecatedDataModels.V11.Concrete.ReinforcementMaterial material = new()
+                return new DaldaVo.DataModels.DeprecatedDataModels.V11.Concrete.ReinforcementMaterial()
                 {
                     Name = reinforcement.Name,
                     YoungsModulus = reinforcement.YoungsModulus,
@@ -1555,14 +1537,13 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V12.Extensions
                         _ => throw new Exception("Unknown ReinforcementType"),
                     }
                 };
-                return material;
             }
             private DaldaVo.DataModels.DeprecatedDataModels.V11.Concrete.RoundConcreteColumnProperties? GetRoundConcreteColumnProperties()
             {
                 if (Model.ColumnProperties == null || Model.ColumnProperties.RoundConcreteColumnProperties == null)
                     return null;
 
-                DaldaVo.DataModels.DeprecatedDataModels.V11.Concrete.RoundConcreteColumnProperties reinforcement = new()
+                return new DaldaVo.DataModels.DeprecatedDataModels.V11.Concrete.RoundConcreteColumnProperties()
                 {
                     Diameter = Model.ColumnProperties.RoundConcreteColumnProperties.Diameter,
                     Cover = Model.ColumnProperties.RoundConcreteColumnProperties.Cover,
@@ -1572,7 +1553,6 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V12.Extensions
                     LongitudinalReinforcement = GetReinforcementMaterial(Model.ColumnProperties.RoundConcreteColumnProperties.LongitudinalReinforcement),
                     Stirrups = GetStirrups(Model.ColumnProperties.RoundConcreteColumnProperties.Stirrups)
                 };
-                return reinforcement;
             }
             /// <summary>
             /// Both rebar nets are converted on their own, so a missing secondary net stays null.
@@ -1582,7 +1562,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V12.Extensions
                 if (Model.ColumnProperties == null || Model.ColumnProperties.ConcreteWallProperties == null)
                     return null;
 
-                DaldaVo.DataModels.DeprecatedDataModels.V11.Concrete.ConcreteWallProperties reinforcement = new()
+                return new DaldaVo.DataModels.DeprecatedDataModels.V11.Concrete.ConcreteWallProperties()
                 {
                     Thickness = Model.ColumnProperties.ConcreteWallProperties.Thickness,
                     Cover = Model.ColumnProperties.ConcreteWallProperties.Cover,
@@ -1591,7 +1571,6 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V12.Extensions
                     PrimaryRebarNet = GetRebarNet(Model.ColumnProperties.ConcreteWallProperties.PrimaryRebarNet),
                     SecondaryRebarNet = GetRebarNet(Model.ColumnProperties.ConcreteWallProperties.SecondaryRebarNet)
                 };
-                return reinforcement;
             }
             /// <summary>
             /// Primary and secondary nets both go through this method. A null net stays null.
@@ -1601,14 +1580,13 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V12.Extensions
                 if (rebarNet == null)
                     return null;
 
-                DaldaVo.DataModels.DeprecatedDataModels.V11.Concrete.RebarNet reinforcement = new()
+                return new DaldaVo.DataModels.DeprecatedDataModels.V11.Concrete.RebarNet()
                 {
                     Diameter = rebarNet.Diameter,
                     Spacing = rebarNet.Spacing,
                     AutoSpacing = rebarNet.AutoSpacing,
                     DistanceFromEdge = rebarNet.DistanceFromEdge
                 };
-                return reinforcement;
             }
             /// <summary>
             /// A null layer list stays null, while an empty list becomes a new empty list. The

@@ -22,7 +22,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V2.Extensions
             // from the one stored in LoadCases.
             var loadCases = model.LoadCases.ToV3();
 
-            var v3Model = new V3.Models.DaldaVoModel
+            return new V3.Models.DaldaVoModel
             {
                 DesignSettings = model.DesignSettings.ToV3(),
                 DocumentationSettings = model.DocumentationSettings.ToV3(),
@@ -35,13 +35,11 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V2.Extensions
                 FireLoadCombinations = model.FireLoadCombinations.ToV3(loadCases),
                 SLSLoadCombinations = model.SLSLoadCombinations.ToV3(loadCases),
             };
-
-            return v3Model;
         }
 
         private static DesignSettings ToV3(this Models.Settings.DesignSettings designSettings)
         {
-            var v3DesignSetting = new DesignSettings(designSettings.DesignCode.ToV3())
+            return new DesignSettings(designSettings.DesignCode.ToV3())
             {
                SteelGammaM0 = designSettings.SteelGammaM0,
                SteelGammaM1 = designSettings.SteelGammaM1,
@@ -51,8 +49,6 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V2.Extensions
                TimberGammaMSolid = designSettings.TimberGammaMSolid,
                ServiceClass = designSettings.ServiceClass.ToV3()
             };
-
-            return v3DesignSetting;
         }
 
         /// <summary>
@@ -84,7 +80,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V2.Extensions
 
         private static DocumentationSettings ToV3(this Models.Settings.DocumentationSettings documentationSettings)
         {
-            var v3DocumentationSettings = new DocumentationSettings
+            return new DocumentationSettings
             {
                 Description = documentationSettings.Description,
                 DocumentTitle = documentationSettings.DocumentTitle,
@@ -102,8 +98,6 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V2.Extensions
                 ShowCaracteristicReactions = documentationSettings.ShowCaracteristicReactions,
                 DataPoints = documentationSettings.DataPoints.ToV3()
             };
-
-            return v3DocumentationSettings;
         }
 
         /// <summary>
@@ -132,15 +126,13 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V2.Extensions
 
         private static BucklingSettings ToV3(this Models.Settings.BucklingSettings bucklingSettings)
         {
-            var v3BucklingSettings = new BucklingSettings
+            return new BucklingSettings
             {
                 StrongAxisRestrained = bucklingSettings.StrongAxisRestrained,
                 TwistRestrained = bucklingSettings.TwistRestrained,
                 StrongAxisLoadAttackPoint = bucklingSettings.LoadAttackPoint.ToV3(),
                 WeakAxisRestrained = bucklingSettings.WeakAxisRestrained.ToV3()
             };
-
-            return v3BucklingSettings;
         }
 
         /// <summary>
@@ -172,7 +164,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V2.Extensions
 
         private static FireSettings ToV3(this Models.Settings.FireSettings fireSettings)
         {
-            var v3FireSettings = new FireSettings
+            return new FireSettings
             {
                 BottomFireExposed = fireSettings.BottomFireExposed,
                 FireTime = fireSettings.FireTime,
@@ -182,8 +174,6 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V2.Extensions
                 SteelFireTemperature = fireSettings.SteelFireTemperature,
                 TopFireExposed = fireSettings.TopFireExposed
             };
-
-            return v3FireSettings;
         }
 
         /// <summary>
@@ -215,13 +205,11 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V2.Extensions
 
         private static V3.Models.ColumnProperties.SteelColumnProperties ToV3(this V2.Models.BeamProperties.SteelBeamProperties steelBeamProperties)
         {
-            var v3SteelColumnProperties = new V3.Models.ColumnProperties.SteelColumnProperties
+            return new V3.Models.ColumnProperties.SteelColumnProperties
             {
                 SectionName = steelBeamProperties.SectionName,
                 SteelGrade = steelBeamProperties.SteelGrade.ToV3()
             };
-
-            return v3SteelColumnProperties;
         }
 
         /// <summary>
@@ -240,13 +228,11 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V2.Extensions
 
         private static CustomSteelGrade ToV3(this V2.Models.Materials.CustomSteelGrade customSteelGrade)
         {
-            var v3CustomSteelGrade = new CustomSteelGrade
+            return new CustomSteelGrade
             {
                 YieldStress = customSteelGrade.YieldStress,
                 YoungsModulus = customSteelGrade.YoungsModulus
             };
-
-            return v3CustomSteelGrade;
         }
 
         /// <summary>
@@ -273,13 +259,11 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V2.Extensions
 
         private static V3.Models.ColumnProperties.TimberColumnProperties ToV3(this V2.Models.BeamProperties.TimberBeamProperties timberColumnProperties)
         {
-            var v3TimberColumnProperties = new V3.Models.ColumnProperties.TimberColumnProperties
+            return new V3.Models.ColumnProperties.TimberColumnProperties
             {
                 SectionName = timberColumnProperties.SectionName,
                 TimberGrade = timberColumnProperties.TimberGrade.ToV3()
             };
-
-            return v3TimberColumnProperties;
         }
 
         private static V3.Models.Materials.Timber.TimberGrade ToV3(this V2.Models.Materials.TimberGrade timberGrade)
@@ -294,7 +278,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V2.Extensions
 
         private static V3.Models.Materials.Timber.CustomTimberGrade ToV3(this V2.Models.Materials.CustomTimberGrade customTimberGrade)
         {
-            var v3CustomTimberGrade = new V3.Models.Materials.Timber.CustomTimberGrade
+            return new V3.Models.Materials.Timber.CustomTimberGrade
             {
                 CharacteristicDensity = customTimberGrade.CharacteristicDensity,
                 MeanDensity = customTimberGrade.MeanDensity,
@@ -308,8 +292,6 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V2.Extensions
                 Type = customTimberGrade.Type.ToV3(),
                 YoungsModulus = customTimberGrade.YoungsModulus
             };
-
-            return v3CustomTimberGrade;
         }
 
         private static V3.Enums.TimberType ToV3(this V2.Enums.TimberType timberType)
@@ -370,7 +352,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V2.Extensions
 
         private static V3.Models.Supports.Support ToV3(this V2.Models.Supports.Support support)
         {
-            var v3Support = new V3.Models.Supports.Support
+            return new V3.Models.Supports.Support
             {
                 Comment = support.Comment,
                 Location = support.Location,
@@ -381,8 +363,6 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V2.Extensions
                 ElongationSupport = support.ElongationSupport.ToV3(),
                 TorsionSupport = support.TorsionSupport.ToV3()
             };
-
-            return v3Support;
         }
 
         /// <summary>
@@ -421,7 +401,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V2.Extensions
         /// </summary>
         private static V3.Models.Loads.LoadCase ToV3(this V2.Models.Loads.LoadCase loadCase)
         {
-            var v3LoadCase = new V3.Models.Loads.LoadCase
+            return new V3.Models.Loads.LoadCase
             {
                 Name = loadCase.Name,
                 IncludeSelfWeight = loadCase.IncludeSelfWeight,
@@ -430,8 +410,6 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V2.Extensions
                 NormalPointLoads = loadCase.PointLoads.ToV3NormalLoads(),
                 Duration = loadCase.Duration.ToV3()
             };
-
-            return v3LoadCase;
         }
 
         /// <summary>
@@ -468,7 +446,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V2.Extensions
         /// </summary>
         private static V3.Models.Loads.PointLoad ToV3(this V2.Models.Loads.PointLoad pointLoad)
         {
-            var v3PointLoad = new V3.Models.Loads.PointLoad
+            return new V3.Models.Loads.PointLoad
             {
                 Comment = pointLoad.Comment,
                 Location = pointLoad.Location,
@@ -477,8 +455,6 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V2.Extensions
                 WeakAxisLoad = pointLoad.WeakAxisLoad,
                 WeakAxisMoment = pointLoad.WeakAxisMoment
             };
-
-            return v3PointLoad;
         }
         
         /// <summary>
@@ -505,15 +481,13 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V2.Extensions
         /// </summary>
         private static NormalPointLoad ToV3NormalLoad(this V2.Models.Loads.PointLoad pointLoad)
         {
-            var v3PointLoad = new NormalPointLoad
+            return new NormalPointLoad
             {
                 Location = pointLoad.Location,
                 NormalLoad = pointLoad.NormalLoad,
                 StrongAxisEccentricity = 0,
                 WeakAxisEccentricity = 0
             };
-        
-            return v3PointLoad;
         }
 
         private static PropertyChangedCollection<DistributedLoad> ToV3(this Models.PropertyChangedCollection<Models.Loads.DistributedLoad> distributedLoads)
@@ -530,7 +504,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V2.Extensions
 
         private static DistributedLoad ToV3(this V2.Models.Loads.DistributedLoad distributedLoad)
         {
-            var v3DistributedLoad = new DistributedLoad
+            return new DistributedLoad
             {
                 Comment = distributedLoad.Comment,
                 DistributedNormalLoad = distributedLoad.DistributedNormalLoad,
@@ -538,8 +512,6 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V2.Extensions
                 DistributedWeakAxisLoad = distributedLoad.DistributedWeakAxisLoad.ToV3(),
                 Location = distributedLoad.Location.ToV3()
             };
-
-            return v3DistributedLoad;
         }
 
         /// <summary>
@@ -548,24 +520,20 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V2.Extensions
         /// </summary>
         private static DistributedLoadValue ToV3(this V2.Models.Loads.DistributedLoadValue distributedLoadValue)
         {
-            var v3DistributedLoadValue = new DistributedLoadValue
+            return new DistributedLoadValue
             {
                 End = distributedLoadValue.End,
                 Start = distributedLoadValue.Start
             };
-
-            return v3DistributedLoadValue;
         }
 
         private static DistributedLoadLocation ToV3(this V2.Models.Loads.DistributedLoadLocation distributedLoadValue)
         {
-            var v3DistributedLoadLocation = new DistributedLoadLocation
+            return new DistributedLoadLocation
             {
                 End = distributedLoadValue.End,
                 Start = distributedLoadValue.Start
             };
-
-            return v3DistributedLoadLocation;
         }
 
         /// <summary>
@@ -586,13 +554,11 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V2.Extensions
 
         private static V3.Models.LoadCombinations.LoadCombination ToV3(this V2.Models.LoadCombinations.LoadCombination loadCombination, System.Collections.Generic.IEnumerable<V3.Models.Loads.LoadCase> loadCases)
         {
-            var v3LoadCombination = new V3.Models.LoadCombinations.LoadCombination
+            return new V3.Models.LoadCombinations.LoadCombination
             {
                 Name = loadCombination.Name,
                 LoadCasesAndFactors = loadCombination.LoadCasesAndFactors.ToV3(loadCases)
             };
-
-            return v3LoadCombination;
         }
 
         private static PropertyChangedCollection<V3.Models.LoadCombinations.LoadCaseAndFactor> ToV3(this Models.PropertyChangedCollection<Models.LoadCombinations.LoadCaseAndFactor> loadCaseAndFactors, System.Collections.Generic.IEnumerable<V3.Models.Loads.LoadCase> loadCases)
@@ -616,13 +582,11 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V2.Extensions
             // the whole upgrade.
             var loadCase = loadCases.First(item => item.Name == loadCaseAndFactor.LoadCase.Name);
 
-            var v3LoadCaseAndFactor = new V3.Models.LoadCombinations.LoadCaseAndFactor
+            return new V3.Models.LoadCombinations.LoadCaseAndFactor
             {
                 Factor = loadCaseAndFactor.Factor,
                 LoadCase = loadCase
             };
-
-            return v3LoadCaseAndFactor;
         }
 
         private static PropertyChangedCollection<SLSLoadCombination> ToV3(this Models.PropertyChangedCollection<Models.LoadCombinations.SLSLoadCombination> loadCombinations, System.Collections.Generic.IEnumerable<LoadCase> loadCases)
@@ -643,15 +607,13 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V2.Extensions
         /// </summary>
         private static SLSLoadCombination ToV3(this Models.LoadCombinations.SLSLoadCombination loadCombination, System.Collections.Generic.IEnumerable<V3.Models.Loads.LoadCase> loadCases)
         {
-            var v3LoadCombination = new SLSLoadCombination
+            return new SLSLoadCombination
             {
                 Name = loadCombination.Name,
                 LoadCasesAndFactors = loadCombination.LoadCasesAndFactors.ToV3(loadCases),
                 DeflectionCheck = loadCombination.DeflectionCheck,
                 DeflectionLimit = loadCombination.DeflectionLimit,
             };
-
-            return v3LoadCombination;
         }
     }
 }

@@ -32,7 +32,7 @@ internal static class DaldaVoModelExtensions
       // leave each combination referring to copies.
       var loadCasesV4 = ToV4(model.LoadCases);
 
-      var v4 = new V4Model.DaldaVoModel
+      return new V4Model.DaldaVoModel
       {
          DesignSettings = ToV4(model.DesignSettings),
          DocumentationSettings = ToV4(model.DocumentationSettings),
@@ -45,8 +45,6 @@ internal static class DaldaVoModelExtensions
          FireLoadCombinations = ToV4(model.FireLoadCombinations, loadCasesV4),
          SLSLoadCombinations = ToV4(model.SLSLoadCombinations, loadCasesV4),
       };
-
-      return v4;
    }
 
    /// <summary>
@@ -55,7 +53,7 @@ internal static class DaldaVoModelExtensions
    /// </summary>
    private static V4Model.Settings.DesignSettings ToV4(this DesignSettings designSettings)
    {
-      var designSettingsV4 = new V4Model.Settings.DesignSettings(ToV4(designSettings.DesignCode))
+      return new V4Model.Settings.DesignSettings(ToV4(designSettings.DesignCode))
       {
          SteelGammaM0 = designSettings.SteelGammaM0,
          SteelGammaM1 = designSettings.SteelGammaM1,
@@ -73,8 +71,6 @@ internal static class DaldaVoModelExtensions
          CotTheta = designSettings.CotTheta,
          RelativeHumidity = designSettings.RelativeHumidity
       };
-
-      return designSettingsV4;
    }
 
    /// <summary>
@@ -108,7 +104,7 @@ internal static class DaldaVoModelExtensions
 
    private static V4Model.Settings.DocumentationSettings ToV4(this DocumentationSettings documentationSettings)
    {
-      var documentationSettingsV4 = new V4Model.Settings.DocumentationSettings
+      return new V4Model.Settings.DocumentationSettings
       {
          Description = documentationSettings.Description,
          DocumentTitle = documentationSettings.DocumentTitle,
@@ -126,8 +122,6 @@ internal static class DaldaVoModelExtensions
          ShowCaracteristicReactions = documentationSettings.ShowCaracteristicReactions,
          DataPoints = ToV4(documentationSettings.DataPoints)
       };
-
-      return documentationSettingsV4;
    }
    
    /// <summary>
@@ -153,7 +147,7 @@ internal static class DaldaVoModelExtensions
 
    private static V4Model.Settings.BucklingSettings ToV4(this BucklingSettings bucklingSettings)
    {
-      var bucklingSettingsV4 = new V4Model.Settings.BucklingSettings
+      return new V4Model.Settings.BucklingSettings
       {
          StrongAxisRestrained = bucklingSettings.StrongAxisRestrained,
          TwistRestrained = bucklingSettings.TwistRestrained,
@@ -161,8 +155,6 @@ internal static class DaldaVoModelExtensions
          WeakAxisRestrained = ToV4(bucklingSettings.WeakAxisRestrained),
          WeakAxisLoadAttackPoint = ToV4(bucklingSettings.WeakAxisLoadAttackPoint)
       };
-
-      return bucklingSettingsV4;
    }
 
    private static V4Enums.WeakAxisRestraint ToV4(this WeakAxisRestraint weakAxisRestraint)
@@ -190,7 +182,7 @@ internal static class DaldaVoModelExtensions
 
    private static V4Model.Settings.FireSettings ToV4(this FireSettings fireSettings)
    {
-      var fireSettingsV4 = new V4Model.Settings.FireSettings
+      return new V4Model.Settings.FireSettings
       {
          BottomFireExposed = fireSettings.BottomFireExposed,
          FireTime = fireSettings.FireTime,
@@ -200,8 +192,6 @@ internal static class DaldaVoModelExtensions
          SteelFireTemperature = fireSettings.SteelFireTemperature,
          TopFireExposed = fireSettings.TopFireExposed,
       };
-
-      return fireSettingsV4;
    }
 
    private static V4Enums.SteelFireCalculationMethod ToV4(this SteelFireCalculationMethod steelFireCalculationMethod)
@@ -229,13 +219,11 @@ internal static class DaldaVoModelExtensions
 
    private static V4Model.ColumnProperties.SteelColumnProperties ToV4(this SteelColumnProperties steelColumnProperties)
    {
-      var steelColumnPropertiesV4 = new V4Model.ColumnProperties.SteelColumnProperties
+      return new V4Model.ColumnProperties.SteelColumnProperties
       {
          SectionName = steelColumnProperties.SectionName,
          SteelGrade = ToV4(steelColumnProperties.SteelGrade),
       };
-
-      return steelColumnPropertiesV4;
    }
 
    /// <summary>
@@ -254,13 +242,11 @@ internal static class DaldaVoModelExtensions
 
    private static V4Model.Materials.Steel.CustomSteelGrade ToV4(this CustomSteelGrade customSteelGrade)
    {
-      var customSteelGradeV4 = new V4Model.Materials.Steel.CustomSteelGrade
+      return new V4Model.Materials.Steel.CustomSteelGrade
       {
          YieldStress = customSteelGrade.YieldStress,
          YoungsModulus = customSteelGrade.YoungsModulus
       };
-
-      return customSteelGradeV4;
    }
 
    private static V4Model.Materials.Steel.StandardSteelGrade ToV4(this StandardSteelGrade standardSteelGrade)
@@ -290,13 +276,11 @@ internal static class DaldaVoModelExtensions
 
    private static V4Model.ColumnProperties.TimberColumnProperties ToV4(this TimberColumnProperties timberColumnProperties)
    {
-      var timberColumnPropertiesV4 = new V4Model.ColumnProperties.TimberColumnProperties
+      return new V4Model.ColumnProperties.TimberColumnProperties
       {
          SectionName = timberColumnProperties.SectionName,
          TimberGrade = ToV4(timberColumnProperties.TimberGrade),
       };
-
-      return timberColumnPropertiesV4;
    }
 
    /// <summary>
@@ -383,7 +367,7 @@ internal static class DaldaVoModelExtensions
 
    private static V4Model.ColumnProperties.ConcreteColumnProperties ToV4(this ConcreteColumnProperties concreteColumnProperties)
    {
-      var concreteColumnPropertiesV4 = new V4Model.ColumnProperties.ConcreteColumnProperties
+      return new V4Model.ColumnProperties.ConcreteColumnProperties
       {
          Depth = concreteColumnProperties.Depth,
          CornerRebarDiameter = concreteColumnProperties.CornerRebarDiameter,
@@ -397,8 +381,6 @@ internal static class DaldaVoModelExtensions
          Stirrups = ToV4(concreteColumnProperties.Stirrups),
          Width = concreteColumnProperties.Width
       };
-
-      return concreteColumnPropertiesV4;
    }
 
    /// <summary>
@@ -416,15 +398,13 @@ internal static class DaldaVoModelExtensions
 
    private static V4Model.Materials.Concrete.CustomConcreteStrengthClass ToV4(this CustomConcreteStrengthClass customConcreteStrengthClass)
    {
-      var customConcreteStrengthClassV4 = new V4Model.Materials.Concrete.CustomConcreteStrengthClass
+      return new V4Model.Materials.Concrete.CustomConcreteStrengthClass
       {
          AggregateSize = customConcreteStrengthClass.AggregateSize,
          AggregateType = ToV4(customConcreteStrengthClass.AggregateType),
          CementClass = ToV4(customConcreteStrengthClass.CementClass),
          CompressiveStrength = customConcreteStrengthClass.CompressiveStrength
       };
-
-      return customConcreteStrengthClassV4;
    }
 
    private static V4Enums.CementClass ToV4(this CementClass cementClass)
@@ -521,14 +501,12 @@ internal static class DaldaVoModelExtensions
 
    private static V4Model.Materials.Concrete.CustomReinforcement ToV4(this CustomReinforcement customReinforcement)
    {
-      var customReinforcementV4 = new V4Model.Materials.Concrete.CustomReinforcement
+      return new V4Model.Materials.Concrete.CustomReinforcement
       {
          Type = ToV4(customReinforcement.Type),
          YieldStrength = customReinforcement.YieldStrength,
          YoungsModulus = customReinforcement.YoungsModulus
       };
-
-      return customReinforcementV4;
    }
 
    private static V4Enums.ReinforcementType ToV4(this ReinforcementType reinforcementType)
@@ -563,14 +541,12 @@ internal static class DaldaVoModelExtensions
       if (stirrups is null)
          return null;
 
-      var stirrupsV4 = new V4Model.Materials.Concrete.Stirrups
+      return new V4Model.Materials.Concrete.Stirrups
       {
          Diameter = stirrups.Diameter,
          Material = ToV4(stirrups.Material),
          Spacing = stirrups.Spacing
       };
-
-      return stirrupsV4;
    }
 
    /// <summary>
@@ -588,7 +564,7 @@ internal static class DaldaVoModelExtensions
 
    private static V4Model.Supports.Support ToV4(this Support support)
    {
-      var supportV4 = new V4Model.Supports.Support
+      return new V4Model.Supports.Support
       {
          Comment = support.Comment,
          Location = support.Location,
@@ -599,8 +575,6 @@ internal static class DaldaVoModelExtensions
          ElongationSupport = ToV4(support.ElongationSupport),
          TorsionSupport = ToV4(support.TorsionSupport)
       };
-
-      return supportV4;
    }
 
    private static V4Model.Supports.SupportCondition ToV4(this SupportCondition supportCondition)
@@ -639,7 +613,7 @@ internal static class DaldaVoModelExtensions
    /// </summary>
    private static V4Model.Loads.LoadCase ToV4(this LoadCase loadCase)
    {
-      var loadCaseV4 = new V4Model.Loads.LoadCase
+      return new V4Model.Loads.LoadCase
       {
          Name = loadCase.Name,
          IncludeSelfWeight = loadCase.IncludeSelfWeight,
@@ -649,8 +623,6 @@ internal static class DaldaVoModelExtensions
          Duration = ToV4(loadCase.Duration),
          Psi2 = loadCase.Psi2,
       };
-
-      return loadCaseV4;
    }
 
    /// <summary>
@@ -680,7 +652,7 @@ internal static class DaldaVoModelExtensions
 
    private static V4Model.Loads.PointLoad ToV4(this PointLoad pointLoad)
    {
-      var pointLoadV4 = new V4Model.Loads.PointLoad
+      return new V4Model.Loads.PointLoad
       {
          Comment = pointLoad.Comment,
          Location = pointLoad.Location,
@@ -689,8 +661,6 @@ internal static class DaldaVoModelExtensions
          WeakAxisLoad = pointLoad.WeakAxisLoad,
          WeakAxisMoment = pointLoad.WeakAxisMoment,
       };
-
-      return pointLoadV4;
    }
 
    private static V4Model.PropertyChangedCollection<V4Model.Loads.NormalPointLoad> ToV4(this PropertyChangedCollection<NormalPointLoad> normalPointLoads)
@@ -704,7 +674,7 @@ internal static class DaldaVoModelExtensions
 
    private static V4Model.Loads.NormalPointLoad ToV4(this NormalPointLoad normalPointLoad)
    {
-      var normalPointLoadV4 = new V4Model.Loads.NormalPointLoad
+      return new V4Model.Loads.NormalPointLoad
       {
          Location = normalPointLoad.Location,
          NormalLoad = normalPointLoad.NormalLoad,
@@ -712,8 +682,6 @@ internal static class DaldaVoModelExtensions
          WeakAxisEccentricity = normalPointLoad.WeakAxisEccentricity,
          Comment = normalPointLoad.Comment,
       };
-
-      return normalPointLoadV4;
    }
 
    private static V4Model.PropertyChangedCollection<V4Model.Loads.DistributedLoad> ToV4(this PropertyChangedCollection<DistributedLoad> distributedLoads)
@@ -727,7 +695,7 @@ internal static class DaldaVoModelExtensions
 
    private static V4Model.Loads.DistributedLoad ToV4(this DistributedLoad distributedLoad)
    {
-      var distributedLoadV4 = new V4Model.Loads.DistributedLoad
+      return new V4Model.Loads.DistributedLoad
       {
          Comment = distributedLoad.Comment,
          DistributedNormalLoad = distributedLoad.DistributedNormalLoad,
@@ -735,19 +703,15 @@ internal static class DaldaVoModelExtensions
          DistributedWeakAxisLoad = ToV4(distributedLoad.DistributedWeakAxisLoad),
          Location = ToV4(distributedLoad.Location),
       };
-
-      return distributedLoadV4;
    }
 
    private static V4Model.Loads.DistributedLoadValue ToV4(this DistributedLoadValue distributedLoadValue)
    {
-      var distributedLoadValueV4 = new V4Model.Loads.DistributedLoadValue
+      return new V4Model.Loads.DistributedLoadValue
       {
          End = distributedLoadValue.End,
          Start = distributedLoadValue.Start
       };
-
-      return distributedLoadValueV4;
    }
 
    /// <summary>
@@ -755,13 +719,11 @@ internal static class DaldaVoModelExtensions
    /// </summary>
    private static V4Model.Loads.DistributedLoadLocation ToV4(this DistributedLoadLocation distributedLoadValue)
    {
-      var distributedLoadValueV4 = new V4Model.Loads.DistributedLoadLocation
+      return new V4Model.Loads.DistributedLoadLocation
       {
          End = distributedLoadValue.End,
          Start = distributedLoadValue.Start
       };
-
-      return distributedLoadValueV4;
    }
    
    /// <summary>
@@ -782,13 +744,11 @@ internal static class DaldaVoModelExtensions
    /// </summary>
    private static V4Model.LoadCombinations.LoadCombination ToV4(this LoadCombination loadCombination, IEnumerable<V4Model.Loads.LoadCase> loadCases)
    {
-      var loadCombinationV4 = new V4Model.LoadCombinations.LoadCombination
+      return new V4Model.LoadCombinations.LoadCombination
       {
          Name = loadCombination.Name,
          LoadCasesAndFactors = ToV4(loadCombination.LoadCasesAndFactors, loadCases)
       };
-
-      return loadCombinationV4; 
    }
    
    private static V4Model.PropertyChangedCollection<V4Model.LoadCombinations.LoadCaseAndFactor> ToV4(this PropertyChangedCollection<LoadCaseAndFactor> loadCaseAndFactors, IEnumerable<V4Model.Loads.LoadCase> loadCases)
@@ -807,13 +767,11 @@ internal static class DaldaVoModelExtensions
       // share a name, every entry links to the first one in collection order.
       var loadCaseToUse = loadCases.First(item => item.Name == loadCaseAndFactor.LoadCase.Name);
       
-      var loadCaseAndFactorV4 = new V4Model.LoadCombinations.LoadCaseAndFactor
+      return new V4Model.LoadCombinations.LoadCaseAndFactor
       {
          Factor = loadCaseAndFactor.Factor,
          LoadCase = loadCaseToUse
       };
-
-      return loadCaseAndFactorV4;
    }
 
    /// <summary>
@@ -831,7 +789,7 @@ internal static class DaldaVoModelExtensions
 
    private static V4Model.LoadCombinations.SLSLoadCombination ToV4(this SLSLoadCombination loadCombination, IEnumerable<V4Model.Loads.LoadCase> loadCases)
    {
-      var loadCombinationV4 = new V4Model.LoadCombinations.SLSLoadCombination
+      return new V4Model.LoadCombinations.SLSLoadCombination
       {
          Name = loadCombination.Name,
          LoadCasesAndFactors = ToV4(loadCombination.LoadCasesAndFactors, loadCases),
@@ -844,7 +802,5 @@ internal static class DaldaVoModelExtensions
          RelativeStressCheck = loadCombination.RelativeStressCheck,
          RelativeStressLimit = loadCombination.RelativeStressLimit
       };
-
-      return loadCombinationV4; 
    }
 }

@@ -30,7 +30,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V4.Extensions
             // combination lists look up their cases in this collection. Converting them again per
             // list would give combinations references to copies that are not in LoadCases.
             var loadCases = model.LoadCases.ToV5();
-            var v5Model = new DaldaVoModel()
+            return new DaldaVoModel()
             {
                 DesignSettings = model.DesignSettings.ToV5(),
                 DocumentationSettings = model.DocumentationSettings.ToV5(),
@@ -43,14 +43,12 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V4.Extensions
                 FireLoadCombinations = model.FireLoadCombinations.ToV5(loadCases), 
                 SLSLoadCombinations = model.SLSLoadCombinations.ToV5(loadCases)
             };
-
-            return v5Model;
         }
 
         private static DesignSettings ToV5(
             this Models.Settings.DesignSettings designSettings)
         {
-            var productModel = new DesignSettings(designSettings.DesignCode.ToV5())
+            return new DesignSettings(designSettings.DesignCode.ToV5())
             {
                 SteelGammaM0 = designSettings.SteelGammaM0, 
                 SteelGammaM1 = designSettings.SteelGammaM1, 
@@ -68,8 +66,6 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V4.Extensions
                 CotTheta = designSettings.CotTheta, 
                 RelativeHumidity = designSettings.RelativeHumidity
             };
-
-            return productModel;
         }
 
         /// <summary>
@@ -101,7 +97,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V4.Extensions
         private static DocumentationSettings ToV5(
             this Models.Settings.DocumentationSettings documentationSettings)
         {
-            var productModel = new DocumentationSettings()
+            return new DocumentationSettings()
             {
                 Description = documentationSettings.Description, 
                 DocumentTitle = documentationSettings.DocumentTitle, 
@@ -119,8 +115,6 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V4.Extensions
                 ShowCaracteristicReactions = documentationSettings.ShowCaracteristicReactions, 
                 DataPoints = documentationSettings.DataPoints.ToV5(),
             };
-
-            return productModel;
         }
 
         /// <summary>
@@ -149,7 +143,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V4.Extensions
         private static BucklingSettings ToV5(
             this Models.Settings.BucklingSettings bucklingSettings)
         {
-            var productModel = new BucklingSettings()
+            return new BucklingSettings()
             {
                 StrongAxisRestrained = bucklingSettings.StrongAxisRestrained, 
                 TwistRestrained = bucklingSettings.TwistRestrained, 
@@ -157,8 +151,6 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V4.Extensions
                 WeakAxisRestrained = bucklingSettings.WeakAxisRestrained.ToV5(), 
                 WeakAxisLoadAttackPoint = bucklingSettings.WeakAxisLoadAttackPoint.ToV5()
             };
-
-            return productModel;
         }
 
         /// <summary>
@@ -195,7 +187,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V4.Extensions
         private static FireSettings ToV5(
             this Models.Settings.FireSettings fireSettings)
         {
-            var productModel = new FireSettings()
+            return new FireSettings()
             {
                 BottomFireExposed = fireSettings.BottomFireExposed, 
                 FireTime = fireSettings.FireTime, 
@@ -205,8 +197,6 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V4.Extensions
                 SteelFireTemperature = fireSettings.SteelFireTemperature, 
                 TopFireExposed = fireSettings.TopFireExposed,
             };
-
-            return productModel;
         }
 
         /// <summary>
@@ -241,13 +231,11 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V4.Extensions
         private static SteelColumnProperties ToV5(
             this Models.ColumnProperties.SteelColumnProperties steelColumnProperties)
         {
-            var productModel = new SteelColumnProperties()
+            return new SteelColumnProperties()
             {
                 SectionName = steelColumnProperties.SectionName, 
                 SteelGrade = steelColumnProperties.SteelGrade.ToV5()
             };
-
-            return productModel;
         }
 
         private static SteelGrade ToV5(
@@ -265,13 +253,11 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V4.Extensions
         private static CustomSteelGrade ToV5(
             this Models.Materials.Steel.CustomSteelGrade customSteelGrade)
         {
-            var productModel = new CustomSteelGrade()
+            return new CustomSteelGrade()
             {
                 YieldStress = customSteelGrade.YieldStress, 
                 YoungsModulus = customSteelGrade.YoungsModulus
             };
-
-            return productModel;
         }
 
         private static StandardSteelGrade ToV5(
@@ -297,13 +283,11 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V4.Extensions
         private static TimberColumnProperties ToV5(
             this Models.ColumnProperties.TimberColumnProperties timberColumnProperties)
         {
-            var productModel = new TimberColumnProperties()
+            return new TimberColumnProperties()
             {
                 SectionName = timberColumnProperties.SectionName, 
                 TimberGrade = timberColumnProperties.TimberGrade.ToV5(),
             };
-
-            return productModel;
         }
 
         private static TimberGrade ToV5(
@@ -321,7 +305,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V4.Extensions
         private static CustomTimberGrade ToV5(
             this Models.Materials.Timber.CustomTimberGrade customTimberGrade)
         {
-            var productModel = new CustomTimberGrade()
+            return new CustomTimberGrade()
             {
                 CharacteristicDensity = customTimberGrade.CharacteristicDensity, 
                 MeanDensity = customTimberGrade.MeanDensity, 
@@ -335,8 +319,6 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V4.Extensions
                 Type = customTimberGrade.Type.ToV5(), 
                 YoungsModulus = customTimberGrade.YoungsModulus
             };
-
-            return productModel;
         }
 
         /// <summary>
@@ -384,7 +366,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V4.Extensions
         private static ConcreteColumnProperties ToV5(
             this Models.ColumnProperties.ConcreteColumnProperties concreteColumnProperties)
         {
-            var productModel = new ConcreteColumnProperties()
+            return new ConcreteColumnProperties()
             {
                 Depth = concreteColumnProperties.Depth, 
                 CornerRebarDiameter = concreteColumnProperties.CornerRebarDiameter, 
@@ -398,8 +380,6 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V4.Extensions
                 Stirrups = concreteColumnProperties.Stirrups.ToV5(), 
                 Width = concreteColumnProperties.Width,
             };
-
-            return productModel;
         }
 
         private static ConcreteStrengthClass ToV5(
@@ -417,15 +397,13 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V4.Extensions
         private static CustomConcreteStrengthClass ToV5(
             this Models.Materials.Concrete.CustomConcreteStrengthClass customConcreteStrengthClass)
         {
-            var productModel = new CustomConcreteStrengthClass()
+            return new CustomConcreteStrengthClass()
             { 
                 AggregateSize = customConcreteStrengthClass.AggregateSize, 
                 AggregateType = customConcreteStrengthClass.AggregateType.ToV5(), 
                 CementClass = customConcreteStrengthClass.CementClass.ToV5(), 
                 CompressiveStrength = customConcreteStrengthClass.CompressiveStrength
             };
-
-            return productModel;
         }
 
         /// <summary>
@@ -517,14 +495,12 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V4.Extensions
         private static CustomReinforcement ToV5(
             this Models.Materials.Concrete.CustomReinforcement customReinforcement)
         {
-            var productModel = new CustomReinforcement()
+            return new CustomReinforcement()
             {
                 Type = customReinforcement.Type.ToV5(), 
                 YieldStrength = customReinforcement.YieldStrength, 
                 YoungsModulus = customReinforcement.YoungsModulus
             };
-
-            return productModel;
         }
 
         /// <summary>
@@ -560,14 +536,12 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V4.Extensions
             // other nested object here, which is dereferenced directly.
             if (stirrups is null) return null;
 
-            var productModel = new Stirrups()
+            return new Stirrups()
             {
                 Diameter = stirrups.Diameter, 
                 Material = stirrups.Material.ToV5(), 
                 Spacing = stirrups.Spacing,
             };
-
-            return productModel;
         }
 
         /// <summary>
@@ -589,7 +563,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V4.Extensions
         private static Support ToV5(
             this Models.Supports.Support support)
         {
-            var productModel = new Support()
+            return new Support()
             {
                 Comment = support.Comment, 
                 Location = support.Location, 
@@ -600,8 +574,6 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V4.Extensions
                 ElongationSupport = support.ElongationSupport.ToV5(), 
                 TorsionSupport = support.TorsionSupport.ToV5(),
             };
-
-            return productModel;
         }
 
         private static SupportCondition ToV5(
@@ -647,7 +619,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V4.Extensions
         private static LoadCase ToV5(
             this Models.Loads.LoadCase loadCase)
         {
-            var productModel = new LoadCase()
+            return new LoadCase()
             {
                 Name = loadCase.Name, 
                 IncludeSelfWeight = loadCase.IncludeSelfWeight, 
@@ -657,8 +629,6 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V4.Extensions
                 Duration = loadCase.Duration.ToV5(), 
                 Psi2 = loadCase.Psi2
             };
-
-            return productModel;
         }
 
         /// <summary>
@@ -693,7 +663,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V4.Extensions
 
         private static PointLoad ToV5(this Models.Loads.PointLoad pointLoad)
         {
-            var productModel = new PointLoad()
+            return new PointLoad()
             {
                 Comment = pointLoad.Comment, 
                 Location = pointLoad.Location, 
@@ -702,8 +672,6 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V4.Extensions
                 WeakAxisLoad = pointLoad.WeakAxisLoad, 
                 WeakAxisMoment = pointLoad.WeakAxisMoment
             };
-
-            return productModel;
         }
 
         private static PropertyChangedCollection<NormalPointLoad> ToV5(this Models.PropertyChangedCollection<Models.Loads.NormalPointLoad> normalPointLoads)
@@ -720,7 +688,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V4.Extensions
 
         private static NormalPointLoad ToV5(this Models.Loads.NormalPointLoad normalPointLoad)
         {
-            var productModel = new NormalPointLoad()
+            return new NormalPointLoad()
             {
                 Location = normalPointLoad.Location, 
                 NormalLoad = normalPointLoad.NormalLoad, 
@@ -728,8 +696,6 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V4.Extensions
                 WeakAxisEccentricity = normalPointLoad.WeakAxisEccentricity, 
                 Comment = normalPointLoad.Comment,
             };
-
-            return productModel;
         }
 
         private static PropertyChangedCollection<DistributedLoad> ToV5(this Models.PropertyChangedCollection<Models.Loads.DistributedLoad> distributedLoads)
@@ -746,7 +712,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V4.Extensions
 
         private static DistributedLoad ToV5(this Models.Loads.DistributedLoad distributedLoad)
         {
-            var productModel = new DistributedLoad()
+            return new DistributedLoad()
             {
                 Comment = distributedLoad.Comment, 
                 DistributedNormalLoad = distributedLoad.DistributedNormalLoad, 
@@ -754,8 +720,6 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V4.Extensions
                 DistributedWeakAxisLoad = distributedLoad.DistributedWeakAxisLoad.ToV5(), 
                 Location = distributedLoad.Location.ToV5()
             };
-
-            return productModel;
         }
 
         /// <summary>
@@ -763,12 +727,10 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V4.Extensions
         /// </summary>
         private static DistributedLoadValue ToV5(this Models.Loads.DistributedLoadValue distributedLoadValue)
         {
-            var productModel = new DistributedLoadValue()
+            return new DistributedLoadValue()
             {
                 End = distributedLoadValue.End, Start = distributedLoadValue.Start
             };
-
-            return productModel;
         }
 
         /// <summary>
@@ -776,12 +738,10 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V4.Extensions
         /// </summary>
         private static DistributedLoadLocation ToV5(this Models.Loads.DistributedLoadLocation distributedLoadValue)
         {
-            var productModel = new DistributedLoadLocation()
+            return new DistributedLoadLocation()
             {
                 End = distributedLoadValue.End, Start = distributedLoadValue.Start
             };
-
-            return productModel;
         }
 
         /// <summary>
@@ -802,13 +762,11 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V4.Extensions
 
         private static LoadCombination ToV5(this Models.LoadCombinations.LoadCombination loadCombination, IEnumerable<LoadCase> loadCases)
         {
-            var productModel = new LoadCombination()
+            return new LoadCombination()
             {
                 Name = loadCombination.Name, 
                 LoadCasesAndFactors = loadCombination.LoadCasesAndFactors.ToV5(loadCases)
             };
-
-            return productModel;
         }
 
         private static PropertyChangedCollection<LoadCaseAndFactor> ToV5(this Models.PropertyChangedCollection<Models.LoadCombinations.LoadCaseAndFactor> loadCaseAndFactors, IEnumerable<LoadCase> loadCases)
@@ -831,12 +789,10 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V4.Extensions
             // case, and a name with no match throws InvalidOperationException and stops the
             // upgrade.
             var loadCase = loadCases.First(item => item.Name == loadCaseAndFactor.LoadCase.Name);
-            var productModel = new LoadCaseAndFactor
+            return new LoadCaseAndFactor
             {
                 Factor = loadCaseAndFactor.Factor, LoadCase = loadCase
             };
-
-            return productModel;
         }
 
         private static PropertyChangedCollection<SLSLoadCombination> ToV5(this Models.PropertyChangedCollection<Models.LoadCombinations.SLSLoadCombination> loadCombinations, IEnumerable<LoadCase> loadCases)
@@ -856,7 +812,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V4.Extensions
         /// </summary>
         private static SLSLoadCombination ToV5(this Models.LoadCombinations.SLSLoadCombination loadCombination, IEnumerable<LoadCase> loadCases)
         {
-            var productModel = new SLSLoadCombination()
+            return new SLSLoadCombination()
             {
                 Name = loadCombination.Name, 
                 LoadCasesAndFactors = loadCombination.LoadCasesAndFactors.ToV5(loadCases), 
@@ -869,8 +825,6 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V4.Extensions
                 RelativeStressCheck = loadCombination.RelativeStressCheck,
                 RelativeStressLimit = loadCombination.RelativeStressLimit
             };
-
-            return productModel;
         }
     }
 }

@@ -29,7 +29,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V5.Extensions
             // case instances held in LoadCases, instead of separate copies. Reordering this would
             // break those shared references.
             var lcc = model.LoadCases.ToV6();
-            V6.DaldaVoModel polyReamModel = new V6.DaldaVoModel
+            return new V6.DaldaVoModel
             {
                 DesignSettings = model.DesignSettings.ToV6(),
                 DocumentationSettings = model.DocumentationSettings.ToV6(),
@@ -42,7 +42,6 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V5.Extensions
                 FireLoadCombinations = model.FireLoadCombinations.ToV6(lcc),
                 SLSLoadCombinations = model.SLSLoadCombinations.ToV6(lcc),
             };
-            return polyReamModel;
         }
 
 
@@ -52,7 +51,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V5.Extensions
         {
             // The design code is required by the V6 constructor, so it is converted before the
             // partial factors are copied. An unmapped code throws before any of them are copied.
-            V6.Settings.DesignSettings v6BeamDesignSettings = new(designSettings.DesignCode.ToV6())
+            return new V6.Settings.DesignSettings(designSettings.DesignCode.ToV6())
             {
                 SteelGammaM0 = designSettings.SteelGammaM0,
                 SteelGammaM1 = designSettings.SteelGammaM1,
@@ -70,7 +69,6 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V5.Extensions
                 CotTheta = designSettings.CotTheta,
                 RelativeHumidity = designSettings.RelativeHumidity,
             };
-            return v6BeamDesignSettings;
         }
 
         private static V6Enums.DesignCode ToV6(this Enums.DesignCode designCode)
@@ -102,7 +100,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V5.Extensions
 
         private static V6.Settings.DocumentationSettings ToV6(this Models.Settings.DocumentationSettings documentationSettings)
         {
-            V6.Settings.DocumentationSettings documentationSettings6 = new()
+            return new V6.Settings.DocumentationSettings()
             {
                 Description = documentationSettings.Description,
                 DocumentTitle = documentationSettings.DocumentTitle,
@@ -120,7 +118,6 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V5.Extensions
                 ShowCaracteristicReactions = documentationSettings.ShowCaracteristicReactions,
                 DataPoints = documentationSettings.DataPoints.ToV6(),
             };
-            return documentationSettings6;
         }
 
         /// <summary>
@@ -151,7 +148,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V5.Extensions
 
         private static V6.Settings.BucklingSettings ToV6(this Models.Settings.BucklingSettings bucklingSettings)
         {
-            V6.Settings.BucklingSettings bucklingSettingsV6 = new()
+            return new V6.Settings.BucklingSettings()
             {
                 StrongAxisRestrained = bucklingSettings.StrongAxisRestrained,
                 TwistRestrained = bucklingSettings.TwistRestrained,
@@ -159,7 +156,6 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V5.Extensions
                 WeakAxisRestrained = bucklingSettings.WeakAxisRestrained.ToV6(),
                 WeakAxisLoadAttackPoint = bucklingSettings.WeakAxisLoadAttackPoint.ToV6()
             };
-            return bucklingSettingsV6;
         }
 
         /// <summary>
@@ -192,7 +188,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V5.Extensions
 
         private static V6.Settings.FireSettings ToV6(this Models.Settings.FireSettings fireSettings)
         {
-            V6.Settings.FireSettings fireSettingsV6 = new()
+            return new V6.Settings.FireSettings()
             {
                 BottomFireExposed = fireSettings.BottomFireExposed,
                 FireTime = fireSettings.FireTime,
@@ -202,8 +198,6 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V5.Extensions
                 SteelFireTemperature = fireSettings.SteelFireTemperature,
                 TopFireExposed = fireSettings.TopFireExposed,
             };
-
-            return fireSettingsV6;
         }
 
         /// <summary>
@@ -237,12 +231,11 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V5.Extensions
         private static V6.ColumnProperties.SteelColumnProperties ToV6(
             this Models.ColumnProperties.SteelColumnProperties steelColumnProperties)
         {
-            V6.ColumnProperties.SteelColumnProperties steelColumnProperties6 = new()
+            return new V6.ColumnProperties.SteelColumnProperties()
             {
                 SectionName = steelColumnProperties.SectionName,
                 SteelGrade = steelColumnProperties.SteelGrade.ToV6(),
             };
-            return steelColumnProperties6;
         }
 
         /// <summary>
@@ -259,12 +252,11 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V5.Extensions
         private static V6.Materials.Steel.CustomSteelGrade ToV6(
             this Models.Materials.Steel.CustomSteelGrade customSteelGrade)
         {
-            V6.Materials.Steel.CustomSteelGrade customSteelGrade6 = new()
+            return new V6.Materials.Steel.CustomSteelGrade()
             {
                 YieldStress = customSteelGrade.YieldStress,
                 YoungsModulus = customSteelGrade.YoungsModulus,
             };
-            return customSteelGrade6;
         }
 
         private static V6.Materials.Steel.StandardSteelGrade ToV6(
@@ -285,12 +277,11 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V5.Extensions
         private static V6.ColumnProperties.TimberColumnProperties ToV6(
             this Models.ColumnProperties.TimberColumnProperties timberColumnProperties)
         {
-            V6.ColumnProperties.TimberColumnProperties timberColumnProperties6 = new()
+            return new V6.ColumnProperties.TimberColumnProperties()
             {
                 SectionName = timberColumnProperties.SectionName,
                 TimberGrade = timberColumnProperties.TimberGrade.ToV6(),
             };
-            return timberColumnProperties6;
         }
 
         /// <summary>
@@ -354,7 +345,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V5.Extensions
         {
             // Every V5 concrete column becomes the rectangular V6 variant, so Width and Depth are
             // carried as the section size.
-            V6.ColumnProperties.RectangularConcreteColumnProperties beamProperties = new()
+            return new V6.ColumnProperties.RectangularConcreteColumnProperties()
             {
                 Depth = concreteColumnProperties.Depth,
                 CornerRebarDiameter = concreteColumnProperties.CornerRebarDiameter,
@@ -368,7 +359,6 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V5.Extensions
                 Stirrups = concreteColumnProperties.Stirrups.ToV6(),
                 Width = concreteColumnProperties.Width
             };
-            return beamProperties;
         }
 
         /// <summary>
@@ -495,13 +485,12 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V5.Extensions
         {
             if (stirrups == null) return null;
 
-            V6.Materials.Concrete.Stirrups? stirrups6 = new()
+            return new V6.Materials.Concrete.Stirrups()
             {
                 Diameter = stirrups.Diameter,
                 Material = stirrups.Material.ToV6(),
                 Spacing = stirrups.Spacing
             };
-            return stirrups6;
         }
         #endregion
 
@@ -522,7 +511,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V5.Extensions
 
         private static V6.Supports.Support ToV6(this Models.Supports.Support support)
         {
-            V6.Supports.Support support6 = new()
+            return new V6.Supports.Support()
             {
                 Comment = support.Comment,
                 Location = support.Location,
@@ -534,7 +523,6 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V5.Extensions
                 ElongationSupport = support.ElongationSupport.ToV6(),
                 TorsionSupport = support.TorsionSupport.ToV6()
             };
-            return support6;
         }
 
         /// <summary>
@@ -568,7 +556,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V5.Extensions
 
         private static V6.Loads.LoadCase ToV6(this Models.Loads.LoadCase loadCase)
         {
-            V6.Loads.LoadCase loadCase6 = new()
+            return new V6.Loads.LoadCase()
             {
                 Name = loadCase.Name,
                 IncludeSelfWeight = loadCase.IncludeSelfWeight,
@@ -578,8 +566,6 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V5.Extensions
                 Duration = loadCase.Duration.ToV6(),
                 Psi2 = loadCase.Psi2
             };
-
-            return loadCase6;
         }
 
         /// <summary>
@@ -751,12 +737,11 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V5.Extensions
             // InvalidOperationException and the whole migration stops. If two cases share a name,
             // the first in collection order always wins.
             var lc = loadCases.First(item => item.Name == loadCaseAndFactor.LoadCase.Name);
-            V6.LoadCombinations.LoadCaseAndFactor loadCaseAndFactor6 = new()
+            return new V6.LoadCombinations.LoadCaseAndFactor()
             {
                 Factor = loadCaseAndFactor.Factor,
                 LoadCase = lc
             };
-            return loadCaseAndFactor6;
         }
 
         /// <summary>

@@ -21,7 +21,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V6.Extensions
 
             // All three combination lists get the same loadCases instance, so a load case shared
             // by ULS, fire and SLS combinations stays one object in the V7 model.
-            var polyCheckModel = new V7.Models.DaldaVoModel
+            return new V7.Models.DaldaVoModel
             {
                 DesignSettings = ToV7(model.DesignSettings),
                 DocumentationSettings = ToV7(model.DocumentationSettings),
@@ -34,15 +34,13 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V6.Extensions
                 FireLoadCombinations = ToV7(model.FireLoadCombinations, loadCases),
                 SLSLoadCombinations = ToV7(model.SLSLoadCombinations, loadCases),
             };
-
-            return polyCheckModel;
         }
 
         static V7.Models.Settings.DesignSettings ToV7(this V6.Models.Settings.DesignSettings designSettings)
         {
             // The design code goes through the constructor, while the partial factors and other
             // scalar settings are copied as they are, with no unit or range change.
-            var ds = new V7.Models.Settings.DesignSettings(ToV7(designSettings.DesignCode))
+            return new V7.Models.Settings.DesignSettings(ToV7(designSettings.DesignCode))
             {
                 SteelGammaM0 = designSettings.SteelGammaM0,
                 SteelGammaM1 = designSettings.SteelGammaM1,
@@ -61,8 +59,6 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V6.Extensions
                 RelativeHumidity = designSettings.RelativeHumidity,
                 ExposedToPrecipitationAndSolarRadiation = true,
             };
-
-            return ds;
         }
 
         /// <summary>
@@ -98,7 +94,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V6.Extensions
         /// </summary>
         static V7.Models.Settings.DocumentationSettings ToV7(this V6.Models.Settings.DocumentationSettings documentationSettings)
         {
-            var docs = new V7.Models.Settings.DocumentationSettings()
+            return new V7.Models.Settings.DocumentationSettings()
             {
                 Description = documentationSettings.Description,
                 DocumentTitle = documentationSettings.DocumentTitle,
@@ -119,8 +115,6 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V6.Extensions
 
                 DataPoints = ToV7(documentationSettings.DataPoints),
             };
-
-            return docs;
         }
 
         /// <summary>
@@ -154,7 +148,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V6.Extensions
         /// </summary>
         static V7.Models.Settings.BucklingSettings ToV7(this V6.Models.Settings.BucklingSettings bucklingSettings)
         {
-            var bs = new V7.Models.Settings.BucklingSettings()
+            return new V7.Models.Settings.BucklingSettings()
             {
                 StrongAxisRestrained = bucklingSettings.StrongAxisRestrained,
                 TwistRestrained = bucklingSettings.TwistRestrained,
@@ -162,8 +156,6 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V6.Extensions
                 WeakAxisRestrained = ToV7(bucklingSettings.WeakAxisRestrained),
                 WeakAxisLoadAttackPoint = ToV7(bucklingSettings.WeakAxisLoadAttackPoint),
             };
-
-            return bs;
         }
 
         static V7.Enums.WeakAxisRestraint ToV7(this V6.Enums.WeakAxisRestraint weakAxisRestraint)
@@ -195,7 +187,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V6.Extensions
         /// </summary>
         static V7.Models.Settings.FireSettings ToV7(this V6.Models.Settings.FireSettings fireSettings)
         {
-            var fs = new V7.Models.Settings.FireSettings()
+            return new V7.Models.Settings.FireSettings()
             {
                 BottomFireExposed = fireSettings.BottomFireExposed,
                 FireTime = fireSettings.FireTime,
@@ -205,8 +197,6 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V6.Extensions
                 SteelFireTemperature = fireSettings.SteelFireTemperature,
                 TopFireExposed = fireSettings.TopFireExposed,
             };
-
-            return fs;
         }
 
         static V7.Enums.SteelFireCalculationMethod ToV7(this V6.Enums.SteelFireCalculationMethod steelFireCalculationMethod)
@@ -241,13 +231,11 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V6.Extensions
         /// </summary>
         static V7.Models.ColumnProperties.SteelColumnProperties ToV7(this V6.Models.ColumnProperties.SteelColumnProperties steelColumnProperties)
         {
-            var c = new V7.Models.ColumnProperties.SteelColumnProperties()
+            return new V7.Models.ColumnProperties.SteelColumnProperties()
             {
                 SectionName = steelColumnProperties.SectionName,
                 SteelGrade = ToV7(steelColumnProperties.SteelGrade),
             };
-
-            return c;
         }
 
         static V7.Models.Materials.Steel.SteelGrade ToV7(this V6.Models.Materials.Steel.SteelGrade steelGrade)
@@ -265,13 +253,11 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V6.Extensions
 
         static V7.Models.Materials.Steel.CustomSteelGrade ToV7(this V6.Models.Materials.Steel.CustomSteelGrade customSteelGrade)
         {
-            var c = new V7.Models.Materials.Steel.CustomSteelGrade()
+            return new V7.Models.Materials.Steel.CustomSteelGrade()
             {
                 YieldStress = customSteelGrade.YieldStress,
                 YoungsModulus = customSteelGrade.YoungsModulus,
             };
-
-            return c;
         }
 
         static V7.Models.Materials.Steel.StandardSteelGrade ToV7(this V6.Models.Materials.Steel.StandardSteelGrade standardSteelGrade)
@@ -290,13 +276,11 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V6.Extensions
 
         static V7.Models.ColumnProperties.TimberColumnProperties ToV7(this V6.Models.ColumnProperties.TimberColumnProperties timberColumnProperties)
         {
-            var c = new V7.Models.ColumnProperties.TimberColumnProperties()
+            return new V7.Models.ColumnProperties.TimberColumnProperties()
             {
                 SectionName = timberColumnProperties.SectionName,
                 TimberGrade = ToV7(timberColumnProperties.TimberGrade),
             };
-
-            return c;
         }
 
         /// <summary>
@@ -319,7 +303,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V6.Extensions
         /// </summary>
         static V7.Models.Materials.Timber.CustomTimberGrade ToV7(this V6.Models.Materials.Timber.CustomTimberGrade customTimberGrade)
         {
-            var c = new V7.Models.Materials.Timber.CustomTimberGrade()
+            return new V7.Models.Materials.Timber.CustomTimberGrade()
             {
                 CharacteristicDensity = customTimberGrade.CharacteristicDensity,
                 MeanDensity = customTimberGrade.MeanDensity,
@@ -333,8 +317,6 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V6.Extensions
                 Type = ToV7(customTimberGrade.Type),
                 YoungsModulus = customTimberGrade.YoungsModulus,
             };
-
-            return c;
         }
 
         static V7.Enums.TimberType ToV7(this V6.Enums.TimberType timberType)
@@ -371,7 +353,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V6.Extensions
         /// </summary>
         static V7.Models.ColumnProperties.RectangularConcreteColumnProperties ToV7(this V6.Models.ColumnProperties.RectangularConcreteColumnProperties concreteColumnProperties)
         {
-            var cp = new V7.Models.ColumnProperties.RectangularConcreteColumnProperties()
+            return new V7.Models.ColumnProperties.RectangularConcreteColumnProperties()
             {
                 Depth = concreteColumnProperties.Depth,
                 CornerRebarDiameter = concreteColumnProperties.CornerRebarDiameter,
@@ -385,8 +367,6 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V6.Extensions
                 Stirrups = ToV7(concreteColumnProperties.Stirrups),
                 Width = concreteColumnProperties.Width,
             };
-
-            return cp;
         }
 
         /// <summary>
@@ -395,7 +375,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V6.Extensions
         /// </summary>
         static V7.Models.ColumnProperties.RoundConcreteColumnProperties ToV7(this V6.Models.ColumnProperties.RoundConcreteColumnProperties concreteColumnProperties)
         {
-            var cp = new V7.Models.ColumnProperties.RoundConcreteColumnProperties()
+            return new V7.Models.ColumnProperties.RoundConcreteColumnProperties()
             {
                 Diameter = concreteColumnProperties.Diameter,
                 RebarDiameter = concreteColumnProperties.RebarDiameter,
@@ -405,8 +385,6 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V6.Extensions
                 LongitudinalReinforcement = ToV7(concreteColumnProperties.LongitudinalReinforcement),
                 Stirrups = ToV7(concreteColumnProperties.Stirrups),
             };
-
-            return cp;
         }
 
         /// <summary>
@@ -415,7 +393,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V6.Extensions
         /// </summary>
         static V7.Models.ColumnProperties.ConcreteWallProperties ToV7(this V6.Models.ColumnProperties.ConcreteWallProperties concreteColumnProperties)
         {
-            var cp = new V7.Models.ColumnProperties.ConcreteWallProperties()
+            return new V7.Models.ColumnProperties.ConcreteWallProperties()
             {
                 PrimaryRebarNet = ToV7(concreteColumnProperties.PrimaryRebarNet),
                 SecondaryRebarNet = concreteColumnProperties.SecondaryRebarNet == null ? null : ToV7(concreteColumnProperties.SecondaryRebarNet),
@@ -425,8 +403,6 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V6.Extensions
                 LongitudinalReinforcement = ToV7(concreteColumnProperties.LongitudinalReinforcement),
                 Stirrups = ToV7(concreteColumnProperties.Stirrups),
             };
-
-            return cp;
         }
 
         /// <summary>
@@ -435,15 +411,13 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V6.Extensions
         /// </summary>
         static V7.Models.Materials.Concrete.RebarNet ToV7(this V6.Models.Materials.Concrete.RebarNet rebarNet)
         {
-            var r = new V7.Models.Materials.Concrete.RebarNet
+            return new V7.Models.Materials.Concrete.RebarNet
             {
                 AutoSpacing = rebarNet.AutoSpacing,
                 Diameter = rebarNet.Diameter,
                 DistanceFromEdge = rebarNet.DistanceFromEdge,
                 Spacing = rebarNet.Spacing,
             };
-
-            return r;
         }
 
         static V7.Models.Materials.Concrete.ConcreteStrengthClass ToV7(this V6.Models.Materials.Concrete.ConcreteStrengthClass concreteStrengthClass)
@@ -465,15 +439,13 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V6.Extensions
         /// </summary>
         static V7.Models.Materials.Concrete.CustomConcreteStrengthClass ToV7(this V6.Models.Materials.Concrete.CustomConcreteStrengthClass customConcreteStrengthClass)
         {
-            var c = new V7.Models.Materials.Concrete.CustomConcreteStrengthClass()
+            return new V7.Models.Materials.Concrete.CustomConcreteStrengthClass()
             {
                 AggregateSize = customConcreteStrengthClass.AggregateSize,
                 AggregateType = ToV7(customConcreteStrengthClass.AggregateType),
                 CementClass = ToV7(customConcreteStrengthClass.CementClass),
                 CompressiveStrength = customConcreteStrengthClass.CompressiveStrength,
             };
-
-            return c;
         }
 
         static V7.Enums.CementClass ToV7(this V6.Enums.CementClass cementClass)
@@ -545,14 +517,12 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V6.Extensions
 
         static V7.Models.Materials.Concrete.CustomReinforcement ToV7(this V6.Models.Materials.Concrete.CustomReinforcement customReinforcement)
         {
-            var c = new V7.Models.Materials.Concrete.CustomReinforcement()
+            return new V7.Models.Materials.Concrete.CustomReinforcement()
             {
                 Type = ToV7(customReinforcement.Type),
                 YieldStrength = customReinforcement.YieldStrength,
                 YoungsModulus = customReinforcement.YoungsModulus,
             };
-
-            return c;
         }
 
         static V7.Enums.ReinforcementType ToV7(this V6.Enums.ReinforcementType reinforcementType)
@@ -584,14 +554,12 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V6.Extensions
         {
             if (stirrups == null) return null;
 
-            var s = new V7.Models.Materials.Concrete.Stirrups()
+            return new V7.Models.Materials.Concrete.Stirrups()
             {
                 Diameter = stirrups.Diameter,
                 Material = ToV7(stirrups.Material),
                 Spacing = stirrups.Spacing,
             };
-
-            return s;
         }
 
 
@@ -626,7 +594,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V6.Extensions
         /// </summary>
         static V7.Models.Supports.Support ToV7(this V6.Models.Supports.Support support)
         {
-            var s = new V7.Models.Supports.Support()
+            return new V7.Models.Supports.Support()
             {
                 Comment = support.Comment,
                 Location = support.Location,
@@ -638,8 +606,6 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V6.Extensions
                 ElongationSupport = ToV7(support.ElongationSupport),
                 TorsionSupport = ToV7(support.TorsionSupport),
             };
-
-            return s;
         }
 
         static V7.Models.Supports.SupportCondition ToV7(this V6.Models.Supports.SupportCondition supportCondition)
@@ -687,7 +653,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V6.Extensions
         /// </summary>
         static V7.Models.Loads.LoadCase ToV7(this V6.Models.Loads.LoadCase loadCase)
         {
-            var lc = new V7.Models.Loads.LoadCase()
+            return new V7.Models.Loads.LoadCase()
             {
                 Name = loadCase.Name,
                 IncludeSelfWeight = loadCase.IncludeSelfWeight,
@@ -697,8 +663,6 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V6.Extensions
                 Duration = ToV7(loadCase.Duration),
                 Psi2 = loadCase.Psi2,
             };
-
-            return lc;
         }
 
         static V7.Enums.LoadDuration ToV7(this V6.Enums.LoadDuration loadDuration)
@@ -732,7 +696,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V6.Extensions
 
         static V7.Models.Loads.PointLoad ToV7(this V6.Models.Loads.PointLoad pointLoad)
         {
-            var pl = new V7.Models.Loads.PointLoad()
+            return new V7.Models.Loads.PointLoad()
             {
                 Comment = pointLoad.Comment,
                 Location = pointLoad.Location,
@@ -741,8 +705,6 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V6.Extensions
                 WeakAxisLoad = pointLoad.WeakAxisLoad,
                 WeakAxisMoment = pointLoad.WeakAxisMoment,
             };
-
-            return pl;
         }
 
         static V7.Models.PropertyChangedCollection<V7.Models.Loads.NormalPointLoad> ToV7(this V6.Models.PropertyChangedCollection<V6.Models.Loads.NormalPointLoad> normalPointLoads)
@@ -762,7 +724,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V6.Extensions
         /// </summary>
         static V7.Models.Loads.NormalPointLoad ToV7(this V6.Models.Loads.NormalPointLoad normalPointLoad)
         {
-            var nl = new V7.Models.Loads.NormalPointLoad()
+            return new V7.Models.Loads.NormalPointLoad()
             {
                 Location = normalPointLoad.Location,
                 NormalLoad = normalPointLoad.NormalLoad,
@@ -770,8 +732,6 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V6.Extensions
                 WeakAxisEccentricity = normalPointLoad.WeakAxisEccentricity,
                 Comment = normalPointLoad.Comment,
             };
-
-            return nl;
         }
 
         static V7.Models.PropertyChangedCollection<V7.Models.Loads.DistributedLoad> ToV7(this V6.Models.PropertyChangedCollection<V6.Models.Loads.DistributedLoad> distributedLoads)
@@ -792,7 +752,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V6.Extensions
         /// </summary>
         static V7.Models.Loads.DistributedLoad ToV7(this V6.Models.Loads.DistributedLoad distributedLoad)
         {
-            var nDistributedLoad = new V7.Models.Loads.DistributedLoad()
+            return new V7.Models.Loads.DistributedLoad()
             {
                 Comment = distributedLoad.Comment,
                 DistributedNormalLoad = distributedLoad.DistributedNormalLoad,
@@ -800,19 +760,15 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V6.Extensions
                 DistributedWeakAxisLoad = ToV7(distributedLoad.DistributedWeakAxisLoad),
                 Location = ToV7(distributedLoad.Location),
             };
-
-            return nDistributedLoad;
         }
 
         static V7.Models.Loads.DistributedLoadValue ToV7(this V6.Models.Loads.DistributedLoadValue distributedLoadValue)
         {
-            var dlv = new V7.Models.Loads.DistributedLoadValue()
+            return new V7.Models.Loads.DistributedLoadValue()
             {
                 End = distributedLoadValue.End,
                 Start = distributedLoadValue.Start,
             };
-
-            return dlv;
         }
 
         /// <summary>
@@ -821,13 +777,11 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V6.Extensions
         /// </summary>
         static V7.Models.Loads.DistributedLoadLocation ToV7(this V6.Models.Loads.DistributedLoadLocation distributedLoadValue)
         {
-            var dll = new V7.Models.Loads.DistributedLoadLocation()
+            return new V7.Models.Loads.DistributedLoadLocation()
             {
                 End = distributedLoadValue.End,
                 Start = distributedLoadValue.Start,
             };
-
-            return dll;
         }
 
 
@@ -856,14 +810,12 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V6.Extensions
         /// </summary>
         static V7.Models.LoadCombinations.LoadCombination ToV7(this V6.Models.LoadCombinations.LoadCombination loadCombination, IEnumerable<V7.Models.Loads.LoadCase> loadCases)
         {
-            var lc = new V7.Models.LoadCombinations.LoadCombination()
+            return new V7.Models.LoadCombinations.LoadCombination()
             {
                 Name = loadCombination.Name,
                 LoadCasesAndFactors = ToV7(loadCombination.LoadCasesAndFactors, loadCases),
                 Imperfection = ToV7(loadCombination.Imperfection),
             };
-
-            return lc;
         }
 
         static V7.Enums.ImperfectionType ToV7(this V6.Enums.ImperfectionType imperfectionType)
@@ -900,13 +852,11 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V6.Extensions
             // InvalidOperationException, which stops the upgrade. The name comparison is ordinal
             // and case-sensitive.
             var loadCase = loadCases.First(item => item.Name == loadCaseAndFactor.LoadCase.Name);
-            var lcf = new V7.Models.LoadCombinations.LoadCaseAndFactor()
+            return new V7.Models.LoadCombinations.LoadCaseAndFactor()
             {
                 Factor = loadCaseAndFactor.Factor,
                 LoadCase = loadCase,
             };
-
-            return lcf;
         }
 
         static V7.Models.PropertyChangedCollection<V7.Models.LoadCombinations.SLSLoadCombination> ToV7(this V6.Models.PropertyChangedCollection<V6.Models.LoadCombinations.SLSLoadCombination> loadCombinations, IEnumerable<V7.Models.Loads.LoadCase> loadCases)
@@ -927,7 +877,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V6.Extensions
         /// </summary>
         static V7.Models.LoadCombinations.SLSLoadCombination ToV7(this V6.Models.LoadCombinations.SLSLoadCombination loadCombination, IEnumerable<V7.Models.Loads.LoadCase> loadCases)
         {
-            var lc = new V7.Models.LoadCombinations.SLSLoadCombination()
+            return new V7.Models.LoadCombinations.SLSLoadCombination()
             {
                 Name = loadCombination.Name,
                 LoadCasesAndFactors = ToV7(loadCombination.LoadCasesAndFactors, loadCases),
@@ -941,8 +891,6 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V6.Extensions
                 RelativeStressLimit = loadCombination.RelativeStressLimit,
                 Imperfection = ToV7(loadCombination.Imperfection),
             };
-
-            return lc;
         }
     }
 }

@@ -30,7 +30,7 @@ internal static class DaldaVoModelExtensions
         // LoadCases.
         var loadCases = model.LoadCases.ToV8(model);
 
-        var daldaVoModel = new DaldaVoModel
+        return new DaldaVoModel
         {
             DesignSettings = model.DesignSettings.ToV8(),
             DocumentationSettings = model.DocumentationSettings.ToV8(),
@@ -43,8 +43,6 @@ internal static class DaldaVoModelExtensions
             FireLoadCombinations = model.FireLoadCombinations.ToV8(loadCases),
             SLSLoadCombinations = model.SLSLoadCombinations.ToV8(loadCases)
         };
-
-        return daldaVoModel;
     }
     /// <summary>
     /// The design code goes through the constructor, the remaining partial factors and options are
@@ -52,7 +50,7 @@ internal static class DaldaVoModelExtensions
     /// </summary>
     private static DesignSettings ToV8(this V7.Models.Settings.DesignSettings designSettings)
     {
-        var v8DesignSettings = new DesignSettings(designSettings.DesignCode.ToV8())
+        return new DesignSettings(designSettings.DesignCode.ToV8())
         {
             SteelGammaM0 = designSettings.SteelGammaM0,
             SteelGammaM1 = designSettings.SteelGammaM1,
@@ -74,7 +72,6 @@ internal static class DaldaVoModelExtensions
             ConcreteGammaCTensionFi = designSettings.ConcreteGammaCTensionFi,
             UseRebarsInCompression = designSettings.UseRebarsInCompression.ToV8()
         };
-        return v8DesignSettings;
     }
 
     private static UseRebarsInCompressionOptions ToV8(this V7.Enums.UseRebarsInCompressionOptions useRebarsInCompressionOptions)
@@ -111,7 +108,7 @@ internal static class DaldaVoModelExtensions
     }
     private static DocumentationSettings ToV8(this V7.Models.Settings.DocumentationSettings documentationSettings)
     {
-        var v8DocumentationSettings = new DocumentationSettings
+        return new DocumentationSettings
         {
             Description = documentationSettings.Description,
             DocumentTitle = documentationSettings.DocumentTitle,
@@ -129,7 +126,6 @@ internal static class DaldaVoModelExtensions
             ShowCaracteristicReactions = documentationSettings.ShowCaracteristicReactions,
             DataPoints = documentationSettings.DataPoints.ToV8()
         };
-        return v8DocumentationSettings;
     }
 
     private static PropertyChangedCollection<V8.Models.Settings.DataPoint> ToV8(this V7.Models.PropertyChangedCollection<V7.Models.Settings.DataPoint> dataPoints)
@@ -151,7 +147,7 @@ internal static class DaldaVoModelExtensions
     }
     private static BucklingSettings ToV8(this V7.Models.Settings.BucklingSettings bucklingSettings)
     {
-        var v8BucklingSettings = new BucklingSettings
+        return new BucklingSettings
         {
             StrongAxisRestrained = bucklingSettings.StrongAxisRestrained,
             TwistRestrained = bucklingSettings.TwistRestrained,
@@ -159,7 +155,6 @@ internal static class DaldaVoModelExtensions
             WeakAxisRestrained = bucklingSettings.WeakAxisRestrained.ToV8(),
             WeakAxisLoadAttackPoint = bucklingSettings.WeakAxisLoadAttackPoint.ToV8()
         };
-        return v8BucklingSettings;
     }
 
     private static WeakAxisRestraint ToV8(this V7.Enums.WeakAxisRestraint weakAxisRestraint)
@@ -186,7 +181,7 @@ internal static class DaldaVoModelExtensions
 
     private static FireSettings ToV8(this V7.Models.Settings.FireSettings fireSettings)
     {
-        var v8FireSetings = new FireSettings
+        return new FireSettings
         {
             BottomFireExposed = fireSettings.BottomFireExposed,
             FireTime = fireSettings.FireTime,
@@ -197,7 +192,6 @@ internal static class DaldaVoModelExtensions
             TopFireExposed = fireSettings.TopFireExposed,
             FireType = fireSettings.FireType.ToV8()
         };
-        return v8FireSetings;
     }
 
     private static FireType ToV8(this V7.Enums.FireType fireType)
@@ -237,12 +231,11 @@ internal static class DaldaVoModelExtensions
 
     private static SteelColumnProperties ToV8(this V7.Models.ColumnProperties.SteelColumnProperties steelColumnProperties)
     {
-        var v8SteelColumnProperties = new SteelColumnProperties
+        return new SteelColumnProperties
         {
             SectionName = steelColumnProperties.SectionName,
             SteelGrade = steelColumnProperties.SteelGrade.ToV8()
         };
-        return v8SteelColumnProperties;
     }
 
     private static SteelGrade ToV8(this V7.Models.Materials.Steel.SteelGrade steelGrade)
@@ -257,12 +250,11 @@ internal static class DaldaVoModelExtensions
 
     private static CustomSteelGrade ToV8(this V7.Models.Materials.Steel.CustomSteelGrade customSteelGrade)
     {
-        var v8SteelGrade = new CustomSteelGrade
+        return new CustomSteelGrade
         {
             YieldStress = customSteelGrade.YieldStress,
             YoungsModulus = customSteelGrade.YoungsModulus
         };
-        return v8SteelGrade;
     }
 
     private static StandardSteelGrade ToV8(this V7.Models.Materials.Steel.StandardSteelGrade standardSteelGrade)
@@ -283,12 +275,11 @@ internal static class DaldaVoModelExtensions
 
     private static TimberColumnProperties ToV8(this V7.Models.ColumnProperties.TimberColumnProperties timberColumnProperties)
     {
-        var v8TimberColumnProperties = new TimberColumnProperties
+        return new TimberColumnProperties
         {
             SectionName = timberColumnProperties.SectionName,
             TimberGrade = timberColumnProperties.TimberGrade.ToV8()
         };
-        return v8TimberColumnProperties;
     }
 
     private static TimberGrade ToV8(this V7.Models.Materials.Timber.TimberGrade timberGrade)
@@ -303,7 +294,7 @@ internal static class DaldaVoModelExtensions
 
     private static CustomTimberGrade ToV8(this V7.Models.Materials.Timber.CustomTimberGrade customTimberGrade)
     {
-        var v8CustomTimberGrade = new CustomTimberGrade
+        return new CustomTimberGrade
         {
             CharacteristicDensity = customTimberGrade.CharacteristicDensity,
             MeanDensity = customTimberGrade.MeanDensity,
@@ -317,7 +308,6 @@ internal static class DaldaVoModelExtensions
             Type = customTimberGrade.Type.ToV8(),
             YoungsModulus = customTimberGrade.YoungsModulus
         };
-        return v8CustomTimberGrade;
     }
     private static TimberType ToV8(this V7.Enums.TimberType timberType)
     {
@@ -348,7 +338,7 @@ internal static class DaldaVoModelExtensions
 
     private static RectangularConcreteColumnProperties ToV8(this V7.Models.ColumnProperties.RectangularConcreteColumnProperties concreteColumnProperties)
     {
-        var v8ConcreteColumnProperties = new RectangularConcreteColumnProperties
+        return new RectangularConcreteColumnProperties
         {
             Depth = concreteColumnProperties.Depth,
             CornerRebarDiameter = concreteColumnProperties.CornerRebarDiameter,
@@ -362,12 +352,11 @@ internal static class DaldaVoModelExtensions
             Stirrups = concreteColumnProperties.Stirrups.ToV8(),
             Width = concreteColumnProperties.Width
         };
-        return v8ConcreteColumnProperties;
     }
 
     private static RoundConcreteColumnProperties ToV8(this V7.Models.ColumnProperties.RoundConcreteColumnProperties concreteColumnProperties)
     {
-        var v8ConcreteColumnProperties = new RoundConcreteColumnProperties
+        return new RoundConcreteColumnProperties
         {
             Diameter = concreteColumnProperties.Diameter,
             RebarDiameter = concreteColumnProperties.RebarDiameter,
@@ -377,12 +366,11 @@ internal static class DaldaVoModelExtensions
             LongitudinalReinforcement = concreteColumnProperties.LongitudinalReinforcement.ToV8(),
             Stirrups = concreteColumnProperties.Stirrups.ToV8()
         };
-        return v8ConcreteColumnProperties;
     }
 
     private static ConcreteWallProperties ToV8(this V7.Models.ColumnProperties.ConcreteWallProperties concreteColumnProperties)
     {
-        var v8ConcreteColumnProperties = new ConcreteWallProperties()
+        return new ConcreteWallProperties()
         {
             PrimaryRebarNet = concreteColumnProperties.PrimaryRebarNet.ToV8(),
             SecondaryRebarNet = concreteColumnProperties.SecondaryRebarNet?.ToV8(),
@@ -392,18 +380,16 @@ internal static class DaldaVoModelExtensions
             LongitudinalReinforcement = concreteColumnProperties.LongitudinalReinforcement.ToV8(),
             Stirrups = concreteColumnProperties.Stirrups.ToV8()
         };
-        return v8ConcreteColumnProperties;
     }
     private static RebarNet ToV8(this V7.Models.Materials.Concrete.RebarNet rebarNet)
     {
-        var v8RebarNet = new RebarNet
+        return new RebarNet
         {
             AutoSpacing = rebarNet.AutoSpacing,
             Diameter = rebarNet.Diameter,
             DistanceFromEdge = rebarNet.DistanceFromEdge,
             Spacing = rebarNet.Spacing,
         };
-        return v8RebarNet;
     }
 
     private static ConcreteStrengthClass ToV8(this V7.Models.Materials.Concrete.ConcreteStrengthClass concreteStrengthClass)
@@ -417,14 +403,13 @@ internal static class DaldaVoModelExtensions
     }
     private static CustomConcreteStrengthClass ToV8(this V7.Models.Materials.Concrete.CustomConcreteStrengthClass customConcreteStrengthClass)
     {
-        var v8CustomConcreteStrengthClass = new CustomConcreteStrengthClass
+        return new CustomConcreteStrengthClass
         {
             AggregateSize = customConcreteStrengthClass.AggregateSize,
             AggregateType = customConcreteStrengthClass.AggregateType.ToV8(),
             CementClass = customConcreteStrengthClass.CementClass.ToV8(),
             CompressiveStrength = customConcreteStrengthClass.CompressiveStrength
         };
-        return v8CustomConcreteStrengthClass;
     }
     private static CementClass ToV8(this V7.Enums.CementClass cementClass)
     {
@@ -500,13 +485,12 @@ internal static class DaldaVoModelExtensions
     }
     private static CustomReinforcement ToV8(this V7.Models.Materials.Concrete.CustomReinforcement customReinforcement)
     {
-        var v8CustomReinforcement = new CustomReinforcement
+        return new CustomReinforcement
         {
             Type = customReinforcement.Type.ToV8(),
             YieldStrength = customReinforcement.YieldStrength,
             YoungsModulus = customReinforcement.YoungsModulus
         };
-        return v8CustomReinforcement;
     }
     private static ReinforcementType ToV8(this V7.Enums.ReinforcementType reinforcementType)
     {
@@ -534,13 +518,12 @@ internal static class DaldaVoModelExtensions
     private static Stirrups? ToV8(this V7.Models.Materials.Concrete.Stirrups? stirrups)
     {
         if (stirrups is null) return null;
-        var v8Stirrups = new Stirrups
+        return new Stirrups
         {
             Diameter = stirrups.Diameter,
             Material = stirrups.Material.ToV8(),
             Spacing = stirrups.Spacing,
         };
-        return v8Stirrups;
     }
 
     private static SupportCollection ToV8(this V7.Models.Supports.SupportCollection supports)
@@ -556,7 +539,7 @@ internal static class DaldaVoModelExtensions
 
     private static Support ToV8(this V7.Models.Supports.Support support)
     {
-        var v8Support = new Support
+        return new Support
         {
             Comment = support.Comment,
             Location = support.Location,
@@ -567,7 +550,6 @@ internal static class DaldaVoModelExtensions
             ElongationSupport = support.ElongationSupport.ToV8(),
             TorsionSupport = support.TorsionSupport.ToV8(),
         };
-        return v8Support;
     }
 
     /// <summary>
@@ -630,7 +612,7 @@ internal static class DaldaVoModelExtensions
             CustomPsi2 = psi,
             Type = LoadGroupType.VariableLoad
         };
-        var v8LoadCase = new V8.Models.LoadCases.LoadCase
+        return new V8.Models.LoadCases.LoadCase
         {
             Name = loadCase.Name,
             IncludeSelfWeight = loadCase.IncludeSelfWeight,
@@ -639,8 +621,6 @@ internal static class DaldaVoModelExtensions
             NormalPointLoads = loadCase.NormalPointLoads.ToV8(),
             LoadGroup = loadGroup
         };
-
-        return v8LoadCase;
     }
     private static LoadDuration ToV8(this V7.Enums.LoadDuration loadDuration)
     {
@@ -667,7 +647,7 @@ internal static class DaldaVoModelExtensions
     }
     private static V8.Models.Loads.PointLoad ToV8(this V7.Models.Loads.PointLoad pointLoad)
     {
-        var v8PointLoad = new V8.Models.Loads.PointLoad
+        return new V8.Models.Loads.PointLoad
         {
             Comment = pointLoad.Comment,
             Location = pointLoad.Location,
@@ -676,7 +656,6 @@ internal static class DaldaVoModelExtensions
             WeakAxisLoad = pointLoad.WeakAxisLoad,
             WeakAxisMoment = pointLoad.WeakAxisMoment
         };
-        return v8PointLoad;
     }
 
     private static PropertyChangedCollection<V8.Models.Loads.NormalPointLoad> ToV8(this V7.Models.PropertyChangedCollection<V7.Models.Loads.NormalPointLoad> normalPointLoads)
@@ -691,7 +670,7 @@ internal static class DaldaVoModelExtensions
     }
     private static V8.Models.Loads.NormalPointLoad ToV8(this V7.Models.Loads.NormalPointLoad normalPointLoad)
     {
-        var v8NormalPointLoad = new V8.Models.Loads.NormalPointLoad
+        return new V8.Models.Loads.NormalPointLoad
         {
             Location = normalPointLoad.Location,
             NormalLoad = normalPointLoad.NormalLoad,
@@ -699,7 +678,6 @@ internal static class DaldaVoModelExtensions
             WeakAxisEccentricity = normalPointLoad.WeakAxisEccentricity,
             Comment = normalPointLoad.Comment
         };
-        return v8NormalPointLoad;
     }
 
     private static PropertyChangedCollection<V8.Models.Loads.DistributedLoad> ToV8(this V7.Models.PropertyChangedCollection<V7.Models.Loads.DistributedLoad> distributedLoads)
@@ -714,7 +692,7 @@ internal static class DaldaVoModelExtensions
     }
     private static V8.Models.Loads.DistributedLoad ToV8(this V7.Models.Loads.DistributedLoad distributedLoad)
     {
-        var v8DistributedLoad = new V8.Models.Loads.DistributedLoad
+        return new V8.Models.Loads.DistributedLoad
         {
             Comment = distributedLoad.Comment,
             DistributedNormalLoad = distributedLoad.DistributedNormalLoad,
@@ -722,28 +700,25 @@ internal static class DaldaVoModelExtensions
             DistributedWeakAxisLoad = distributedLoad.DistributedWeakAxisLoad.ToV8(),
             Location = distributedLoad.Location.ToV8()
         };
-        return v8DistributedLoad;
     }
     private static V8.Models.Loads.DistributedLoadValue ToV8(this V7.Models.Loads.DistributedLoadValue distributedLoadValue)
     {
-        var v8DistributedLoadValue = new V8.Models.Loads.DistributedLoadValue
+        return new V8.Models.Loads.DistributedLoadValue
         {
             End = distributedLoadValue.End,
             Start = distributedLoadValue.Start
         };
-        return v8DistributedLoadValue;
     }
     /// <summary>
     /// Copies only the start and end of the load location.
     /// </summary>
     private static V8.Models.Loads.DistributedLoadLocation ToV8(this V7.Models.Loads.DistributedLoadLocation distributedLoadValue)
     {
-        var v8DistributedLoadLocation = new V8.Models.Loads.DistributedLoadLocation
+        return new V8.Models.Loads.DistributedLoadLocation
         {
             End = distributedLoadValue.End,
             Start = distributedLoadValue.Start
         };
-        return v8DistributedLoadLocation;
     }
     /// <summary>
     /// Shared by ULS and fire combinations; only name, factors and imperfection are carried over.
@@ -761,13 +736,12 @@ internal static class DaldaVoModelExtensions
 
     private static V8.Models.LoadCombinations.LoadCombination ToV8(this V7.Models.LoadCombinations.LoadCombination loadCombination, IEnumerable<V8.Models.LoadCases.LoadCase> loadCases)
     {
-        var v8LoadCombination = new V8.Models.LoadCombinations.LoadCombination()
+        return new V8.Models.LoadCombinations.LoadCombination()
         {
             Name = loadCombination.Name,
             LoadCasesAndFactors = loadCombination.LoadCasesAndFactors.ToV8(loadCases),
             Imperfection = loadCombination.Imperfection.ToV8(),
         };
-        return v8LoadCombination;
     }
     private static ImperfectionType ToV8(this V7.Enums.ImperfectionType imperfectionType)
     {
@@ -801,12 +775,11 @@ internal static class DaldaVoModelExtensions
         // both resolve to the earlier one, and a name with no match throws
         // InvalidOperationException.
         var loadCase = loadCases.First(item => item.Name == loadCaseAndFactor.LoadCase.Name);
-        var v8LoadCaseAndFactor = new V8.Models.LoadCombinations.LoadCaseAndFactor
+        return new V8.Models.LoadCombinations.LoadCaseAndFactor
         {
             Factor = loadCaseAndFactor.Factor,
             LoadCase = loadCase
         };
-        return v8LoadCaseAndFactor;
     }
 
     private static PropertyChangedCollection<V8.Models.LoadCombinations.SLSLoadCombination> ToV8(this V7.Models.PropertyChangedCollection<V7.Models.LoadCombinations.SLSLoadCombination> loadCombinations, IEnumerable<V8.Models.LoadCases.LoadCase> loadCases)
@@ -826,7 +799,7 @@ internal static class DaldaVoModelExtensions
     /// </summary>
     private static V8.Models.LoadCombinations.SLSLoadCombination ToV8(this V7.Models.LoadCombinations.SLSLoadCombination loadCombination, IEnumerable<V8.Models.LoadCases.LoadCase> loadCases)
     {
-        var v8LoadCombination = new V8.Models.LoadCombinations.SLSLoadCombination()
+        return new V8.Models.LoadCombinations.SLSLoadCombination()
         {
             Name = loadCombination.Name,
             LoadCasesAndFactors = loadCombination.LoadCasesAndFactors.ToV8(loadCases),
@@ -839,6 +812,5 @@ internal static class DaldaVoModelExtensions
             RelativeStressLimit = loadCombination.RelativeStressLimit,
             Imperfection = loadCombination.Imperfection.ToV8()
         };
-        return v8LoadCombination;
     }
 }

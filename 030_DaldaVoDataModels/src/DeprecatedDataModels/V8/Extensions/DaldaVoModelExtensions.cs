@@ -29,7 +29,7 @@ internal static class DaldaVoModelExtensions
 		// This must run before any combination conversion. Combinations resolve their load cases
 		// by name against this converted collection.
 		var loadCases = model.LoadCases.ToV9();
-		var model_v9 = new DdmV9_model.DaldaVoModel()
+		return new DdmV9_model.DaldaVoModel()
 		{
 			DesignSettings = model.DesignSettings.ToV9(),
 			DocumentationSettings = model.DocumentationSettings.ToV9(),
@@ -42,8 +42,6 @@ internal static class DaldaVoModelExtensions
 			FireLoadCombinations = model.FireLoadCombinations.ToV9(loadCases),
 			SLSLoadCombinations = model.SLSLoadCombinations.ToV9(loadCases)
 		};
-
-		return model_v9;
 	}
 
 	/// <summary>
@@ -70,7 +68,7 @@ internal static class DaldaVoModelExtensions
 	/// </summary>
 	private static DdmV9_model.LoadCases.LoadGroup ToV9(this LoadGroup loadGroup)
 	{
-		DdmV9_model.LoadCases.LoadGroup loadGroup_v9 = new()
+		return new DdmV9_model.LoadCases.LoadGroup()
 		{
 			CustomLoadDuration = loadGroup.CustomLoadDuration.ToV9(),
 			CustomPsi0 = loadGroup.CustomPsi0,
@@ -78,7 +76,6 @@ internal static class DaldaVoModelExtensions
 			CustomPsi2 = loadGroup.CustomPsi2,
 			Type = loadGroup.Type.ToV9()
 		};
-		return loadGroup_v9;
 	}
 
 	/// <summary>
@@ -115,7 +112,7 @@ internal static class DaldaVoModelExtensions
 	{
 		// The design code goes through the constructor, not an initializer, so it is converted
 		// before any other property is assigned.
-		DdmV9_settings.DesignSettings designSettings_v9 = new(designSettings.DesignCode.ToV9())
+		return new DdmV9_settings.DesignSettings(designSettings.DesignCode.ToV9())
 		{
 			SteelGammaM0 = designSettings.SteelGammaM0,
 			SteelGammaM1 = designSettings.SteelGammaM1,
@@ -141,8 +138,6 @@ internal static class DaldaVoModelExtensions
 			SafetyClass = designSettings.SafetyClass.ToV9(),
 			SiteLocation = designSettings.SiteLocation.ToV9(),
 		};
-
-		return designSettings_v9;
 	}
 
 	private static DdmV9_common.CharacteristicSnowLoadOptions ToV9(this DdmV8_common.CharacteristicSnowLoadOptions characteristicSnowLoadOptions)
@@ -224,7 +219,7 @@ internal static class DaldaVoModelExtensions
 
 	private static DdmV9_settings.DocumentationSettings ToV9(this DdmV8_settings.DocumentationSettings documentationSettings)
 	{
-		DdmV9_settings.DocumentationSettings documentationSettings_v9 = new()
+		return new DdmV9_settings.DocumentationSettings()
 		{
 			Description = documentationSettings.Description,
 			DocumentTitle = documentationSettings.DocumentTitle,
@@ -242,8 +237,6 @@ internal static class DaldaVoModelExtensions
 			ShowCaracteristicReactions = documentationSettings.ShowCaracteristicReactions,
 			DataPoints = documentationSettings.DataPoints.ToV9()
 		};
-
-		return documentationSettings_v9;
 	}
 
 	/// <summary>
@@ -269,7 +262,7 @@ internal static class DaldaVoModelExtensions
 
 	private static DdmV9_settings.BucklingSettings ToV9(this DdmV8_settings.BucklingSettings bucklingSettings)
 	{
-		DdmV9_settings.BucklingSettings bucklingSettings_v9 = new()
+		return new DdmV9_settings.BucklingSettings()
 		{
 			StrongAxisRestrained = bucklingSettings.StrongAxisRestrained,
 			TwistRestrained = bucklingSettings.TwistRestrained,
@@ -277,8 +270,6 @@ internal static class DaldaVoModelExtensions
 			WeakAxisRestrained = bucklingSettings.WeakAxisRestrained.ToV9(),
 			WeakAxisLoadAttackPoint = bucklingSettings.WeakAxisLoadAttackPoint.ToV9()
 		};
-
-		return bucklingSettings_v9;
 	}
 
 	private static DdmV9_common.WeakAxisRestraint ToV9(this DdmV8_common.WeakAxisRestraint weakAxisRestraint)
@@ -306,7 +297,7 @@ internal static class DaldaVoModelExtensions
 
 	private static DdmV9_settings.FireSettings ToV9(this DdmV8_settings.FireSettings fireSettings)
 	{
-		DdmV9_settings.FireSettings fireSettings_v9 = new()
+		return new DdmV9_settings.FireSettings()
 		{
 			BottomFireExposed = fireSettings.BottomFireExposed,
 			FireTime = fireSettings.FireTime,
@@ -317,8 +308,6 @@ internal static class DaldaVoModelExtensions
 			TopFireExposed = fireSettings.TopFireExposed,
 			FireType = fireSettings.FireType.ToV9()
 		};
-
-		return fireSettings_v9;
 	}
 
 	private static DdmV9_common.FireType ToV9(this DdmV8_common.FireType fireType)
@@ -347,7 +336,7 @@ internal static class DaldaVoModelExtensions
 	/// </summary>
 	private static DdmV9_model.ColumnProperties.ColumnProperties ToV9(this DdmV8_models.ColumnProperties.ColumnProperties columnProperties)
 	{
-		DdmV9_model.ColumnProperties.ColumnProperties columnProperties_v9 = columnProperties switch
+		return columnProperties switch
 		{
 			DdmV8_models.ColumnProperties.SteelColumnProperties p => p.ToV9(),
 			DdmV8_models.ColumnProperties.TimberColumnProperties p => p.ToV9(),
@@ -356,8 +345,6 @@ internal static class DaldaVoModelExtensions
 			DdmV8_models.ColumnProperties.ConcreteWallProperties p => p.ToV9(),
 			_ => throw new Exception("Unable to convert beam properties")
 		};
-
-		return columnProperties_v9;
 	}
 
 	/// <summary>
@@ -425,13 +412,11 @@ internal static class DaldaVoModelExtensions
 			}
 		}
 
-		DdmV9_model.ColumnProperties.SteelColumnProperties steelColumnProperties_v9 = new()
+		return new DdmV9_model.ColumnProperties.SteelColumnProperties()
 		{
 			SectionName = sectionName,
 			SteelGrade = steelColumnProperties.SteelGrade.ToV9()
 		};
-
-		return steelColumnProperties_v9;
 	}
 
 	/// <summary>
@@ -439,25 +424,21 @@ internal static class DaldaVoModelExtensions
 	/// </summary>
 	private static DdmV9_model.Materials.Steel.SteelGrade ToV9(this DdmV8_models.Materials.Steel.SteelGrade steelGrade)
 	{
-		DdmV9_model.Materials.Steel.SteelGrade steelGrade_v9 = steelGrade switch
+		return steelGrade switch
 		{
 			DdmV8_models.Materials.Steel.CustomSteelGrade c => c.ToV9(),
 			DdmV8_models.Materials.Steel.StandardSteelGrade c => c.ToV9(),
 			_ => throw new Exception("Unable to convert steel grade")
 		};
-
-		return steelGrade_v9;
 	}
 
 	private static DdmV9_model.Materials.Steel.CustomSteelGrade ToV9(this DdmV8_models.Materials.Steel.CustomSteelGrade customSteelGrade)
 	{
-		DdmV9_model.Materials.Steel.CustomSteelGrade customSteelGrade_v9 = new()
+		return new DdmV9_model.Materials.Steel.CustomSteelGrade()
 		{
 			YieldStress = customSteelGrade.YieldStress,
 			YoungsModulus = customSteelGrade.YoungsModulus,
 		};
-
-		return customSteelGrade_v9;
 	}
 
 	/// <summary>
@@ -477,30 +458,26 @@ internal static class DaldaVoModelExtensions
 
 	private static DdmV9_model.ColumnProperties.TimberColumnProperties ToV9(this DdmV8_models.ColumnProperties.TimberColumnProperties timberColumnProperties)
 	{
-		DdmV9_model.ColumnProperties.TimberColumnProperties timberColumnProperties_v9 = new()
+		return new DdmV9_model.ColumnProperties.TimberColumnProperties()
 		{
 			SectionName = timberColumnProperties.SectionName,
 			TimberGrade = timberColumnProperties.TimberGrade.ToV9()
 		};
-
-		return timberColumnProperties_v9;
 	}
 
 	private static DdmV9_model.Materials.Timber.TimberGrade ToV9(this DdmV8_models.Materials.Timber.TimberGrade timberGrade)
 	{
-		DdmV9_model.Materials.Timber.TimberGrade timberGrade_v9 = timberGrade switch
+		return timberGrade switch
 		{
 			DdmV8_models.Materials.Timber.CustomTimberGrade c => c.ToV9(),
 			DdmV8_models.Materials.Timber.StandardTimberGrade c => c.ToV9(),
 			_ => throw new Exception("Unable to convert timber grade")
 		};
-
-		return timberGrade_v9;
 	}
 
 	private static DdmV9_model.Materials.Timber.CustomTimberGrade ToV9(this DdmV8_models.Materials.Timber.CustomTimberGrade customTimberGrade)
 	{
-		DdmV9_model.Materials.Timber.CustomTimberGrade customTimberGrade_v9 = new()
+		return new DdmV9_model.Materials.Timber.CustomTimberGrade()
 		{
 			CharacteristicDensity = customTimberGrade.CharacteristicDensity,
 			MeanDensity = customTimberGrade.MeanDensity,
@@ -514,8 +491,6 @@ internal static class DaldaVoModelExtensions
 			Type = customTimberGrade.Type.ToV9(),
 			YoungsModulus = customTimberGrade.YoungsModulus
 		};
-
-		return customTimberGrade_v9;
 	}
 
 	private static DdmV9_common.TimberType ToV9(this DdmV8_common.TimberType timberType)
@@ -549,7 +524,7 @@ internal static class DaldaVoModelExtensions
 
 	private static DdmV9_model.ColumnProperties.RectangularConcreteColumnProperties ToV9(this DdmV8_models.ColumnProperties.RectangularConcreteColumnProperties concreteColumnProperties)
 	{
-		DdmV9_model.ColumnProperties.RectangularConcreteColumnProperties concreteColumnProperties_v9 = new()
+		return new DdmV9_model.ColumnProperties.RectangularConcreteColumnProperties()
 		{
 			Depth = concreteColumnProperties.Depth,
 			CornerRebarDiameter = concreteColumnProperties.CornerRebarDiameter,
@@ -563,13 +538,11 @@ internal static class DaldaVoModelExtensions
 			Stirrups = concreteColumnProperties.Stirrups.ToV9(),
 			Width = concreteColumnProperties.Width
 		};
-
-		return concreteColumnProperties_v9;
 	}
 
 	private static DdmV9_model.ColumnProperties.RoundConcreteColumnProperties ToV9(this DdmV8_models.ColumnProperties.RoundConcreteColumnProperties concreteColumnProperties)
 	{
-		DdmV9_model.ColumnProperties.RoundConcreteColumnProperties concreteColumnProperties_v9 = new()
+		return new DdmV9_model.ColumnProperties.RoundConcreteColumnProperties()
 		{
 			Diameter = concreteColumnProperties.Diameter,
 			RebarDiameter = concreteColumnProperties.RebarDiameter,
@@ -579,8 +552,6 @@ internal static class DaldaVoModelExtensions
 			LongitudinalReinforcement = concreteColumnProperties.LongitudinalReinforcement.ToV9(),
 			Stirrups = concreteColumnProperties.Stirrups.ToV9()
 		};
-
-		return concreteColumnProperties_v9;
 	}
 
 	/// <summary>
@@ -589,7 +560,7 @@ internal static class DaldaVoModelExtensions
 	/// </summary>
 	private static DdmV9_model.ColumnProperties.ConcreteWallProperties ToV9(this DdmV8_models.ColumnProperties.ConcreteWallProperties concreteColumnProperties)
 	{
-		DdmV9_model.ColumnProperties.ConcreteWallProperties concreteColumnProperties_v9 = new()
+		return new DdmV9_model.ColumnProperties.ConcreteWallProperties()
 		{
 			PrimaryRebarNet = concreteColumnProperties.PrimaryRebarNet.ToV9(),
 			SecondaryRebarNet = concreteColumnProperties.SecondaryRebarNet?.ToV9(),
@@ -599,45 +570,38 @@ internal static class DaldaVoModelExtensions
 			LongitudinalReinforcement = concreteColumnProperties.LongitudinalReinforcement.ToV9(),
 			Stirrups = concreteColumnProperties.Stirrups.ToV9()
 		};
-
-		return concreteColumnProperties_v9;
 	}
 
 	private static DdmV9_model.Materials.Concrete.RebarNet ToV9(this DdmV8_models.Materials.Concrete.RebarNet rebarNet)
 	{
-		DdmV9_model.Materials.Concrete.RebarNet rebarNet_v9 = new()
+		return new DdmV9_model.Materials.Concrete.RebarNet()
 		{
 			AutoSpacing = rebarNet.AutoSpacing,
 			Diameter = rebarNet.Diameter,
 			DistanceFromEdge = rebarNet.DistanceFromEdge,
 			Spacing = rebarNet.Spacing
 		};
-		return rebarNet_v9;
 	}
 
 	private static DdmV9_model.Materials.Concrete.ConcreteStrengthClass ToV9(this DdmV8_models.Materials.Concrete.ConcreteStrengthClass concreteStrengthClass)
 	{
-		DdmV9_model.Materials.Concrete.ConcreteStrengthClass concreteStrengthClass_v9 = concreteStrengthClass switch
+		return concreteStrengthClass switch
 		{
 			DdmV8_models.Materials.Concrete.CustomConcreteStrengthClass c => c.ToV9(),
 			DdmV8_models.Materials.Concrete.StandardConcreteStrengthClass c => c.ToV9(),
 			_ => throw new Exception("Unable to convert concrete strength class")
 		};
-
-		return concreteStrengthClass_v9;
 	}
 
 	private static DdmV9_model.Materials.Concrete.CustomConcreteStrengthClass ToV9(this DdmV8_models.Materials.Concrete.CustomConcreteStrengthClass customConcreteStrengthClass)
 	{
-		DdmV9_model.Materials.Concrete.CustomConcreteStrengthClass customConcreteStrengthClass_v9 = new()
+		return new DdmV9_model.Materials.Concrete.CustomConcreteStrengthClass()
 		{
 			AggregateSize = customConcreteStrengthClass.AggregateSize,
 			AggregateType = customConcreteStrengthClass.AggregateType.ToV9(),
 			CementClass = customConcreteStrengthClass.CementClass.ToV9(),
 			CompressiveStrength = customConcreteStrengthClass.CompressiveStrength
 		};
-
-		return customConcreteStrengthClass_v9;
 	}
 
 	private static DdmV9_common.CementClass ToV9(this DdmV8_common.CementClass cementClass)
@@ -693,25 +657,22 @@ internal static class DaldaVoModelExtensions
 
 	private static DdmV9_model.Materials.Concrete.Reinforcement ToV9(this DdmV8_models.Materials.Concrete.Reinforcement reinforcement)
 	{
-		DdmV9_model.Materials.Concrete.Reinforcement reinforcement_v9 = reinforcement switch
+		return reinforcement switch
 		{
 			DdmV8_models.Materials.Concrete.CustomReinforcement r => r.ToV9(),
 			DdmV8_models.Materials.Concrete.StandardReinforcement r => r.ToV9(),
 			_ => throw new Exception("Unable to convert reinforcement")
 		};
-		return reinforcement_v9;
 	}
 
 	private static DdmV9_model.Materials.Concrete.CustomReinforcement ToV9(this DdmV8_models.Materials.Concrete.CustomReinforcement customReinforcement)
 	{
-		DdmV9_model.Materials.Concrete.CustomReinforcement customReinforcement_v9 = new()
+		return new DdmV9_model.Materials.Concrete.CustomReinforcement()
 		{
 			Type = customReinforcement.Type.ToV9(),
 			YieldStrength = customReinforcement.YieldStrength,
 			YoungsModulus = customReinforcement.YoungsModulus
 		};
-
-		return customReinforcement_v9;
 	}
 
 	private static DdmV9_common.ReinforcementType ToV9(this DdmV8_common.ReinforcementType reinforcementType)
@@ -741,13 +702,12 @@ internal static class DaldaVoModelExtensions
 	private static DdmV9_model.Materials.Concrete.Stirrups? ToV9(this DdmV8_models.Materials.Concrete.Stirrups? stirrups)
 	{
 		if (stirrups == null) return null;
-		DdmV9_model.Materials.Concrete.Stirrups stirrups_v9 = new()
+		return new DdmV9_model.Materials.Concrete.Stirrups()
 		{
 			Diameter = stirrups.Diameter,
 			Material = stirrups.Material.ToV9(),
 			Spacing = stirrups.Spacing
 		};
-		return stirrups_v9;
 	}
 
 	private static DdmV9_model.Supports.SupportCollection ToV9(this DdmV8_models.Supports.SupportCollection supports)
@@ -763,7 +723,7 @@ internal static class DaldaVoModelExtensions
 
 	private static DdmV9_model.Supports.Support ToV9(this DdmV8_models.Supports.Support support)
 	{
-		DdmV9_model.Supports.Support support_v9 = new()
+		return new DdmV9_model.Supports.Support()
 		{
 			Comment = support.Comment,
 			Location = support.Location,
@@ -774,7 +734,6 @@ internal static class DaldaVoModelExtensions
 			ElongationSupport = support.ElongationSupport.ToV9(),
 			TorsionSupport = support.TorsionSupport.ToV9()
 		};
-		return support_v9;
 	}
 
 	/// <summary>
@@ -821,7 +780,7 @@ internal static class DaldaVoModelExtensions
 		loadGroupMapping.TryGetValue(loadCase.LoadGroup, out DdmV9_model.LoadCases.LoadGroup? loadGroup);
 		if (loadGroup == null) throw new Exception("Unable to convert load group");
 
-		DdmV9_model.LoadCases.LoadCase loadCase_v9 = new()
+		return new DdmV9_model.LoadCases.LoadCase()
 		{
 			Name = loadCase.Name,
 			IncludeSelfWeight = loadCase.IncludeSelfWeight,
@@ -830,7 +789,6 @@ internal static class DaldaVoModelExtensions
 			NormalPointLoads = loadCase.NormalPointLoads.ToV9(),
 			LoadGroup = loadGroup
 		};
-		return loadCase_v9;
 	}
 
 	private static DdmV9_common.LoadDuration ToV9(this DdmV8_common.LoadDuration loadDuration)
@@ -859,7 +817,7 @@ internal static class DaldaVoModelExtensions
 
 	private static DdmV9_model.Loads.PointLoad ToV9(this DdmV8_models.Loads.PointLoad pointLoad)
 	{
-		DdmV9_model.Loads.PointLoad pointLoad_v9 = new()
+		return new DdmV9_model.Loads.PointLoad()
 		{
 			Comment = pointLoad.Comment,
 			Location = pointLoad.Location,
@@ -868,8 +826,6 @@ internal static class DaldaVoModelExtensions
 			WeakAxisLoad = pointLoad.WeakAxisLoad,
 			WeakAxisMoment = pointLoad.WeakAxisMoment
 		};
-
-		return pointLoad_v9;
 	}
 
 	private static DdmV9_model.PropertyChangedCollection<DdmV9_model.Loads.NormalPointLoad> ToV9(this DdmV8_models.PropertyChangedCollection<DdmV8_models.Loads.NormalPointLoad> normalPointLoads)
@@ -885,7 +841,7 @@ internal static class DaldaVoModelExtensions
 
 	private static DdmV9_model.Loads.NormalPointLoad ToV9(this DdmV8_models.Loads.NormalPointLoad normalPointLoad)
 	{
-		DdmV9_model.Loads.NormalPointLoad normalPointLoad_v9 = new()
+		return new DdmV9_model.Loads.NormalPointLoad()
 		{
 			Location = normalPointLoad.Location,
 			NormalLoad = normalPointLoad.NormalLoad,
@@ -893,7 +849,6 @@ internal static class DaldaVoModelExtensions
 			WeakAxisEccentricity = normalPointLoad.WeakAxisEccentricity,
 			Comment = normalPointLoad.Comment
 		};
-		return normalPointLoad_v9;
 	}
 
 	private static DdmV9_model.PropertyChangedCollection<DdmV9_model.Loads.DistributedLoad> ToV9(this DdmV8_models.PropertyChangedCollection<DdmV8_models.Loads.DistributedLoad> distributedLoads)
@@ -908,7 +863,7 @@ internal static class DaldaVoModelExtensions
 
 	private static DdmV9_model.Loads.DistributedLoad ToV9(this DdmV8_models.Loads.DistributedLoad distributedLoad)
 	{
-		DdmV9_model.Loads.DistributedLoad distributedLoad_v9 = new()
+		return new DdmV9_model.Loads.DistributedLoad()
 		{
 			Comment = distributedLoad.Comment,
 			DistributedNormalLoad = distributedLoad.DistributedNormalLoad,
@@ -916,27 +871,24 @@ internal static class DaldaVoModelExtensions
 			DistributedWeakAxisLoad = distributedLoad.DistributedWeakAxisLoad.ToV9(),
 			Location = distributedLoad.Location.ToV9()
 		};
-		return distributedLoad_v9;
 	}
 
 	private static DdmV9_model.Loads.DistributedLoadValue ToV9(this DdmV8_models.Loads.DistributedLoadValue distributedLoadValue)
 	{
-		DdmV9_model.Loads.DistributedLoadValue distributedLoadValue_v9 = new()
+		return new DdmV9_model.Loads.DistributedLoadValue()
 		{
 			End = distributedLoadValue.End,
 			Start = distributedLoadValue.Start
 		};
-		return distributedLoadValue_v9;
 	}
 
 	private static DdmV9_model.Loads.DistributedLoadLocation ToV9(this DdmV8_models.Loads.DistributedLoadLocation distributedLoadValue)
 	{
-		DdmV9_model.Loads.DistributedLoadLocation distributedLoadValue_v9 = new()
+		return new DdmV9_model.Loads.DistributedLoadLocation()
 		{
 			End = distributedLoadValue.End,
 			Start = distributedLoadValue.Start
 		};
-		return distributedLoadValue_v9;
 	}
 
 	/// <summary>
@@ -958,15 +910,13 @@ internal static class DaldaVoModelExtensions
 	/// </summary>
 	private static DdmV9_model.LoadCombinations.LoadCombination ToV9(this DdmV8_models.LoadCombinations.LoadCombination loadCombination, IEnumerable<DdmV9_model.LoadCases.LoadCase> loadCases)
 	{
-		DdmV9_model.LoadCombinations.LoadCombination loadCombination_v9 = new()
+		return new DdmV9_model.LoadCombinations.LoadCombination()
 		{
 			Name = loadCombination.Name,
 			LoadCasesAndFactors = loadCombination.LoadCasesAndFactors.ToV9(loadCases),
 			Imperfection = loadCombination.Imperfection.ToV9(),
 			LoadDuration = loadCombination.LoadDuration?.ToV9()
 		};
-
-		return loadCombination_v9;
 	}
 
 	private static DdmV9_common.ImperfectionType ToV9(this DdmV8_common.ImperfectionType imperfectionType)
@@ -999,12 +949,11 @@ internal static class DaldaVoModelExtensions
 	{
 		var loadCase = loadCases.First(item => item.Name == loadCaseAndFactor.LoadCase.Name);
 
-		DdmV9_model.LoadCombinations.LoadCaseAndFactor loadCaseAndFactor_v9 = new()
+		return new DdmV9_model.LoadCombinations.LoadCaseAndFactor()
 		{
 			Factor = loadCaseAndFactor.Factor,
 			LoadCase = loadCase
 		};
-		return loadCaseAndFactor_v9;
 	}
 
 	private static DdmV9_model.PropertyChangedCollection<DdmV9_model.LoadCombinations.SLSLoadCombination> ToV9(this DdmV8_models.PropertyChangedCollection<DdmV8_models.LoadCombinations.SLSLoadCombination> loadCombinations, IEnumerable<DdmV9_model.LoadCases.LoadCase> loadCases)
@@ -1024,7 +973,7 @@ internal static class DaldaVoModelExtensions
 	/// </summary>
 	private static DdmV9_model.LoadCombinations.SLSLoadCombination ToV9(this DdmV8_models.LoadCombinations.SLSLoadCombination loadCombination, IEnumerable<DdmV9_model.LoadCases.LoadCase> loadCases)
 	{
-		DdmV9_model.LoadCombinations.SLSLoadCombination loadCombination_v9 = new()
+		return new DdmV9_model.LoadCombinations.SLSLoadCombination()
 		{
 			Name = loadCombination.Name,
 			LoadCasesAndFactors = loadCombination.LoadCasesAndFactors.ToV9(loadCases),
@@ -1038,7 +987,5 @@ internal static class DaldaVoModelExtensions
 			Imperfection = loadCombination.Imperfection.ToV9(),
 			LoadDuration = loadCombination.LoadDuration?.ToV9()
 		};
-
-		return loadCombination_v9;
 	}
 }

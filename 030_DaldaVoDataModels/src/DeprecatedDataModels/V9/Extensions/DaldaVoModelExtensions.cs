@@ -643,14 +643,13 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V9.Extensions
             {
                 // All four fields are copied as they are, including AutoSpacing. Both Spacing and
                 // AutoSpacing are kept, so the new model decides which of them applies.
-                var newRebarNet = new DaldaVo.DataModels.DeprecatedDataModels.V10.Concrete.RebarNet()
+                return new DaldaVo.DataModels.DeprecatedDataModels.V10.Concrete.RebarNet()
                 {
                     Diameter = rebarNet.Diameter,
                     Spacing = rebarNet.Spacing,
                     AutoSpacing = rebarNet.AutoSpacing,
                     DistanceFromEdge = rebarNet.DistanceFromEdge
                 };
-                return newRebarNet;
             }
 
             private void SetDesignSettings()
