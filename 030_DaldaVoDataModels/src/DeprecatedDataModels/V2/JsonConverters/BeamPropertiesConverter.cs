@@ -38,7 +38,7 @@ internal class BeamPropertiesConverter : JsonConverter<BeamProperties>
 
         // Any integer casts; values outside the enum reach the default arm and throw
         // NotSupportedException.
-        var loadCaseType = (MaterialOptions)reader.GetInt32();
+        var material = (MaterialOptions)reader.GetInt32();
 
         // Check for "Value"
         if (!reader.Read() || reader.GetString() != "Value") { throw new JsonException(); }
@@ -48,7 +48,7 @@ internal class BeamPropertiesConverter : JsonConverter<BeamProperties>
 
         // Deserialize starts on the inner StartObject and ends on the inner EndObject, so the next
         // Read must land on the outer EndObject.
-        BeamProperties? beamProperties = loadCaseType switch
+        BeamProperties? beamProperties = material switch
         {
             MaterialOptions.Steel => JsonSerializer.Deserialize<SteelBeamProperties>(ref reader, options),
             MaterialOptions.Timber => JsonSerializer.Deserialize<TimberBeamProperties>(ref reader, options),

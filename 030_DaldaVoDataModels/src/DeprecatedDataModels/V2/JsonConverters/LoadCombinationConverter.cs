@@ -34,7 +34,7 @@ internal class LoadCombinationConverter : JsonConverter<LoadCombination>
         // Check for type option
         if (!reader.Read() || reader.TokenType != JsonTokenType.Number) { throw new JsonException(); }
 
-        var loadCaseType = (LoadCombinationTypes)reader.GetInt32();
+        var loadCombinationType = (LoadCombinationTypes)reader.GetInt32();
 
         // Check for "Value"
         if (!reader.Read() || reader.GetString() != "Value") { throw new JsonException(); }
@@ -44,7 +44,7 @@ internal class LoadCombinationConverter : JsonConverter<LoadCombination>
 
         // Uses default serializer options, so the caller's converters and settings do not apply to
         // the inner object.
-        LoadCombination? loadCombination = loadCaseType switch
+        LoadCombination? loadCombination = loadCombinationType switch
         {
             LoadCombinationTypes.Default => JsonSerializer.Deserialize<LoadCombination>(ref reader),
             LoadCombinationTypes.SLSLoadCombination => JsonSerializer.Deserialize<SLSLoadCombination>(ref reader),
