@@ -123,14 +123,14 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V4.Extensions
         private static PropertyChangedCollection<DataPoint> ToV5(
             this Models.PropertyChangedCollection<Models.Settings.DataPoint> dataPoints)
         {
-            var productModel = new PropertyChangedCollection<DataPoint>();
+            var result = new PropertyChangedCollection<DataPoint>();
 
             foreach (var dataPoint in dataPoints)
             {
-                productModel.Add(dataPoint.ToV5());
+                result.Add(dataPoint.ToV5());
             }
 
-            return productModel;
+            return result;
         }
 
         private static DataPoint ToV5(
@@ -438,46 +438,46 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V4.Extensions
         private static StandardConcreteStrengthClass ToV5(
             this Models.Materials.Concrete.StandardConcreteStrengthClass standardConcreteStrengthClass)
         {
-            StandardConcreteStrengthClass productModel;
+            StandardConcreteStrengthClass result;
 
             // The standard class is matched by its Name string and a new V5 instance is built from
             // the same name. Only the listed names are accepted (C65, C75 and C85 are not among
             // them), and any other name throws.
             if (standardConcreteStrengthClass.Name == "C12")
-                productModel = new StandardConcreteStrengthClass("C12");
+                result = new StandardConcreteStrengthClass("C12");
             else if (standardConcreteStrengthClass.Name == "C16")
-                productModel = new StandardConcreteStrengthClass("C16");
+                result = new StandardConcreteStrengthClass("C16");
             else if (standardConcreteStrengthClass.Name == "C20")
-                productModel = new StandardConcreteStrengthClass("C20");
+                result = new StandardConcreteStrengthClass("C20");
             else if (standardConcreteStrengthClass.Name == "C25")
-                productModel = new StandardConcreteStrengthClass("C25");
+                result = new StandardConcreteStrengthClass("C25");
             else if (standardConcreteStrengthClass.Name == "C30")
-                productModel = new StandardConcreteStrengthClass("C30");
+                result = new StandardConcreteStrengthClass("C30");
             else if (standardConcreteStrengthClass.Name == "C35")
-                productModel = new StandardConcreteStrengthClass("C35");
+                result = new StandardConcreteStrengthClass("C35");
             else if (standardConcreteStrengthClass.Name == "C40")
-                productModel = new StandardConcreteStrengthClass("C40");
+                result = new StandardConcreteStrengthClass("C40");
             else if (standardConcreteStrengthClass.Name == "C45")
-                productModel = new StandardConcreteStrengthClass("C45");
+                result = new StandardConcreteStrengthClass("C45");
             else if (standardConcreteStrengthClass.Name == "C50")
-                productModel = new StandardConcreteStrengthClass("C50");
+                result = new StandardConcreteStrengthClass("C50");
             else if (standardConcreteStrengthClass.Name == "C55")
-                productModel = new StandardConcreteStrengthClass("C55");
+                result = new StandardConcreteStrengthClass("C55");
             else if (standardConcreteStrengthClass.Name == "C60")
-                productModel = new StandardConcreteStrengthClass("C60");
+                result = new StandardConcreteStrengthClass("C60");
             else if (standardConcreteStrengthClass.Name == "C70")
-                productModel = new StandardConcreteStrengthClass("C70");
+                result = new StandardConcreteStrengthClass("C70");
             else if (standardConcreteStrengthClass.Name == "C80")
-                productModel = new StandardConcreteStrengthClass("C80");
+                result = new StandardConcreteStrengthClass("C80");
             else if (standardConcreteStrengthClass.Name == "C90")
-                productModel = new StandardConcreteStrengthClass("C90");
+                result = new StandardConcreteStrengthClass("C90");
             else throw new Exception("Unable to convert standard concrete strength class");
 
             // AggregateSize is copied after the name match because it is the only per-instance
             // value carried over; the name alone fixes the rest of the class.
-            productModel.AggregateSize = standardConcreteStrengthClass.AggregateSize;
+            result.AggregateSize = standardConcreteStrengthClass.AggregateSize;
 
-            return productModel;
+            return result;
         }
 
         private static Reinforcement ToV5(
@@ -550,14 +550,14 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V4.Extensions
         private static SupportCollection ToV5(
             this Models.Supports.SupportCollection supports)
         {
-            var productModel = new SupportCollection();
+            var result = new SupportCollection();
 
             foreach (var support in supports)
             {
-                productModel.Add(support.ToV5());
+                result.Add(support.ToV5());
             }
 
-            return productModel;
+            return result;
         }
 
         private static Support ToV5(
@@ -606,14 +606,14 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V4.Extensions
         private static LoadCaseCollection ToV5(
             this Models.Loads.LoadCaseCollection loadCases)
         {
-            var productModel = new LoadCaseCollection();
+            var result = new LoadCaseCollection();
 
             foreach (var loadCase in loadCases)
             {
-                productModel.Add(loadCase.ToV5());
+                result.Add(loadCase.ToV5());
             }
 
-            return productModel;
+            return result;
         }
 
         private static LoadCase ToV5(
