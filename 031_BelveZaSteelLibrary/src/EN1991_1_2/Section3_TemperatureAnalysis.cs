@@ -39,22 +39,19 @@ public class Section3_TemperatureAnalysis
 
     private double GetEq3_1HeatNetFlux()
     {
-        var value = hnet_c + hnet_r;
-        return value;
+        return hnet_c + hnet_r;
     }
 
     private double GetEq3_2_NetConvectiveFlux()
     {
-        var value = Alpha_c * (Theata_g - SteelTemperature);
-        return value;
+        return Alpha_c * (Theata_g - SteelTemperature);
     }
 
     private double GetEq3_3NetRadiativeFlux()
     {
         // Temperatures are in °C and are converted to kelvin by adding 273 before being raised to
         // the fourth power.
-        var value = Phi * Epsilon_m * Epsilon_f * Sigma * (Math.Pow(Theata_g + 273, 4) - Math.Pow(SteelTemperature + 273, 4));
-        return value;
+        return Phi * Epsilon_m * Epsilon_f * Sigma * (Math.Pow(Theata_g + 273, 4) - Math.Pow(SteelTemperature + 273, 4));
     }
 
     private double GetGasTemperature()

@@ -17,8 +17,7 @@ namespace BelveZa.Steel.Library.Enums
             // The JSON token must be an integer; a string such as "b" fails here, and an unknown
             // number fails in FromValue.
             var value = reader.GetInt32();
-            var result = Enumeration.FromValue<T>(value);
-            return result;
+            return Enumeration.FromValue<T>(value);
         }
 
         public override void Write(Utf8JsonWriter writer, T value, JsonSerializerOptions options)

@@ -35,8 +35,7 @@ public static class DisplayStringHelpers
         string colorString = GetColorString(roundedValue, roundedAllowedMaxDecimals);
 
         // The comparison operator is written as a TeX command, so the output reads as "value ≤ 1".
-        var resultString = colorString + unitConverter.GetDisplayString(Utilization) + "\\leq " + unitConverter.GetDisplayString(1);
-        return resultString;
+        return colorString + unitConverter.GetDisplayString(Utilization) + "\\leq " + unitConverter.GetDisplayString(1);
     }
 
     public static string GetColorString(double utilization, double maxUtilization)

@@ -59,9 +59,7 @@ namespace BelveZa.Steel.Library.Helpers
             }
             var maxAbsValue = list.Max(item => item.absValue);
 
-            var definedValue = list.Find(item => item.absValue == maxAbsValue);
-            var result = definedValue.value;
-            return result;
+            return list.Find(item => item.absValue == maxAbsValue).value;
         }
     }
 }

@@ -380,13 +380,11 @@ namespace BelveZa.Steel.Library.Models
         {
             if(steelCalculation is SE_DeflectionBase deflection)
             {
-                var index = equations.Find(item => item.SteelCalculation.GetType() == steelCalculation.GetType() && ((SE_DeflectionBase)item.SteelCalculation).RelativeDeflectionLimit == deflection.RelativeDeflectionLimit);
-                return index;
+                return equations.Find(item => item.SteelCalculation.GetType() == steelCalculation.GetType() && ((SE_DeflectionBase)item.SteelCalculation).RelativeDeflectionLimit == deflection.RelativeDeflectionLimit);
             }
             else
             {
-                var index = equations.Find(item => item.SteelCalculation.GetType() == steelCalculation.GetType());
-                return index;
+                return equations.Find(item => item.SteelCalculation.GetType() == steelCalculation.GetType());
             }            
         }
     }

@@ -549,7 +549,6 @@ internal static class InteractionFactors_kij_Factory
     {
         double xmin = sectionalForces.Min(item => item.X);
         double xmax = sectionalForces.Max(item => item.X);
-        double l = xmax - xmin;
-        return l;
+        return xmax - xmin;
     }
 }

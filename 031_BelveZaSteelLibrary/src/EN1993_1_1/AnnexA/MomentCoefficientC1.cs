@@ -72,8 +72,7 @@ internal static class MomentCoefficientC1
     {
         double xmin = sectionalForces.Min(item => item.X);
         double xmax = sectionalForces.Max(item => item.X);
-        double l = xmax - xmin;
-        return l;
+        return xmax - xmin;
     }
 
     private static double GetMmax(List<SectionalForce> sectionalForces)

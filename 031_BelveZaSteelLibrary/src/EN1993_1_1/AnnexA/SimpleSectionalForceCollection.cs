@@ -20,8 +20,7 @@ public class SimpleSectionalForceCollection : List<SimpleSectionalForce>
     {
         double min = this.Min(item => item.X);
         double max = this.Max(item => item.X);
-        double result = max - min;
-        return result;
+        return max - min;
     }
 
     /// <summary>
@@ -30,8 +29,7 @@ public class SimpleSectionalForceCollection : List<SimpleSectionalForce>
     /// </summary>
     internal bool IsAllMomentZero()
     {
-        bool result = this.All(item => Math.Round(item.M, 3) == 0);
-        return result;
+        return this.All(item => Math.Round(item.M, 3) == 0);
     }
 
     /// <summary>

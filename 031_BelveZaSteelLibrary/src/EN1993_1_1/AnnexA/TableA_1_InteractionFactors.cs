@@ -31,14 +31,12 @@ internal static class TableA_1_InteractionFactors
     {
         // NEd is taken as an absolute value, so its sign convention does not matter. Classes 1 and
         // 2 also divide by Cyy.
-        double value = Cmy * CmLT * mu_y / (1 - Math.Abs(NEd) / Ncr_y) * (1 / Cyy);
-        return value;
+        return Cmy * CmLT * mu_y / (1 - Math.Abs(NEd) / Ncr_y) * (1 / Cyy);
     }
 
     internal static double Get_kyyClass3_4(double Cmy, double CmLT, double mu_y, double NEd, double Ncr_y)
     {
-        double value = Cmy * CmLT * mu_y / (1 - Math.Abs(NEd) / Ncr_y);
-        return value;
+        return Cmy * CmLT * mu_y / (1 - Math.Abs(NEd) / Ncr_y);
     }
 
     internal static double Get_kyz(CrossSectionClassification classification, double Cmz, double Cyz, double mu_y, double NEd, double Ncr_z, double wy, double wz)
@@ -63,14 +61,12 @@ internal static class TableA_1_InteractionFactors
     internal static double Get_kyzClass1_2(double Cmz, double Cyz, double mu_y, double NEd, double Ncr_z, double wy, double wz)
     {
         // Only classes 1 and 2 apply the plastic term 0.6·√(wz/wy).
-        double value = Cmz * mu_y / (1 - Math.Abs(NEd) / Ncr_z) * (1 / Cyz) * 0.6 * Math.Sqrt(wz / wy);
-        return value;
+        return Cmz * mu_y / (1 - Math.Abs(NEd) / Ncr_z) * (1 / Cyz) * 0.6 * Math.Sqrt(wz / wy);
     }
 
     internal static double Get_kyzClass3_4(double Cmz, double mu_y, double NEd, double Ncr_z)
     {
-        double value = Cmz * mu_y / (1 - Math.Abs(NEd) / Ncr_z);
-        return value;
+        return Cmz * mu_y / (1 - Math.Abs(NEd) / Ncr_z);
     }
 
     internal static double Get_kzy(CrossSectionClassification classification, double Cmy, double CmLT, double Czy, double mu_z, double NEd, double Ncr_y, double wy, double wz)
@@ -94,14 +90,12 @@ internal static class TableA_1_InteractionFactors
     internal static double Get_kzyClass1_2(double Cmy, double CmLT, double Czy, double mu_z, double NEd, double Ncr_y, double wy, double wz)
     {
         // This uses √(wy/wz), which is the inverse of the ratio used in kyz.
-        double value = Cmy * CmLT * mu_z / (1 - Math.Abs(NEd) / Ncr_y) * (1 / Czy) * 0.6 * Math.Sqrt(wy / wz);
-        return value;
+        return Cmy * CmLT * mu_z / (1 - Math.Abs(NEd) / Ncr_y) * (1 / Czy) * 0.6 * Math.Sqrt(wy / wz);
     }
 
     internal static double Get_kzyClass3_4(double Cmy, double CmLT, double mu_z, double NEd, double Ncr_y)
     {
-        double value = Cmy * CmLT * mu_z / (1 - Math.Abs(NEd) / Ncr_y);
-        return value;
+        return Cmy * CmLT * mu_z / (1 - Math.Abs(NEd) / Ncr_y);
     }
     internal static double Get_kzz(CrossSectionClassification classification, double Cmz, double Czz, double mu_z, double NEd, double Ncr_z)
     {
@@ -123,13 +117,11 @@ internal static class TableA_1_InteractionFactors
 
     internal static double Get_kzzClass1_2(double Cmz, double Czz, double mu_z, double NEd, double Ncr_z)
     {
-        double value = Cmz * mu_z / (1 - Math.Abs(NEd) / Ncr_z) * (1 / Czz);
-        return value;
+        return Cmz * mu_z / (1 - Math.Abs(NEd) / Ncr_z) * (1 / Czz);
     }
 
     internal static double Get_kzzClass3_4(double Cmz, double mu_z, double NEd, double Ncr_z)
     {
-        double value = Cmz * mu_z / (1 - Math.Abs(NEd) / Ncr_z);
-        return value;
+        return Cmz * mu_z / (1 - Math.Abs(NEd) / Ncr_z);
     }
 }

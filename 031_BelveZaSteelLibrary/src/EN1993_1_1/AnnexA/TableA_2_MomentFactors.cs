@@ -82,14 +82,12 @@ internal static class TableA_2_MomentFactors
         //Cmi,0 singly-symmetric member subject to axial force and transverse distributed load
         var pi2 = Math.Pow(Math.PI, 2);
         var L2 = Math.Pow(L, 2);
-        var value = 1 + (pi2 * E * I * Math.Abs(U_Mmax) / (L2 * Math.Abs(Mmax)) - 1) * Math.Abs(NEd) / Ncr_i;
-        return value;
+        return 1 + (pi2 * E * I * Math.Abs(U_Mmax) / (L2 * Math.Abs(Mmax)) - 1) * Math.Abs(NEd) / Ncr_i;
     }
 
     internal static double GetCmi_0Linear(double psi_i, double NEd, double Ncr_i)
     {
         // For example, psi = -1 and NEd/Ncr = 0.1 give 0.79 − 0.21 − 0.36·1.33·0.1 ≈ 0.532.
-        double value = .79 + 0.21 * psi_i + 0.36 * (psi_i - 0.33) * Math.Abs(NEd) / Ncr_i;
-        return value;
+        return .79 + 0.21 * psi_i + 0.36 * (psi_i - 0.33) * Math.Abs(NEd) / Ncr_i;
     }
 }

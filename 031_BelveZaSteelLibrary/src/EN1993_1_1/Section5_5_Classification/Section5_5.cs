@@ -199,8 +199,7 @@ namespace BelveZa.Steel.Library.EN1993_1_1.Section5_5_Classification
 
                 if (min.HasValue && max.HasValue)
                 {
-                    double result = Math.Abs(min.Value) / (Math.Abs(min.Value) + Math.Abs(max.Value));
-                    return result;
+                    return Math.Abs(min.Value) / (Math.Abs(min.Value) + Math.Abs(max.Value));
                 }
                 else
                 {
@@ -238,8 +237,7 @@ namespace BelveZa.Steel.Library.EN1993_1_1.Section5_5_Classification
                 if (min.HasValue && max.HasValue)
                 {
                     // If min is exactly 0 while max is positive, this division gives -infinity.
-                    double result = max.Value / min.Value;
-                    return result;
+                    return max.Value / min.Value;
                 }
                 else
                 {

@@ -46,8 +46,7 @@ namespace BelveZa.Steel.Library.EN1993_1_2.AnnexE
 
             double LinearInterpolation(double x, double x0, double x1, double y0, double y1)
             {
-                double y = y0 * (1 - (x - x0) / (x1 - x0)) + y1 * ((x - x0) / (x1 - x0));
-                return y;
+                return y0 * (1 - (x - x0) / (x1 - x0)) + y1 * ((x - x0) / (x1 - x0));
             }
         }
 

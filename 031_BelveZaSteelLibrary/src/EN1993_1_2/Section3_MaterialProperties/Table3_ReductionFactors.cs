@@ -117,8 +117,7 @@ namespace BelveZa.Steel.Library.EN1993_1_2.Section3_MaterialProperties
         private double LinearInterpolation(double x, double x0, double x1, double y0, double y1)
         {
             // Equal x0 and x1 would divide by zero; the table lookups never pass such a pair.
-            double y = y0 * (1 - ((x - x0) / (x1 - x0))) + y1 * ((x - x0) / (x1 - x0));
-            return y;
+            return y0 * (1 - ((x - x0) / (x1 - x0))) + y1 * ((x - x0) / (x1 - x0));
         }
     }
 }

@@ -55,8 +55,7 @@ namespace BelveZa.Steel.Library.EN1993_1_2.Section4_2_5_SteelTemperature
         {
             // Example: ksh 1, Am/V 200, ca 600, rho 7850, hnet 20000 and delta_t 5 give
             // 1*200/(600*7850)*20000*5, which is about 4.25 K.
-            double res = ((ksh * AmV) / (ca * rho)) * hnet * delta_t;
-            return res;
+            return ((ksh * AmV) / (ca * rho)) * hnet * delta_t;
         }
 
         /// <summary>

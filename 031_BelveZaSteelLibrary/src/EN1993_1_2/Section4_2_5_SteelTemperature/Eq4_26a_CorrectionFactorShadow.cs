@@ -24,8 +24,7 @@ namespace BelveZa.Steel.Library.EN1993_1_2.Section4_2_5_SteelTemperature
             // A box section factor that is not positive gives NaN, not an exception.
             if (BoxValueSectionFactor > 0 && SectionFactor > 0)
             {
-                double res = Math.Min(0.9 * BoxValueSectionFactor / SectionFactor, 1.0);
-                return res;
+                return Math.Min(0.9 * BoxValueSectionFactor / SectionFactor, 1.0);
             }
             return double.NaN;
         }

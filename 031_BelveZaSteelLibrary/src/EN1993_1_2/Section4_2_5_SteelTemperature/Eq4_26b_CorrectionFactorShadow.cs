@@ -26,8 +26,7 @@ namespace BelveZa.Steel.Library.EN1993_1_2.Section4_2_5_SteelTemperature
             // A box section factor that is not positive yields NaN, which callers have to handle.
             if (BoxValueSectionFactor > 0 && SectionFactor > 0)
             {
-                double res = Math.Min(BoxValueSectionFactor / SectionFactor, 1.0);
-                return res;
+                return Math.Min(BoxValueSectionFactor / SectionFactor, 1.0);
             }
             return double.NaN;
         }

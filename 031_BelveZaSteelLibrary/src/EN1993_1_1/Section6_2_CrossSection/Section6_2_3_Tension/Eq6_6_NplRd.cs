@@ -40,8 +40,7 @@ public class Eq6_6_NplRd
         // A non-positive or NaN area returns NaN instead of a resistance.
         if (A > 0.0)
         {
-            var calc = (A * Fy / GammaM0);
-            return calc;
+            return (A * Fy / GammaM0);
         }
         else return double.NaN;
     }

@@ -45,8 +45,7 @@ public class Eq6_10_NcRd : IEq_NcRd
         // gives 1909900 in the same force units.
         if (A > 0.0)
         {
-            var calc = (A * Fy / GammaM0);
-            return calc;
+            return (A * Fy / GammaM0);
         }
         else return double.NaN;
     }

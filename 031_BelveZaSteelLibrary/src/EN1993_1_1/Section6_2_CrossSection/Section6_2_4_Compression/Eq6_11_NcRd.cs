@@ -40,8 +40,7 @@ public class Eq6_11_NcRd : IEq_NcRd
         // A non-positive or NaN Aeff gives NaN, which makes Eq 6.9 return NaN as well.
         if (Aeff > 0.0)
         {
-            var calc = (Aeff * Fy / GammaM0);
-            return calc;
+            return (Aeff * Fy / GammaM0);
         }
         else return double.NaN;
     }

@@ -100,8 +100,7 @@ namespace BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.Section4_2_3_
             double denominatorWz = Wplz * kyTheta * fy / GammaMfi;
 
             // Absolute values treat tension and compression, and hogging and sagging, alike.
-            double result = Math.Abs(NfiEd / denominatorA) + ky * Math.Abs(MyfiEd) / denominatorWy + kz * Math.Abs(MzfiEd) / denominatorWz;
-            return result;
+            return Math.Abs(NfiEd / denominatorA) + ky * Math.Abs(MyfiEd) / denominatorWy + kz * Math.Abs(MzfiEd) / denominatorWz;
         }
 
         private string GetUtilizationString()

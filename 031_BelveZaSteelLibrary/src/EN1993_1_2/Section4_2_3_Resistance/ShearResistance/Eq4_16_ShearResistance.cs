@@ -52,8 +52,7 @@ namespace BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.ShearResistan
             // 0 is allowed and yields 0.
             if (!double.IsNaN(VRd) && VRd > 0 && !double.IsNaN(GammeM0) && GammeM0 > 0 && !double.IsNaN(GammeMFi) && GammeMFi > 0 && !double.IsNaN(ky_Theta) && ky_Theta >= 0)
             {
-                double result = ky_Theta * GammeM0 / GammeMFi * VRd;
-                return result;
+                return ky_Theta * GammeM0 / GammeMFi * VRd;
             }
             else return double.NaN;
         }

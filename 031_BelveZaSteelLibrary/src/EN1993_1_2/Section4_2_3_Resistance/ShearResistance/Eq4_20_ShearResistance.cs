@@ -52,8 +52,7 @@ namespace BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.ShearResistan
             // NaN or non-positive VRd or partial factors give NaN. kyθ = 0 gives 0.
             if (!double.IsNaN(VRd) && VRd > 0 && !double.IsNaN(GammeM0) && GammeM0 > 0 && !double.IsNaN(GammeMFi) && GammeMFi > 0 && !double.IsNaN(ky_Theta) && ky_Theta >= 0)
             {
-                double result = ky_Theta * GammeM0 / GammeMFi * VRd;
-                return result;
+                return ky_Theta * GammeM0 / GammeMFi * VRd;
             }
             else return double.NaN;
         }
@@ -107,8 +106,7 @@ namespace BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.ShearResistan
             // Same guard as the non-class-4 version, with kp0.2,θ ≥ 0.
             if (!double.IsNaN(VRd) && VRd > 0 && !double.IsNaN(GammeM0) && GammeM0 > 0 && !double.IsNaN(GammeMFi) && GammeMFi > 0 && !double.IsNaN(kp02_Theta) && kp02_Theta >= 0)
             {
-                double result = kp02_Theta * GammeM0 / GammeMFi * VRd;
-                return result;
+                return kp02_Theta * GammeM0 / GammeMFi * VRd;
             }
             else return double.NaN;
         }

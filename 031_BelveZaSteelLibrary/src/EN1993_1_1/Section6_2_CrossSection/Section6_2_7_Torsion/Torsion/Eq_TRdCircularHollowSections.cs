@@ -59,8 +59,7 @@ namespace BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Section6_2_7_
 		{
 			if (d > 0 && t_stVernant > 0 && Fy > 0)
 			{
-				var result = 4 * Iy / d * (Fy / Math.Sqrt(3)) / GammaM0;
-				return result;
+				return 4 * Iy / d * (Fy / Math.Sqrt(3)) / GammaM0;
 			}
 			else return double.NaN;
 		}

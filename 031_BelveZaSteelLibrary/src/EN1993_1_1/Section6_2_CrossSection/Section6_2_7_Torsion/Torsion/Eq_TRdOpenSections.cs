@@ -52,8 +52,7 @@ namespace BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Section6_2_7_
 		{
 			if (It > 0 && t_stVernant > 0 && Fy > 0)
 			{
-				var result = It / t_stVernant * (Fy / Math.Sqrt(3)) / GammaM0;
-				return result;
+				return It / t_stVernant * (Fy / Math.Sqrt(3)) / GammaM0;
 			}
 			else return double.NaN;
 		}

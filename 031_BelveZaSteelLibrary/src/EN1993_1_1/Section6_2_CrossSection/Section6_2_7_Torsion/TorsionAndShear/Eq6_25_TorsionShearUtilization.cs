@@ -41,8 +41,7 @@ namespace BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Section6_2_7_
 		{
 			if (!double.IsNaN(VplTRd) && VplTRd > 0)
 			{
-				var result =  Math.Abs(VEd) / VplTRd;
-				return result;
+				return Math.Abs(VEd) / VplTRd;
 			}
 			else
 			{

@@ -89,8 +89,7 @@ namespace BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Section6_2_7_
 		{
 			if (Math.Abs(tauTEd) >= 0 && !double.IsNaN(tauTEd) && Math.Abs(tauWEd) >= 0 && !double.IsNaN(tauWEd))
 			{
-				var result = (Math.Sqrt(1 - Math.Abs(tauTEd) / (1.25 * (Fy / Math.Sqrt(3)) / GammaM0)) - Math.Abs(tauWEd) / (Fy / Math.Sqrt(3) / GammaM0)) * VplRd;
-				return result;
+				return (Math.Sqrt(1 - Math.Abs(tauTEd) / (1.25 * (Fy / Math.Sqrt(3)) / GammaM0)) - Math.Abs(tauWEd) / (Fy / Math.Sqrt(3) / GammaM0)) * VplRd;
 			}
 			else return double.NaN;
 		}

@@ -71,8 +71,7 @@ namespace BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Section6_2_7_
 		{
 			if (Math.Abs(tauTEd) >= 0 && !double.IsNaN(tauTEd))
 			{
-				var result = (1 - Math.Abs(tauTEd) / (Fy / Math.Sqrt(3) / GammaM0)) * VplRd;
-				return result;
+				return (1 - Math.Abs(tauTEd) / (Fy / Math.Sqrt(3) / GammaM0)) * VplRd;
 			}
 			else return double.NaN;
 		}

@@ -90,8 +90,7 @@ namespace BelveZa.Steel.Library.EN1993_1_1.Section6_3_Buckling.Checker.BendingAn
         /// </summary>
         private static List<BeamSection> GetRelevantBeamSections(List<BeamSection> beamSections)
         {
-            var bss = beamSections.FindAll(item => item.SectionalForce.NEd < 0 && (item.SectionalForce.MyEd != 0 || item.SectionalForce.MzEd != 0));
-            return bss;
+            return beamSections.FindAll(item => item.SectionalForce.NEd < 0 && (item.SectionalForce.MyEd != 0 || item.SectionalForce.MzEd != 0));
         }
     }
 }

@@ -66,9 +66,7 @@ namespace BelveZa.Steel.Library.EN1993_1_1.Section6_3_Buckling.Section6_3_1_Buck
         private double GetLambda()
         {
             // For example, A = 100, fy = 355 and Ncr = 35500 give √1 = 1.0.
-            double value1 = Math.Sqrt(A * Fy / Ncr);
-
-            return value1;
+            return Math.Sqrt(A * Fy / Ncr);
         }
 
         #endregion Methods

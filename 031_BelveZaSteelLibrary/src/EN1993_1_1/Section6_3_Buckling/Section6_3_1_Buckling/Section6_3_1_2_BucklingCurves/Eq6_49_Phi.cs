@@ -70,9 +70,7 @@ namespace BelveZa.Steel.Library.EN1993_1_1.Section6_3_Buckling.Section6_3_1_Buck
         private double GetPhiLT()
         {
             // For example, alpha = 0.34 and lambda = 1.0 give 0.5 × (1 + 0.272 + 1) = 1.136.
-            double value1 = 0.5 * (1 + Alpha * (Lambda - 0.2) + Math.Pow(Lambda, 2));
-
-            return value1;
+            return 0.5 * (1 + Alpha * (Lambda - 0.2) + Math.Pow(Lambda, 2));
         }
 
         #endregion Methods

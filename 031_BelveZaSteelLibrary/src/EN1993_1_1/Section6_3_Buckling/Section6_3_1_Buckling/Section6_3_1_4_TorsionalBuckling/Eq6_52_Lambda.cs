@@ -62,9 +62,7 @@ namespace BelveZa.Steel.Library.EN1993_1_1.Section6_3_Buckling.Section6_3_1_Buck
         private double GetLambda()
         {
             // For example, A = 200, fy = 250 and Ncr = 12500 give √4 = 2.0.
-            double value1 = Math.Sqrt(A * Fy / Ncr);
-
-            return value1;
+            return Math.Sqrt(A * Fy / Ncr);
         }
 
         #endregion Methods

@@ -62,9 +62,7 @@ namespace BelveZa.Steel.Library.EN1993_1_1.Section6_3_Buckling.Section6_3_1_Buck
         private double GetLambda()
         {
             // For example, Aeff = 80, fy = 355 and Ncr = 28400 give √1 = 1.0.
-            double value1 = Math.Sqrt(Aeff * Fy / Ncr);
-
-            return value1;
+            return Math.Sqrt(Aeff * Fy / Ncr);
         }
 
         #endregion Methods

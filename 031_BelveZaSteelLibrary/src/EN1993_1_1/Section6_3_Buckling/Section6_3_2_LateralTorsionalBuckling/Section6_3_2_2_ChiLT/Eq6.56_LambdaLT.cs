@@ -33,8 +33,7 @@ namespace BelveZa.Steel.Library.EN1993_1_1.Section6_3_Buckling.Section6_3_2_Late
             {
                 // Units must be consistent. Example: Wy = 1e6 mm³, fy = 355 N/mm², Mcr = 500e6 Nmm
                 // gives √0.71 ≈ 0.843.
-                var result = Math.Sqrt(Wy * Fy / Mcr);
-                return result;
+                return Math.Sqrt(Wy * Fy / Mcr);
             }
             return double.NaN;
         }

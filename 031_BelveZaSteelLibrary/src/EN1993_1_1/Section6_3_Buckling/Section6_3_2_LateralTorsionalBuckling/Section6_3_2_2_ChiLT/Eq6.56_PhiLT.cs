@@ -29,8 +29,7 @@ namespace BelveZa.Steel.Library.EN1993_1_1.Section6_3_Buckling.Section6_3_2_Late
             if (!double.IsNaN(AlphaLT) && AlphaLT > 0 && !double.IsNaN(LambdaLT) && LambdaLT >= 0)
             {
                 // Example: α = 0.49, λLT = 1.0 gives 0.5·(1 + 0.392 + 1) = 1.196.
-                var result = 0.5 * (1 + AlphaLT * (LambdaLT - 0.2) + Math.Pow(LambdaLT, 2));
-                return result;
+                return 0.5 * (1 + AlphaLT * (LambdaLT - 0.2) + Math.Pow(LambdaLT, 2));
             }
             return double.NaN;
         }

@@ -35,8 +35,7 @@ namespace BelveZa.Steel.Library.EN1993_1_1.Section6_3_Buckling.Section6_3_2_Late
             {
                 // Example: α = 0.34, λLT = 1.0, λLT0 = 0.4, β = 0.75 gives 0.5·(1 + 0.204 + 0.75)
                 // = 0.977.
-                var result = 0.5 * (1 + AlphaLT * (LambdaLT - LambdaLT0) + Beta * Math.Pow(LambdaLT, 2));
-                return result;
+                return 0.5 * (1 + AlphaLT * (LambdaLT - LambdaLT0) + Beta * Math.Pow(LambdaLT, 2));
             }
             return double.NaN;
         }
