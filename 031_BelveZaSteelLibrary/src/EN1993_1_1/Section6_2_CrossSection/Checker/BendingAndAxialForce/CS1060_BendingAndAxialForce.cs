@@ -188,8 +188,8 @@ namespace BelveZa.Steel.Library.EN1993_1_1.Section6_2_CrossSection.Checker.Bendi
 
             // MyEd is tested against Eq 6.33 and 6.34, and MzEd against Eq 6.35. It is enough for
             // one axis to fail its limit.
-            bool Mzcheck = MyEd != 0 && (!Eq6_33 || !Eq6_34);
-            bool Mycheck = MzEd != 0 && (!Eq6_35);
+            bool Mycheck = MyEd != 0 && (!Eq6_33 || !Eq6_34);
+            bool Mzcheck = MzEd != 0 && (!Eq6_35);
 
             if (Mzcheck || Mycheck)
                 return true;
