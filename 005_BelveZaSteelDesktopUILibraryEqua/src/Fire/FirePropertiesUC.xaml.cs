@@ -71,8 +71,7 @@ public partial class FirePropertiesUC : UserControl
         }
 
         this.Unit3.Text = $"θ_{{a}}";
-        // The cast requires SteelTemperature to hold a value; a null value throws here.
-        this.value3.Text = $"{((double)FireProperties.SteelTemperature).ToString("N0")}°C" + Time;
+        this.value3.Text = $"{FireProperties.SteelTemperature.ToString("N0")}°C" + Time;
 
         if(crit != null)
         {
