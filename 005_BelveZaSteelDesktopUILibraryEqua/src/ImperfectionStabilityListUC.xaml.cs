@@ -75,11 +75,11 @@ namespace BelveZa.Steel.DesktopUI.Library.Equations
             else if (equationsList.Item1 is null && equationsList.Item2 is not null)
                 conditionUtilization = equationsList.Item2.Utilization;
 
-            EquationTypeExpanderUC soilConditionExp = new(equationsList.Item1.EquationType,
+            EquationTypeExpanderUC expander = new(equationsList.Item1.EquationType,
                 CalculationDetailsHelper.GetEquationAsImage(DisplayStringHelpers.GetUtilizationString(conditionUtilization, UnitService.Default.UtilizationConverter), 50),
                 panel, expanders.Any(item => item.EquationType == equationsList.Item1.EquationType && item.IsExpanded));
 
-            StackList.Children.Add(soilConditionExp);
+            StackList.Children.Add(expander);
         }
 
 

@@ -852,8 +852,8 @@ namespace BelveZa.Steel.Documentation.Library.Extensions
                + model.GetLocationString(LoadCombination);
 
             var equationString_Utilization = model.Section6_3_1.Eq6_46_BucklingUtilization.GetEquationLatexStringWithResults(_unitService.UtilizationConverter);
-            var equationString_NcRd = model.Section6_3_1.Eq_NbRd.GetEquationLatexStringWithResults(_unitService.ForceConverter);
-            var equationString_NcrYField = "N_{cr} = " + _unitService.ForceConverter.GetDisplayString(model.Ncr);
+            var equationString_NbRd = model.Section6_3_1.Eq_NbRd.GetEquationLatexStringWithResults(_unitService.ForceConverter);
+            var equationString_Ncr = "N_{cr} = " + _unitService.ForceConverter.GetDisplayString(model.Ncr);
             var equationString_Ls = "L_{s} = " + _unitService.XAxesConverter.GetDisplayString(model.Ls);
             // Chi stays an empty string when Eq_NbRd is neither Eq6_48_NbRd nor Eq6_47_NbRd, and
             // the cell then shows an empty equation image.
@@ -863,9 +863,9 @@ namespace BelveZa.Steel.Documentation.Library.Extensions
             if (model.Section6_3_1.Eq_NbRd is Eq6_48_NbRd eq48) equationString_Chi = "\\chi = " + eq48.Chi.ToString("N3");
             else if (model.Section6_3_1.Eq_NbRd is Eq6_47_NbRd chimax) equationString_Chi = "\\chi = " + chimax.Chi.ToString("N3");
 
-            var equationImage_NbRd = new EquationImage(equationString_NcRd);
+            var equationImage_NbRd = new EquationImage(equationString_NbRd);
             var equationImage_Utilization = new EquationImage(equationString_Utilization);
-            var equationImage_Ncr = new EquationImage(equationString_NcrYField);
+            var equationImage_Ncr = new EquationImage(equationString_Ncr);
             var equationImage_Ls = new EquationImage(equationString_Ls);
             var equationImage_Chi = new EquationImage(equationString_Chi);
 
@@ -911,7 +911,7 @@ namespace BelveZa.Steel.Documentation.Library.Extensions
 
             var equationString_Utilization = model.Section6_3_1_4.Eq6_46_BucklingUtilization.GetEquationLatexStringWithResults(_unitService.UtilizationConverter);
             var equationString_NbRd = model.Section6_3_1_4.Eq_NbRd.GetEquationLatexStringWithResults(_unitService.ForceConverter);
-            var equationString_NcrZField = "N_{cr,T} = " + _unitService.ForceConverter.GetDisplayString(model.Ncr_T);
+            var equationString_NcrT = "N_{cr,T} = " + _unitService.ForceConverter.GetDisplayString(model.Ncr_T);
             string equationString_ChiT = "";
             // Same two-type test as for flexural buckling; any other NbRd type leaves chi_T empty.
             if (model.Section6_3_1_4.Eq_NbRd is Eq6_48_NbRd eq48) equationString_ChiT = "\\chi_{T} = " + eq48.Chi.ToString("N3");
@@ -919,12 +919,12 @@ namespace BelveZa.Steel.Documentation.Library.Extensions
 
             var equationImage_NbRd = new EquationImage(equationString_NbRd);
             var equationImage_Utilization = new EquationImage(equationString_Utilization);
-            var equationImage_Nbr = new EquationImage(equationString_NcrZField);
+            var equationImage_NcrT = new EquationImage(equationString_NcrT);
             var equationImage_ChiT = new EquationImage(equationString_ChiT);
 
 
             equationTable.AddTableRowWithImages(equationImage_NbRd, null, equationImage_Utilization);
-            equationTable.AddTableRowWithImages(equationImage_Nbr, equationImage_ChiT, null);
+            equationTable.AddTableRowWithImages(equationImage_NcrT, equationImage_ChiT, null);
          }
          else
          {
