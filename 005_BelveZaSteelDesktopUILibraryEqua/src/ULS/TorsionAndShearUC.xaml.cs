@@ -32,8 +32,8 @@ namespace BelveZa.Steel.DesktopUI.Library.Equations.ULS
             UtilizationImage.Source = CalculationDetailsHelper.GetEquationAsImage(LatexFormatForUti);
             // The resistance equation is formatted with the force converter, because V_pl,T,Rd is
             // a shear force.
-            string LatexFormatForMyEdAndMplyRd = model.Section6_2_7_9.Eq_VplTRd.GetEquationLatexStringWithResults(_unitService.ForceConverter);
-            MRdImage.Source = CalculationDetailsHelper.GetEquationAsImage(LatexFormatForMyEdAndMplyRd);
+            string LatexFormatForVplTRd = model.Section6_2_7_9.Eq_VplTRd.GetEquationLatexStringWithResults(_unitService.ForceConverter);
+            MRdImage.Source = CalculationDetailsHelper.GetEquationAsImage(LatexFormatForVplTRd);
             MRdImage.ToolTip = new IEq_VplTRdToolTip(model.Section6_2_7_9.Eq_VplTRd);
             // The tooltip compares V_z,Ed with the V_pl,T,Rd held by Eq6_25, which is the pair the
             // utilization image divides.

@@ -257,9 +257,9 @@ namespace BelveZa.Steel.Documentation.Library.Extensions
             + ", " + model.GetLocationString(LoadCombination);
 
          var equationString_Utilization = model.Section6_2_7.Eq6_23.GetEquationLatexStringWithResults(_unitService.UtilizationConverter);
-         var equationString_MPdRd = model.Section6_2_7.Eq_TRd.GetEquationLatexStringWithResults(m_unitConverter);
+         var equationString_TRd = model.Section6_2_7.Eq_TRd.GetEquationLatexStringWithResults(m_unitConverter);
 
-         var equationImage_TRd = new EquationImage(equationString_MPdRd);
+         var equationImage_TRd = new EquationImage(equationString_TRd);
          var equationImage_Utilization = new EquationImage(equationString_Utilization);
 
          double[] widths = new double[3] { 5, 7, 5 };
@@ -289,14 +289,14 @@ namespace BelveZa.Steel.Documentation.Library.Extensions
          // is put in front of it here.
          var locationString = model.GetSectionalForceLocationString(LoadCombination, _unitService.XAxesConverter, _unitService.ForceConverter, _unitService.BendingMomentConverter);
          var equationString_Utilization = model.Section6_2_7_9.Eq6_25.GetEquationLatexStringWithResults(_unitService.UtilizationConverter);
-         var equationString_MPdRd = model.Section6_2_7_9.Eq_VplTRd.GetEquationLatexStringWithResults(unitConverter);
+         var equationString_VplTRd = model.Section6_2_7_9.Eq_VplTRd.GetEquationLatexStringWithResults(unitConverter);
 
-         var equationImage_TRd = new EquationImage(equationString_MPdRd);
+         var equationImage_VplTRd = new EquationImage(equationString_VplTRd);
          var equationImage_Utilization = new EquationImage(equationString_Utilization);
 
          double[] widths = new double[3] { 5, 7, 5 };
          var equationTable = TableFactory.SetupStandardDesignEquationTable(widths);
-         equationTable.AddTableRowWithImages(equationImage_TRd, null, equationImage_Utilization);
+         equationTable.AddTableRowWithImages(equationImage_VplTRd, null, equationImage_Utilization);
 
          document.LastSection
             .AddParagraph(model.Description, HeaderStyleSettings.EquationDescriptionHeadingStyle)
@@ -322,14 +322,14 @@ namespace BelveZa.Steel.Documentation.Library.Extensions
                + ", " + model.GetLocationString(LoadCombination);
 
             var equationString_Utilization = model.Section6_3_2.Eq6_54.GetEquationLatexStringWithResults(_unitService.UtilizationConverter);
-            var equationString_MPdRd = model.Section6_3_2.Eq6_55.GetEquationLatexStringWithResults(m_unitConverter);
+            var equationString_MbRd = model.Section6_3_2.Eq6_55.GetEquationLatexStringWithResults(m_unitConverter);
             var equationString_Mcr = "M_{cr} = " + m_unitConverter.GetDisplayString(model.Section6_3_2.Mcr);
             // Math.Round to 2 places followed by ToString() uses the current culture and drops
             // trailing zeros, so 0.80 is shown as 0.8, unlike the "N3" and "N2" formats used
             // elsewhere.
             var equationString_ChiLT = "\\chi_{LT} = " + Math.Round(model.Section6_3_2.Section_ChiLT.ChiLT, 2).ToString();
 
-            var equationImage_MoRd = new EquationImage(equationString_MPdRd);
+            var equationImage_MoRd = new EquationImage(equationString_MbRd);
             var equationImage_Utilization = new EquationImage(equationString_Utilization);
             var equationImage_Mcr = new EquationImage(equationString_Mcr);
             var equationImage_ChiLT = new EquationImage(equationString_ChiLT);
@@ -373,7 +373,7 @@ namespace BelveZa.Steel.Documentation.Library.Extensions
             var locationString = model.GetLocationString(LoadCombination);
 
             var equationString_Utilization = model.Section6_3_4.Eq6_3_4_GMUtilization.GetEquationLatexStringWithResults(_unitService.UtilizationConverter);
-            var equationString_MPdRd = model.Section6_3_4.Eq6_64.GetEquationLatexStringWithResults();
+            var equationString_LambdaOp = model.Section6_3_4.Eq6_64.GetEquationLatexStringWithResults();
             // Variable names here do not match their contents: this holds alpha_ult,k, and the
             // next one holds alpha_cr,op.
             var equationString_Mcr = "\\alpha_{ult,k} = " + model.Section6_3_4.Eq6_64.AlphaUltk.ToString("N2");
@@ -382,7 +382,7 @@ namespace BelveZa.Steel.Documentation.Library.Extensions
             // the current culture.
             var equationString_ChiOp = "\\chi_{op} = " + Math.Round(model.Section6_3_4.ChiOp, 2).ToString();
 
-            var equationImage_Eq6X64 = new EquationImage(equationString_MPdRd);
+            var equationImage_Eq6X64 = new EquationImage(equationString_LambdaOp);
             var equationImage_Eq6_3_4_GMUtilization = new EquationImage(equationString_Utilization);
             var equationImage_Chi_Op = new EquationImage(equationString_ChiOp);
             var equationImage_Alpha_Ult_k = new EquationImage(equationString_Mcr);
@@ -430,9 +430,9 @@ namespace BelveZa.Steel.Documentation.Library.Extensions
             + ", " + model.GetLocationString(LoadCombination);
 
          var equationString_Utilization = model.Section6_2_3.Eq6_5.GetEquationLatexStringWithResults(_unitService.UtilizationConverter);
-         var equationString_NpdRd = model.Section6_2_3.Eq6_6.GetEquationLatexStringWithResults(m_unitConverter);
+         var equationString_NplRd = model.Section6_2_3.Eq6_6.GetEquationLatexStringWithResults(m_unitConverter);
 
-         var equationImage_NRd = new EquationImage(equationString_NpdRd);
+         var equationImage_NRd = new EquationImage(equationString_NplRd);
          var equationImage_Utilization = new EquationImage(equationString_Utilization);
 
          double[] widths = new double[3] { 5, 7, 5 };
@@ -786,14 +786,14 @@ namespace BelveZa.Steel.Documentation.Library.Extensions
             var locationString = model.GetSectionalForceLocationString(LoadCombination, _unitService.XAxesConverter, _unitService.ForceConverter, _unitService.BendingMomentConverter);
 
             var equationString_Utilization = model.Section6_3_4.Eq6_3_4_GMUtilization.GetEquationLatexStringWithResults(_unitService.UtilizationConverter);
-            var equationString_MPdRd = model.Section6_3_4.Eq6_64.GetEquationLatexStringWithResults();
+            var equationString_LambdaOp = model.Section6_3_4.Eq6_64.GetEquationLatexStringWithResults();
             // The label shows chi_op as min(chi, chi_LT) but the value comes from
             // Section6_3_4.Chi; the label and the value must be kept in step if either changes.
             var equationString_Mcr = "\\chi_{op} = min(\\chi, \\chi_{LT}) = " + Math.Round(model.Section6_3_4.Chi, 2).ToString();
             var equationString_ChiLT = "\\alpha_{ult,k} = " + model.Section6_3_4.Eq6_64.AlphaUltk.ToString("N2");
             var equationString_ChiOp = "\\alpha_{cr,op} = " + model.Section6_3_4.Eq6_64.AlphaCrOp.ToString("N2");
 
-            var equationImage_Eq6X64 = new EquationImage(equationString_MPdRd);
+            var equationImage_Eq6X64 = new EquationImage(equationString_LambdaOp);
             var equationImage_Eq6_3_4_GMUtilization = new EquationImage(equationString_Utilization);
             var equationImage_Chi_op = new EquationImage(equationString_Mcr);
             var equationImage_Alpha_Ult_k = new EquationImage(equationString_ChiLT);

@@ -36,8 +36,8 @@ namespace BelveZa.Steel.UI.Library.Equations.ULS
             // at a matching scale.
             UtilizationImage.Source = CalculationDetailsHelper.GetEquationAsImage(UtilizationString, 15);
 
-            string MDLitrString = model.Section6_2_7_9.Eq_VplTRd.GetEquationLatexStringWithResults(_unitService.ForceConverter);
-            MRdImage.Source = CalculationDetailsHelper.GetEquationAsImage(MDLitrString, 15);
+            string VplTRdString = model.Section6_2_7_9.Eq_VplTRd.GetEquationLatexStringWithResults(_unitService.ForceConverter);
+            MRdImage.Source = CalculationDetailsHelper.GetEquationAsImage(VplTRdString, 15);
 
             MRdImage.ToolTip = new IEq_VplTRdToolTip(model.Section6_2_7_9.Eq_VplTRd);
             // The first argument is null, so this tooltip has only the body text, listing the two

@@ -35,10 +35,10 @@ namespace BelveZa.Steel.UI.Library.Equations.ULS
             string UtilizationString = model.Section6_2_7.Eq6_23.GetEquationLatexStringWithResults(_unitService.UtilizationConverter);
             UtilizationImage.Source = CalculationDetailsHelper.GetEquationAsImage(UtilizationString, 15);
 
-            string MDLitrString = model.Section6_2_7.Eq_TRd.GetEquationLatexStringWithResults(_unitService.BendingMomentConverter);
+            string TRdString = model.Section6_2_7.Eq_TRd.GetEquationLatexStringWithResults(_unitService.BendingMomentConverter);
             // The resistance image is formatted with the bending-moment converter, matching the
             // unit used for T_Ed above, so both sides of the ratio appear in the same unit.
-            TRdImage.Source = CalculationDetailsHelper.GetEquationAsImage(MDLitrString, 15);
+            TRdImage.Source = CalculationDetailsHelper.GetEquationAsImage(TRdString, 15);
 
             // t_stVernant and GammaM0 are plain numbers fixed to two decimals with no unit, while
             // It and Fy go through the unit converters and carry units.
