@@ -61,7 +61,7 @@ namespace BelveZa.Steel.DesktopUI.Library.Equations
                 var stack = new StackPanel();
                 foreach (var equation in equations)
                 {
-                    stack.Children.Add((UIElement)EquationUserControlFactory.GetEquationUserControl(equation.Item1, equation.Item2));
+                    stack.Children.Add(EquationUserControlFactory.GetEquationUserControl(equation.Item1, equation.Item2));
                 }
 
                 // The header shows one combined utilization for the whole group, taken from all of
