@@ -15,9 +15,9 @@ using System.Windows.Controls;
 
 namespace MeltaZo.DesktopUI.Library.UserControls {
     /// <summary>
-    /// Interaction logic for MeltaZoelectorUC.xaml
+    /// Interaction logic for MeltaZoSelectorUC.xaml
     /// </summary>
-    public partial class MeltaZoelectorUC : UserControl, INotifyPropertyChanged {
+    public partial class MeltaZoSelectorUC : UserControl, INotifyPropertyChanged {
         private LoadGroupHelper? _loadGroupHelper;
         private DesignCode _designCode;
         /// <summary>
@@ -34,7 +34,7 @@ namespace MeltaZo.DesktopUI.Library.UserControls {
         public List<LoadDuration> DurationOptions { get; } = new() { LoadDuration.Instantaneous, LoadDuration.ShortTerm, LoadDuration.MediumTerm, LoadDuration.LongTerms, LoadDuration.Permanent };
         public List<LoadGroupViewModel> LoadGroupOptions { get; set; } = new();
 
-        public MeltaZoelectorUC() {
+        public MeltaZoSelectorUC() {
             InitializeComponent();
             ViewModels = new List<LoadCaseViewModel>();
             MultiLoadCombinationsBox.SelectedChangedEvent += MultiLoadCombinationsBox_SelectedChangedEvent;

@@ -15,9 +15,9 @@ using ZenraTor.WPF.Library.UserControls.ToolTip;
 namespace MeltaZo.DesktopUI.Library.UserControls
 {
     /// <summary>
-    /// Interaction logic for MeltaZoelectorComboBox.xaml
+    /// Interaction logic for MeltaZoSelectorComboBox.xaml
     /// </summary>
-    public partial class MeltaZoelectorComboBox : UserControl, INotifyPropertyChanged
+    public partial class MeltaZoSelectorComboBox : UserControl, INotifyPropertyChanged
     {
         public event PropertyChangedEventHandler PropertyChanged;
         public event EventHandler<EventArgs> SelectedChangedEvent;
@@ -91,7 +91,7 @@ namespace MeltaZo.DesktopUI.Library.UserControls
         }
         private bool _generateButtonCalled = false;
 
-        public MeltaZoelectorComboBox()
+        public MeltaZoSelectorComboBox()
         {
             InitializeComponent();
 

@@ -16,15 +16,15 @@ using GongSolutions.Wpf.DragDrop.Utilities;
 namespace MeltaZo.DesktopUI.Library.Windows;
 
 /// <summary>
-/// Interaction logic for MeltaZoelectorWindow.xaml
+/// Interaction logic for MeltaZoSelectorWindow.xaml
 /// </summary>
-public partial class MeltaZoelectorWindow : Window
+public partial class MeltaZoSelectorWindow : Window
 {
 	/// <summary>
 	/// Builds the selector from design settings; any setting left null is passed on as null to the
 	/// selector control.
 	/// </summary>
-	public MeltaZoelectorWindow(IEnumerable<LoadCaseViewModel> viewModels,
+	public MeltaZoSelectorWindow(IEnumerable<LoadCaseViewModel> viewModels,
 		DesignCode? designCode = null,
 		ConsequencesClass? consequencesClass = null,
 		SiteLocation? siteLocation = null,
@@ -50,7 +50,7 @@ public partial class MeltaZoelectorWindow : Window
 	/// Opens the selector in developer mode with load group options; without design settings, the
 	/// first refresh runs before developer mode is set.
 	/// </summary>
-	public MeltaZoelectorWindow(IEnumerable<LoadCaseViewModel> viewModels,
+	public MeltaZoSelectorWindow(IEnumerable<LoadCaseViewModel> viewModels,
 		IEnumerable<LoadGroupViewModel> loadGroupOptions,
 		LoadGroupHelper loadGroupHelper)
 	{
