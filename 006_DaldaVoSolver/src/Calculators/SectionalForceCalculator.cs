@@ -294,27 +294,27 @@ internal abstract class SectionalForceCalculator : FEACalculator
         // throws.
         var node = this.Model.Nodes.ToList().Find((item) => Math.Round(item.X, _numberOfsignificantDecimals) == Math.Round(pointLoad.LocationOnXAxis, _numberOfsignificantDecimals)) ?? throw new NullReferenceException($"No node found at x = {pointLoad.LocationOnXAxis}");
         INodalLoadBuilderStep2 pointLoadBuilder = newBuilder().WithNode(node);
-        NodalLoad melsaBexpointLoad = pointLoad.LoadDirection switch
+        NodalLoad melsaBexPointLoad = pointLoad.LoadDirection switch
         {
             Enums.LoadDirection.LocalXAxis => pointLoadBuilder.WithLoadInGlobalXDirection(-pointLoad.Force).Build(),
             Enums.LoadDirection.LocalYAxis => pointLoadBuilder.WithLoadInGlobalYDirection(-pointLoad.Force).Build(),
             Enums.LoadDirection.LocalZAxis => pointLoadBuilder.WithLoadInGlobalZDirection(-pointLoad.Force).Build(),
             _ => throw new Exception(),
         };
-        return melsaBexpointLoad;
+        return melsaBexPointLoad;
     }
     private NodalLoad GetMelsaBexLoads(Func<INodalLoadBuilderStep1> newBuilder, PointMoment pointMoment)
     {
         var node = this.Model.Nodes.ToList().
                    Find((item) => Math.Round(item.X, _numberOfsignificantDecimals) == Math.Round(pointMoment.LocationOnXAxis, _numberOfsignificantDecimals)) ?? throw new NullReferenceException($"No node found at x = {pointMoment.LocationOnXAxis}");
         INodalLoadBuilderStep2 pointLoadBuilder = newBuilder().WithNode(node);
-        NodalLoad melsaBexpointLoad = pointMoment.MomentDirection switch
+        NodalLoad melsaBexPointLoad = pointMoment.MomentDirection switch
         {
             Enums.MomentDirection.LocalYAxis => pointLoadBuilder.WithMomentAboutGlobalYAxis(-pointMoment.Moment).Build(),
             Enums.MomentDirection.LocalZAxis => pointLoadBuilder.WithMomentAboutGlobalZAxis(-pointMoment.Moment).Build(),
             _ => throw new Exception(),
         };
-        return melsaBexpointLoad;
+        return melsaBexPointLoad;
     }
     private List<ElementLoad> GetMelsaBexLoads(Func<IDistributedTransverseLoadBuilderStep1> newBuilder, SelfWeight selfWeight)
     {
@@ -347,7 +347,7 @@ internal abstract class SectionalForceCalculator : FEACalculator
             imperfectionBuilder.WithNodeImperfection(node, zDisplacement: -imperfections.Sum(item => item.GetStrongAxisDeformationAt(node.X)), yRotation: -imperfections.Sum(item => item.GetStrongAxisRotationAt(node.X)), yDisplacement: -imperfections.Sum(item => item.GetWeakAxisDeformationAt(node.X)), zRotation: -imperfections.Sum(item => item.GetWeakAxisRotationAt(node.X)));
         }
 
-        MelsaBex.Library.Models.Imperfections.Imperfection melsaBeximperfection = imperfectionBuilder.Build();
-        return melsaBeximperfection;
+        MelsaBex.Library.Models.Imperfections.Imperfection melsaBexImperfection = imperfectionBuilder.Build();
+        return melsaBexImperfection;
     }
 }
