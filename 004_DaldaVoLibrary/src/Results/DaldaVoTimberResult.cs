@@ -18,7 +18,7 @@ public class DaldaVoTimberResult : DaldaVoResult
         IEnumerable<LoadCaseResult> loadCaseResults,
         IEnumerable<DaldaVo.Library.Results.LoadCombinationResults.Timber.ULSTimberLoadCombinationResult> uLSLoadCombinationResults,
         IEnumerable<DaldaVo.Library.Results.LoadCombinationResults.Timber.SLSTimberLoadCombinationResult> slsLoadCombinationResults,
-        IEnumerable<DaldaVo.Library.Resultss.LoadCombinationResults.Timber.FireTimberLoadCombinationResult> fireLoadCombinationResults,
+        IEnumerable<DaldaVo.Library.Results.LoadCombinationResults.Timber.FireTimberLoadCombinationResult> fireLoadCombinationResults,
         BelveZaerWithLoadCombinationsCollection polyDesinger)
         : base(selfWeight, allLoadsResult, loadCaseResults, uLSLoadCombinationResults, slsLoadCombinationResults, fireLoadCombinationResults)
     {
@@ -39,7 +39,7 @@ public class DaldaVoTimberResult : DaldaVoResult
     public AllLoadsTimberResult AllLoadsResult { get; }
     public IReadOnlyList<LoadCombinationResults.Timber.ULSTimberLoadCombinationResult> ULSLoadCombinationResults { get; }
     public IReadOnlyList<LoadCombinationResults.Timber.SLSTimberLoadCombinationResult> SLSLoadCombinationResults { get; }
-    public IReadOnlyList<DaldaVo.Library.Resultss.LoadCombinationResults.Timber.FireTimberLoadCombinationResult> FireLoadCombinationResults { get; }
+    public IReadOnlyList<DaldaVo.Library.Results.LoadCombinationResults.Timber.FireTimberLoadCombinationResult> FireLoadCombinationResults { get; }
 
     public IEnumerable<( ITimberCalculation DesignCalculation, LoadCombination LoadCombination)> GetULSDesignEquations()
     {

@@ -6,7 +6,7 @@ using BelveZa.Timber.Library.Models;
 using System.Collections.Generic;
 using System.Linq;
 
-namespace DaldaVo.Library.Resultss.LoadCombinationResults.Timber
+namespace DaldaVo.Library.Results.LoadCombinationResults.Timber
 {
   /// <summary>
   /// Fire result for a timber member; utilization comes from the designer's fire calculations
