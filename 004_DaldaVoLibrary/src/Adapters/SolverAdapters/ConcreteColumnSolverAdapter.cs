@@ -459,9 +459,9 @@ namespace DaldaVo.Library.Adapters.SolverAdapters
         #endregion
         protected override ConcreteLoadCase GetLoadCase(LoadCase loadCase)
         {
-            var sloads = GetLoads(loadCase);
+            var solverLoads = GetLoads(loadCase);
             var calculationLoadCase = new ConcreteLoadCase(
-                sloads,
+                solverLoads,
                 loadCase.IncludeSelfWeight,
                 loadCase.LoadGroup.GetPsi2(Model.DesignSettings));
             // Registered so that combinations and results can find the solver load case; Add
@@ -475,8 +475,8 @@ namespace DaldaVo.Library.Adapters.SolverAdapters
             // If the load case was never registered, solverLoadCase stays null and the search
             // matches only a solver result whose LoadCase is also null, otherwise it throws.
             LoadCaseDictionary.TryGetValue(loadcase, out var solverLoadCase);
-            var sloadCaseResults = loadCaseResults.ToList();
-            var solverLoadCaseResult = sloadCaseResults.
+            var solverLoadCaseResults = loadCaseResults.ToList();
+            var solverLoadCaseResult = solverLoadCaseResults.
                 Find(item => item.LoadCase ==
                 solverLoadCase) ??
                     throw new Exception("No matching load case found");
