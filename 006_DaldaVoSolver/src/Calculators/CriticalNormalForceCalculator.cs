@@ -41,8 +41,7 @@ namespace DaldaVo.Solver.Calculators
             double bucklingNormalForce = actingNormalForce * criticalLoadFactor;
             // The result holds the acting force and the factor; for example 200 compression with
             // factor 3.5 gives a buckling force of 700.
-            CriticalNormalForceResult result = new CriticalNormalForceResult(actingNormalForce, criticalLoadFactor);
-            return result;
+            return new CriticalNormalForceResult(actingNormalForce, criticalLoadFactor);
         }
 
         protected Imperfection GetImperfection(CriticalLoadResult criticalLoadResult,double excentricity)

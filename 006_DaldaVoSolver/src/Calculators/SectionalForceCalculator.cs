@@ -180,8 +180,7 @@ internal abstract class SectionalForceCalculator : FEACalculator
                 cleanedList.Add(sectionalForce);
             }
         }
-        var test = cleanedList.AsReadOnly();
-        return test;
+        return cleanedList.AsReadOnly();
 
 
     }

@@ -127,8 +127,7 @@ namespace DaldaVo.Solver.Models
 
         protected override ConcreteSectionalForcesResults CalculateFirstOrderSectionalForces(IEnumerable<Load> loads, CancellationToken cancellationToken)
         {
-            var results = _sectionalForceCalculator.CalculateSectionalForcesUncracked(loads, cancellationToken);
-            return results;
+            return _sectionalForceCalculator.CalculateSectionalForcesUncracked(loads, cancellationToken);
         }
 
         protected override void ValidateModel()

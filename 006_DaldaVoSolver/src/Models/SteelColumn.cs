@@ -127,8 +127,7 @@ public class SteelColumn : Column
         // been solved.
         var designSummary = _designAdapter.GetOverAllDesiger(allLoadsResults, ulsLoadCombinationsResults, slsLoadCombinationsResults, alsLoadCombinationsResults, fireLoadCombinationsResults);
         var steelSectionChecker = _designAdapter.GetSteelSectionChecker(designSummary);
-        var result = new SteelColumnResult(allLoadsResults, loadCasesResults, ulsLoadCombinationsResults, slsLoadCombinationsResults, alsLoadCombinationsResults, fireLoadCombinationsResults, designSummary, GetSelfWeight() * 9.82, steelSectionChecker);
-        return result;
+        return new SteelColumnResult(allLoadsResults, loadCasesResults, ulsLoadCombinationsResults, slsLoadCombinationsResults, alsLoadCombinationsResults, fireLoadCombinationsResults, designSummary, GetSelfWeight() * 9.82, steelSectionChecker);
     }
 
     /// <summary>
@@ -145,8 +144,7 @@ public class SteelColumn : Column
     /// </summary>
     internal override double GetSelfWeight()
     {
-        var value = Section.G;
-        return value;
+        return Section.G;
     }
 
     /// <summary>
@@ -280,8 +278,7 @@ public class SteelColumn : Column
             bendingTwistingFlexuralCriticalNormalForce.CriticalCompression,
             bendingStrongAxisCriticalNormalForce.CriticalCompression,
             bendingWeakAxisCriticalNormalForce.CriticalCompression, minimumCriticalLoadFactor);
-        SteelLoadCombinationResult result = new(belveZaer, loadCombination, sectionalForcesResults);
-        return result;
+        return new(belveZaer, loadCombination, sectionalForcesResults);
     }
 
     private SteelLoadCombinationResult SolveSLSLoadCombination(SLSLoadCombination loadCombination, CancellationToken cancellationToken)
@@ -293,8 +290,7 @@ public class SteelColumn : Column
         // results are computed.
         BelveZa.Steel.Library.Models.BelveZaer belveZaer = _designAdapter.CheckSLS(sectionalForcesResults.SectionalForces,
             loadCombination.RelativeDeflectionLimit, loadCombination.CheckDeflection);
-        SteelLoadCombinationResult result = new(belveZaer, loadCombination, sectionalForcesResults);
-        return result;
+        return new(belveZaer, loadCombination, sectionalForcesResults);
     }
 
     private SteelLoadCombinationResult SolveALSLoadCombination(LoadCombination loadCombination, CancellationToken cancellationToken)
@@ -321,8 +317,7 @@ public class SteelColumn : Column
             bendingTwistingFlexuralCriticalNormalForce.CriticalCompression,
             bendingStrongAxisCriticalNormalForce.CriticalCompression,
             bendingWeakAxisCriticalNormalForce.CriticalCompression, minimumCriticalLoadFactor);
-        SteelLoadCombinationResult result = new(belveZaer, loadCombination, sectionalForcesResults);
-        return result;
+        return new(belveZaer, loadCombination, sectionalForcesResults);
     }
 
     private SteelLoadCombinationResult SolveFireLoadCombination(LoadCombination loadCombination, CancellationToken cancellationToken)
@@ -349,8 +344,7 @@ public class SteelColumn : Column
             bendingTwistingFlexuralCriticalNormalForce.CriticalCompression,
             bendingStrongAxisCriticalNormalForce.CriticalCompression,
             bendingWeakAxisCriticalNormalForce.CriticalCompression, minimumCriticalLoadFactor);
-        SteelLoadCombinationResult result = new(belveZaer, loadCombination, sectionalForcesResults);
-        return result;
+        return new(belveZaer, loadCombination, sectionalForcesResults);
     }
 
     private void BuildCalculators()
@@ -415,10 +409,9 @@ public class SteelColumn : Column
         // An unstable weak axis or torsion gives a critical moment of zero rather than an
         // eigenvalue solve, so the design check sees no buckling capacity.
         if (!WeakAxisIsStable() || !TorsionIsStable()) return new CriticalBendingMomentResult(0, 0);
-        var results =
+        return
             _criticalBendingMomentCalculator.CalculateCriticalBendingMoment(firstOrderSectionalForces, loads,
                 cancellationToken);
-        return results;
     }
 
     private CriticalNormalForceResult CalculateStrongAxisCriticalNormalForce(
@@ -436,9 +429,8 @@ public class SteelColumn : Column
         if (!StrongAxisIsStable() || !ElongationIsStable()) return new CriticalNormalForceResult(0, 0);
         CriticalLoadResult eigenvalueResults =
             _strongAxisBucklingLengthCalculator.CalculateCriticalLoadResult(firstOrderSectionalForces, cancellationToken);
-        var results =
+        return
             _strongAxisBucklingLengthCalculator.GetCriticalNormalForce(eigenvalueResults, firstOrderSectionalForces);
-        return results;
     }
 
     private CriticalNormalForceResult CalculateWeakAxisCriticalNormalForce(
@@ -454,9 +446,8 @@ public class SteelColumn : Column
         if (!WeakAxisIsStable() || !ElongationIsStable()) return new CriticalNormalForceResult(0, 0);
         CriticalLoadResult eigenvalueResults =
             _weakAxisBucklingLengthCalculator.CalculateCriticalLoadResult(firstOrderSectionalForces, cancellationToken);
-        var results =
+        return
             _weakAxisBucklingLengthCalculator.GetCriticalNormalForce(eigenvalueResults, firstOrderSectionalForces);
-        return results;
     }
 
     private CriticalNormalForceResult CalculateTwistingCriticalNormalForce(IEnumerable<SectionalForce> firstOrderSectionalForces,
@@ -473,9 +464,8 @@ public class SteelColumn : Column
             return new CriticalNormalForceResult(double.PositiveInfinity, double.PositiveInfinity);
         CriticalLoadResult eigenvalueResults =
             _twistBucklingLengthCalculator.CalculateCriticalLoadResult(firstOrderSectionalForces, cancellationToken);
-        var results =
+        return
             _twistBucklingLengthCalculator.GetCriticalNormalForce(eigenvalueResults, firstOrderSectionalForces);
-        return results;
     }
 
     private CriticalNormalForceResult CalculateTwistingFlexuralCriticalNormalForce(
@@ -497,9 +487,8 @@ public class SteelColumn : Column
 
         CriticalLoadResult eigenvalueResults =
             _flexuralTwistBucklingLengthCalculator.CalculateCriticalLoadResult(firstOrderSectionalForces, cancellationToken);
-        var results =
+        return
             _flexuralTwistBucklingLengthCalculator.GetCriticalNormalForce(eigenvalueResults,
                 firstOrderSectionalForces);
-        return results;
     }
 }

@@ -164,8 +164,7 @@ namespace DaldaVo.Solver.Models
             // Self-weight is section area times mean density, scaled by 9.82 to turn mass per
             // length into force per length. For example, an area of 0.02 and a density of 420 give
             // 8.4, which becomes about 82.5.
-            TimberColumnResult results = new TimberColumnResult(allLoadsResults, loadCaseResults, uLSLoadCombinationResults, sLSLoadCombinationResults, aLSLoadCombinationResults, fireLoadCombinationResults, allLoadsBelveZaer, GetSelfWeight() * 9.82);
-            return results;
+            return new TimberColumnResult(allLoadsResults, loadCaseResults, uLSLoadCombinationResults, sLSLoadCombinationResults, aLSLoadCombinationResults, fireLoadCombinationResults, allLoadsBelveZaer, GetSelfWeight() * 9.82);
         }
 
         internal override double GetSelfWeight()
@@ -291,8 +290,7 @@ namespace DaldaVo.Solver.Models
             double ly = CalculateStrongAxisBucklingLength(sectionalForcesResults.SectionalForces, false, cancellationToken);
             double lz = CalculateWeakAxisBucklingLength(sectionalForcesResults.SectionalForces, false, cancellationToken);
             BelveZaer belveZaer = _designAdapter.CheckULS(sectionalForcesResults.SectionalForces, timberLoadCombination.LoadDuration, mk, ly, lz);
-            TimberLoadCombinationResult results = new TimberLoadCombinationResult(belveZaer, timberLoadCombination, sectionalForcesResults);
-            return results;
+            return new TimberLoadCombinationResult(belveZaer, timberLoadCombination, sectionalForcesResults);
         }
 
         private TimberLoadCombinationResult SolveSLSLoadCombination(TimberSLSLoadCombination loadCombination, IEnumerable<TimberLoadCaseResult> loadCaseResults, CancellationToken cancellationToken)
@@ -309,8 +307,7 @@ namespace DaldaVo.Solver.Models
             if (loadCombination.FinalDeflection) sectionalForcesResults = _sectionalForceCalculator.CalculateSectionalFirstOrderForces(loadsInCombination, longTermRatio, cancellationToken);
             else sectionalForcesResults = _sectionalForceCalculator.CalculateSectionalFirstOrderForces(loadsInCombination, 0, cancellationToken);
             BelveZaer belveZaer = _designAdapter.CheckSLS(sectionalForcesResults.SectionalForces, loadCombination.LoadDuration, loadCombination.RelativeDeflectionLimit, loadCombination.CheckDeflection, loadCombination.FinalDeflection, longTermRatio);
-            TimberLoadCombinationResult results = new TimberLoadCombinationResult(belveZaer, loadCombination, sectionalForcesResults);
-            return results;
+            return new TimberLoadCombinationResult(belveZaer, loadCombination, sectionalForcesResults);
         }
 
         private TimberLoadCombinationResult SolveALSLoadCombination(LoadCombination loadCombination, CancellationToken cancellationToken)
@@ -325,8 +322,7 @@ namespace DaldaVo.Solver.Models
             double ly = CalculateStrongAxisBucklingLength(sectionalForcesResults.SectionalForces, false, cancellationToken);
             double lz = CalculateWeakAxisBucklingLength(sectionalForcesResults.SectionalForces, false, cancellationToken);
             BelveZaer belveZaer = _designAdapter.CheckALS(sectionalForcesResults.SectionalForces, timberLoadCombination.LoadDuration, mk, ly, lz);
-            TimberLoadCombinationResult results = new TimberLoadCombinationResult(belveZaer, timberLoadCombination, sectionalForcesResults);
-            return results;
+            return new TimberLoadCombinationResult(belveZaer, timberLoadCombination, sectionalForcesResults);
         }
 
         private TimberLoadCombinationResult SolveFireLoadCombination(LoadCombination loadCombination, CancellationToken cancellationToken)
@@ -343,8 +339,7 @@ namespace DaldaVo.Solver.Models
             double ly = CalculateStrongAxisBucklingLength(sectionalForcesResults.SectionalForces, true, cancellationToken);
             double lz = CalculateWeakAxisBucklingLength(sectionalForcesResults.SectionalForces, true, cancellationToken);
             BelveZaer belveZaer = _designAdapter.CheckFire(sectionalForcesResults.SectionalForces, timberLoadCombination.LoadDuration, mk, ly, lz);
-            TimberLoadCombinationResult results = new TimberLoadCombinationResult(belveZaer, timberLoadCombination, sectionalForcesResults);
-            return results;
+            return new TimberLoadCombinationResult(belveZaer, timberLoadCombination, sectionalForcesResults);
         }
 
 
@@ -492,8 +487,7 @@ namespace DaldaVo.Solver.Models
             // A factor of 1 gives unfactored characteristic loads as a copy, leaving the load case
             // itself unchanged.
             SectionalForcesResults sectionalForcesResults = CalculateFirstOrderSectionalForces(loadCase.GetCopyOfLoadsMultiplyedByFactor(1), cancellationToken);
-            TimberLoadCaseResult results = new TimberLoadCaseResult(loadCase, sectionalForcesResults);
-            return results;
+            return new TimberLoadCaseResult(loadCase, sectionalForcesResults);
         }
 
         #endregion

@@ -355,8 +355,7 @@ namespace DaldaVo.Solver.Calculators.ConcreteCalculators
             // by zero.
             if (x == x0 && x0 == x1 && y0 == y1) return y0;
 
-            double result = y0 + (x - x0) * (y1 - y0) / (x1 - x0);
-            return result;
+            return y0 + (x - x0) * (y1 - y0) / (x1 - x0);
         }
     }
 }

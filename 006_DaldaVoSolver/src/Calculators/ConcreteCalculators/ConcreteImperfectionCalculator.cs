@@ -268,38 +268,33 @@ namespace DaldaVo.Solver.Calculators.ConcreteCalculators
             // The local coordinate is clamped to 0..Length, so rounding slack never samples
             // outside the element.
             var endCoordinateOfBeam = Math.Max(0, location - elementResult.Element.StartNode.X);
-            double result = elementResult.GetStrongAxisDeflection(Math.Min(endCoordinateOfBeam, elementResult.Element.Length));
-            return result;
+            return elementResult.GetStrongAxisDeflection(Math.Min(endCoordinateOfBeam, elementResult.Element.Length));
         }
 
         private double GetStrongAxisRotation(IEnumerable<MelsaBex.Library.Models.Results.ElementResult> elementResults, double location)
         {
             var elementResult = elementResults.First(item => item.Element.StartNode.X <= Math.Round(location, 12) && item.Element.EndNode.X >= Math.Round(location, 12));
             var endCoordinateOfBeam = Math.Max(0, location - elementResult.Element.StartNode.X);
-            double result = elementResult.GetStrongAxisRotation(Math.Min(endCoordinateOfBeam, elementResult.Element.Length));
-            return result;
+            return elementResult.GetStrongAxisRotation(Math.Min(endCoordinateOfBeam, elementResult.Element.Length));
         }
 
         private double GetWeakAxisDeflection(IEnumerable<MelsaBex.Library.Models.Results.ElementResult> elementResults, double location)
         {
             var elementResult = elementResults.First(item => item.Element.StartNode.X <= Math.Round(location, 12) && item.Element.EndNode.X >= Math.Round(location, 12));
             var endCoordinateOfBeam = Math.Max(0, location - elementResult.Element.StartNode.X);
-            double result = elementResult.GetWeakAxisDeflection(Math.Min(endCoordinateOfBeam, elementResult.Element.Length));
-            return result;
+            return elementResult.GetWeakAxisDeflection(Math.Min(endCoordinateOfBeam, elementResult.Element.Length));
         }
 
         private double GetWeakAxisRotation(IEnumerable<MelsaBex.Library.Models.Results.ElementResult> elementResults, double location)
         {
             var elementResult = elementResults.First(item => item.Element.StartNode.X <= Math.Round(location, 12) && item.Element.EndNode.X >= Math.Round(location, 12));
             var endCoordinateOfBeam = Math.Max(0, location - elementResult.Element.StartNode.X);
-            double result = elementResult.GetWeakAxisRotation(Math.Min(endCoordinateOfBeam, elementResult.Element.Length));
-            return result;
+            return elementResult.GetWeakAxisRotation(Math.Min(endCoordinateOfBeam, elementResult.Element.Length));
         }
 
         private double GetDeflection(IEnumerable<MelsaBex.Library.Models.Results.ElementResult> elementResults, double location)
         {
-            double result = GetWeakAxisDeflection(elementResults, location) + GetStrongAxisDeflection(elementResults, location);
-            return result;
+            return GetWeakAxisDeflection(elementResults, location) + GetStrongAxisDeflection(elementResults, location);
         }
 
         private double GetStrongAxisBendingMoment(IEnumerable<MelsaBex.Library.Models.Results.ElementResult> elementResults, double location)
@@ -308,16 +303,14 @@ namespace DaldaVo.Solver.Calculators.ConcreteCalculators
             // they are looked up at sectional-force locations.
             var elementResult = elementResults.First(item => item.Element.StartNode.X <= Math.Round(location, 5) && item.Element.EndNode.X >= Math.Round(location, 5));
             var endCoordinateOfBeam = Math.Max(0, location - elementResult.Element.StartNode.X);
-            double result = elementResult.GetStrongAxisBendingMoment(Math.Min(endCoordinateOfBeam, elementResult.Element.Length));
-            return result;
+            return elementResult.GetStrongAxisBendingMoment(Math.Min(endCoordinateOfBeam, elementResult.Element.Length));
         }
 
         private double GetWeakAxisBendingMoment(IEnumerable<MelsaBex.Library.Models.Results.ElementResult> elementResults, double location)
         {
             var elementResult = elementResults.First(item => item.Element.StartNode.X <= Math.Round(location, 5) && item.Element.EndNode.X >= Math.Round(location, 5));
             var endCoordinateOfBeam = Math.Max(0, location - elementResult.Element.StartNode.X);
-            double result = elementResult.GetWeakAxisBendingMoment(Math.Min(endCoordinateOfBeam, elementResult.Element.Length));
-            return result;
+            return elementResult.GetWeakAxisBendingMoment(Math.Min(endCoordinateOfBeam, elementResult.Element.Length));
         }
 
         /// <summary>

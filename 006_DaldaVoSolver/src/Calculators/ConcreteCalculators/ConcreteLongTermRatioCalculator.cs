@@ -28,8 +28,7 @@ namespace DaldaVo.Solver.Calculators.ConcreteCalculators
             // part only.
             var shortTermSectionalForces = GenerateSectionalForces(loadCaseResults, loadCombination);
             var longTermSectionalForces = GenerateLongTermSectionalForces(loadCaseResults, loadCombination);
-            double result = CalculateLongTermRatio(shortTermSectionalForces, longTermSectionalForces);
-            return result;
+            return CalculateLongTermRatio(shortTermSectionalForces, longTermSectionalForces);
         }
 
         /// <summary>

@@ -41,8 +41,7 @@ namespace DaldaVo.Solver.Calculators.ConcreteCalculators
         internal ConcreteSectionalForcesResults CalculateSectionalForcesUncracked(IEnumerable<Load> loads, CancellationToken cancellationToken)
         {
             SectionalForcesResults firstOrderResult = _uncrackedSectionalForceCalculator.CalculateFirstOrderSectionalForces(loads, cancellationToken, null);
-            ConcreteSectionalForcesResults result = ConvertResult(firstOrderResult, null, ConcreteStiffness.SLS);
-            return result;
+            return ConvertResult(firstOrderResult, null, ConcreteStiffness.SLS);
         }
 
         internal ConcreteSecondOrderSectionalForceResults CalculateConcreteSectionalSecondOrderForces(IEnumerable<Load> loads, double longTermRatio,
@@ -120,8 +119,7 @@ namespace DaldaVo.Solver.Calculators.ConcreteCalculators
             SectionalForcesResults firstOrderMagnifiedResult = calculator.CalculateFirstOrderSectionalForces(loads, cancellationToken, additionalImperfections);
             SecondOrderSectionalForceResults secondOrderResult = calculator.CalculateSectionalSecondOrderForcesWithMagnificationFactor(firstOrderMagnifiedResult);
 
-            ConcreteSecondOrderSectionalForceResults result = ConvertResult(secondOrderResult, calculator.StiffnessType, false, imperfection);
-            return result;
+            return ConvertResult(secondOrderResult, calculator.StiffnessType, false, imperfection);
         }
 
         private ConcreteSecondOrderSectionalForceResults CalculateFireWithNominalStiffness(IEnumerable<Load> loads, double longTermRatio,
@@ -202,8 +200,7 @@ namespace DaldaVo.Solver.Calculators.ConcreteCalculators
 
             // Only the geometric imperfection is reported. The pre-fire and thermal imperfections
             // shape the analysis but are not returned.
-            ConcreteSecondOrderSectionalForceResults result = ConvertResult(secondOrderResult, calculator.StiffnessType, false, imperfection);
-            return result;
+            return ConvertResult(secondOrderResult, calculator.StiffnessType, false, imperfection);
         }
 
         private ConcreteSecondOrderSectionalForceResults CalculateSLSWithNominalStiffness(IEnumerable<Load> loads,
@@ -225,8 +222,7 @@ namespace DaldaVo.Solver.Calculators.ConcreteCalculators
             if (SolverSettings.IncludeShringkage)
                 shrinkageResult = calculator.CalculateFirstOrderSectionalForcesFromShrinkage(cancellationToken);
 
-            ConcreteSecondOrderSectionalForceResults result = ConvertResult(secondOrderResult, calculator.StiffnessType, false, null, shrinkageResult);
-            return result;
+            return ConvertResult(secondOrderResult, calculator.StiffnessType, false, null, shrinkageResult);
         }
 
         private ConcreteSecondOrderSectionalForceResults CalculateWithVariableStiffness(IEnumerable<Load> loads, double longTermRatio,
@@ -402,8 +398,7 @@ namespace DaldaVo.Solver.Calculators.ConcreteCalculators
 
             // This is the calculator from the last pass. The loop always runs at least once, so it
             // is set here.
-            var result = ConvertResult(secondOrderResults, stiffnessType, calculatorWithGeneralMethod.UseBiaxialStiffness, imperfection, shrinkageResults);
-            return result;
+            return ConvertResult(secondOrderResults, stiffnessType, calculatorWithGeneralMethod.UseBiaxialStiffness, imperfection, shrinkageResults);
         }
 
         private ConcreteSecondOrderSectionalForceResults ConvertResult(SecondOrderSectionalForceResults sectionalForceResult, ConcreteStiffness concreteStiffness, 
@@ -451,8 +446,7 @@ namespace DaldaVo.Solver.Calculators.ConcreteCalculators
                 firstOrderResults = ConvertResult(sectionalForceResult.FirstOrderResult, shrinkageResult, concreteStiffness);
             }
 
-            var result = new ConcreteSecondOrderSectionalForceResults(firstOrderResults, secondOrderResults, imperfection, useBiaxialStiffness);
-            return result;
+            return new ConcreteSecondOrderSectionalForceResults(firstOrderResults, secondOrderResults, imperfection, useBiaxialStiffness);
         }
 
         private ConcreteSectionalForcesResults ConvertResult(SectionalForcesResults sectionalForceResult, SectionalForcesResults shrinkageResult, ConcreteStiffness concreteStiffness)
@@ -478,8 +472,7 @@ namespace DaldaVo.Solver.Calculators.ConcreteCalculators
             if (concreteStiffness is ConcreteStiffness.Fire or ConcreteStiffness.ULS)
                 concreteSectionalForces = _designShearForceCalculator.AddDesignShearForceToSectionalForces(concreteSectionalForces, concreteStiffness).ToList();
 
-            var result = new ConcreteSectionalForcesResults(concreteSectionalForces, sectionalForceResult.Reactions);
-            return result;
+            return new ConcreteSectionalForcesResults(concreteSectionalForces, sectionalForceResult.Reactions);
         }
 
         private double CalculateSecondOrderError(double oldResult, double newResult)

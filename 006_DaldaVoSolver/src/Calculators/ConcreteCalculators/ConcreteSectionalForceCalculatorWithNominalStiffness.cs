@@ -101,8 +101,7 @@ namespace DaldaVo.Solver.Calculators.ConcreteCalculators
         internal SectionalForcesResults CalculateFirstOrderSectionalForcesFromShrinkage(CancellationToken cancellationToken)
         {
             var loads = GetLoadsFromCreepAndShrinkage();
-            var results = CalculateFirstOrderSectionalForces(loads, cancellationToken);
-            return results;
+            return CalculateFirstOrderSectionalForces(loads, cancellationToken);
         }
 
         internal override void BuildModel(int minNodesBetweenSupports)

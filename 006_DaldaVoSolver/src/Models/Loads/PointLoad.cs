@@ -29,8 +29,7 @@ public class PointLoad : Load
     /// </summary>
     internal override PointLoad GetCopyMultiplyedByFactor(double factor)
     {
-        PointLoad result = new PointLoad(this.LocationOnXAxis, this.Force * factor, this.LoadDirection);
-        return result;
+        return new PointLoad(this.LocationOnXAxis, this.Force * factor, this.LoadDirection);
     }
 
     internal override IReadOnlyList<double> GetXCoordinates()

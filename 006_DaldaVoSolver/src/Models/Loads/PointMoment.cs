@@ -26,8 +26,7 @@ public class PointMoment : Load
     /// </summary>
     internal override PointMoment GetCopyMultiplyedByFactor(double factor)
     {
-        PointMoment result = new PointMoment(this.LocationOnXAxis, this.Moment * factor, this.MomentDirection);
-        return result;
+        return new PointMoment(this.LocationOnXAxis, this.Moment * factor, this.MomentDirection);
     }
 
     internal override IReadOnlyList<double> GetXCoordinates()

@@ -18,8 +18,7 @@ internal class SelfWeight : Load
     /// </summary>
     internal override SelfWeight GetCopyMultiplyedByFactor(double factor)
     {
-        SelfWeight result = new SelfWeight(factor * LoadFactor);
-        return result;
+        return new SelfWeight(factor * LoadFactor);
     }
 
     /// <summary>
@@ -37,7 +36,6 @@ internal class SelfWeight : Load
     /// </summary>
     internal double GetLoadIntensity(double selfWeight)
     {
-        double result = LoadFactor * selfWeight * 9.82;
-        return result;
+        return LoadFactor * selfWeight * 9.82;
     }
 }

@@ -19,7 +19,6 @@ public class TimberLoadCaseWithFactor : LoadCaseWithFactor, ILongTermLoadCaseWit
     /// </summary>
     public double GetLongTermFactor()
     {
-        var result = Math.Min(LoadCase.Psi2, this.Factor);
-        return result;
+        return Math.Min(LoadCase.Psi2, this.Factor);
     }
 }
