@@ -57,7 +57,7 @@ internal abstract class ColumnSolverAdapter
         var slsLoadCombinationResults = this.GetSLSLoadCombinationResults();
         var alsLoadCombinationResults = this.GetALSLoadCombinationResults();
         var fireLoadCombinationResults = this.GetFireLoadCombinationResults();
-        var results = new DaldaVoResult(
+        return new DaldaVoResult(
             calculationResult.SelfWeight,
             loadingResult,
             loadCaseResults,
@@ -65,7 +65,6 @@ internal abstract class ColumnSolverAdapter
             slsLoadCombinationResults,
             alsLoadCombinationResults,
             fireLoadCombinationResults);
-        return results;
     }
 
     protected IEnumerable<LoadCase> GetLoadCases()
@@ -238,8 +237,7 @@ internal abstract class ColumnSolverAdapter
         {
             secondOrder = this.GetFEAResult(calculationLoadingResult.SecondOrderResult);
         }
-        var result = new AllLoadsResult(firstOrder, secondOrder, true);
-        return result;
+        return new AllLoadsResult(firstOrder, secondOrder, true);
     }
 
     protected IEnumerable<FireLoadCombinationResult> GetFireLoadCombinationResults()
@@ -303,8 +301,7 @@ internal abstract class ColumnSolverAdapter
         {
             secondOrder = this.GetFEAResult(posLoadingResult.SecondOrderSectionalForces);
         }
-        var loadResult = new ULSLoadCombinationResult(loadCombination, firstOrder, secondOrder, true);
-        return loadResult;
+        return new ULSLoadCombinationResult(loadCombination, firstOrder, secondOrder, true);
     }
 
     protected IEnumerable<ALSLoadCombinationResult> GetALSLoadCombinationResults()
@@ -330,16 +327,14 @@ internal abstract class ColumnSolverAdapter
         {
             secondOrder = this.GetFEAResult(posLoadingResult.SecondOrderSectionalForces);
         }
-        var loadResult = new ALSLoadCombinationResult(loadCombination, firstOrder, secondOrder, true);
-        return loadResult;
+        return new ALSLoadCombinationResult(loadCombination, firstOrder, secondOrder, true);
     }
 
     protected FEAResult GetFEAResult(SectionalForcesResults sectionalForcesResults)
     {
         var sectionalForces = this.GetSectionalForceResults(sectionalForcesResults.SectionalForces);
         var reactions = this.GetReactions(sectionalForcesResults.Reactions);
-        var result = new FEAResult(sectionalForces, reactions);
-        return result;
+        return new FEAResult(sectionalForces, reactions);
     }
 
     protected IEnumerable<Reaction> GetReactions(IEnumerable<Solver.Models.Results.Reaction> reactions)
@@ -390,8 +385,7 @@ internal abstract class ColumnSolverAdapter
         {
             secondOrder = this.GetFEAResult(posLoadingResult.SecondOrderSectionalForces);
         }
-        var loadResult = new SLSLoadCombinationResult(loadCombination, firstOrder, secondOrder, true);
-        return loadResult;
+        return new SLSLoadCombinationResult(loadCombination, firstOrder, secondOrder, true);
     }
 
     protected virtual FireLoadCombinationResult GetFireLoadCombinationResult(Library.Models.LoadCombinations.LoadCombination loadCombination)
@@ -407,8 +401,7 @@ internal abstract class ColumnSolverAdapter
         {
             secondOrder = this.GetFEAResult(posLoadingResult.SecondOrderSectionalForces);
         }
-        var loadResult = new FireLoadCombinationResult(loadCombination, firstOrder, secondOrder, true);
-        return loadResult;
+        return new FireLoadCombinationResult(loadCombination, firstOrder, secondOrder, true);
     }
 
     protected virtual LoadCase GetLoadCase(Library.Models.LoadCases.LoadCase loadCase)
@@ -490,8 +483,7 @@ internal abstract class ColumnSolverAdapter
         // Only first order results are mapped for load cases.
         var loadCaseResult = loadCaseResults.First(item => item.LoadCase == calculationLoadCase);
         var firstOrder = this.GetFEAResult(loadCaseResult.FirstOrderSectionalForces);
-        var result = new Library.Models.Results.LoadCaseResult(loadcase, firstOrder, true);
-        return result;
+        return new Library.Models.Results.LoadCaseResult(loadcase, firstOrder, true);
     }
 
     private IEnumerable<Solver.Models.Loads.Load> GetPointLoad(Library.Models.Loads.PointLoad pointLoad)

@@ -143,7 +143,7 @@ namespace DaldaVo.Library.Adapters.SolverAdapters
             if (fireLoadCombinationResults is null)
                 throw new Exception();
 
-            var result = new DaldaVoConcreteResult(
+            return new DaldaVoConcreteResult(
                 polyBeamResult.SelfWeight,
                 allLoadsResult,
                 polyBeamResult.LoadCaseResults,
@@ -153,7 +153,6 @@ namespace DaldaVo.Library.Adapters.SolverAdapters
                 fireLoadCombinationResults,
                 CalculationResult.BelveZaer,
                 CalculationResult.SectionChecker);
-            return result;
         }
 
         #region load combinations

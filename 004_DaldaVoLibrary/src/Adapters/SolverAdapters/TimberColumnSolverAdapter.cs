@@ -420,7 +420,7 @@ namespace DaldaVo.Library.Adapters.SolverAdapters
                 // Strong and weak axis deflections include the long term part reported by the
                 // timber solver. For example, 4 mm short term plus 2 mm long term is reported as 6
                 // mm. Forces and moments are copied unchanged.
-                var result = new SectionalForceResult(sectionalForce.Location)
+                return new SectionalForceResult(sectionalForce.Location)
                 {
                     StrongAxisBendingMoment = sectionalForce.StrongAxisBendingMoment,
                     StrongAxisDeflection = sectionalForce.StrongAxisDeflection + timberSectionalForce.StrongDeflectionFromLongTermEffects,
@@ -430,7 +430,6 @@ namespace DaldaVo.Library.Adapters.SolverAdapters
                     WeakAxisBendingMoment = sectionalForce.WeakAxisBendingMoment,
                     WeakAxisShearForce = sectionalForce.WeakAxisShearForce,
                 };
-                return result;
             }
             else
                 return base.GetSectionalForceResult(sectionalForce);

@@ -25,14 +25,12 @@ namespace DaldaVo.Library.Models.Enums
 
         public static T FromValue<T>(int value) where T : Enumeration
         {
-            var matchingItem = Parse<T, int>(value, "value", item => item.Id == value);
-            return matchingItem;
+            return Parse<T, int>(value, "value", item => item.Id == value);
         }
 
         public static T FromName<T>(string name) where T : Enumeration
         {
-            var matchingItem = Parse<T, string>(name, "name", item => item.Name == name);
-            return matchingItem;
+            return Parse<T, string>(name, "name", item => item.Name == name);
         }
 
         /// <summary>

@@ -98,8 +98,7 @@ namespace DaldaVo.Library.Models.LoadCases
                 list.Add(new LoadGroup() { Type = type });
             }
             // Makes collection read-only
-            var result = list.AsReadOnly();
-            return result;
+            return list.AsReadOnly();
         }
         public override void Add(LoadCase loadCase)
         {

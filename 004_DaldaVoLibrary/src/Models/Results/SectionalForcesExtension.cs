@@ -50,7 +50,6 @@ public static class SectionalForcesExtension
     /// </summary>
     private static double LinearInterpolation(double value1, double location1, double value2, double location2, double location)
     {
-        var result = value1 + (location - location1) * (value2 - value1) / (location2 - location1);
-        return result;
+        return value1 + (location - location1) * (value2 - value1) / (location2 - location1);
     }
 }
