@@ -20,12 +20,12 @@ namespace PolyOptimization.GeneticOptimization.Genetic
         /// </summary>
         public double Evaluate(IChromosome chromosome)
         {
-            var currentCost = ((MyChromosome)chromosome).Parameters;
+            var currentParameters = ((MyChromosome)chromosome).Parameters;
 
             // Computed on every call, because only the validation result is cached.
-            var goal = SectionOptimizer.OptimizationMethod(currentCost).OptimizationValue;
+            var goal = SectionOptimizer.OptimizationMethod(currentParameters).OptimizationValue;
 
-            var key = GetCacheKey(currentCost);
+            var key = GetCacheKey(currentParameters);
 
             ValidateResultModel result;
 
@@ -35,7 +35,7 @@ namespace PolyOptimization.GeneticOptimization.Genetic
             }
             else
             {
-                result = SectionOptimizer.ValidateResultMethod(currentCost);
+                result = SectionOptimizer.ValidateResultMethod(currentParameters);
                 memoizationCache[key] = result;
             }
 
