@@ -83,9 +83,7 @@ namespace PolyOptimization.GeneticOptimization.Genetic
 
         public override void Generate()
         {
-            var parameters = SectionOptimizer.GetParameters();
-
-            Parameters = parameters;
+            Parameters = SectionOptimizer.GetParameters();
         }
     }
 }

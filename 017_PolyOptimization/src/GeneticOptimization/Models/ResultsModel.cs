@@ -28,7 +28,7 @@ namespace PolyOptimization.GeneticOptimization.Models
 
             // Fitness is 1/goal for valid designs, so 1/Fitness gives back the goal. For an
             // invalid best design the figure shown is not a cost.
-            var currentOptimumSolution = $"Best solution found: Goal = {((double)1 / top?.Fitness) ?? 0}, Parameters = {top}, Number of Calculations = {f?.GetNumberOfCalculations() ?? 0}, Number of OK Calculation = {f?.GetNumberOfOKCalculations() ?? 0}";
+            var currentOptimumSolution = $"Best solution found: Goal = {(1 / top?.Fitness) ?? 0}, Parameters = {top}, Number of Calculations = {f?.GetNumberOfCalculations() ?? 0}, Number of OK Calculation = {f?.GetNumberOfOKCalculations() ?? 0}";
 
             if(OptimizeResultModel != null)
             {
