@@ -86,9 +86,9 @@ namespace DaldaVo.DesktopUI.Windows.LoadCombinations.UserControls
         {
             try
             {
-                LoadGroup.CustomPsi0 = (double)Psi0.GetSIValue().Value;
-                LoadGroup.CustomPsi1 = (double)Psi1.GetSIValue().Value;
-                LoadGroup.CustomPsi2 = (double)Psi2.GetSIValue().Value;
+                LoadGroup.CustomPsi0 = Psi0.GetSIValue().Value;
+                LoadGroup.CustomPsi1 = Psi1.GetSIValue().Value;
+                LoadGroup.CustomPsi2 = Psi2.GetSIValue().Value;
             }
             catch (Exception)
             {
