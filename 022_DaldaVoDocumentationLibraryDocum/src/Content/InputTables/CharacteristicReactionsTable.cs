@@ -149,7 +149,7 @@ internal class CharacteristicReactionsTable
         }
         // The height is estimated as counted text lines times the line height, plus 0.75 of
         // padding per row including one extra; the paging step above compares this against 300.
-        var tableLength = rowCounter * (_styleService.GetNormalStyleLineHeight()) + (table.Rows.Count + 1) * 0.75;
+        var tableLength = rowCounter * (_styleService.GetNormalStyleLineHeight()) + (table.Rows.Count + 1) * Constants.LineHeightPadding;
 
         var tableData = new TableData()
         {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using DaldaVo.Documentation.Library.Documentation.Helpers;
 using DaldaVo.Documentation.Library.Documentation.Models;
 using DaldaVo.Documentation.Library.Documentation.Models.InputModels;
 using DaldaVo.Documentation.Library.Documentation.Service;
@@ -73,7 +74,7 @@ namespace DaldaVo.Documentation.Library.Documentation.Content.InputTables
 
             // Estimated height is the lines times the line height, plus 0.75 for each row and one
             // more. For example, 3 lines at 0.5 over 3 rows gives 1.5 + 3.0 = 4.5.
-            double totalHeight = LineNumberCounter * _styleService.GetNormalStyleLineHeight() + (table.Rows.Count + 1) * 0.75;
+            double totalHeight = LineNumberCounter * _styleService.GetNormalStyleLineHeight() + (table.Rows.Count + 1) * Constants.LineHeightPadding;
             var data = new TableData
             {
                 Table = table,

@@ -79,7 +79,7 @@ namespace DaldaVo.Documentation.Library.Documentation.Content.InputTables
 
             // Height is lines times line height, plus 0.75 for each row and one more. For example,
             // 4 lines at 0.5 over 4 rows gives 2.0 + 3.75 = 5.75.
-            double totalHeight = LineNumberCounter * _styleService.GetNormalStyleLineHeight() + (table.Rows.Count + 1) * 0.75;
+            double totalHeight = LineNumberCounter * _styleService.GetNormalStyleLineHeight() + (table.Rows.Count + 1) * Constants.LineHeightPadding;
             var data = new TableData
             {
                 Table = table,

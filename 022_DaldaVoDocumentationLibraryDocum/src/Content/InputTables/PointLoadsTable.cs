@@ -83,7 +83,7 @@ namespace DaldaVo.Documentation.Library.Documentation.Content.InputTables
 
 
             // Height is lines times line height, plus 0.75 for each row and one more.
-            double totalHeight = LineNumberCounter * _styleService.GetNormalStyleLineHeight() + (table.Rows.Count + 1) * 0.75;
+            double totalHeight = LineNumberCounter * _styleService.GetNormalStyleLineHeight() + (table.Rows.Count + 1) * Constants.LineHeightPadding;
             var data = new TableData
             {
                 Table = table,

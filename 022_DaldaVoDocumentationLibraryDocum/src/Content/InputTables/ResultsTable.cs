@@ -77,7 +77,7 @@ namespace DaldaVo.Documentation.Library.Documentation.Content.InputTables
 
             // Every row, the header included, counts as exactly one line here. No wrap estimate is
             // made, so long text may be underestimated.
-            double totalHeight = table.Rows.Count * _styleService.GetNormalStyleLineHeight() + (table.Rows.Count + 1) * 0.75;
+            double totalHeight = table.Rows.Count * _styleService.GetNormalStyleLineHeight() + (table.Rows.Count + 1) * Constants.LineHeightPadding;
             var data = new TableData
             {
                 Table = table,
@@ -135,7 +135,7 @@ namespace DaldaVo.Documentation.Library.Documentation.Content.InputTables
                 LineNumberCounter += Math.Max(numberOfLinesLeft, numberOfLinesRight);
             }
 
-            var totalHeight = LineNumberCounter * _styleService.GetNormalStyleLineHeight() + (table.Rows.Count + 1) * 0.75;
+            var totalHeight = LineNumberCounter * _styleService.GetNormalStyleLineHeight() + (table.Rows.Count + 1) * Constants.LineHeightPadding;
 
             var data = new TableData
             {

@@ -1,6 +1,7 @@
 using MigraDocCore.DocumentObjectModel;
 using MigraDocCore.DocumentObjectModel.Tables;
 using BelveZa.Concrete.DesktopUI.Library.Models;
+using DaldaVo.Documentation.Library.Documentation.Helpers;
 using DaldaVo.Documentation.Library.Documentation.Models;
 using DaldaVo.Documentation.Library.Documentation.Models.InputModels.SectionProperties;
 using DaldaVo.Documentation.Library.Documentation.Service;
@@ -68,7 +69,7 @@ namespace DaldaVo.Documentation.Library.Documentation.Content.InputTables
             int tableLines = GetTableLines(dataTable);
             // Height is lines times line height plus 0.75 per row border gap, counting one extra
             // for the table edge. Example: 4 lines at 0.5 with 3 rows gives 2.0 + 3.0 = 5.0.
-            double tableHeight = (tableLines * (_styleService.GetNormalStyleLineHeight())) + ((dataTable.Rows.Count + 1) * (0.75));
+            double tableHeight = (tableLines * (_styleService.GetNormalStyleLineHeight())) + ((dataTable.Rows.Count + 1) * Constants.LineHeightPadding);
 
             TableData tableData = new TableData() { Table = dataTable, Heading = heading, TotalHeight = tableHeight };
             return tableData;
@@ -92,7 +93,7 @@ namespace DaldaVo.Documentation.Library.Documentation.Content.InputTables
             }
 
             // Assumes one line per row, so text that wraps makes the estimate too low.
-            double tableHeight = (dataTable.Rows.Count * (_styleService.GetNormalStyleLineHeight())) + ((dataTable.Rows.Count + 1) * (0.75));
+            double tableHeight = (dataTable.Rows.Count * (_styleService.GetNormalStyleLineHeight())) + ((dataTable.Rows.Count + 1) * Constants.LineHeightPadding);
 
             TableData tableData = new TableData() { Table = dataTable, Heading = heading, TotalHeight = tableHeight };
             return tableData;
@@ -213,7 +214,7 @@ namespace DaldaVo.Documentation.Library.Documentation.Content.InputTables
             dataTable.Columns[5].Format.Alignment = ParagraphAlignment.Right;
 
             // One line per row, as in the timber table.
-            double tableHeight = (dataTable.Rows.Count * (_styleService.GetNormalStyleLineHeight())) + ((dataTable.Rows.Count + 1) * (0.75));
+            double tableHeight = (dataTable.Rows.Count * (_styleService.GetNormalStyleLineHeight())) + ((dataTable.Rows.Count + 1) * Constants.LineHeightPadding);
 
             TableData tableData = new TableData() { Table = dataTable, Heading = heading, TotalHeight = tableHeight };
             return tableData;

@@ -1,5 +1,6 @@
 using MigraDocCore.DocumentObjectModel;
 using MigraDocCore.DocumentObjectModel.Tables;
+using DaldaVo.Documentation.Library.Documentation.Helpers;
 using DaldaVo.Documentation.Library.Documentation.Models;
 using DaldaVo.Documentation.Library.Documentation.Models.InputModels.SectionProperties;
 using DaldaVo.Documentation.Library.Documentation.Models.InputModels;
@@ -74,7 +75,7 @@ namespace DaldaVo.Documentation.Library.Documentation.Content.InputTables
             }
 
             // Assumes one line per row; the 0.75 per row plus one covers borders and padding.
-            double tableHeight = (dataTable.Rows.Count * (_styleService.GetNormalStyleLineHeight())) + ((dataTable.Rows.Count + 1) * (0.75));
+            double tableHeight = (dataTable.Rows.Count * (_styleService.GetNormalStyleLineHeight())) + ((dataTable.Rows.Count + 1) * Constants.LineHeightPadding);
 
             TableData tableData = new TableData() { Table = dataTable, Heading = heading, TotalHeight = tableHeight };
             return tableData;

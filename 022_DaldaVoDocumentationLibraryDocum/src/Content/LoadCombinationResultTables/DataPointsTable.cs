@@ -1,4 +1,5 @@
 using MigraDocCore.DocumentObjectModel.Tables;
+using DaldaVo.Documentation.Library.Documentation.Helpers;
 using DaldaVo.Documentation.Library.Documentation.Models;
 using DaldaVo.Documentation.Library.Documentation.Service;
 using DaldaVo.Documentation.Library.Extensions;
@@ -46,7 +47,7 @@ internal class DataPointsTable
             // The height is the estimated text lines times the normal line height, plus 0.75 for
             // each row boundary. For example, 6 lines at 0.5 with 4 rows gives 3.0 + 5 * 0.75 =
             // 6.75.
-            var lineHeight = (lines * _styleService.GetNormalStyleLineHeight()) + ((table.Rows.Count + 1) * 0.75);
+            var lineHeight = (lines * _styleService.GetNormalStyleLineHeight()) + ((table.Rows.Count + 1) * Constants.LineHeightPadding);
 
             TableData tableData = new()
             {

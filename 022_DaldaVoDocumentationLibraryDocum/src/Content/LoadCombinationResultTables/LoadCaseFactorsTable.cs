@@ -1,4 +1,5 @@
 using MigraDocCore.DocumentObjectModel.Tables;
+using DaldaVo.Documentation.Library.Documentation.Helpers;
 using DaldaVo.Documentation.Library.Documentation.Models;
 using DaldaVo.Documentation.Library.Documentation.Service;
 using DaldaVo.Documentation.Library.Extensions;
@@ -113,7 +114,7 @@ internal class LoadCaseFactorsTable
             {
                 // The same height formula as the data point tables: lines times the line height,
                 // plus 0.75 per row boundary.
-                var lineHeight = (lines * _styleService.GetNormalStyleLineHeight()) + ((table.Rows.Count + 1) * 0.75);
+                var lineHeight = (lines * _styleService.GetNormalStyleLineHeight()) + ((table.Rows.Count + 1) * Constants.LineHeightPadding);
 
                 TableData tableData = new()
                 {
