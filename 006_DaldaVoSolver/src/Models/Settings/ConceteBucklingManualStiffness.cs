@@ -16,5 +16,6 @@ namespace DaldaVo.Solver.Models.Settings
 
         public override ConcreteBucklingMethod BucklingMethod { get;  }
         public double LFactor { get; }
+        internal override double? GetLFactor() => LFactor;
     }
 }
