@@ -2,6 +2,7 @@ using BelveZa.Timber.Library;
 using BelveZa.Timber.Library.EN1995_1_1.Section3_1_MaterialProperties;
 using BelveZa.Timber.Library.EN1995_1_1.Section6_1_4_Compression;
 using BelveZa.Timber.Library.EN1995_1_1.Section6_1_6_Bending;
+using BelveZa.Timber.Library.EN1995_1_1.Section6_2_4_CombinedBendingCompression;
 using BelveZa.Timber.Library.EN1995_1_1.Section6_3_2_Buckling;
 using BelveZa.Timber.Library.EN1995_1_1.Section6_3_3_LTB;
 using BelveZa.Timber.Library.EN1995_1_1.Section6_4_2_SingleTaperedBeams;
@@ -133,6 +134,23 @@ public class TimberDesignTests
         var fire = new Section6_4_2_Fire(section, taper, 1.0);
         Assert.True(fire.Calculated);
         Assert.Equal(KmAlpha(material.fmk20, material.fvk20, material.fc90k), fire.km_alpha, 6);
+    }
+
+    [Fact]
+    public void TaperedBeam_CombinedBendingAndAxialForce_ReduceStrongAxisBendingStrengthByKmAlpha()
+    {
+        // GL24h, top edge tapered by 5 degrees, hogging moment with compression: the tapered edge
+        // is compressed, so f_m,y,d carries the (6.40) km_alpha as in the tapered bending check.
+        var material = new TimberMaterialServices().GL24h;
+        var taper = new TaperingProperties(5 * Math.PI / 180, TaperingReference.Top);
+        BeamSection Section(double N, double My) =>
+            new(new SectionalForce(0, N, 0, 0, 0, My, 0, 0, 0), new RectangularTimberSection(0.14, 0.4), material, 3.0, BeamType.Beam);
+
+        var compressed = Section(-50e3, -20e3);
+        var kmod = new Eq_Kmod(compressed, ServiceClass.Class1, LoadDuration.MediumTerm);
+        var combined = new Section6_2_4(compressed, 1.25, kmod, taper);
+        Assert.IsType<Eq6_40_km_alpha_Compression>(combined.Eq_km_alpha);
+        Assert.Equal(new Section6_4_2(compressed, taper, 1.25, kmod).Eq2_17_DesignResistanceFmyd.Rd, combined.Eq2_17_DesignResistanceFmyd.Rd, 6);
     }
 
     [Fact]

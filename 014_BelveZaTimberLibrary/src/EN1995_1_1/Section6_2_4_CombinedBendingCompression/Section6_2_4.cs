@@ -27,7 +27,7 @@ namespace BelveZa.Timber.Library.EN1995_1_1.Section6_2_4_CombinedBendingCompress
 
         /// <summary>
         /// Stays null unless tapering properties are supplied and the resulting factor is the
-        /// tension-side one.
+        /// compression-side one.
         /// </summary>
         public Eq_km_alpha Eq_km_alpha { get; private set; } = null;
 
@@ -147,8 +147,8 @@ namespace BelveZa.Timber.Library.EN1995_1_1.Section6_2_4_CombinedBendingCompress
 
                     }
 
-                    // Only the tension side factor is kept.
-                    if (Eq_km_alpha is not Eq6_39_km_alpha_Tension) this.Eq_km_alpha = null;
+                    // Only the compression side factor is kept.
+                    if (Eq_km_alpha is not Eq6_40_km_alpha_Compression) this.Eq_km_alpha = null;
                 }
 
 
