@@ -6,7 +6,11 @@ using BelveZa.Timber.Library.EN1995_1_1.Section6_2_4_CombinedBendingCompression;
 using BelveZa.Timber.Library.EN1995_1_1.Section6_3_2_Buckling;
 using BelveZa.Timber.Library.EN1995_1_1.Section6_3_3_LTB;
 using BelveZa.Timber.Library.EN1995_1_1.Section6_4_2_SingleTaperedBeams;
+using BelveZa.Timber.Library.EN1995_1_2.Section4_2_2_ReducedCrossSectionMethod;
+using BelveZa.Timber.Library.EN1995_1_2.Section4_2_2_ReducedCrossSectionMethod.Bending;
 using BelveZa.Timber.Library.EN1995_1_2.Section4_2_2_ReducedCrossSectionMethod.Buckling;
+using BelveZa.Timber.Library.EN1995_1_2.Section4_2_2_ReducedCrossSectionMethod.CombinedBendingCompression;
+using BelveZa.Timber.Library.EN1995_1_2.Section4_2_2_ReducedCrossSectionMethod.CombinedBendingTension;
 using BelveZa.Timber.Library.Enums;
 using BelveZa.Timber.Library.GlobalStability.GeneralMethod;
 using BelveZa.Timber.Library.GlobalStability.Imperfections.EquivalentImperfections;
@@ -143,14 +147,28 @@ public class TimberDesignTests
         // is compressed, so f_m,y,d carries the (6.40) km_alpha as in the tapered bending check.
         var material = new TimberMaterialServices().GL24h;
         var taper = new TaperingProperties(5 * Math.PI / 180, TaperingReference.Top);
+        var parameters = new BeamParameters(double.NaN, 0, 0) { TaperingProperties = taper };
         BeamSection Section(double N, double My) =>
             new(new SectionalForce(0, N, 0, 0, 0, My, 0, 0, 0), new RectangularTimberSection(0.14, 0.4), material, 3.0, BeamType.Beam);
+        Section4_2_2_Rectangular Fire(BeamSection s) =>
+            new((RectangularTimberSection)s.TimberSection, material, new FireSettings(DesignCode.EuroCode, 30 * 60));
 
         var compressed = Section(-50e3, -20e3);
         var kmod = new Eq_Kmod(compressed, ServiceClass.Class1, LoadDuration.MediumTerm);
         var combined = new Section6_2_4(compressed, 1.25, kmod, taper);
         Assert.IsType<Eq6_40_km_alpha_Compression>(combined.Eq_km_alpha);
         Assert.Equal(new Section6_4_2(compressed, taper, 1.25, kmod).Eq2_17_DesignResistanceFmyd.Rd, combined.Eq2_17_DesignResistanceFmyd.Rd, 6);
+
+        // In fire the combined checks build the factor of their side, (6.40) under compression
+        // and (6.39) under tension with a sagging moment; it reduces f_m,y,d,fi as in the fire
+        // bending check.
+        var fireCompression = new Section6_2_4Fire(compressed, 1.0, Fire(compressed), parameters);
+        Assert.Equal(new Section6_1_6Bending_Fire(compressed, 1.0, Fire(compressed), parameters).Eq2_1_DesignStrengthFmyd.fdfi,
+            fireCompression.Eq2_1_DesignStrengthFmyd20.fdfi, 6);
+        var tensioned = Section(50e3, 20e3);
+        var fireTension = new Section6_2_3Fire(tensioned, 1.0, Fire(tensioned), 3.0, parameters);
+        Assert.Equal(new Section6_1_6Bending_Fire(tensioned, 1.0, Fire(tensioned), parameters).Eq2_1_DesignStrengthFmyd.fdfi,
+            fireTension.Eq2_1_DesignStrengthFmyd20.fdfi, 6);
     }
 
     [Fact]

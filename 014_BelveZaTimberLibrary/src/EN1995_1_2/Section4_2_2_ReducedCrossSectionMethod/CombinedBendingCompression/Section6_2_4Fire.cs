@@ -191,7 +191,7 @@ namespace BelveZa.Timber.Library.EN1995_1_2.Section4_2_2_ReducedCrossSectionMeth
                 {
                     Eq_km_alpha = new Eq6_40_km_alpha_Compression_Fire(BeamParameters.TaperingProperties, BeamSection.TimberMaterial, BeamSection.SectionalForce, GammaMfi);
                 }
-                Eq2_1_DesignStrengthFmyd20 = Eq2_1_DesignStrength.GetDesignResistanceCalulator(GammaMfi, kModfi, fmyk, Eqkh_Fire_strong.kh, "f_{m,y,d,20,fi}", fmykString);
+                Eq2_1_DesignStrengthFmyd20 = Eq2_1_DesignStrength.GetDesignResistanceCalulator(GammaMfi, kModfi, fmyk, Eqkh_Fire_strong.kh, "f_{m,y,d,20,fi}", fmykString, Eq_km_alpha);
 
                 Eq2_1_DesignStrengthFmzd20 = Eq2_1_DesignStrength.GetDesignResistanceCalulator(GammaMfi, kModfi, fmzk, Eqkh_Fire_weak.kh, "f_{m,z,d,20,fi}", fmzkString);
                 // The compression strength uses the overload without kh, so no size factor applies
