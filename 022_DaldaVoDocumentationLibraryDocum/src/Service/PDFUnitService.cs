@@ -285,8 +285,7 @@ namespace DaldaVo.Documentation.Library.Documentation.Service
 
         /// <summary>
         /// The selected and metric default for moment of inertia is cm4, shown with no decimals.
-        /// The imperial default is cm4 too, with two decimals, so imperial reports do not switch this
-        /// quantity to an inch-based unit.
+        /// The imperial default is in4, with two decimals.
         /// </summary>
         public IUnitConverter<SecondMomentOfArea> MomentOfInertiaConverter { get; init; } = new UnitConverter<SecondMomentOfArea>()
         {
@@ -300,7 +299,7 @@ namespace DaldaVo.Documentation.Library.Documentation.Service
 
             DefaultImperialUnit = new UnitSettings<SecondMomentOfArea>()
             {
-                DefaultUnit = SecondMomentOfArea.cm4,
+                DefaultUnit = SecondMomentOfArea.inch4,
                 MaximumNumbersOfDecimals = 2,
                 MinimumSignificantFigures = 3
             },
@@ -319,7 +318,7 @@ namespace DaldaVo.Documentation.Library.Documentation.Service
                 MinimumSignificantFigures = 3
             },
 
-            RecomendedUnits = new List<SecondMomentOfArea> { SecondMomentOfArea.cm4 },
+            RecomendedUnits = new List<SecondMomentOfArea> { SecondMomentOfArea.cm4, SecondMomentOfArea.inch4 },
         };
 
         public IUnitConverter<Area> AreaConverter { get; init; } = new UnitConverter<Area>()
