@@ -195,6 +195,14 @@ public partial class OptimizeConcreteSectionWindow : Window
 				break;
 			}
 
+			// Input that never gave a parameter set would leave nothing to await, so the loop
+			// would spin on the UI thread; the search stops as failed instead.
+			if (sectionOptimizeParameters is null)
+			{
+				FailedToFindSolutionMessage();
+				break;
+			}
+
 			if (sectionOptimizeParameters is not null && ValidateConcreteColumnSectionOptimizerInput(sectionOptimizeParameters))
 			{
 				switch (optimizeMethod)
