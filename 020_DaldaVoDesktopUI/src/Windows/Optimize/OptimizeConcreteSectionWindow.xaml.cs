@@ -415,10 +415,12 @@ public partial class OptimizeConcreteSectionWindow : Window
 		{ Owner = GetWindow(this) };
 		var result = settingsWindow.ShowDialogWithMissingError(invalidStrenght);
 
-		// Unless the dialog returns true, nothing is saved and the loop will ask again on the next
-		// pass while values are still missing.
+		// Unless the dialog returns true, nothing is saved and the search stops, as with the Cancel
+		// button; the loop would otherwise open the dialog again at once while values are missing.
 		if (!result.HasValue || result.Value != true)
 		{
+			_cancellationTokenSource?.Cancel();
+			ParametricOptimizeUC.SetOptimizeAsDone();
 			return;
 		}
 
