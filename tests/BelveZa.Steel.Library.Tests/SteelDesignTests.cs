@@ -1,6 +1,7 @@
 using BelveZa.Steel.Library.EN1993_1_1.Section6_3_Buckling.Checker.BendingAndCompression;
 using BelveZa.Steel.Library.EN1993_1_1.Section6_3_Buckling.Checker.Buckling;
 using BelveZa.Steel.Library.EN1993_1_1.Section6_3_Buckling.Checker.LateralTorsionalBuckling;
+using BelveZa.Steel.Library.EN1993_1_2.Section4_2_3_Resistance.Checker.BendingAndCompression;
 using BelveZa.Steel.Library.Enums;
 using BelveZa.Steel.Library.Models;
 using BelveZa.Steel.Library.Models.Interfaces;
@@ -142,6 +143,20 @@ public class SteelDesignTests
         Assert.Equal(0.10257, properties.ky_Theta, 4);
         var compression = designer.FireCalculations.First(item => item.EquationNo == 3010);
         Assert.Equal(100e3 / (0.10257 * Ipe300.A * 355e6), compression.Utilization, 3);
+    }
+
+    [Fact]
+    public void Fire_Class4BendingAndCompression_UsesEffectiveSection()
+    {
+        // The IPE 300 web under N = -600 kN, My = 10 kNm is Class 4 (effective section at 20 °C,
+        // EN 1993-1-2 4.2.3.6), so the interaction 4.21c/d takes Aeff and Weff from it.
+        var member = Member(Ipe300, -600e3, 0, 5e3, 10e3, 0);
+        var section = member[0];
+        Assert.Equal(CrossSectionClassification.Class4, section.ClassificationFire);
+        var check = new FR3322_BendingAndCompression_Class4(section, Ipe300Column(), member.Select(item => item.SectionalForce).ToList(), 1.0, 0.31, 0.36);
+        Assert.True(section.Aeff < Ipe300.A);
+        Assert.Equal(section.Aeff, check.Eq4_21cClass4!.Aeff);
+        Assert.Equal(section.Weffmin_Y, check.Eq4_21dClass4!.Weffy);
     }
 
     [Fact]

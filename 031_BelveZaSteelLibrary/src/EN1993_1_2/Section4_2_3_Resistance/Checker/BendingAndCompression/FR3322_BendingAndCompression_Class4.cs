@@ -73,11 +73,10 @@ public class FR3322_BendingAndCompression_Class4 : ISteelCalculation
         NEd = BeamSection.SectionalForce.NEd;
         MyEd = BeamSection.SectionalForce.MyEd;
         MzEd = BeamSection.SectionalForce.MzEd;
-        // Aeff and Weff are filled from the gross A and Welmin values of the section, so they hold
-        // whatever the section model stores there.
-        Aeff = BeamSection.Section!.A;
-        Weff_Y = BeamSection.Section.Welmin_Y;
-        Weff_Z = BeamSection.Section.Welmin_Z;
+        // Aeff and Weff are the effective values of the Class 4 section, as the shift eccentricities.
+        Aeff = BeamSection.Aeff;
+        Weff_Y = BeamSection.Weffmin_Y;
+        Weff_Z = BeamSection.Weffmin_Z;
         // The shift eccentricities of the neutral axis are only read here and are used only in the
         // two Class 4 equations.
         e_Ny = BeamSection.e_Ny;
