@@ -57,10 +57,12 @@ internal class WarpingBendingFlexuralStiffnessMatrixBuilder : FlexuralStiffnessM
         var halfOfDofsInDOfMatrix = Convert.ToInt16(ShapeFunction.DegreesOfFreedom.Count / 2.0);
         var halfOfDofsInThetaMatrix = Convert.ToInt16(RotationShapeFunction.DegreesOfFreedom.Count / 2.0);
         var degreesOfFreedom = new List<DegreeOfFreedom>();
-        degreesOfFreedom.AddRange(ShapeFunction.DegreesOfFreedom.Take(halfOfDofsInDOfMatrix));
+        // The order follows the columns of B: rotation start half, deformation start half,
+        // rotation end half, deformation end half.
         degreesOfFreedom.AddRange(RotationShapeFunction.DegreesOfFreedom.Take(halfOfDofsInThetaMatrix));
-        degreesOfFreedom.AddRange(ShapeFunction.DegreesOfFreedom.TakeLast(halfOfDofsInDOfMatrix));
+        degreesOfFreedom.AddRange(ShapeFunction.DegreesOfFreedom.Take(halfOfDofsInDOfMatrix));
         degreesOfFreedom.AddRange(RotationShapeFunction.DegreesOfFreedom.TakeLast(halfOfDofsInThetaMatrix));
+        degreesOfFreedom.AddRange(ShapeFunction.DegreesOfFreedom.TakeLast(halfOfDofsInDOfMatrix));
         var sortedDegreesOfFreedom = new DegreeOfFreedomCollection(degreesOfFreedom);
         var sortedMatrix = new FEAMatrix(feaUnsortedMatrix, sortedDegreesOfFreedom);
         return sortedMatrix;
