@@ -102,8 +102,8 @@ namespace MelsaBex.Library.Models
             if (WeakAxisDeflectionShapeFunction != null && weakAxisCondition != null)
                 builder.WithTranslationalWinklerSupport(WeakAxisDeflectionShapeFunction, weakAxisCondition.SpringStiffness);
 
-            // Axial and rotational springs throw only when both the spring and the matching shape
-            // function exist.
+            // Axial, rotational and torsional springs throw only when both the spring and the
+            // matching shape function exist.
             var elongationCondition = SpringConditions.FirstOrDefault(item => item.DegreeOfFreedomType == DegreeOfFreedomType.XDisplacement);
             if (ElongationShapeFunction != null && elongationCondition != null)
                 throw new NotImplementedException("Elongation Winkler support not yet implemented.");
@@ -115,6 +115,10 @@ namespace MelsaBex.Library.Models
             var weakAxisRotationCondition = SpringConditions.FirstOrDefault(item => item.DegreeOfFreedomType == DegreeOfFreedomType.ZRotation);
             if (WeakAxisRotationShapeFunction != null && weakAxisRotationCondition != null)
                 throw new NotImplementedException("Rotational Winkler support not yet implemented.");
+
+            var twistCondition = SpringConditions.FirstOrDefault(item => item.DegreeOfFreedomType == DegreeOfFreedomType.XRotation);
+            if (TwistShapeFunction != null && twistCondition != null)
+                throw new NotImplementedException("Torsional Winkler support not yet implemented.");
 
             // If no spring applies, the builder's output for an empty configuration is returned.
             FEAMatrix localStiffnessMatrix = builder.Build();
