@@ -203,7 +203,7 @@ public partial class OptimizeConcreteSectionWindow : Window
 				break;
 			}
 
-			if (sectionOptimizeParameters is not null && ValidateConcreteColumnSectionOptimizerInput(sectionOptimizeParameters))
+			if (ValidateConcreteColumnSectionOptimizerInput(sectionOptimizeParameters))
 			{
 				switch (optimizeMethod)
 				{
