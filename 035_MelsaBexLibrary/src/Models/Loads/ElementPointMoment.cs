@@ -61,12 +61,12 @@ namespace MelsaBex.Library.Models.Loads
         }
 
         /// <summary>
-        /// A point moment adds no local shear to the simply supported part, so only the end
-        /// reactions, handled in subclasses, give shear.
+        /// Slope of the bending moment above: Force/L from the simply supported part, which is the
+        /// same on both sides of the load point, less the slope of the equivalent end moments.
         /// </summary>
         protected double GetPartikularShearForce(double x)
         {
-            return 0;
+            return (Force - GetEquivalentStartMoment() - GetEquivalentEndMoment()) / Element.Length;
         }
 
         /// <summary>

@@ -67,16 +67,21 @@ namespace MelsaBex.Library.Models.Loads
         }
 
         /// <summary>
-        /// Reads the Z rotation entry directly, with no check for released end rotations.
+        /// A released Z rotation at the start node gives a zero end moment, because condensation
+        /// has already moved that moment into the other DOFs.
         /// </summary>
         protected override double GetEquivalentStartMoment()
         {
+            var released = Element.LocalDegreesOfFreedom.FirstOrDefault(item => item.Node == Element.StartNode && item.Type == DegreeOfFreedomType.ZRotation && item.Released);
+            if(released != null) return 0;
             var dof = LoadVector.DegreesOfFreedom.First(item => item.Node == Element.StartNode && item.Type == DegreeOfFreedomType.ZRotation);
             return LoadVector[dof];
         }
 
         protected override double GetEquivalentEndMoment()
         {
+            var released = Element.LocalDegreesOfFreedom.FirstOrDefault(item => item.Node == Element.EndNode && item.Type == DegreeOfFreedomType.ZRotation && item.Released);
+            if (released != null) return 0;
             var dof = LoadVector.DegreesOfFreedom.First(item => item.Node == Element.EndNode && item.Type == DegreeOfFreedomType.ZRotation);
             return LoadVector[dof];
         }
