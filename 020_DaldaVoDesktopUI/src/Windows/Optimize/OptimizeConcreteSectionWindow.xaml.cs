@@ -139,7 +139,7 @@ public partial class OptimizeConcreteSectionWindow : Window
 						currentPriceAndGwpDictionary = SettingValue.GetPriceDictionary(settingValue);
 						currentPriceNr = OptimizeSettingsDataAccessService.GetReinforcementPrizeOrDefault();
 					
-						var settingValue2 = SettingValue.GetSettingValues(OptimizeSettingsDataAccessService.GetGWPOrDefault(), null, UnitService.RelativeDeflectionConverter);
+						var settingValue2 = SettingValue.GetSettingValues(null, OptimizeSettingsDataAccessService.GetGWPOrDefault(), UnitService.RelativeDeflectionConverter);
 						currentPriceAndGwpDictionary2 = SettingValue.GetGWPDictionary(settingValue2);
 						currentPrice2Nr = OptimizeSettingsDataAccessService.GetReinforcementGWPOrDefault();
 						break;
@@ -291,8 +291,10 @@ public partial class OptimizeConcreteSectionWindow : Window
 			}
 			catch (Exception ex)
 			{
+				// Rethrown here, in an async void handler, it would end the program; the search
+				// shows it as the settings read above does.
 				ex.ToExceptionless().Submit();
-				throw;
+				this.ParametricOptimizeUC.SetSolutionMessageText(ex.Message, Brushes.Red);
 			}
 		};
 
@@ -322,7 +324,7 @@ public partial class OptimizeConcreteSectionWindow : Window
 	private void UpdateGraphWithNewPoint(ResultsModel newResult, OptimizeMethod optimizeMethod)
 	{
 		// Only the GWP and cost methods have a series; any other method, such as the combined one, throws
-		// here, inside the progress handler.
+		// here, inside the progress handler, which shows the message.
 		var (cPlotPoints, cLabel) = optimizeMethod switch
 		{
 			OptimizeMethod.OptimizeForC02 => (SolutionPointForC02, "kg CO₂e"),
