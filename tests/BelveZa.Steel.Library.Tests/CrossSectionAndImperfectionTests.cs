@@ -102,6 +102,19 @@ public class CrossSectionAndImperfectionTests
     }
 
     [Fact]
+    public void FireBucklingLoadFactor_Class4UsesKp02()
+    {
+        // SHS 200x5 in pure compression is class 4 at S355: N_fi,Rd = kp0.2,θ·Aeff·fy (Eq. 4.5, Annex E).
+        var section = At(Section.GetSection(Sections.HotRolledSquareHollowSections.SHS200x5H), -100e3, 0, 0);
+        Assert.Equal(CrossSectionClassification.Class4, section.Classification);
+        var designer = Designer(section, 4.0, fire: true);
+        var properties = EN1993_1_2_FireChecker.GetSectionFireProperties(designer).Single();
+
+        var factor = EN1993_1_2_FireChecker.GetBucklingLoadFactor(designer, 1.0, properties)!;
+        Assert.Equal(properties.kp02_Theta * section.Aeff * 355e6 / 100e3, factor.Alpha_ult, 3);
+    }
+
+    [Fact]
     public void BowImperfection_StockyMemberWithLowAlphaCr_IsCalculated()
     {
         // αcr = 10 and λ ≤ 0.2: no bow (e0 = 0), but the stability check still runs; χ = 1 at

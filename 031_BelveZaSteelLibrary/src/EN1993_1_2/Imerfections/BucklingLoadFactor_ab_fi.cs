@@ -27,6 +27,7 @@ namespace BelveZa.Steel.Library.EN1993_1_2.Imerfections
             GammaMFi = gammaMFi;
             Ky_theta = sectionFireProperties.ky_Theta;
             KE_Theta = sectionFireProperties.kE_Theta;
+            Kp02_theta = sectionFireProperties.kp02_Theta;
 
             Calcualte();
         }
@@ -36,6 +37,7 @@ namespace BelveZa.Steel.Library.EN1993_1_2.Imerfections
         public double GammaMFi { get; }
         public double KE_Theta { get; }
         public double Ky_theta { get; }
+        public double Kp02_theta { get; }
 
         public BeamSection CriticalCrossSection { get; private set; }
         public Eq6_64_LambdaOp Lambda { get; private set; }
@@ -83,9 +85,8 @@ namespace BelveZa.Steel.Library.EN1993_1_2.Imerfections
                         calculation = new FR3010_Compression(beamSection, 1, Ky_theta);
                         break;
                     case CrossSectionClassification.Class4:
-                        // Class 4 is also passed Ky_theta here, whereas the e0 calculator passes
-                        // kp0.2.
-                        calculation = new FR3011_CompressionClass4(beamSection, 1, Ky_theta);
+                        // Class 4 is passed kp0.2, as the e0 calculator does.
+                        calculation = new FR3011_CompressionClass4(beamSection, 1, Kp02_theta);
                         break;
                     case CrossSectionClassification.Unknown:
                     default:
