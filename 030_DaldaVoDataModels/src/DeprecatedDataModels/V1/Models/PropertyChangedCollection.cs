@@ -77,8 +77,9 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V1.Models
         public void AddRange(IEnumerable<T> collection)
         {
             // All checks run before anything is subscribed or added, so a rejected batch leaves
-            // the collection unchanged. The argument is enumerated several times, so a lazy
-            // sequence must yield the same items each time.
+            // the collection unchanged. The argument is enumerated once into a list, so a lazy
+            // sequence yields the same items to every check, subscription and the stored list.
+            collection = collection.ToList();
             if (collection.Any(item => item == null)) throw new ArgumentNullException("collection contains null");
             if (collection.Distinct().Count() < collection.Count()) throw new Exception("Collection contains two or more of the same object");
             if (this.collection.Any(item => collection.Contains(item))) throw new Exception("Collection contains item that is already in the list");

@@ -80,8 +80,9 @@ internal class PropertyChangedCollection<T> : ICollection<T> where T : IProperty
     public void AddRange(IEnumerable<T> collection)
     {
         // All checks run before anything changes, so a rejected range leaves the list and its
-        // subscriptions untouched. The input is enumerated once per check, so a lazy sequence is
-        // re-evaluated each time.
+        // subscriptions untouched. The input is enumerated once into a list, so a lazy sequence is
+        // evaluated only once.
+        collection = collection.ToList();
         if (collection.Any(item => item == null))
             throw new ArgumentNullException("collection contains null");
         if (collection.Distinct().Count() < collection.Count())

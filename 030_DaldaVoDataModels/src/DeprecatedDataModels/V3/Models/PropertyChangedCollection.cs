@@ -50,6 +50,7 @@ internal class PropertyChangedCollection<T> : ICollection<T> where T : IProperty
 
     public void AddRange(IEnumerable<T> collection)
     {
+        collection = collection.ToList();
         // All three checks run before any item is subscribed or stored, so a refused batch leaves
         // the collection unchanged.
         if (collection.Any(item => item is null))

@@ -66,11 +66,12 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V4.Models
 
         /// <summary>
         /// Every check runs before any item is subscribed or added, so a failed call leaves both
-        /// the list and the subscriptions unchanged. The input is enumerated several times, so a
-        /// lazy sequence is evaluated once per check.
+        /// the list and the subscriptions unchanged. The input is enumerated once into a list, so a
+        /// lazy sequence is evaluated only once.
         /// </summary>
         public void AddRange(IEnumerable<T> collection)
         {
+            collection = collection.ToList();
             if (collection.Any(item => item is null))
                 throw new ArgumentNullException("collection contains null");
 

@@ -47,7 +47,8 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V5.Models
         public void AddRange(IEnumerable<T> collection)
         {
             // All checks run before any item is subscribed or added, so a rejected range leaves
-            // the collection unchanged. The input is enumerated several times, once per check.
+            // the collection unchanged. The input is enumerated once into a list.
+            collection = collection.ToList();
             if (collection.Any(item => item == null)) throw new ArgumentNullException("collection contains null");
             if (collection.Distinct().Count() < collection.Count()) throw new Exception("Collection contains two or more of the same object");
             if (this.collection.Any(item => collection.Contains(item))) throw new Exception("Collection contains item that is already in the list");

@@ -46,6 +46,7 @@ internal class PropertyChangedCollection<T> : ICollection<T>, IEnumerable<T> whe
 
     public void AddRange(IEnumerable<T> collection)
     {
+        collection = collection.ToList();
         // All checks run before anything changes, so a rejected batch leaves the list and the
         // subscriptions untouched.
         if (collection.Any(item => item == null))

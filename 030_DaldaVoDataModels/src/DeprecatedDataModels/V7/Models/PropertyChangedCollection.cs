@@ -51,6 +51,7 @@ internal class PropertyChangedCollection<T> : ICollection<T>, IEnumerable<T>, IE
 
     public void AddRange(IEnumerable<T> collection)
     {
+        collection = collection.ToList();
         // All three checks run before any item is subscribed or added, so a failing input leaves
         // the collection and every item unchanged.
         if (collection.Any(item => item is null))

@@ -55,6 +55,7 @@ internal class PropertyChangedCollection<T> : ICollection<T> where T : IProperty
 
     public void AddRange(IEnumerable<T> collection)
     {
+        collection = collection.ToList();
         // All three checks run before any item is subscribed, so a rejected range leaves the list
         // and its subscriptions unchanged.
         if (collection.Any(item => item == null)) throw new ArgumentNullException("collection contains null");

@@ -49,6 +49,7 @@ namespace DaldaVo.DataModels.DeprecatedDataModels.V9.Models
 
 		public void AddRange(IEnumerable<T> collection)
 		{
+			collection = collection.ToList();
 			if (collection.Any(item => item == null)) { throw new ArgumentNullException("collection contains null"); }
 			// Duplicates are found with the element type's equality. All checks run before any
 			// handler is attached, so a rejected batch leaves both the list and the items
