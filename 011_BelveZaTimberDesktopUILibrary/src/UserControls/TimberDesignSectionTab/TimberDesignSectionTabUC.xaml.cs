@@ -124,6 +124,7 @@ public partial class TimberDesignSectionTabUC : INotifyPropertyChanged
         DesignCode designCode)
     {
         SelectedSection = selectedSection;
+        SelectedSectionType = selectedSection.GetType();
         // Only one of SelectedSection and SelectedTaperedSection is kept non-null by SetModel.
         SelectedTaperedSection = null;
         // This runs before the parametric control is set, so the standard grid matches the new
@@ -134,7 +135,7 @@ public partial class TimberDesignSectionTabUC : INotifyPropertyChanged
         UpdateSectionGroupingButtonPanelVisual();
 
         // If neither radio button is checked, Planed becomes the default, so the Solid button
-        // always has a sub-type to filter on.
+        // always has a sub-type to filter on. A first solid material below checks Saw cut instead.
         if (SawCutSectionRadioButton.IsChecked == false)
         {
             PlanedSectionRadioButton.IsChecked = true;
@@ -147,6 +148,7 @@ public partial class TimberDesignSectionTabUC : INotifyPropertyChanged
             if (materialType == MaterialType.SolidTimber)
             {
                 SetSelectedSectionType(TimberSectionOption.SawCut);
+                UpdateSectionGroupingButtonPanelVisual();
                 SetSolidSectionTypeVisibility(true);
             }
             else if (materialType == MaterialType.LVL)
@@ -175,6 +177,7 @@ public partial class TimberDesignSectionTabUC : INotifyPropertyChanged
         DesignCode designCode)
     {
         SelectedTaperedSection = selectedSection;
+        SelectedSectionType = selectedSection.GetType();
         // Clearing the plain section keeps only the tapered one active, which mirrors the other
         // SetModel overload.
         SelectedSection = null;
@@ -193,6 +196,7 @@ public partial class TimberDesignSectionTabUC : INotifyPropertyChanged
             if (materialType == MaterialType.SolidTimber)
             {
                 SetSelectedSectionType(TimberSectionOption.SawCut);
+                UpdateSectionGroupingButtonPanelVisual();
                 SetSolidSectionTypeVisibility(true);
             }
             else if (materialType == MaterialType.LVL)
