@@ -15,8 +15,8 @@ namespace BelveZa.Concrete.DesktopUI.Library.Models.ConcreteViewModels
         private bool _allowUpdate = false;
         private BelveZa.Concrete.Library.Services.ConcreteSectionServices _concreteSectionServices = new BelveZa.Concrete.Library.Services.ConcreteSectionServices();
         /// <summary>
-        /// Each setter validates its value, so an invalid diameter, cover, stirrup size or stirrup
-        /// spacing throws from the constructor. Stirrup size and spacing are checked even when
+        /// Each setter validates its value, so an invalid diameter, cover, stirrup size, stirrup
+        /// spacing or dg throws from the constructor. Stirrup size and spacing are checked even when
         /// useStirrups is false.
         /// </summary>
         public CircularConcreteViewModel(double diameter, double cover, double stirrupSize, double stirrupSpacing, bool useStirrups, ReinforcementViewModel reinforcement, string stirrupName, double dg, string longitudinalReinforcementName)
@@ -28,6 +28,7 @@ namespace BelveZa.Concrete.DesktopUI.Library.Models.ConcreteViewModels
             UseStirrups = useStirrups;
             LongReinforcement = reinforcement;
             StirrupName = stirrupName;
+            this.dg = dg;
             LongitudinalReinforcementName = longitudinalReinforcementName;
         }
 

@@ -157,30 +157,35 @@ public class RectangularConcreteViewModel : IConcreteViewModel
     }
 
     /// <summary>
-    /// Any property change on a layer, including c itself, triggers a full recalculation.
+    /// Any property change on a layer, including c itself, triggers a full recalculation. A layer
+    /// that is no longer in either list (a Clear reports no old items to unsubscribe) is
+    /// unsubscribed instead.
     /// </summary>
     private void Reinforcement_PropertyChanged(object? sender, EventArgs e)
     {
+        if (sender is ReinforcementViewModel layer && !ReinforcementTopList.Contains(layer) && !ReinforcementBottomList.Contains(layer))
+        {
+            layer.PropertyChanged -= Reinforcement_PropertyChanged;
+            return;
+        }
         UpdateAutoReinforcementSpacings();
     }
 
     /// <summary>
-    /// Only the first new or old item is (un)subscribed, so a change that adds or removes several
-    /// items at once leaves the rest unsubscribed or still subscribed.
+    /// Every old item is unsubscribed, then every new item subscribed, whatever the action, so
+    /// replaced, moved and multi-item changes stay in step.
     /// </summary>
     private void ReinforcementList_CollectionChanged(object? sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
     {
         UpdateAutoReinforcementSpacings();
 
-        if (e.Action == System.Collections.Specialized.NotifyCollectionChangedAction.Add 
-            && e.NewItems?[0] is ReinforcementViewModel newItem)
-        {
-            newItem.PropertyChanged += Reinforcement_PropertyChanged;
-        }
-        if (e.Action == System.Collections.Specialized.NotifyCollectionChangedAction.Remove
-            && e.OldItems?[0] is ReinforcementViewModel oldItem)
+        foreach (ReinforcementViewModel oldItem in e.OldItems ?? Array.Empty<ReinforcementViewModel>())
         {
             oldItem.PropertyChanged -= Reinforcement_PropertyChanged;
+        }
+        foreach (ReinforcementViewModel newItem in e.NewItems ?? Array.Empty<ReinforcementViewModel>())
+        {
+            newItem.PropertyChanged += Reinforcement_PropertyChanged;
         }
     }
 }

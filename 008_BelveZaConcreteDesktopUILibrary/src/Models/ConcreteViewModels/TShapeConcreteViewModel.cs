@@ -164,27 +164,35 @@ public class TShapeConcreteViewModel : IConcreteViewModel
         reinforcementList.UpdateAutoReinforcementSpacingInList(Cover, UseStirrups, StirrupSize, dg, DesignCode);
     }
 
+    /// <summary>
+    /// A web layer that is no longer in the list (a Clear reports no old items to unsubscribe) is
+    /// unsubscribed instead of triggering a recalculation.
+    /// </summary>
     private void Reinforcement_PropertyChanged(object? sender, EventArgs e)
     {
+        if (sender is DirectionalReinforcementViewModel layer && !WebReinforcementList.Contains(layer))
+        {
+            layer.PropertyChanged -= Reinforcement_PropertyChanged;
+            return;
+        }
         UpdateAutoReinforcementSpacings();
     }
 
     /// <summary>
-    /// As in the rectangular section, only the first added or removed item is (un)subscribed.
+    /// As in the rectangular section, every old item is unsubscribed, then every new item
+    /// subscribed, whatever the action.
     /// </summary>
     private void ReinforcementList_CollectionChanged(object? sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
     {
         UpdateAutoReinforcementSpacings();
 
-        if (e.Action == System.Collections.Specialized.NotifyCollectionChangedAction.Add
-            && e.NewItems?[0] is ReinforcementViewModel newItem)
-        {
-            newItem.PropertyChanged += Reinforcement_PropertyChanged;
-        }
-        if (e.Action == System.Collections.Specialized.NotifyCollectionChangedAction.Remove
-            && e.OldItems?[0] is ReinforcementViewModel oldItem)
+        foreach (DirectionalReinforcementViewModel oldItem in e.OldItems ?? Array.Empty<DirectionalReinforcementViewModel>())
         {
             oldItem.PropertyChanged -= Reinforcement_PropertyChanged;
+        }
+        foreach (DirectionalReinforcementViewModel newItem in e.NewItems ?? Array.Empty<DirectionalReinforcementViewModel>())
+        {
+            newItem.PropertyChanged += Reinforcement_PropertyChanged;
         }
     }
 }
