@@ -112,6 +112,13 @@ public class CrossSectionAndImperfectionTests
 
         var factor = EN1993_1_2_FireChecker.GetBucklingLoadFactor(designer, 1.0, properties)!;
         Assert.Equal(properties.kp02_Theta * section.Aeff * 355e6 / 100e3, factor.Alpha_ult, 3);
+
+        // SHS 180x5 is class 3 at 20 °C but class 4 in fire (0.85ε): the fire class picks the check.
+        var slender = At(Section.GetSection(Sections.HotRolledSquareHollowSections.SHS180x5H), -100e3, 0, 0);
+        Assert.Equal((CrossSectionClassification.Class3, CrossSectionClassification.Class4), (slender.Classification, slender.ClassificationFire));
+        var slenderDesigner = Designer(slender, 4.0, fire: true);
+        var slenderFactor = EN1993_1_2_FireChecker.GetBucklingLoadFactor(slenderDesigner, 1.0, EN1993_1_2_FireChecker.GetSectionFireProperties(slenderDesigner).Single())!;
+        Assert.Equal(properties.kp02_Theta * slender.Aeff * 355e6 / 100e3, slenderFactor.Alpha_ult, 3);
     }
 
     [Fact]

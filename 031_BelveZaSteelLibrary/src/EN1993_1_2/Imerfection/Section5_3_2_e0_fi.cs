@@ -183,7 +183,7 @@ namespace BelveZa.Steel.Library.EN1993_1_2.Imerfection
         /// </summary>
         private double GetNRkFi()
         {
-            switch (BeamSection.Classification)
+            switch (BeamSection.ClassificationFire)
             {
                 case CrossSectionClassification.Class1:
                 case CrossSectionClassification.Class2:
@@ -193,7 +193,7 @@ namespace BelveZa.Steel.Library.EN1993_1_2.Imerfection
                     return new Eq4_5_BucklingResistance_Class4(Fy, BeamSection.Aeff, 1.0, 1.0, Kp02_theta).NbfiRd;
                 case CrossSectionClassification.Unknown:
                 default:
-                    throw new Exception($"Unknown Section Class - {BeamSection.Classification}");
+                    throw new Exception($"Unknown Section Class - {BeamSection.ClassificationFire}");
             }
         }
 
@@ -203,7 +203,7 @@ namespace BelveZa.Steel.Library.EN1993_1_2.Imerfection
         /// </summary>
         private double GetMRkFi()
         {
-            switch (BeamSection.Classification)
+            switch (BeamSection.ClassificationFire)
             {
                 case CrossSectionClassification.Class1:
                 case CrossSectionClassification.Class2:
@@ -226,7 +226,7 @@ namespace BelveZa.Steel.Library.EN1993_1_2.Imerfection
 
                 case CrossSectionClassification.Unknown:
                 default:
-                    throw new Exception($"Unknown Section Class - {BeamSection.Classification}");
+                    throw new Exception($"Unknown Section Class - {BeamSection.ClassificationFire}");
             }
         }
 

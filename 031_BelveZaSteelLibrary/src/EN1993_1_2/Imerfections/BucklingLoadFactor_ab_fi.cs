@@ -77,7 +77,7 @@ namespace BelveZa.Steel.Library.EN1993_1_2.Imerfections
             foreach (var beamSection in BeamSections)
             {
                 ISteelCalculation calculation;
-                switch (beamSection.Classification)
+                switch (beamSection.ClassificationFire)
                 {
                     case CrossSectionClassification.Class1:
                     case CrossSectionClassification.Class2:
@@ -90,7 +90,7 @@ namespace BelveZa.Steel.Library.EN1993_1_2.Imerfections
                         break;
                     case CrossSectionClassification.Unknown:
                     default:
-                        throw new Exception($"Unknown Section Class - {beamSection.Classification}");
+                        throw new Exception($"Unknown Section Class - {beamSection.ClassificationFire}");
                 }
                 calculations.Add(calculation);
             }

@@ -73,7 +73,7 @@ namespace BelveZa.Steel.Library.EN1993_1_2.Imerfections
 
         private double GetSectionalArea(BeamSection beamSection)
         {
-            switch (beamSection.Classification)
+            switch (beamSection.ClassificationFire)
             {
                 case CrossSectionClassification.Class1:
                 case CrossSectionClassification.Class2:
@@ -82,13 +82,13 @@ namespace BelveZa.Steel.Library.EN1993_1_2.Imerfections
                 case CrossSectionClassification.Class4:
                     return beamSection.Aeff;
                 default:
-                    throw new Exception($"Unknown section class - {beamSection.Classification}");
+                    throw new Exception($"Unknown section class - {beamSection.ClassificationFire}");
             }
         }
 
         private double GetSectionalModulus(BeamSection beamSection)
         {
-            switch (beamSection.Classification)
+            switch (beamSection.ClassificationFire)
             {
                 case CrossSectionClassification.Class1:
                 case CrossSectionClassification.Class2:
@@ -98,7 +98,7 @@ namespace BelveZa.Steel.Library.EN1993_1_2.Imerfections
                 case CrossSectionClassification.Class4:
                     return beamSection.Weffmin_Y;
                 default:
-                    throw new Exception($"Unknown section class - {beamSection.Classification}");
+                    throw new Exception($"Unknown section class - {beamSection.ClassificationFire}");
             }
         }
     }
